@@ -1,0 +1,51 @@
+using UnityEngine;
+
+/// <summary>
+/// Cumulative purchase quest list, with the reset time under its description when there is one.
+/// </summary>
+public class fcUIM_Reward_PartStackPurchaseQuest : fcUIPart
+{
+	private fcUIM_Quest_ScrollView _scr = null;
+	public fcUIM_Quest_ScrollView p_scr { get { return _scr; } set { _scr = value; } }
+	
+	void Awake()
+	{
+		fcGameObject.FindComponent<fcUIM_Quest_ScrollView>( gameObject, "ScrollView", ref _scr );
+
+		ResetUILabel();
+	}
+
+	public void ResetUILabel()
+	{
+		string reset_time = fcSingleton<fcGameText>.Instance.GetResetTime( fcSingleton<fcQuestManager>.Instance.GetQuestResetTime( fcE_SUB_QUEST_TYPE.StackPurchase ),
+		                                                                  fcSingleton<fcDataManager>.Instance._other_data._contents_reflesh_time );
+		fcGameText.Reset();
+		fcGameText.Append( fcSingleton<fcGameText>.Instance.GetText( "GT_StackPurchase_Quest_Contents" ) );
+
+		// An empty reset string adds nothing, leaving just the description text.
+		if( reset_time.Length > 0 )
+		{
+			fcGameText.Append( "\n" + reset_time );
+		}
+
+		fcSingleton<fcUIManager>.Instance.SetUILabel( gameObject, "Contents_Label", fcGameText.p_temp_text );
+	}
+	
+	public override void ChangePart()
+	{
+		RefleshUI();
+	}
+	
+	public override void ClosePart(){}
+
+	public void RefleshUI()
+	{
+		_scr.CreateItem( fcE_SUB_QUEST_TYPE.StackPurchase );
+	}
+
+	public override bool OnBack() {	return	false; }
+	
+	private void Event_Click( string strName )
+	{
+	}
+}
