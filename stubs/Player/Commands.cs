@@ -1,0 +1,99 @@
+// The start: the Player's typed commands (wait, click, type, show, quit) in place of a touch screen.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+public static class Commands
+{
+    public static void Run(TextReader input, TextWriter output)
+    {
+        string line;
+        while (!EngineHost.QuitRequested && (line = input.ReadLine()) != null)
+        {
+            if (!Execute(line.Trim(), output))
+                break;
+        }
+    }
+
+    // Returns false on quit.
+    public static bool Execute(string line, TextWriter output)
+    {
+        if (line.Length == 0 || line.StartsWith("#"))
+            return true;
+        string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        switch (parts[0])
+        {
+            case "quit":
+                return false;
+            case "wait":
+                Host.Run(float.Parse(parts[1], CultureInfo.InvariantCulture));
+                break;
+            case "click":
+                {
+                    GameObject go = Find(parts[1]);
+                    if (go == null) output.WriteLine("no object " + parts[1]);
+                    else UICamera.SimulateClick(go);
+                    Host.Run(EngineHost.FrameStep);
+                }
+                break;
+            case "type":
+                {
+                    GameObject go = Find(parts[1]);
+                    if (go == null) output.WriteLine("no object " + parts[1]);
+                    else UICamera.SimulateSubmit(go, parts.Length > 2 ? parts[2] : "");
+                    Host.Run(EngineHost.FrameStep);
+                }
+                break;
+            case "show":
+                if (parts.Length > 1)
+                {
+                    GameObject go = Find(parts[1]);
+                    if (go == null) output.WriteLine("no object " + parts[1]);
+                    else Show(go.transform, 0, output);
+                }
+                else
+                {
+                    foreach (GameObject root in EngineHost.Roots.ToList())
+                        Show(root.transform, 0, output);
+                }
+                break;
+            default:
+                output.WriteLine("unknown command " + parts[0]);
+                break;
+        }
+        return true;
+    }
+
+    // A path from a root, as Transform.Find takes it: "Root/Child/Grandchild".
+    public static GameObject Find(string path)
+    {
+        string[] split = path.Split(new[] { '/' }, 2);
+        foreach (GameObject root in EngineHost.Roots.ToList())
+        {
+            if (root.name != split[0])
+                continue;
+            if (split.Length == 1)
+                return root;
+            Transform child = root.transform.Find(split[1]);
+            if (child != null)
+                return child.gameObject;
+        }
+        return null;
+    }
+
+    // The screen: the active hierarchy with each label's text.
+    public static void Show(Transform t, int depth, TextWriter output)
+    {
+        if (!t.gameObject.activeInHierarchy)
+            return;
+        string line = new string(' ', depth * 2) + t.name;
+        UILabel label = t.GetComponent<UILabel>();
+        if (label != null && !string.IsNullOrEmpty(label.text))
+            line += " \"" + label.text.Replace("\n", "\\n") + "\"";
+        output.WriteLine(line);
+        for (int i = 0; i < t.childCount; i++)
+            Show(t.GetChild(i), depth + 1, output);
+    }
+}

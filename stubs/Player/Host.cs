@@ -1,0 +1,61 @@
+// The start: the Unity player's part that builds the scenes' root objects, loads scene 0 and runs frames.
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class Host
+{
+    // The build settings' scene list: each scene's root objects, as the editor saved them.
+    public static void RegisterScenes()
+    {
+        EngineHost.RegisterScene(0, "StartScene", () =>
+        {
+            new GameObject("GlobalObject", typeof(fcGlobalObject));
+            new GameObject("StartSceneObject", typeof(fcStartSceneObject));
+        });
+        EngineHost.RegisterScene(1, "LoginScene", () => new GameObject("LoginSceneObject", typeof(fcLoginSceneObject)));
+        EngineHost.RegisterScene(2, "SelectServerScene", () => new GameObject("SelectServerSceneObject", typeof(fcSelectServerSceneObject)));
+        EngineHost.RegisterScene(3, "MainScene", () => new GameObject("MainSceneObject", typeof(fcMainSceneObject)));
+        EngineHost.RegisterScene(4, "BattleScene", () => new GameObject("BattleSceneObject", typeof(fcBattleSceneObject)));
+    }
+
+    // The folder that holds Resources/ and the data the download server packs.
+    public static string FindAssets()
+    {
+        for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+        {
+            string path = Path.Combine(dir.FullName, "Assets");
+            if (Directory.Exists(Path.Combine(path, "Resources")))
+                return path;
+        }
+        return Path.Combine(Directory.GetCurrentDirectory(), "Assets");
+    }
+
+    public static void Start(string[] args)
+    {
+        string persistent = Environment.GetEnvironmentVariable("STANDIN_DATA")
+            ?? Path.Combine(Path.GetTempPath(), "game-player");
+        EngineHost.Init(FindAssets(), persistent);
+        RegisterScenes();
+        SceneManager.LoadScene(0);
+        EngineHost.Frame();
+    }
+
+    // Runs frames for the given game time, paced in real time so that sockets and HTTP can answer.
+    public static void Run(float seconds)
+    {
+        int frames = Math.Max(1, (int)Math.Round(seconds / EngineHost.FrameStep));
+        for (int i = 0; i < frames && !EngineHost.QuitRequested; i++)
+        {
+            EngineHost.Frame();
+            Thread.Sleep((int)(EngineHost.FrameStep * 1000));
+        }
+    }
+
+    public static void Stop()
+    {
+        EngineHost.Reset();
+    }
+}
