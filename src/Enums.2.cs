@@ -134,6 +134,8 @@ public enum fcE_CHARACTER_STAT_TYPE
     AttributeCriticalDamage,
     AddMonsterDamage,
     DecMonsterDamage,
+    CriticalRate,
+    HitRate,
     Count
 }
 
@@ -183,6 +185,8 @@ public enum fcE_CHAT_TYPE : int
     /// a new channel belongs before Count and a new message kind after it.
     /// </summary>
     Count,
+    Max = Count,
+    MaxCount = Count,
     System,
     Guild_System,
     Party_System,
@@ -386,6 +390,7 @@ public enum fcE_DATAINFO_TYPE : int
     Flag,
     ShopPart,
     Quest,
+    Guild,
 
     Count
 }
@@ -422,6 +427,7 @@ public enum fcE_DECK_TYPE
     NonePVPZone,
     RankingMatch,
     RankingMatchDefense,
+    Development,
 
     /// <summary>
     /// The four world boss decks must stay consecutive from 70, so a deck index can be worked out
@@ -723,6 +729,7 @@ public enum fcE_Frame_Effect_Target_Type
     None,
     Center,
     Bottom,
+    Root,
 }
 
 public enum fcE_Friend_SubPart
@@ -784,7 +791,10 @@ public enum fcE_GUILD_ICON_TYPE
     First,
     Second,
     Third,
-    Count
+    Count,
+    MAX = Count,
+    // A guild symbol has four layers: the three icon types and one more.
+    _MAX_TYPE_,
 }
 
 public enum fcE_GUILD_JOIN_TYPE
@@ -1028,7 +1038,13 @@ public enum fcE_MANA_PLUS_TYPE
 public enum fcE_MESSAGE_BOX_CONFIRM_TYPE
 {
 	OK,
-	CANCEL
+	CANCEL,
+	CONFIRM = OK,
+	CONFIRM_OK = OK,
+	Confirm = OK,
+	Confirm_OK = OK,
+	Ok = OK,
+	YES = OK,
 }
 
 public enum fcE_MESSAGE_BOX_TYPE
@@ -1133,6 +1149,8 @@ public enum fcE_MapEvent_Display_Type
 {
     None,
     Prefab,
+    Fade,
+    Looping,
 }
 
 public enum fcE_MapEvent_Execution_Type
@@ -1155,6 +1173,8 @@ public enum fcE_MapEvent_State
 {
     Disable,
     Active,
+    Stay,
+    None = Disable,
 }
 
 /// <summary>
@@ -1194,7 +1214,10 @@ fcE_NET_TYPE
 public enum fcE_NET_TYPE
 {
     Game,
-    Community
+    Community,
+    FEMTO_NET_TYPE,
+    // The load balancer is reached on the Game socket, which carries CheckCredentials only from it.
+    Loadbalance = Game,
 }
 
 public enum fcE_NOTIFY_TYPE

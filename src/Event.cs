@@ -1,43 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum fcE_MapEvent_Operator_Type
-{
-    And = 0,
-    Or,
-}
-
-public enum fcE_MapEvent_Condition_Type
-{
-    SectorStart,
-    SectorEnd,
-    KillEnemy,
-    NotExistEnemyGroup,
-    InBoundCircle,
-}
-
-public enum fcE_MapEvent_Execution_Type
-{
-    WarpPosition,
-    ActiveObstacle,
-    MonsterActive,
-    ProcessClear,
-    CutScene,
-    EventActive,
-}
-
-public enum fcE_MapEvent_State
-{
-    Active = 0,
-    Stay = 1,
-}
-
-public enum fcE_MapEvent_Display_Type
-{
-    Fade = 0,
-    Looping,
-}
-
 /// <summary>
 /// An event fires when any one of its runs of condition groups is fully complete. Init must run
 /// after _condition_groups is filled, or IsComplete sees no runs and always returns false.

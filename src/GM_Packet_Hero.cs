@@ -175,7 +175,7 @@ public class fcGM_Packet_AddHeroAck : fcGameMessage
             {
                 // The SDK is told the hero was created only for the New type. All other add types
                 // report entering the game.
-                if (_add_hero_type == fcE_ADD_HERO_TYPE.New)
+                if (_add_hero_type == fcE_ADD_HERO_TYPE.fcAHT_Create)
                 {
                     fcJalvetixSDK.SetGameRole_JalvetixSDK((int)fcE_GAMEROLE_TYPE.CREATEROLE,
                 fcSingleton<fcPlayerInfo>.Instance.p_auth_credentials,

@@ -86,7 +86,7 @@ public class fcGM_Packet_RandomShopListAck : fcGameMessage {
 
 	public override bool Update()
 	{
-		if( fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_ShopUI && 
+		if( fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Shop && 
 			fcSingleton<fcUIManager>.Instance.p_shop_ui != null )
 		{
 			fcSingleton<fcUIManager>.Instance.p_shop_ui.SetVIPData();
@@ -112,7 +112,7 @@ public class fcGM_Packet_RandomShopPurchaseAck : fcGameMessage {
 		fcPacket_RandomShopPurchaseAck pPacket = new fcPacket_RandomShopPurchaseAck();
 		pPacket.ByteToPacket( pData );
 
-		if( fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_ShopUI && 
+		if( fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Shop && 
 			fcSingleton<fcUIManager>.Instance.p_shop_ui != null )
 		{
 			fcSingleton<fcUIManager>.Instance.p_shop_ui.p_scr.SoldOutItem( pPacket.index );

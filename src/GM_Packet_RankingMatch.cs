@@ -21,10 +21,10 @@ public class fcGM_Packet_GetRankingMatchInfoAck : fcGameMessage {
 		if( fcE_GAMESCENE_TYPE.MainScene != fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType )
 			return;
 
-		if( (int)fcE_UI_TYPE.M_OpenStage != fcSingleton<fcUIManager>.Instance.m_iCurUIType )
+		if( (int)fcE_UI_TYPE.M_Stage != fcSingleton<fcUIManager>.Instance.m_iCurUIType )
 			return;
 
-		if( (int)fcE_UI_STAGE_PART.RankingMatch != fcSingleton<fcUIManager>.Instance.m_iCurPart )
+		if( (int)fcE_UI_PART.RankingMatch != fcSingleton<fcUIManager>.Instance.m_iCurPart )
 			return;
 
 		if( fcSingleton<fcUIManager>.Instance.p_stage_ui.p_ranking_match == null )
@@ -77,10 +77,10 @@ public class fcGM_Packet_GetRankingMatchHistoryAck : fcGameMessage {
 		if( fcE_GAMESCENE_TYPE.MainScene != fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType )
 			return;
 
-		if( (int)fcE_UI_TYPE.M_OpenStage != fcSingleton<fcUIManager>.Instance.m_iCurUIType )
+		if( (int)fcE_UI_TYPE.M_Stage != fcSingleton<fcUIManager>.Instance.m_iCurUIType )
 			return;
 
-		if( (int)fcE_UI_STAGE_PART.RankingMatch != fcSingleton<fcUIManager>.Instance.m_iCurPart )
+		if( (int)fcE_UI_PART.RankingMatch != fcSingleton<fcUIManager>.Instance.m_iCurPart )
 			return;
 
 		if( fcSingleton<fcUIManager>.Instance.p_stage_ui.p_ranking_match == null )

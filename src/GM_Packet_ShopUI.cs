@@ -57,7 +57,7 @@ public class fcGM_PackagePurchaseListAck : fcGameMessage {
 	public override bool Update()
 	{
 		if(fcSingleton< fcGameManager >.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene &&
-			fcSingleton< fcUIManager >.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Town)
+			fcSingleton< fcUIManager >.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Main)
 		{
 			fcSingleton<fcUIManager>.Instance.p_main_ui.CheckNewNotice();
 		}
@@ -89,7 +89,7 @@ public class fcGM_UpdatePackagePurchaseAck : fcGameMessage {
 			// These sell types show no message, unless the product is continuing.
 			if( shopInfo._shop_sell_type == fcE_SHOP_SELL_TYPE.AngelStone ||
 				shopInfo._shop_sell_type == fcE_SHOP_SELL_TYPE.Item ||
-				shopInfo._shop_sell_type == fcE_SHOP_SELL_TYPE.Carat || 
+				shopInfo._shop_sell_type == fcE_SHOP_SELL_TYPE.Carat_Purchase || 
 				shopInfo._shop_sell_type == fcE_SHOP_SELL_TYPE.LevelUpPackage)
 			{
 				isMessage = false;
@@ -132,20 +132,20 @@ public class fcGM_UpdatePackagePurchaseAck : fcGameMessage {
 
 		if( fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene)
 		{
-			if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_LevelupReward && 
-				fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_LEVELUP_PART.Package)
+			if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Reward && 
+				fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_PART.LevelUpRewardQuest)
 			{
 				fcSingleton<fcUIManager>.Instance.p_reward_ui.part_levelup.p_package.UpdateUI();
 			}
 
-			if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_ShopUI && shopInfo != null)
+			if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Shop && shopInfo != null)
 			{
 				if(shopInfo._is_once == true)
 				{
 					fcSingleton<fcUIManager>.Instance.p_shop_ui.p_reward_shop_data = null;
 				}
 
-				if(shopInfo._shop_sell_type == fcE_SHOP_SELL_TYPE.Carat)
+				if(shopInfo._shop_sell_type == fcE_SHOP_SELL_TYPE.Carat_Purchase)
 				{
 					// A carat purchase reloads the current shop tab so the shown contents match
 					// the purchase.
@@ -181,7 +181,7 @@ public class fcGM_Packet_ItemPurchaseMultiAck : fcGameMessage {
 		pPacket.ByteToPacket( pData );
 
 		if(fcSingleton< fcGameManager >.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene &&
-			fcSingleton< fcUIManager >.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_ShopUI &&
+			fcSingleton< fcUIManager >.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Shop &&
 			fcSingleton< fcUIManager >.Instance.p_shop_ui != null )
 		{
 			fcSingleton<fcUIManager>.Instance.p_shop_ui.ShowMultiGamble( pPacket.item_key, pPacket.item_cnt );

@@ -536,7 +536,7 @@ public class fcGM_Packet_CostumeShapeExchangeAck : fcGameMessage
         taget.ExChangeShape(material_ch);
         material.ExChangeShape(taget_ch);
 
-        fcSingleton<fcUIManager>.Instance.p_smithing_ui.p_smithing_result.Callback_Avatar_TransferOption_Start(taget);
+        fcSingleton<fcUIManager>.Instance.p_smithing_ui.p_smithing_result.Callback_Avatar_TransferOption_Start(taget, string.Empty);
 
         if( taget.p_list_type == fcItemManager.eListType.equip ||
             material.p_list_type == fcItemManager.eListType.equip )

@@ -25,7 +25,7 @@ public class fcGM_Net_Packet_CheckCredentialsAck : fcGameMessage
             {
                 fcSingleton<fcNetManager>.Instance.m_packetHandler_Loadbalance.Packet_GetGatewayInfoReq();
             }
-            else if(data.server_type == (short)fcE_COMMUNITY_SERVER_TYPE.Community )
+            else if(data.server_type == (short)fcE_SERVER_TYPE.Community )
             {
                 fcSingleton<fcNetManager>.Instance.m_packetHandler_Community.Packet_GetCommunityGatewayInfoReq();
             }
@@ -131,7 +131,7 @@ public class fcGM_Net_Packet_GetGatewayInfoAck : fcGameMessage
         }
         else
         {
-            fcSingleton<fcNetManager>.Instance.NetClose(fcE_NET_TEXT_TYPE.eNTT_WARNING_MSG_BOX);
+            fcSingleton<fcNetManager>.Instance.NetClose((int)fcE_NET_TEXT_TYPE.eNTT_WARNING_MSG_BOX);
         }
     }
 
@@ -201,7 +201,7 @@ public class fcGM_Packet_MoveToGameplayAck : fcGameMessage
         else
         {
             // Any non-zero result closes the link using the text type numbered 21.
-            fcSingleton<fcNetManager>.Instance.NetClose((fcE_NET_TEXT_TYPE)21);
+            fcSingleton<fcNetManager>.Instance.NetClose((int)(fcE_NET_TEXT_TYPE)21);
         }
 
         return false;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Constants;
 
 public class fcUIB_BattleState : MonoBehaviour 
 {

@@ -38,6 +38,9 @@ public enum fcE_AI_STATE
     /// Count is 18; keep it last so it tracks the state total.
     /// </summary>
     Count,
+    None,
+    Init,
+    Idle,
 }
 
 /// <summary>

@@ -49,7 +49,7 @@ public class fcAIStateAttack : fcAIState
             if( _character.p_is_long_attack == false )
             {
                 if( p_target != null )
-                    fcSingleton<fcBattleManager>.Instance.AttackHitEffect( _character, p_target, _character.p_Position );
+                    fcSingleton<fcBattleManager>.Instance.AttackHitEffect( _character, p_target, _character.p_Position, false );
             }
             else
             {

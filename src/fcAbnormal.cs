@@ -70,7 +70,7 @@ public class fcAbnormal
     {
         fcAbnormal abnormal_c = null;
         // A stat type takes precedence over the abnormal type when choosing the subclass.
-        if (data_abn._character_stat_type != fcE_CHARACTER_STAT_TYPE.NONE)
+        if (data_abn._character_stat_type != fcE_CHARACTER_STAT_TYPE.None)
         {
             abnormal_c = new fcAbnormal_Stat();
         }

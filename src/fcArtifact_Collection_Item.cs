@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameDataInfo;
 
 /// <summary>
 /// Groups one collection entry's items by grade, with one slot per grade from C through SSR.

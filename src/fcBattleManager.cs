@@ -611,7 +611,7 @@ public class fcBattleManager : fcSingleton<fcBattleManager>
 			}
 
 			if( target != null && target.m_GameObject != null
-			   && target.p_data_character._character_type <= fcE_CHARACTER_TYPE.Monster8 )
+			   && target.p_data_character._character_type <= fcE_CHARACTER_TYPE.NamedMonster )
 			{
 				fcTagetCircle.SetTagetCircle(target.m_GameObject, Color.red, target.p_fRadiusSize);
 				fcCharacter_OutLine.EanbleOutLine(target.m_GameObject, Color.red);
@@ -863,7 +863,7 @@ public class fcBattleManager : fcSingleton<fcBattleManager>
 				}
 
 				//생성시 보스 HP바 설정.
-				if( ch != null && ch.p_live && ch.p_data_character._character_type >= fcE_CHARACTER_TYPE.Monster7
+				if( ch != null && ch.p_live && ch.p_data_character._character_type >= fcE_CHARACTER_TYPE.MidBoss
 				   && ch.p_team_id != player_hero.p_team_id )
 				{
 					fcSingleton<fcUIManager>.Instance.p_battle_ui.ShowBossHP( ch );

@@ -17,8 +17,8 @@ public class fcBullet
     bool _parabola_move                                             = false;
     bool _dest_arrive                                               = false;
     bool _is_target                                                 = true;
-    fcE_Bullet_Target_Type _target_direction_type                   = fcE_Bullet_Target_Type.Target_Center;
-    fcE_Bullet_Target_Type _hit_target_position                     = fcE_Bullet_Target_Type.Target_Center;
+    fcE_Bullet_Target_Type _target_direction_type                   = fcE_Bullet_Target_Type.Center;
+    fcE_Bullet_Target_Type _hit_target_position                     = fcE_Bullet_Target_Type.Center;
     string _hit_effect_name                                         = string.Empty;
     fcFrameShakeCamera _shake_camera                                = null;
     fcFrameDecal _decal                                             = null;
@@ -46,7 +46,7 @@ public class fcBullet
                     return false;
                 }
                 
-                if (_target_direction_type == fcE_Bullet_Target_Type.Target_Center)
+                if (_target_direction_type == fcE_Bullet_Target_Type.Center)
                 {
                     vTargetPos = _attack_info.p_target.p_ObjectCenter;
                 }
@@ -60,7 +60,7 @@ public class fcBullet
                 vTargetPos = _target_position;
                 // A straight shot at a fixed spot keeps its current height, so it flies level
                 // instead of diving to the ground point.
-                if (_parabola_move == false && _target_direction_type == fcE_Bullet_Target_Type.Target_Center)
+                if (_parabola_move == false && _target_direction_type == fcE_Bullet_Target_Type.Center)
                 {
                     vTargetPos.y = _effect_object.gameObject.transform.position.y;
                 }
@@ -107,7 +107,7 @@ public class fcBullet
                         bool bEffecttoTarget = false;
                         if (_is_target == true)
                         {
-                            if (_hit_target_position == fcE_Bullet_Target_Type.Target_Center)
+                            if (_hit_target_position == fcE_Bullet_Target_Type.Center)
                             {
                                 bEffecttoTarget = true;
                             }

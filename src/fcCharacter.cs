@@ -2,7 +2,6 @@ using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System;
 using System.Collections.Generic;
-using fcShopUIPacket;
 
 
 public class fcCharacter
@@ -54,7 +53,7 @@ public class fcCharacter
 	/// <summary>
 	/// Counts per abnormal type. A type counts as active while its value is above 0.
 	/// </summary>
-	private int[] _abnormal_ref_count = new int[(int)fcE_ABNORMAL_TYPE.Max];
+	private int[] _abnormal_ref_count = new int[(int)fcE_ABNORMAL_TYPE.Count];
 
 	private fcShadowTextureRenderer _shadow_texture_renderer;
 
@@ -70,7 +69,7 @@ public class fcCharacter
 
     private Dictionary<string, fcAbnormalEffectInfo> _effect_object_list = new Dictionary<string, fcAbnormalEffectInfo>();
 
-    private int[] _character_disable = new int[(int)fcE_CHARACTER_DISABLE_TYPE.Max];
+    private int[] _character_disable = new int[(int)fcE_CHARACTER_DISABLE_TYPE.Count];
 
     private string _ice_animation_name = string.Empty;
 
@@ -1040,7 +1039,7 @@ public class fcCharacter
         }
 
 		// 상태이상 리셋
-		for (int i = 0; i < (int)fcE_ABNORMAL_TYPE.Max; ++i)
+		for (int i = 0; i < (int)fcE_ABNORMAL_TYPE.Count; ++i)
 			_abnormal_ref_count[i] = 0;
 
 		_abnormal_controller.Reset();
@@ -1123,13 +1122,13 @@ public class fcCharacter
             return;
         
         float value = 0.0f;
-        for (int i = 0; i < (int)fcE_PLAYERSKILL_TYPE.Max; ++i)
+        for (int i = 0; i < (int)fcE_PLAYERSKILL_TYPE.Count; ++i)
         {
             fcE_PLAYERSKILL_TYPE skill_type = (fcE_PLAYERSKILL_TYPE)i;
             bool is_percent = false;
             value = fcSingleton<fcPlayerInfo>.Instance.GetPlayerSkillValue(skill_type, this, ref is_percent);
             // Zero or negative values are skipped.
-            if (value > 0.0f && (int)skill_type < (int)fcE_PLAYERSKILL_TYPE.AttackDistance)
+            if (value > 0.0f && (int)skill_type < (int)fcE_PLAYERSKILL_TYPE.EndCharacterStatType)
             {
                 if (is_percent)
                 {
@@ -2137,7 +2136,7 @@ public class fcCharacter
         // fcE_ITEM_DECK_TYPE의 인덱스가 변경되면 반복문도 변경해줘야 한다.
         foreach (fcE_ITEM_DECK_TYPE enum_type in System.Enum.GetValues(typeof(fcE_ITEM_DECK_TYPE)))
         {
-            if (enum_type == fcE_ITEM_DECK_TYPE.None || enum_type >= (fcE_ITEM_DECK_TYPE)fcE_ITEM_DECK_TYPE.AllItemDeckCount)
+            if (enum_type == fcE_ITEM_DECK_TYPE.None || enum_type >= (fcE_ITEM_DECK_TYPE)fcE_ITEM_DECK_TYPE.Equip_Deck_Count)
                 continue;
 
             if (!_item_deck_list.ContainsKey(enum_type))
@@ -2611,7 +2610,7 @@ public class fcCharacter
 
         _InitStat(true, true);
         SetPosition(pos.x, pos.z, true);
-		SetAIState(fcE_AI_STATE.Wait, new fcAIStateParam(null), false);
+		SetAIState(fcE_AI_STATE.Wait, new fcAIStateParam(null, null, Vector3.zero), false);
     }
 
     public Vector3 BulletStartPos()

@@ -8,7 +8,7 @@ public class fcCharacterStat
 	float			_max_mana ;
 
 	// 계산에 의해 변화되는 옵션값은 별도의 Class로 ;
-	float[]		_stat_list = new float[33];
+	float[]		_stat_list = new float[(int)fcE_CHARACTER_STAT_TYPE.Count];
 
 	public fcCharacterStat()
 	{
@@ -33,7 +33,7 @@ public class fcCharacterStat
 		fcCharacterStat cs = ( fcCharacterStat )MemberwiseClone() ;
 		// MemberwiseClone would share the array with the source, so the copy gets its own array
 		// before the values are copied in.
-		cs._stat_list = new float[33];
+		cs._stat_list = new float[(int)fcE_CHARACTER_STAT_TYPE.Count];
 		_stat_list.CopyTo( cs._stat_list, 0 ) ;
 
 		return cs ;
@@ -56,12 +56,12 @@ public class fcCharacterStat
 
 		// Level 1 gets the raw data values. Each further level adds one per-level step, so hp 100
 		// with 20 per level at level 5 gives 100 + 20 * 4 = 180.
-		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.MaxHP]	= data_character._hp + ( data_character._level_stat._hp_per_level * ( level - 1 ) ) ;
-		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.MaxMP] = data_character._level_stat._base_mana ;
-		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.MPRecoveryRate] = data_character._level_stat._base_recovery_mana ;
+		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.HP]	= data_character._hp + ( data_character._level_stat._hp_per_level * ( level - 1 ) ) ;
+		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.Mana] = data_character._level_stat._base_mana ;
+		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.RecoveryMana] = data_character._level_stat._base_recovery_mana ;
 		
 		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.Attack] = data_character._attack + ( data_character._level_stat._attack_per_level * ( level - 1 ) ) ;
-		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.Defence] = data_character._defense + ( data_character._level_stat._defense_per_level * ( level - 1 ) ) ;
+		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.Defense] = data_character._defense + ( data_character._level_stat._defense_per_level * ( level - 1 ) ) ;
 		// CriticalRate and HitRate start at a fixed 100 here rather than coming from the character
 		// data.
 		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.CriticalRate] = 100.0f ;
@@ -70,10 +70,10 @@ public class fcCharacterStat
 		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.CriticalDamage] = data_character._level_stat._base_critical_damage ;
 		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.DecShortDamage] = data_character._level_stat._base_dec_short_damage ;
 		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.DecLongDamage] = data_character._level_stat._base_dec_long_damage ;
-		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.PoisonResist] = data_character._level_stat._base_poison_resistance ;
-		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.BleedingResist] = data_character._level_stat._base_bleeding_resistance ;
-		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.BurnResist] = data_character._level_stat._base_burn_resistance ;
-		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.CurseResist] = data_character._level_stat._base_curse_resistance ;
+		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.PoisonResistance] = data_character._level_stat._base_poison_resistance ;
+		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.BleedingResistance] = data_character._level_stat._base_bleeding_resistance ;
+		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.BurnResistance] = data_character._level_stat._base_burn_resistance ;
+		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.CurseResistance] = data_character._level_stat._base_curse_resistance ;
 		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.AttributeCriticalChance] = data_character._level_stat._base_attribute_critical_chance ;
 		_stat_list[(int)fcE_CHARACTER_STAT_TYPE.AttributeCriticalDamage] = data_character._level_stat._base_attribute_critical_damage ;
 	}
@@ -143,14 +143,14 @@ public class fcCharacterStat
 		if( max_hp > 0.0f )
 		{
 			// Max Hp설정 및 Base Hp는 맥스로 설정하여 게임중 휘발되도록 조정
-			_stat_list[(int)fcE_CHARACTER_STAT_TYPE.MaxHP] = max_hp ;
+			_stat_list[(int)fcE_CHARACTER_STAT_TYPE.HP] = max_hp ;
 			_max_hp = max_hp ;			// 옵션개편으로 옵션 장착/ 해제시 최대값을 따로 보관
 		}
 		
 		if( max_mana > 0.0f )
 		{
 			// Max Mana설정 및 Base Mana는 맥스로 설정하여 게임중 휘발되도록 조정	
-			_stat_list[(int)fcE_CHARACTER_STAT_TYPE.MaxMP] = max_mana ;
+			_stat_list[(int)fcE_CHARACTER_STAT_TYPE.Mana] = max_mana ;
 			_max_mana = max_mana ;		// 옵션개편으로 옵션 장착/ 해제시 최대값을 따로 보관
 		}
 	}
@@ -168,12 +168,12 @@ public class fcCharacterStat
 		{
 			// Only a stored value above zero is put back. After ResetMaxState both values are
 			// zero, so this call changes nothing until SetMaxState runs again.
-			_stat_list[(int)fcE_CHARACTER_STAT_TYPE.MaxHP] = _max_hp ;
+			_stat_list[(int)fcE_CHARACTER_STAT_TYPE.HP] = _max_hp ;
 		}
 		
 		if( _max_mana > 0.0f )
 		{
-			_stat_list[(int)fcE_CHARACTER_STAT_TYPE.MaxMP] = _max_mana ;
+			_stat_list[(int)fcE_CHARACTER_STAT_TYPE.Mana] = _max_mana ;
 		}
 	}
 }

@@ -241,7 +241,7 @@ public class fcCutSceneManager : fcSingleton<fcCutSceneManager>
     {
         // Blend weights are put back to OneBone only at this quality setting; at any other setting
         // they stay at the TwoBones set in PlayCutScene.
-        if ( fcSingleton<fcUserConfig>.Instance._option_info._game_quality_base == fcUserConfig.QUALITY.QUALITY )
+        if ( fcSingleton<fcUserConfig>.Instance._option_info._game_quality_base == fcE_GRAPHIC_QUALITY.High )
         {
             QualitySettings.blendWeights = BlendWeights.OneBone;
         }

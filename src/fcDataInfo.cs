@@ -3,36 +3,6 @@ using System.Collections.Generic;
 using System;
 using System.Text;
 
-public class fcDataInfoBase
-{
-	public int			_key;
-	public string		_name;
-
-	public virtual bool Load( fcDataSheet dataSheet )
-	{
-		if ( dataSheet == null )
-			return false;
-
-		if( !dataSheet.GetData<int>( "Key", ref _key ) ) return false;
-		if( !dataSheet.GetData<string>( "Name", ref _name ) ) return false;
-		return true;
-	}
-
-	public virtual bool Load_Trans( fcDataSheet dataSheet, bool load_text = true )
-	{
-		if ( dataSheet == null )
-			return false;
-		
-		if( !dataSheet.GetData<string>( "Name", ref _name, load_text ) ) return false;
-		return true;
-	}
-
-	public virtual bool DoAfterLoad()
-	{
-		return true;
-	}
-}
-
 public class fcDataInfoItemOption : fcDataInfoBase
 {
 	public fcE_CHARACTER_STAT_TYPE			_option_type;
@@ -160,7 +130,7 @@ public class fcDataInfoItemOption : fcDataInfoBase
 			return string.Empty;
 
 		string		str_value = string.Empty;
-		if ( _option_type == fcE_CHARACTER_STAT_TYPE.CHARACTER_STAT_TYPE_NONE )
+		if ( _option_type == fcE_CHARACTER_STAT_TYPE.None )
 			return string.Empty;
 
 		for ( int i = 0; i < lst_comp_item.Count; i++ )

@@ -52,7 +52,7 @@ public struct fcRandomGroupParam
 {
     public fcE_CHARACTER_TYPE character_type;
 
-    public fcRandomGroupParam(fcE_CHARACTER_TYPE param_type = fcE_CHARACTER_TYPE.Common)
+    public fcRandomGroupParam(fcE_CHARACTER_TYPE param_type = fcE_CHARACTER_TYPE.None)
     {
         character_type = param_type;
     }

@@ -56,12 +56,12 @@ public class fcDataInfoCharacter : fcDataInfoBase
     /// <summary>
     /// Relies on enum order: every type before Mage4 counts as a player hero.
     /// </summary>
-    public bool p_IsPlayerHero { get { return _character_type < fcE_CHARACTER_TYPE.Mage4; } }
+    public bool p_IsPlayerHero { get { return _character_type < fcE_CHARACTER_TYPE.PlayerHero; } }
     /// <summary>
     /// Relies on enum order: every type from MonsterBoss1 upward counts as a boss, which includes
     /// any later-declared types.
     /// </summary>
-    public bool p_IsBossMonster { get { return _character_type >= fcE_CHARACTER_TYPE.MonsterBoss1; } }
+    public bool p_IsBossMonster { get { return _character_type >= fcE_CHARACTER_TYPE.MidBoss; } }
     public bool p_IsWorldBoss { get { return _character_type == fcE_CHARACTER_TYPE.WorldBoss; } }
 	public bool p_is_skill_monster { get { return _character_type == fcE_CHARACTER_TYPE.SkillMonster; } }
 

@@ -181,7 +181,7 @@ public class fcDataInfoCombineGroup : fcDataInfoBase
 
         // Takes the first Common result only. Alchemy results of other character types are
         // ignored.
-        return _result_list[(int)fcE_CHARACTER_TYPE.Common][0];
+        return _result_list[(int)fcE_CHARACTER_TYPE.None][0];
     }
 
     public List<fcDataInfoCombine> GetResultList(fcE_CHARACTER_TYPE character_type)
@@ -195,7 +195,7 @@ public class fcDataInfoCombineGroup : fcDataInfoBase
     /// </summary>
     public fcDataInfoItem GetCombineEquipItem(fcE_CHARACTER_TYPE character_type)
     {
-        for (int cidx = (int)fcE_CHARACTER_TYPE.Warrior; cidx < (int)fcE_CHARACTER_TYPE.Mage4; ++cidx)
+        for (int cidx = (int)fcE_CHARACTER_TYPE.Knight; cidx < (int)fcE_CHARACTER_TYPE.PlayerHero; ++cidx)
         {
             List<fcDataInfoCombine> result_list = _result_list[cidx];
             if (0 < result_list.Count)

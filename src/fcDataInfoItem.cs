@@ -329,7 +329,7 @@ public class fcDataInfoItem : fcDataInfoBase {
             fcSingleton<fcDataManager>.Instance._other_data.AddDropItemList(this);
         
         // Relies on enum order: every grade at or above SS is listed as legendary.
-        if(_item_grade >= fcE_ITEM_GRADE.Grade_SS)
+        if(_item_grade >= fcE_ITEM_GRADE.Grade_R)
             fcSingleton<fcDataManager>.Instance._other_data.AddLegendEquipItemList(this);
         
         // This is checked without testing the item type, so it depends on non-consumables keeping
@@ -522,7 +522,7 @@ public class fcDataInfoItem : fcDataInfoBase {
     {
         if (item_type == fcE_ITEM_TYPE.Equip)
         {
-            if (grade >= fcE_ITEM_GRADE.Grade_SS)
+            if (grade >= fcE_ITEM_GRADE.Grade_R)
                 return 3;
             else if (grade == fcE_ITEM_GRADE.Grade_A)
                 return 2;
@@ -531,7 +531,7 @@ public class fcDataInfoItem : fcDataInfoBase {
         }
         else if(item_type == fcE_ITEM_TYPE.Avatar)
         {
-            if (grade >= fcE_ITEM_GRADE.Grade_SSS)
+            if (grade >= fcE_ITEM_GRADE.Grade_SR)
                 return 3;
             else if (grade == fcE_ITEM_GRADE.Grade_R)
                 return 2;

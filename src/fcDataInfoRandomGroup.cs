@@ -285,7 +285,7 @@ public class fcDataInfoRandomGroup : fcDataInfoBase
 	/// </summary>
 	public int GetRandomEquipItemGrade(fcRandomGroupParam param)
 	{
-		if(param.character_type < fcE_CHARACTER_TYPE.WARRIOR)
+		if(param.character_type < fcE_CHARACTER_TYPE.Knight)
 		{
 			fcDataInfoItem item = fcSingleton<fcDataManager>.Instance._other_data.GetOneEquipItem(param.character_type, fcSingleton<fcDataManager>.Instance._other_data.GetItemRandomGrade(this._drop_grade_rate_index), this._drop_group_index);
 
@@ -300,7 +300,7 @@ public class fcDataInfoRandomGroup : fcDataInfoBase
 
 	public int GetRandomAvatarItemGrade(fcRandomGroupParam param)
 	{
-		if(param.character_type < fcE_CHARACTER_TYPE.WARRIOR)
+		if(param.character_type < fcE_CHARACTER_TYPE.Knight)
 		{
 			fcE_ITEM_GRADE grade = fcSingleton<fcDataManager>.Instance._other_data.GetItemRandomGrade(this._drop_grade_rate_index);
 
@@ -332,7 +332,7 @@ public class fcDataInfoRandomGroup : fcDataInfoBase
 
 	public int GetRandomSkill(fcRandomGroupParam param)
 	{
-		if(param.character_type < fcE_CHARACTER_TYPE.WARRIOR)
+		if(param.character_type < fcE_CHARACTER_TYPE.Knight)
 		{
 			fcDataInfoSkill item = fcSingleton<fcDataManager>.Instance._other_data.GetOneSkill(param.character_type, this._drop_group_index);
 

@@ -523,15 +523,15 @@ public class fcDataInfoSkill : fcDataInfoBase
 	{
 		foreach(fcDataInfoAbnormal abn in _abnormal_list)
 		{
-			if((abn._apply_type != fcE_SKILL_APPLY_TYPE.NONE) ||
-				(abn._my_apply_type != fcE_SKILL_APPLY_TYPE.NONE))
+			if((abn._apply_type != fcE_ABNORMAL_TYPE.None) ||
+				(abn._my_apply_type != fcE_ABNORMAL_TYPE.None))
 			{
 				abn_list.Add(abn);
 
 				foreach(fcDataInfoAbnormal sub_abn in abn._sub_abnormal_list)
 				{
-					if((sub_abn._apply_type != fcE_SKILL_APPLY_TYPE.NONE) ||
-						(sub_abn._my_apply_type != fcE_SKILL_APPLY_TYPE.NONE))
+					if((sub_abn._apply_type != fcE_ABNORMAL_TYPE.None) ||
+						(sub_abn._my_apply_type != fcE_ABNORMAL_TYPE.None))
 					{
 						abn_list.Add(sub_abn);
 					}
@@ -739,7 +739,7 @@ public class fcDataInfoSkill : fcDataInfoBase
 		}
 		
 		//일반데미지 관련 처리영역 (다른타입과 다른점은 이펙트와 데미지의존재여부)
-		if(this._character_type <= fcE_CHARACTER_TYPE.Skull)
+		if(this._character_type <= fcE_CHARACTER_TYPE.PlayerHero)
 		{
 			this.SetAttributeSkill(this);
 		}

@@ -20,7 +20,7 @@ public class fcDataManager : fcSingleton< fcDataManager >
     public int _data_version = 0;
 
     // 데이터를 읽어들임
-    public Dictionary< int, fcDataInfoBase >[] _data_list = new Dictionary<int, fcDataInfoBase>[ 30 ];
+    public Dictionary< int, fcDataInfoBase >[] _data_list = new Dictionary<int, fcDataInfoBase>[ (int)fcE_DATAINFO_TYPE.Count ];
 
     /// <summary>
     /// PVP variants of Skill records, keyed like the base table. Only records that also have a
@@ -46,7 +46,7 @@ public class fcDataManager : fcSingleton< fcDataManager >
     /// </summary>
     public fcDataManager()
     {
-        for ( int i = 0; i < 30; i++ )
+        for ( int i = 0; i < (int)fcE_DATAINFO_TYPE.Count; i++ )
         {
             _data_list[ i ] = new Dictionary<int, fcDataInfoBase>();
         }

@@ -23,7 +23,7 @@ public class fcDataName : fcSingleton<fcDataManager>
         {
             // Korean uses the plain name; any other language gets a suffix, e.g. "GameText_" +
             // language name + ".compress".
-            if (minoNiaerviceType.LANGUAGE_TYPE != fcE_LANGUAGE_TYPE.KOREAN)            
+            if (minoNiaerviceType.LANGUAGE_TYPE != fcE_LANGUAGE_TYPE.KOR)            
             {
                 return string.Format("GameText_{0}{1}", minoNiaerviceType.LANGUAGE_TYPE.ToString(), COMPRESS_EXT);
             }

@@ -71,7 +71,7 @@ public class fcDataRandomSubGroup
 			{
 				// Starts at 1 to skip the first character type value and stops before Max, so
 				// every playable type's drop skills are listed.
-				for (int i = 1; i < (int)fcE_CHARACTER_TYPE.Max; ++i)
+				for (int i = 1; i < (int)fcE_CHARACTER_TYPE.Count; ++i)
 				{
 					var _skill_list = fcSingleton<fcDataManager>.Instance._other_data.GetDropSkillList((fcE_CHARACTER_TYPE)i, item._drop_group_index);
 					if (_skill_list != null && _skill_list.Count > 0)
@@ -123,7 +123,7 @@ public class fcDataRandomSubGroup
 			}
 			else if (item._type == fcE_RANDOM_GROUP_TYPE.ArtifactGrade)
 			{
-				for (fcE_ITEM_GRADE i = fcE_ITEM_GRADE.Level_1; i < fcE_ITEM_GRADE.Max; ++i)
+				for (fcE_ITEM_GRADE i = fcE_ITEM_GRADE.Grade_C; i < fcE_ITEM_GRADE.Count; ++i)
 				{
 					if (fcSingleton<fcDataManager>.Instance._other_data.IsItemRandomGrade(item._drop_grade_rate_index, i))
 					{
@@ -143,9 +143,9 @@ public class fcDataRandomSubGroup
 			{
 				// Includes every character type from Hero through Monster, so the preview shows
 				// items for all classes.
-				for (fcE_CHARACTER_TYPE i = fcE_CHARACTER_TYPE.Hero; i <= fcE_CHARACTER_TYPE.Monster; ++i)
+				for (fcE_CHARACTER_TYPE i = fcE_CHARACTER_TYPE.Knight; i <= fcE_CHARACTER_TYPE.Monster; ++i)
 				{
-					for (fcE_ITEM_GRADE grade = fcE_ITEM_GRADE.Level_1; grade < fcE_ITEM_GRADE.Max; ++grade)
+					for (fcE_ITEM_GRADE grade = fcE_ITEM_GRADE.Grade_C; grade < fcE_ITEM_GRADE.Count; ++grade)
 					{
 						if (fcSingleton<fcDataManager>.Instance._other_data.IsItemRandomGrade(item._drop_grade_rate_index, grade))
 						{
@@ -164,9 +164,9 @@ public class fcDataRandomSubGroup
 			}
 			else if (item._type == fcE_RANDOM_GROUP_TYPE.EquipItemGrade)
 			{
-				for (fcE_CHARACTER_TYPE i = fcE_CHARACTER_TYPE.Hero; i <= fcE_CHARACTER_TYPE.Monster; ++i)
+				for (fcE_CHARACTER_TYPE i = fcE_CHARACTER_TYPE.Knight; i <= fcE_CHARACTER_TYPE.Monster; ++i)
 				{
-					for (fcE_ITEM_GRADE grade = fcE_ITEM_GRADE.Level_1; grade < fcE_ITEM_GRADE.Max; ++grade)
+					for (fcE_ITEM_GRADE grade = fcE_ITEM_GRADE.Grade_C; grade < fcE_ITEM_GRADE.Count; ++grade)
 					{
 						if (fcSingleton<fcDataManager>.Instance._other_data.IsItemRandomGrade(item._drop_grade_rate_index, grade))
 						{

@@ -254,7 +254,7 @@ sealed public class fcDownloadManager : MonoBehaviour
     {
         // The language is read from the file name; Korean names go to the base table.
         fcE_LANGUAGE_TYPE language_type = fcResourceUtil.GetLanguageType(upper_name);
-        if (language_type != fcE_LANGUAGE_TYPE.KOREAN)
+        if (language_type != fcE_LANGUAGE_TYPE.KOR)
         {
             if (!_res_down_other.ContainsKey(upper_name))
             {
@@ -271,7 +271,7 @@ sealed public class fcDownloadManager : MonoBehaviour
         // 언어 파일 덮어쓰기
         _res_down_language = new Dictionary<string, fcFileInfo>(_res_down_eng);
 
-        if (minoNiaerviceType.LANGUAGE_TYPE != fcE_LANGUAGE_TYPE.KOREAN)        // 리소스 언어 파일 덮어쓰기
+        if (minoNiaerviceType.LANGUAGE_TYPE != fcE_LANGUAGE_TYPE.KOR)        // 리소스 언어 파일 덮어쓰기
         {
             foreach (KeyValuePair<string, fcFileInfo> pair in _res_down_other)
             {

@@ -11,4 +11,5 @@ public enum fcE_BATTLEROOM_STATE
     GameOver,   // 몬스터 조건 또는 시간 조건으로 게임 오버로 처리.
     GameClear,
     TimeOver,
+    None,
 }

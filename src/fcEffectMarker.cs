@@ -7,6 +7,7 @@ using UnityEngine;
 public class fcEffectMarker : MonoBehaviour {
 
 	public enum eMarkingPosition {
+		eNone	= 0,
 		Head	= 1 << 0,
 		Spine	= 1 << 1,
 		Hand	= 1 << 2,

@@ -124,12 +124,21 @@ public enum fcE_UI_TYPE
 	M_Reward,
 	M_TradeMarket,
 	M_ContinueityQuest,	
+	M_Party,
+	M_SkillInheritOption,
+	M_StageNomalMissionDetail,
+	M_Tutorial_Scene,
+	M_Guild_RaidGuildList,
+	M_PVP_Ready_Attack,
 	
 	M_Count,
 	
 
 	B_Loading,
 	B_Battle,
+	B_Option,
+	BattleResult,
+	IntroScene,
 	
 	B_Count,
 	
@@ -787,6 +796,7 @@ public enum fcE_UI_PART
 	TradeMarketPart_8,
 	TradeMarketPart_9,
 	TradeMarketPart_10,
+	RaidContents,
 	
 	Count
 }
@@ -811,6 +821,7 @@ public enum fcE_SUB_MISSION_TYPE
 	RankingMatch,
 	
 	Count,
+	MAX = Count,
 }
 
 public enum fcE_REWARD_GOLD_TYPE
@@ -1154,19 +1165,6 @@ internal enum fcE_TrainingZoneTeam_Type
 	Observer = 100,
 	
 	Monster = 1,
-}
-
-public enum fcE_TestEffectAttack_Type
-{
-	ShortAttack = 0,
-	Missile,
-	Parabola,
-}
-
-public enum fcE_TestEffectDirection_Type
-{
-	Fixed = 0,
-	Follow,
 }
 
 public enum fcE_SKILL_TYPE

@@ -21,7 +21,7 @@ public interface fcFrameBase
 	/// <summary>
 	/// Execute the specified parent and current_time.
 	/// </summary>
-	void Execute(GameObject parent, float current_time, bool is_visible);
+	void Execute(GameObject parent, float current_time, bool is_visible = true);
 
 	/// <summary>
 	/// Ends the process.

@@ -284,7 +284,7 @@ public class fcGM_Packet_CharacterListAck : fcGameMessage {
 
 			if (fcSingleton<fcBattleManager>.Instance._mission_data != null
 				&& fcSingleton<fcBattleManager>.Instance._mission_data._is_pvp_mission_type
-				&& (int)hero.p_data_character._character_type <= (int)fcE_CHARACTER_TYPE.EnemyHero
+				&& (int)hero.p_data_character._character_type <= (int)fcE_CHARACTER_TYPE.PlayerHero
 				) {
 				fcSingleton<fcKillNotifyManager>.Instance.AddCharacter(hero);
 			}

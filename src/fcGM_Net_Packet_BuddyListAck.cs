@@ -1,6 +1,4 @@
 using UnityEngine;
-using fcEnum;
-using fcStruct;
 
 public class fcGM_Net_Packet_BuddyListAck : fcGameMessage
 {
@@ -47,7 +45,7 @@ public class fcGM_Net_Packet_BuddyListAck : fcGameMessage
         if (_packetStruct.end)
         {
 			if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene &&
-				fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.FriendList_A)
+				fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Friend)
 			{
 				fcSingleton<fcPlayerInfo>.Instance.p_game_friend_list.Clear();
 

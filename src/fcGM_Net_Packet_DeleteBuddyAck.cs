@@ -1,6 +1,4 @@
 using UnityEngine;
-using fcEnum;
-using fcStruct;
 
 public class fcGM_Net_Packet_DeleteBuddyAck : fcGameMessage
 {

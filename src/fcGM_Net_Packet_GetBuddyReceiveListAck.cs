@@ -1,6 +1,4 @@
 using UnityEngine;
-using fcStruct;
-using fcEnum;
 
 public class fcGM_Net_Packet_GetBuddyReceiveListAck : fcGameMessage
 {
@@ -42,12 +40,12 @@ public class fcGM_Net_Packet_GetBuddyReceiveListAck : fcGameMessage
         if ((bool)_packetStruct.end == true)
         {
             //자기 정보창보다 먼저 받을경우를 대비해 만들어 놓음
-            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.MainUI_A)
+            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Main)
             {
                 //main ui 상태에서 친구 전체 리스트
                 fcSingleton<fcUIManager>.Instance.p_main_ui.FriendCheck();
             }
-            else if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.FriendList_A)
+            else if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Friend)
             {
                 //friend ui 들어왔을때
                 //친구 받기신청 리스트

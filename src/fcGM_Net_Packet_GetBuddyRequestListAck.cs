@@ -1,6 +1,4 @@
 using UnityEngine;
-using fcStruct;
-using fcEnum;
 
 public class fcGM_Net_Packet_GetBuddyRequestListAck : fcGameMessage
 {
@@ -43,8 +41,8 @@ public class fcGM_Net_Packet_GetBuddyRequestListAck : fcGameMessage
         {
             // The request scroll view is refilled only when the Request List tab is open once the
             // final packet arrives.
-            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.FriendList_A &&
-                fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_Friend_Part.Notification &&
+            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Friend &&
+                fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_PART.Notify &&
                  (fcE_Friend_SubPart)fcSingleton<fcUIManager>.Instance.p_friend_ui.p_part_notify.p_now_subTab == 
                 fcE_Friend_SubPart.Tab_RequestList)
             {

@@ -26,7 +26,7 @@ public class fcGM_Net_Packet_GetNewPresentAck : fcGameMessage
 	public override bool Update()
 	{
 		// 메인화면이고 오픈 타입이 메뉴이면 뉴 선물
-		if(fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene && fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.Menu)
+		if(fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene && fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Main)
 		{
 			// The marker only updates on the main scene menu; elsewhere it waits for that screen
 			// to read the flag.

@@ -1,6 +1,4 @@
 using UnityEngine;
-using fcEnum;
-using fcStruct;
 
 public class fcGM_Net_Packet_RequestBuddyAck : fcGameMessage
 {
@@ -45,9 +43,9 @@ public class fcGM_Net_Packet_RequestBuddyAck : fcGameMessage
 
             // The recommend list marks the request only while the Notification part's Recommend
             // tab is open.
-            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.FriendList_A &&
-                fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_Friend_Part.Notification &&
-                fcSingleton<fcUIManager>.Instance.p_friend_ui.p_part_notify.p_now_subTab == fcE_Friend_SubPart.Tab_Recommend)
+            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Friend &&
+                fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_PART.Notify &&
+                fcSingleton<fcUIManager>.Instance.p_friend_ui.p_part_notify.p_now_subTab == fcE_Friend_SubPart.Tab_RecommendFriend)
             {
                 fcSingleton<fcUIManager>.Instance.p_friend_ui.p_part_notify.p_recommend_scrollview.RequestFriend(_name_string);
             }

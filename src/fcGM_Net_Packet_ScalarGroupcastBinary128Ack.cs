@@ -1,8 +1,5 @@
 using UnityEngine;
 using System;
-using fastCSharp;
-using fcEnum;
-using fcStruct;
 
 public class fcGM_Net_Packet_ScalarGroupcastBinary128Ack : fcGameMessage
 {
@@ -47,7 +44,7 @@ public class fcGM_Net_Packet_ScalarGroupcastBinary128Ack : fcGameMessage
                             _info.Deserialize(ref _byteStream);
 							// The member is added to the list only while the guild UI is open;
 							// otherwise the next full list request supplies it.
-							if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.GuildUI && fcSingleton<fcUIManager>.Instance.p_guild_ui != null)
+							if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Guild && fcSingleton<fcUIManager>.Instance.p_guild_ui != null)
 							{
 								//길드 참여하기전에 전체리스트 요청했을때는 현재 상태가 길드 UI가 아니라서 리스트에 추가하지 않아도 됨
 								fcSingleton<fcUIManager>.Instance.p_guild_ui.p_guild_info.p_scrollview.AddMember(_info);

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System;
-using fastCSharp;
-using fcEnum;
-using fcStruct;
 
 public class fcGM_Net_Packet_ScalarGroupcastBinary256Ack : fcGameMessage
 {

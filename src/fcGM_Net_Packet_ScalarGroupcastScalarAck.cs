@@ -1,7 +1,4 @@
 using UnityEngine;
-using fcEnum;
-using fcStruct;
-using fastCSharp;
 using System;
 
 public class fcGM_Net_Packet_ScalarGroupcastScalarAck : fcGameMessage
@@ -51,7 +48,7 @@ public class fcGM_Net_Packet_ScalarGroupcastScalarAck : fcGameMessage
 						// The mark is refreshed at once only on the main scene's MainUI_A; other
 						// screens read the flag later.
 						if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene &&
-							fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.MainUI_A)
+							fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Main)
 						{
 							//받은 신청서 L마크 ui처리
 							fcSingleton<fcUIManager>.Instance.p_main_ui.GuildCheck();

@@ -1,7 +1,4 @@
 using UnityEngine;
-using fcEnum;
-using fcStruct;
-using fastCSharp;
 
 public class fcGM_Net_Packet_UnicastBinary16Ack : fcGameMessage
 {

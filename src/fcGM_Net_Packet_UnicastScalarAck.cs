@@ -1,7 +1,4 @@
 using UnityEngine;
-using fcEnum;
-using fcStruct;
-using fastCSharp;
 using System;
 
 public class fcGM_Net_Packet_UnicastScalarAck : fcGameMessage

@@ -124,7 +124,7 @@ public class fcGM_Packet_AngelStoneUpdateAck : fcGameMessage
 
         if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene)
         {
-            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.Shop)
+            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Shop)
             {
                 // Example: 12 old points and 15 new points give a reward amount of 3.
                 fcRewardData reward_data = new fcRewardData(fcE_REWARD_TYPE.AngelStone, _skill_key, _skill_point - _skill_old_point);
@@ -374,7 +374,7 @@ public class fcGM_Net_PlayerLoginAck : fcGameMessage
 
     public override bool Update()
     {
-        if (_result == fcE_NAK_TYPE.Success)
+        if (_result == fcE_NAK_TYPE.None)
         {
             // The credentials must be stored before the player list request so that request can
             // use them.
@@ -476,7 +476,7 @@ public class fcGM_Net_GetPlayerListAck : fcGameMessage
             if ((_last_login_player_no == 0 && fcSingleton<fcPlayerInfo>.Instance.p_base_info_list.Count > 1)
                 || fcSingleton<fcPlayerInfo>.Instance.p_is_player_change)
             {
-                fcSingleton<fcUIManager>.Instance.p_player_select.Show();
+                fcSingleton<fcUIManager>.Instance.p_player_select.Show(true);
             }
             else
             {
@@ -489,7 +489,7 @@ public class fcGM_Net_GetPlayerListAck : fcGameMessage
             bool is_limit = false;
             // Only checked while the server select screen is open. Otherwise creation is assumed
             // to be allowed and the main scene is loaded.
-            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.C_ServerSelect && fcSingleton<fcUIManager>.Instance.p_server_select_ui != null)
+            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.SS_SelectServer && fcSingleton<fcUIManager>.Instance.p_server_select_ui != null)
             {
                 foreach (SMGetWorldServerStateList.WorldStatus world_info in fcSingleton<fcUIManager>.Instance.p_server_select_ui.p_change_window.p_server_info_list)
                 {
@@ -575,7 +575,7 @@ public class fcGM_Packet_StartBattleAck : fcGameMessage
             {
                 if (fcSingleton<fcBattleManager>.Instance.StartBattle(_mission_key, _sector_index, _prev_sector_index))
                 {
-                    if (fcSingleton<fcUserConfig>.Instance._option_info._game_quality_base == fcE_GameQualityType.High)
+                    if (fcSingleton<fcUserConfig>.Instance._option_info._game_quality_base == fcE_GRAPHIC_QUALITY.High)
                     {
                         QualitySettings.blendWeights = BlendWeights.OneBone;
                     }
@@ -599,7 +599,7 @@ public class fcGM_Packet_StartBattleAck : fcGameMessage
                     if (fcSingleton<fcBattleManager>.Instance._mission_data._mission_type == fcE_MISSION_TYPE.BattleZone
                         || fcSingleton<fcBattleManager>.Instance._mission_data._mission_type == fcE_MISSION_TYPE.TrainingZone)
                     {
-                        fcSingleton<fcNetManager>.Instance.m_packetHandler_Community.Packet_RegisterToScalarGroupReq(fcE_COMMUNITY_GROUP_TYPE.SCALAR_GROUP_BATTLE_TEAM, fcSingleton<fcPlayerInfo>.Instance._battle_chat_group_no);
+                        fcSingleton<fcNetManager>.Instance.m_packetHandler_Community.Packet_RegisterToScalarGroupReq(fcE_COMMUNITY_GROUP_TYPE.SCALAR_GROUP_BATTLE_TEAM, (long)fcSingleton<fcPlayerInfo>.Instance._battle_chat_group_no);
                     }
                 }
             }

@@ -1,9 +1,4 @@
-using FC.Data;
-using FC.Packet;
 using UnityEngine;
-using FC.FSystem;
-using FC.Define;
-using FC.NetData;
 
 /// <summary>
 /// Applies gold and item drops from a defeated character and updates the reward UI and scores.

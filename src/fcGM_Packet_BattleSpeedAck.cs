@@ -1,5 +1,3 @@
-using FC.Data;
-using FC.Packet;
 
 /// <summary>
 /// Sets Unity's global time scale from the speed type sent by the server.

@@ -1,4 +1,3 @@
-using fcPacket;
 
 /// <summary>
 /// Raid cancel reply: the packet body is parsed but unused.

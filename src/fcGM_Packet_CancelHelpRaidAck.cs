@@ -21,7 +21,7 @@ public class fcGM_Packet_CancelHelpRaidAck : fcGameMessage {
 	public override bool Update()
 	{
 		if( fcSingleton< fcGameManager >.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene &&
-			fcSingleton< fcUIManager >.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Town )
+			fcSingleton< fcUIManager >.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Main )
 		{
 			fcSingleton<fcPlayerInfo>.Instance.HelperRequest( fcSingleton<fcDataManager>.Instance._other_data._helper_request_time, true );
 		}

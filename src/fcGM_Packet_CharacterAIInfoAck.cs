@@ -1,9 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using FC.Data;
-using FC.Packet;
-using FC.FSystem;
-using FC.Define;
 
 
 
@@ -312,7 +308,7 @@ public class fcGM_Packet_CharacterAIInfoAck : fcGameMessage
 							}
 						}
 					}
-					else if (fcSingleton<fcBattleManager>.Instance._mission_data._mission_type == fcE_MISSION_TYPE.BattleZone && character.p_data_character._character_type >= fcE_CHARACTER_TYPE.BattleZone_Boss1 && killer_character != null)
+					else if (fcSingleton<fcBattleManager>.Instance._mission_data._mission_type == fcE_MISSION_TYPE.BattleZone && character.p_data_character._character_type >= fcE_CHARACTER_TYPE.MidBoss && killer_character != null)
 					{
 						string str_win_color = fcColor._team_enemy;
 						if (killer_character.p_team_id == fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_team_id)

@@ -40,7 +40,7 @@ public class fcGM_Packet_ChargeActivityAck : fcGameMessage {
 			}
 
 			if(fcSingleton< fcGameManager >.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene &&
-				fcSingleton< fcUIManager >.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_OpenStage)
+				fcSingleton< fcUIManager >.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Stage)
 			{
 				if(fcSingleton<fcUIManager>.Instance.p_stage_ui != null && 
 					fcSingleton<fcUIManager>.Instance.p_stage_ui.p_skip != null)

@@ -1,4 +1,3 @@
-using fcPacket;
 using System.Linq;
 using UnityEngine;
 

@@ -51,8 +51,8 @@ public class fcGM_Packet_GetPlayerWorldBossInfoAck : fcGameMessage
     }
     public override bool Update()
     {
-        if ((fcE_UITYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType == fcE_UITYPE.STAGE &&
-            (fcE_STAGE_PART)fcSingleton<fcUIManager>.Instance.m_iCurPart == fcE_STAGE_PART.WORLD_BOSS && fcSingleton<fcUIManager>.Instance.p_stage_ui.p_world_boss != null)
+        if ((fcE_UI_TYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType == fcE_UI_TYPE.M_Stage &&
+            (fcE_UI_PART)fcSingleton<fcUIManager>.Instance.m_iCurPart == fcE_UI_PART.WorldBoss && fcSingleton<fcUIManager>.Instance.p_stage_ui.p_world_boss != null)
         {
             fcSingleton<fcUIManager>.Instance.p_stage_ui.p_world_boss.SetBossInfo();
             fcSingleton<fcUIManager>.Instance.p_stage_ui.p_world_boss.SetRankInfo();

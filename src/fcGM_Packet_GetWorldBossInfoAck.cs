@@ -31,8 +31,8 @@ public class fcGM_Packet_GetWorldBossInfoAck : fcGameMessage
     {
         // The rank panel refreshes only while the stage UI shows the world-boss part; otherwise
         // the data is only stored.
-        if ((fcE_UITYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType ==fcE_UITYPE.STAGE &&
-            (fcE_STAGE_PART)fcSingleton<fcUIManager>.Instance.m_iCurPart == fcE_STAGE_PART.WORLD_BOSS && fcSingleton<fcUIManager>.Instance.p_stage_ui.p_world_boss != null)
+        if ((fcE_UI_TYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType ==fcE_UI_TYPE.M_Stage &&
+            (fcE_UI_PART)fcSingleton<fcUIManager>.Instance.m_iCurPart == fcE_UI_PART.WorldBoss && fcSingleton<fcUIManager>.Instance.p_stage_ui.p_world_boss != null)
         {
             fcSingleton<fcUIManager>.Instance.p_stage_ui.p_world_boss.SetRankInfo();
         }

@@ -47,7 +47,7 @@ public class fcGM_Packet_CreatePlayerAck : fcGameMessage
                     fcSingleton<fcNetManager>.Instance.m_WebHandler_WorldManager.GetWorldList(fcSingleton<fcPlayerInfo>.Instance.p_world_no);
                 });
         }
-        else if(_result == fcPacket_CreatePlayerAck.result_type.result_ok)
+        else if(_result == fcPacket_CreatePlayerAck.result_type.succsss)
         {
             fcSingleton<fcNetManager>.Instance.m_PacketHandler_System.Packet_GetPlayerBasicInfoReq();
         }

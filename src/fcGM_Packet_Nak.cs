@@ -41,7 +41,7 @@ public class fcGM_Packet_Nak : fcGameMessage
         {
             // This range relies on the enum order: values from PlayerIsDead to PlayCount go to the
             // battle notify line for 5 seconds instead of a modal box.
-            if(_nak_type >= fcE_NAK_TYPE.PlayerIsDead && _nak_type <= fcE_NAK_TYPE.PlayCount)
+            if(_nak_type >= fcE_NAK_TYPE.NotUseSkill_WrongInfo && _nak_type <= fcE_NAK_TYPE.NotUsePotion_Cooltime)
             {
                 if(fcSingleton<fcUIManager>.Instance.p_Notify != null)
                 {
@@ -70,7 +70,7 @@ public class fcGM_Packet_Nak : fcGameMessage
         // Cleanup runs whether or not a message was shown.
         if(_nak_type == fcE_NAK_TYPE.PartyAlreadyExist)
         {
-            if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Raid_Detail)
+            if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Raid)
             {
                 fcSingleton<fcUIManager>.Instance.MovePrevScene();
             }
@@ -81,7 +81,7 @@ public class fcGM_Packet_Nak : fcGameMessage
             // party the player is already in.
             fcSingleton<fcNetManager>.Instance.m_packetHandler_Party.Packet_RemoveDeathMatchPartyPlayerReq();
         }
-        else if(_nak_type >= fcE_NAK_TYPE.PlayerIsDead && _nak_type <= fcE_NAK_TYPE.NotEnoughMana)
+        else if(_nak_type >= fcE_NAK_TYPE.NotUseSkill_WrongInfo && _nak_type <= fcE_NAK_TYPE.NotUseSkill_Long_Distance)
         {
             fcSingleton<fcSkillGuideLine>.Instance.Hide(fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero);
         }

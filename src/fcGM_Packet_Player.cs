@@ -66,7 +66,7 @@ public class fcGM_Packet_GetPlayerAdditoryInfoAck : fcGameMessage
                 fcSingleton<fcUIManager>.Instance.p_titlebar.UpdateUI();
             }
 
-            if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.W_Shop)
+            if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Shop)
             {
                 // Only one effect is shown; when gold and carat both rose, only gold is displayed.
                 if(gold > 0)
@@ -126,7 +126,7 @@ public class fcGM_Packet_GetPlayerExpandableInfoAck : fcGameMessage
     {
         if(fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene)
         {
-            if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.W_Menu)
+            if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Main)
             {
                 if(fcSingleton<fcUIManager>.Instance.p_main_ui != null)
                 {
@@ -135,7 +135,7 @@ public class fcGM_Packet_GetPlayerExpandableInfoAck : fcGameMessage
             }
             if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Stage)
             {
-                if(fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_STAGE_TYPE.World_Ranking)
+                if(fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_PART.RankingMatch)
                 {
                     if(fcSingleton<fcUIManager>.Instance.p_stage_ui.p_ranking_match != null)
                     {

@@ -20,7 +20,7 @@ public class fcGM_Packet_JumpingBoxPurchaseCashAck : fcGameMessage
         // Both checks are needed; outside the main scene or another window open, the shop UI is
         // not refreshed and only the level is written.
         if(fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene
-          && fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.W_Shop)
+          && fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Shop)
         {
             if(fcSingleton<fcUIManager>.Instance.p_shop_ui != null)
             {
@@ -51,7 +51,7 @@ public class fcGM_Packet_GetRecivedPlayerInfoAck : fcGameMessage
         if(resPacket.reason == 0.0f)
         {
             if(fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene
-                && fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.W_Shop)
+                && fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Shop)
             {
                 // No null check on p_shop_ui here, unlike the purchase reply, so this relies on
                 // the shop UI existing whenever the shop window type is current.

@@ -70,7 +70,7 @@ public class fcGM_Packet_UpdateDeckInfoAck : fcGameMessage
                 {
                     // While the spare skill window is open, the deck is switched and a deck update
                     // requested, and the stage and raid refresh below is skipped.
-                    fcSingleton<fcUIManager>.Instance.p_spare_skill.ChaneDeck(_deck_type);
+                    fcSingleton<fcUIManager>.Instance.p_spare_skill.ChaneDeck(_deck_type, true);
                     fcSingleton<fcUIManager>.Instance.p_spare_skill.UpdateDeckReq();
                     return false;
                 }
@@ -80,7 +80,7 @@ public class fcGM_Packet_UpdateDeckInfoAck : fcGameMessage
                     {
                         if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Stage)
                         {
-                            if(fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_STAGE_TYPE.World_Ranking)
+                            if(fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_PART.RankingMatch)
                             {
                                 if(fcSingleton<fcUIManager>.Instance.p_select_skill.p_equip_ui.p_deck_type == fcE_DECK_TYPE.RankingMatchDefense)
                                 {
@@ -110,7 +110,7 @@ public class fcGM_Packet_UpdateDeckInfoAck : fcGameMessage
                     } 
                 }
 
-                if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Raid_Detail)
+                if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Raid)
                 {
                     if(fcSingleton<fcUIManager>.Instance.p_raid_ui != null)
                     {

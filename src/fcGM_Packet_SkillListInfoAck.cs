@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using FC.Data;
-using FC.Packet;
-using FC.FSystem;
 
 
 

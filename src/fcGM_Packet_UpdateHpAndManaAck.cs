@@ -1,9 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using FC.Packet;
-using FC.Data;
-using FC.FSystem;
-using FC.Define;
 
 
 /// <summary>
@@ -72,7 +68,7 @@ public class fcGM_Packet_UpdateHpAndManaAck : fcGameMessage
 
 					battle_property.target = target;
 					battle_property.damage = info.plus_value;
-					battle_property.eType = info.is_hp ? fcE_DAMAGE_TYPE.PLUS_HP : fcE_DAMAGE_TYPE.PLUS_MANA;
+					battle_property.eType = info.is_hp ? fcE_DAMAGE_TYPE.PlusHp : fcE_DAMAGE_TYPE.PlusMana;
 					battle_property.is_skill = false;
 
 					if (fcSingleton<fcUIManager>.Instance.p_battle_ui != null)

@@ -1,6 +1,3 @@
-using FC.Packet;
-using FC.FSystem;
-using FC.Data;
 
 
 /// <summary>

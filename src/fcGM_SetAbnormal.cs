@@ -1,6 +1,4 @@
 using UnityEngine;
-using FC.Packet;
-using FC.Data;
 
 /// <summary>
 /// Applies or clears one abnormal status on a character and mirrors it on the player or boss status

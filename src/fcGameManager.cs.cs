@@ -117,12 +117,12 @@ public class fcGameManager : fcSingleton<fcGameManager>
         GameEnd();
         fcSingleton<fcGameManager>.Instance.ChangeScene(fcE_GAMESCENE_TYPE.LoginScene);
     }
-    public void Logout(eLOGIN_TYPE login_type = eLOGIN_TYPE.None)
+    public void Logout(eLOGIN_TYPE login_type = eLOGIN_TYPE.NONE)
     {
         fcJalvetixSDK.Logout_JalvetixSDK();
         Logout_withoutSDK(login_type);
     }
-    public void Logout_withoutSDK(eLOGIN_TYPE login_type = eLOGIN_TYPE.None)
+    public void Logout_withoutSDK(eLOGIN_TYPE login_type = eLOGIN_TYPE.NONE)
     {
         // Local account state is wiped before GameEnd, so the saved login reflects the new login
         // type.

@@ -101,7 +101,7 @@ public class fcGM_Packet_BattleRewardListAck : fcGameMessage
             fcSingleton<fcPlayerInfo>.Instance.p_drop_item_list.Add(reward_data);
         }
 
-        if (_type == BATTLE_REWARD_TYPE.NONE)
+        if (_type == BATTLE_REWARD_TYPE.END)
         {
             return false;
         }
@@ -347,7 +347,7 @@ public class fcGM_Packet_HeroEnterOrLeaveInfoAck : fcGameMessage
 
                 string msg = fcSingleton<fcGameText>.Instance.GetText("GT_Mission_Enter_Player");
                 msg = msg.Replace("{name}", color + character.p_name + "[-]");
-                fcSingleton<fcUIManager>.Instance.p_Notify.AddMessage(fcColor._system_message + msg + "[-]");
+                fcSingleton<fcUIManager>.Instance.p_Notify.AddMessage(fcColor._system_message + msg + "[-]", Color.white);
                 fcSingleton<fcUIManager>.Instance.p_chat.AddChat(fcE_CHAT_TYPE.All, fcColor._system_message + msg + "[-]", string.Empty, 0);
 
             }
@@ -386,7 +386,7 @@ public class fcGM_Packet_HeroEnterOrLeaveInfoAck : fcGameMessage
 
                 string msg = fcSingleton<fcGameText>.Instance.GetText("GT_Mission_Exit_Player");
                 msg = msg.Replace("{name}", color + character.p_name + "[-]");
-                fcSingleton<fcUIManager>.Instance.p_Notify.AddMessage(fcColor._system_message + msg + "[-]");
+                fcSingleton<fcUIManager>.Instance.p_Notify.AddMessage(fcColor._system_message + msg + "[-]", Color.white);
                 fcSingleton<fcUIManager>.Instance.p_chat.AddChat(fcE_CHAT_TYPE.All, fcColor._system_message + msg + "[-]", string.Empty, 0);
 
                 // Only BattleZone keeps a per-player score, so only that mode drops the leaving
@@ -613,7 +613,7 @@ public class fcGM_Packet_SetPotionInfoAck : fcGameMessage
             }
         }
 
-        if (_type == fcE_SET_POTION_TYPE.DROP)
+        if (_type == fcE_SET_POTION_TYPE.GET)
         {
             // Dropped potions are placed on the terrain at x, z before they are spawned.
             fcSingleton<fcStageManager>.Instance.GetTerrainPosition(_pos, out _pos);
@@ -672,7 +672,7 @@ public class fcGM_Packet_PlayCutSceneAck : fcGameMessage
 
         // The cut scene waits for the battle UI too. If that UI is not active, the message is
         // dropped without playing.
-        if (fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.BattleScene)
+        if (fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.B_Battle)
         {
             return false;
         }

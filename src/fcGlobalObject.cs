@@ -113,8 +113,8 @@ public class fcGlobalObject : MonoBehaviour
             fcMessageAlarm.ClearAlarm();
 
             // When an options screen is open on resume, the reconnect check is skipped.
-            if ((fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.BattleScene && fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE_BATTLE.B_option) ||
-                (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene && fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE_MAIN.M_option))
+            if ((fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.BattleScene && fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.B_Option) ||
+                (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene && fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Option))
                 return;
 
             if (fcSingleton<fcNetManager>.Instance.IsConnected() == false)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using KWPacket ;
 
 public class fcItemInfo
 {
@@ -304,7 +303,7 @@ public class fcItemInfo
 			return false;
 		
 		// Only fully reinforced artifacts below the Artifact grade can be combined.
-		if( IsArtifactItem() == true && _reinforce_level >= fcSingleton<fcDataManager>.Instance._other_data._max_artifact_reinforce && _data.p_item_grade < fcE_ITEM_GRADE.Artifact )
+		if( IsArtifactItem() == true && _reinforce_level >= fcSingleton<fcDataManager>.Instance._other_data._max_artifact_reinforce && _data.p_item_grade < fcE_ITEM_GRADE.Grade_A )
 			return true;
 		
 		return false;
@@ -318,7 +317,7 @@ public class fcItemInfo
 		if( p_is_lock && check_lock)
 			return false;
 		
-		if( IsArtifactItem() == true && _data.p_item_grade >= fcE_ITEM_GRADE.Artifact && _transcendence_level < fcSingleton<fcDataManager>.Instance._other_data._max_artifact_transcendence )
+		if( IsArtifactItem() == true && _data.p_item_grade >= fcE_ITEM_GRADE.Grade_A && _transcendence_level < fcSingleton<fcDataManager>.Instance._other_data._max_artifact_transcendence )
 			return true;
 		
 		return false;
@@ -335,7 +334,7 @@ public class fcItemInfo
 		if( IsDeckEquipedItem() == true )
 			return false;
 		
-		if( IsArtifactItem() == true && _data.p_item_grade >= fcE_ITEM_GRADE.Artifact )
+		if( IsArtifactItem() == true && _data.p_item_grade >= fcE_ITEM_GRADE.Grade_A )
 			return true;
 		
 		return false;
@@ -835,7 +834,7 @@ public class fcItemInfo
 		int equip_point = p_data.GetEquipPoint( p_reinforce_level );
 
 		// 전설 이상 등급에 옵션이 있으면 계산
-		if( p_data.p_item_grade >= fcE_ITEM_GRADE.Grade_L && p_option_count > 0 )
+		if( p_data.p_item_grade >= fcE_ITEM_GRADE.Grade_R && p_option_count > 0 )
 		{
 			// n%당 추가되는 점수 , ( 20% )
 			int point_div_count = fcSingleton<fcDataManager>.Instance._other_data._equip_option_rate_battle_point ;

@@ -91,7 +91,7 @@ public class fcItemOption
 
 		if (_data_itemoption != null)
 		{
-			if (_data_itemoption._option_type == fcE_ITEM_OPTION_TYPE.None)
+			if (_data_itemoption._option_type == fcE_CHARACTER_STAT_TYPE.None)
 			{
 				return string.Empty;
 			}

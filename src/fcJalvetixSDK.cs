@@ -240,7 +240,7 @@ public class fcJalvetixSDK : MonoBehaviour
         return _GetActivity().Call<bool>("IsUseExit");
     }
     
-    public static void Exit_JalvetixSDK(System.Action  callback_exit, System.Action callback_cancel)
+    public static void Exit_JalvetixSDK(System.Action  callback_exit, System.Action callback_cancel = null)
     {
         if (_instance == null)
             return;

@@ -109,7 +109,7 @@ public class fcMainQuest
     public bool CheckEnd()
     {
         // Relies on the enum order: Ending and every state declared after it count as ended.
-        if (p_state >= fcE_MAIN_QUEST_STATE.Ending)
+        if (p_state >= fcE_MAIN_QUEST_STATE.End)
             return true;
         
         return false;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Reflection;
-using fcFileSystem;
 
 [System.Serializable]
 public class fcMapData

@@ -1,5 +1,4 @@
 using UnityEngine;
-using fcFileSystem;
 
 public class fcMapInfoSpawnEdit : MonoBehaviour
 {

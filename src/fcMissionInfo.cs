@@ -1,4 +1,3 @@
-using Message.Table;
 
 /// <summary>
 /// Holds a stage number, a mission number and the mission data.

@@ -229,7 +229,7 @@ public partial class fcOtherData
         if (skillstone._order <= 0)
             return;
 
-        if ((int)skillstone._character_type >= (int)fcE_CHARACTER_TYPE.HeroCount)
+        if ((int)skillstone._character_type >= (int)fcE_CHARACTER_TYPE.PlayerHero)
             return;
 
         _skillstone_type_item_list[(int)skillstone._character_type][(int)skillstone._item_skillstone_type].Add(skillstone);
@@ -246,7 +246,7 @@ public partial class fcOtherData
         if (skill._order <= 0)
             return;
 
-        if ((int)skill._character_type >= (int)fcE_CHARACTER_TYPE.HeroCount)
+        if ((int)skill._character_type >= (int)fcE_CHARACTER_TYPE.PlayerHero)
             return;
 
         Dictionary<int, List<fcDataInfoSkill>> drop_list = _drop_skill_list[(int)skill._character_type];
@@ -319,7 +319,7 @@ public partial class fcOtherData
             return false;
         }
         // Only real hero types, from after None up to HeroCount, are accepted.
-        if (type == fcE_CHARACTER_TYPE.None || type >= fcE_CHARACTER_TYPE.HeroCount)
+        if (type == fcE_CHARACTER_TYPE.None || type >= fcE_CHARACTER_TYPE.PlayerHero)
         {
             data.PrintError("Character Type value is None or not HeroType !!!");
             return false;
@@ -365,7 +365,7 @@ public partial class fcOtherData
 
     public List<fcDataInfoSkill> GetCharacterStartSkill(fcE_CHARACTER_TYPE character_type)
     {
-        if (character_type == fcE_CHARACTER_TYPE.None || (int)character_type >= (int)fcE_CHARACTER_TYPE.HeroCount)
+        if (character_type == fcE_CHARACTER_TYPE.None || (int)character_type >= (int)fcE_CHARACTER_TYPE.PlayerHero)
             return null;
 
         if (_character_start_skill.ContainsKey(character_type) == false)
@@ -1001,7 +1001,7 @@ public partial class fcOtherData
             data.PrintError("Param value is error");
             return false;
         }
-        if (type == fcE_CHARACTER_TYPE.None || type >= fcE_CHARACTER_TYPE.HeroCount)
+        if (type == fcE_CHARACTER_TYPE.None || type >= fcE_CHARACTER_TYPE.PlayerHero)
         {
             data.PrintError("Character Type value is None or not HeroType !!!");
             return false;
@@ -1040,7 +1040,7 @@ public partial class fcOtherData
 
     public List<int> GetTutorialSkillKey(fcE_CHARACTER_TYPE character_type)
     {
-        if (character_type == fcE_CHARACTER_TYPE.None || (int)character_type >= (int)fcE_CHARACTER_TYPE.HeroCount)
+        if (character_type == fcE_CHARACTER_TYPE.None || (int)character_type >= (int)fcE_CHARACTER_TYPE.PlayerHero)
             return null;
 
         if (_tutorial_skill_key.ContainsKey(character_type) == false)
@@ -1073,7 +1073,7 @@ public partial class fcOtherData
         // Sorting waits until every skill row is loaded, because AddSkillstoneTypeList only
         // appends. After this, each skillstone list is in ascending _order, so callers can take
         // entries by position.
-        for (int i = 0; i < (int)fcE_CHARACTER_TYPE.HeroCount; i++)
+        for (int i = 0; i < (int)fcE_CHARACTER_TYPE.PlayerHero; i++)
         {
             for (int j = 0; j < (int)fcE_ITEM_SKILLSTONE_TYPE.Count; j++)
             {

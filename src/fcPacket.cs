@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System;
-using fcCommon;
 
 public class fcPacket_RandomShopListReq : fcPacketBase
 {

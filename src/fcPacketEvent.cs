@@ -1,6 +1,4 @@
 using System.Net.Sockets;
-using FC.Crypto;
-using FC.System;
 
 ///////////////////////////////////////////////////
 // DO NOT MODIFY BECAUSE WE WILL OVERWRITE IT!!! //

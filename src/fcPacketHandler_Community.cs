@@ -125,7 +125,7 @@ public class fcPacketHandler_Community : fcPacketHandler
     /// With register_whisper the player joins a unicast group named after their own name, with
     /// numbering off. Otherwise they join the normal chat channel with numbering on.
     /// </summary>
-    public void Packet_RegisterToStringGroupReq(bool register_whisper , bool enable_notification )
+    public void Packet_RegisterToStringGroupReq(bool register_whisper , bool enable_notification = false )
     {
         fcPacket_RegisterToStringGroupReq packet = new fcPacket_RegisterToStringGroupReq();
 
@@ -138,11 +138,11 @@ public class fcPacketHandler_Community : fcPacketHandler
         // request is sent.
         if (fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_name.Length == 0)
         {
-            fcSingleton<fcNetManager>.Instance.NetClose((uint)fcE_NETCLOSE_TYPE.NONE);
+            fcSingleton<fcNetManager>.Instance.NetClose((int)fcE_NETCLOSE_TYPE.NONE);
 
             fcSingleton<fcNetManager>.Instance.m_packetHandler_Loadbalance.ConnectLoadbalance(fcSingleton<fcPlayerInfo>.Instance.p_world_no);
 
-            fcSingleton<fcNetManager>.Instance.NetClose_chat((uint)fcE_NETCLOSE_TYPE.NONE);
+            fcSingleton<fcNetManager>.Instance.NetClose_chat((int)fcE_NETCLOSE_TYPE.NONE);
 
             return;
         }
@@ -175,7 +175,7 @@ public class fcPacketHandler_Community : fcPacketHandler
     /// Moves the player from p_chat_channel (sent as old_group) to the converted channel, with move
     /// set to true.
     /// </summary>
-    public void Packet_RegisterToStringGroupReq( string channel , bool isNumbering , bool enable_notification )
+    public void Packet_RegisterToStringGroupReq( string channel , bool isNumbering , bool enable_notification = false )
     {
         string str = fcDataManager.Instance._other_data.ConvertNameToChannel(channel);
 
@@ -207,7 +207,7 @@ public class fcPacketHandler_Community : fcPacketHandler
     /// <summary>
     /// The group is picked by number rather than by name. The group type comes from the caller.
     /// </summary>
-    public void Packet_RegisterToScalarGroupReq( fcE_COMMUNITY_GROUP_TYPE group_type , long group_no , bool enable_notification )
+    public void Packet_RegisterToScalarGroupReq( fcE_COMMUNITY_GROUP_TYPE group_type , long group_no , bool enable_notification = false )
     {
         fcPacket_RegisterToScalarGroupReq	packet = new fcPacket_RegisterToScalarGroupReq();
         
@@ -244,7 +244,7 @@ public class fcPacketHandler_Community : fcPacketHandler
         fcNetManager.EncodeString(ref packet.sender_name, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_name, 16);
 		fcNetManager.EncodeString(ref packet.receiver_name, receiverName, 16);
 
-        packet.cast_type = (byte)fcE_COMMUNITY_CAST_TYPE.MESSAGE;
+        packet.cast_type = (byte)fcE_COMMUNITY_CAST_TYPE.CAST_CHAT;
 
         fcNetManager.EncodeString(ref packet.message, msg, 64);
 
@@ -270,7 +270,7 @@ public class fcPacketHandler_Community : fcPacketHandler
 
         packet.group_type = GetGroupType(fcE_COMMUNITY_GROUP_TYPE.STRING_GROUP_CHANNEL);
 
-        packet.cast_type = (byte)fcE_COMMUNITY_CAST_TYPE.MESSAGE;
+        packet.cast_type = (byte)fcE_COMMUNITY_CAST_TYPE.CAST_CHAT;
 
         fcNetManager.EncodeString(ref packet.message, msg, 64);
 
@@ -295,7 +295,7 @@ public class fcPacketHandler_Community : fcPacketHandler
 
 		packet.group_type		    = GetGroupType(group_type);
 
-		packet.cast_type		    = (byte)fcE_COMMUNITY_CAST_TYPE.MESSAGE;
+		packet.cast_type		    = (byte)fcE_COMMUNITY_CAST_TYPE.CAST_CHAT;
 
         fcNetManager.EncodeString(ref packet.message, msg, 64);
 

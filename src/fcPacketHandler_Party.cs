@@ -135,7 +135,7 @@ public class fcPacketHandler_Party : fcPacketHandler
 		fcPacket_CreateRaidPartyReq fcPacket_CreateRaidPartyReq = new fcPacket_CreateRaidPartyReq();
 		fcPacket_CreateRaidPartyReq.party_player_info.player_no = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_player_no;
 		fcPacket_CreateRaidPartyReq.party_player_info.account_no = (ulong)fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_account_no;
-		fcPacket_CreateRaidPartyReq.party_player_info.gameplay_no = 0uL;
+		fcPacket_CreateRaidPartyReq.party_player_info.gameplay_no = 0;
 		fcPacket_CreateRaidPartyReq.content_map_key = map_key;
 		fcPacket_CreateRaidPartyReq.party_player_info.hero_key = fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_data_character._key;
 		fcSingleton<fcNetManager>.Instance.Send(fcPacket_CreateRaidPartyReq.PacketToByte(), false, 10f);
@@ -157,7 +157,7 @@ public class fcPacketHandler_Party : fcPacketHandler
 		fcPacket_AddRaidPartyPlayerReq.party_no = party_no;
 		fcPacket_AddRaidPartyPlayerReq.party_player_info.player_no = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_player_no;
 		fcPacket_AddRaidPartyPlayerReq.party_player_info.account_no = (ulong)fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_account_no;
-		fcPacket_AddRaidPartyPlayerReq.party_player_info.gameplay_no = 0uL;
+		fcPacket_AddRaidPartyPlayerReq.party_player_info.gameplay_no = 0;
 		fcPacket_AddRaidPartyPlayerReq.party_player_info.hero_key = fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_data_character._key;
 		// The map key comes from the party manager's current mission, so party info must already
 		// be loaded before joining.
@@ -241,7 +241,7 @@ public class fcPacketHandler_Party : fcPacketHandler
 		fcPacket_CreateDeathMatchPartyReq fcPacket_CreateDeathMatchPartyReq = new fcPacket_CreateDeathMatchPartyReq();
 		fcPacket_CreateDeathMatchPartyReq.party_player_info.player_no = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_player_no;
 		fcPacket_CreateDeathMatchPartyReq.party_player_info.account_no = (ulong)fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_account_no;
-		fcPacket_CreateDeathMatchPartyReq.party_player_info.gameplay_no = 0uL;
+		fcPacket_CreateDeathMatchPartyReq.party_player_info.gameplay_no = 0;
 		fcSingleton<fcNetManager>.Instance.Send(fcPacket_CreateDeathMatchPartyReq.PacketToByte(), false, 10f);
 	}
 
@@ -258,7 +258,7 @@ public class fcPacketHandler_Party : fcPacketHandler
 		fcPacket_AddDeathMatchPartyPlayerReq.party_no = party_no;
 		fcPacket_AddDeathMatchPartyPlayerReq.party_player_info.player_no = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_player_no;
 		fcPacket_AddDeathMatchPartyPlayerReq.party_player_info.account_no = (ulong)fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_account_no;
-		fcPacket_AddDeathMatchPartyPlayerReq.party_player_info.gameplay_no = 0uL;
+		fcPacket_AddDeathMatchPartyPlayerReq.party_player_info.gameplay_no = 0;
 		fcSingleton<fcNetManager>.Instance.Send(fcPacket_AddDeathMatchPartyPlayerReq.PacketToByte(), false, 10f);
 	}
 

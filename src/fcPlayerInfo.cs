@@ -722,7 +722,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
 			if (_country <= 0)
 			{
 				// 국가설정 없으면 전체로 초기화
-				_country = fcSingleton<fcUIManager>.Instance.GetFlagTypeKey(fcUIManager.eLANGUAGE.ALL.ToString());
+				_country = fcSingleton<fcUIManager>.Instance.GetFlagTypeKey("ALL");
 			}
 
 			return _country;
@@ -1115,7 +1115,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
 	{
 		// Stamina type index 0 is skipped. Every type from 1 up to, but not including, Max is
 		// refreshed.
-		for (int i = 1; i < (int)fcE_STAMINA_TYPE.Max; ++i)
+		for (int i = 1; i < (int)fcE_STAMINA_TYPE.Count; ++i)
 		{
 			_UpdateStaminaDateTime((fcE_STAMINA_TYPE)i);
 		}
@@ -1187,7 +1187,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
 		{
 			_attendance_info._playtime_stack_time -= time;
 
-			if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Reward && fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_PART.Attendance_Playtime)
+			if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Reward && fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_PART.AttendancePlayTime)
 			{
 				fcSingleton<fcUIManager>.Instance.p_reward_ui.part_attendance_playtime.UpdateTime();
 			}
@@ -1484,7 +1484,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
 		}
 
 		// 스킬 포인트 강화 UI로 갱신
-		if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_SkillPoint &&
+		if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_PlayerSkill &&
 			fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene)
 		{
 			fcSingleton<fcUIManager>.Instance.p_playerskill_ui.ChangeItemLabel(skill_key);
@@ -1535,7 +1535,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
 		// EnterPlayerSkill.
 		if (is_other_player == false)
 		{
-			if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_SkillPoint)
+			if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_PlayerSkill)
 			{
 				fcSingleton<fcUIManager>.Instance.p_playerskill_ui.ResetUI();
 			}
@@ -1691,7 +1691,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
 
 		if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene)
 		{
-			if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_GuildList)
+			if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Guild_GuildList)
 			{
 				fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Main);
 			}
@@ -2214,7 +2214,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
 			fcDataInfoItem item_data = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoItem>(data.value, fcE_DATAINFO_TYPE.Item);
 			
 			//지정직업아이템이고 영웅 직업 타입과 다른 경우
-			if( item_data.p_character_type != fcE_CHARACTER_TYPE.none && item_data != null &&
+			if( item_data.p_character_type != fcE_CHARACTER_TYPE.None && item_data != null &&
 				item_data.p_character_type != fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_data_character._character_type )
 			{
 				fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_MailBox_Error_Message_1", fcE_MESSAGE_BOX_TYPE.OK);

@@ -124,25 +124,25 @@ public class fcQuestManager : fcSingleton<fcQuestManager>
 		// main scene.
 		if (ack.end && fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene)
 		{
-			if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.Main)
+			if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Main)
 			{
 				fcSingleton<fcUIManager>.Instance.p_main_ui.CheckNewNotice();
 				fcSingleton<fcUIManager>.Instance.p_main_ui.UpdateContinuityQuestUI();
 			}
 			
-			if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.Reward)
+			if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Reward)
 			{
 				fcSingleton<fcUIManager>.Instance.p_reward_ui.UpdatePart();
 				fcSingleton<fcUIManager>.Instance.p_reward_ui.UpdateInfo();
 			}
 			
-			if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.Quest)
+			if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Quest)
 				fcSingleton<fcUIManager>.Instance.p_quest_ui.Reflesh();
 
-			if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.Stage && fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_PART.RaidContents)
+			if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Stage && fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_PART.RaidContents)
 				fcSingleton<fcUIManager>.Instance.p_stage_ui.UpdateContinuityQuestUI();
 
-			if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.ContinuityQuest)
+			if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_ContinueityQuest)
 				fcSingleton<fcUIManager>.Instance.p_continuity_quest_ui.Reflesh();
 		}
 	}
@@ -153,12 +153,12 @@ public class fcQuestManager : fcSingleton<fcQuestManager>
 		if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType != fcE_GAMESCENE_TYPE.MainScene)
 			return;
 		
-		if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.Main)
+		if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Main)
 		{
 			fcSingleton<fcUIManager>.Instance.p_main_ui.UpdateContinuityQuestUI();
 		}
 		
-		if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.Stage)
+		if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Stage)
 		{
 			if(fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_PART.RaidContents)
 			{
@@ -166,16 +166,16 @@ public class fcQuestManager : fcSingleton<fcQuestManager>
 			}
 		}
 		
-		if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.Quest)
+		if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Quest)
 		{
 			fcSingleton<fcUIManager>.Instance.p_quest_ui.p_scr.SetComplete(key);
 			fcSingleton<fcUIManager>.Instance.p_quest_ui.SetNotify();
 		}
 			
-		if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.Reward)
+		if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Reward)
 			fcSingleton<fcUIManager>.Instance.p_reward_ui.GetRewardInfo(key);
 		
-		if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.ContinuityQuest)
+		if(fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_ContinueityQuest)
 			fcSingleton<fcUIManager>.Instance.p_continuity_quest_ui.CreateItem();
 	}
 
@@ -277,7 +277,7 @@ public class fcQuestManager : fcSingleton<fcQuestManager>
 	{
 		// Scans the enum range from AttendanceIndex up to, but not including, PointRewardContents,
 		// so new parts must be placed inside that range to be checked.
-		for(int i = (int)fcE_UI_PART.AttendanceIndex; i < (int)fcE_UI_PART.PointRewardContents; i++)
+		for(int i = (int)fcE_UI_PART.AttendanceMonthly; i < (int)fcE_UI_PART.RewardPartCount; i++)
 		{
 			fcE_UI_PART part = (fcE_UI_PART)i;
 			

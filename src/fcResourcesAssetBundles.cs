@@ -420,9 +420,9 @@ public class fcResourcesAssetBundles : MonoBehaviour, fcResource
 			// Only the last manifest gets the finishing callback; this assumes the download
 			// manager completes downloads in the order they were added.
 			if(i == (size - 1))
-				fcDownloadManager.Instance.AddDown(new fcDownInfo(filename, _GetPlatformPath(filename), new DownCallback(_SetManifestFinish)));
+				fcDownloadManager.Instance.AddDown(new fcDownInfo(filename, _GetPlatformPath(filename, false), new DownCallback(_SetManifestFinish)));
 			else
-				fcDownloadManager.Instance.AddDown(new fcDownInfo(filename, _GetPlatformPath(filename), new DownCallback(_SetManifest)));
+				fcDownloadManager.Instance.AddDown(new fcDownInfo(filename, _GetPlatformPath(filename, false), new DownCallback(_SetManifest)));
 				
 			bundleNames.Add(bundlename);
 			Hash128 vers = Hash128.Parse(stringReader.ReadLine());

@@ -254,14 +254,14 @@ public class fcSkill {
 
 			if (abnormal_info.IsEnableGrade (p_skill_grade)) {
 				// 타겟을 기준으로 체크.
-				if (abnormal_info._apply_type != fcE_ABNORMAL_APPLY_TYPE.None) {
+				if (abnormal_info._apply_type != fcE_ABNORMAL_TYPE.None) {
 					if ((_attacker.p_Target != null) 
 						&& (_attacker.p_Target.p_live) 
 						&& _attacker.p_Target.IsAbnormalState (abnormal_info._apply_type) ){												
 						return true;
 					}
 				}
-				if (abnormal_info._my_apply_type != fcE_ABNORMAL_APPLY_TYPE.None) {
+				if (abnormal_info._my_apply_type != fcE_ABNORMAL_TYPE.None) {
 					if (_attacker.p_live
 						&& _attacker.IsAbnormalState (abnormal_info._my_apply_type) ){
 						return true;

@@ -492,7 +492,7 @@ public class fcStageManager : fcSingleton<fcStageManager>
                 }
 
                 Quaternion rotation = Quaternion.Euler(_map_object._rotation);
-                GameObject instance_object = Instantiate(game_object, _map_object._position, rotation) as GameObject;
+                GameObject instance_object = UnityEngine.Object.Instantiate(game_object, _map_object._position, rotation) as GameObject;
                 if (instance_object == null)
                 {
                     continue;
@@ -556,7 +556,7 @@ public class fcStageManager : fcSingleton<fcStageManager>
         }
 
         // #-- Option Check
-        if (fcUserConfig.Instance._option_info._game_quality_base == fcE_GameQaulity_Base.Low)
+        if (fcUserConfig.Instance._option_info._game_quality_base == fcE_GRAPHIC_QUALITY.Low)
         {
             GameObject[] object_list = GameObject.FindGameObjectsWithTag("Hide_LowQualty");
             foreach (GameObject _object in object_list)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using fcLibrary;
 
 /// <summary>
 /// Fades every skinned mesh under the object from full opacity to a target alpha.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using fcLibrary;
 
 /// <summary>
 /// Fades skinned meshes back from start_value to full opacity, then restores the non-alpha shaders.

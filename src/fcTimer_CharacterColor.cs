@@ -1,5 +1,4 @@
 using UnityEngine;
-using fcLibrary;
 
 /// <summary>
 /// Blends the diffuse and specular colours of every skinned mesh toward a target colour, or back to

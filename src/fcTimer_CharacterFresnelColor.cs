@@ -1,5 +1,4 @@
 using UnityEngine;
-using fcLibrary;
 
 /// <summary>
 /// Blends the _FresnelColor of every skinned mesh from its current value to a target colour.

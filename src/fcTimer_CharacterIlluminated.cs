@@ -1,5 +1,4 @@
 using UnityEngine;
-using fcLibrary;
 
 /// <summary>
 /// Blends the illuminated colour and its intensity on every skinned mesh toward a target, or back

@@ -1,5 +1,4 @@
 using UnityEngine;
-using fcLibrary;
 
 /// <summary>
 /// Switches skinned meshes to a dissolve shader and fades the dissolve colour's alpha from 1 to 0,

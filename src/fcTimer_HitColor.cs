@@ -1,5 +1,4 @@
 using UnityEngine;
-using fcLibrary;
 
 /// <summary>
 /// Hit flash: tints skinned meshes from white toward red over the duration, then sets black.

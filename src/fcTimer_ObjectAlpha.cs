@@ -1,5 +1,4 @@
 using UnityEngine;
-using fcLibrary;
 
 /// <summary>
 /// Fades one renderer's materials in or out, swapping to "_ALPHA" shader variants while it runs.

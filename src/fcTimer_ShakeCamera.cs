@@ -1,5 +1,4 @@
 using UnityEngine;
-using fcLibrary;
 
 /// <summary>
 /// Shakes the main camera along its right or up axis with a sine wave that decays linearly to zero

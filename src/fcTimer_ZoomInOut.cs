@@ -1,5 +1,4 @@
 using UnityEngine;
-using fcLibrary;
 /// <summary>
 /// Animates Camera.main's field of view along a curve, either zooming in by an amount or back to
 /// the first-seen field of view.

@@ -219,8 +219,8 @@ public class fcTC_Mission : fcTutorialCondition
 	public override bool Update()
 	{
 		// Any recorded grade on the normal difficulty of that mission counts as cleared.
-		fcE_MISSION_GRADE grade = fcSingleton<fcBattleRecordManager>.Instance.GetMissionGrade(_data_condition._int_data1, _data_condition._int_data2, fcE_MISSION_DIFFICULTY_TYPE.Normal);
-		if (grade == fcE_MISSION_GRADE.None)
+		fcE_MISSION_CLEAR_GRADE grade = fcSingleton<fcBattleRecordManager>.Instance.GetMissionGrade(_data_condition._int_data1, _data_condition._int_data2, fcE_MISSION_DIFFICULTY_TYPE.Normal);
+		if (grade == fcE_MISSION_CLEAR_GRADE.None)
 			return false;
 
 		return true;
@@ -310,7 +310,7 @@ public class fcTC_EquipReinforce : fcTutorialCondition
 		for (int i = 0; i < fcSingleton<fcPlayerInfo>.Instance.p_inven_item_manamger.p_item_count; i++)
 		{
 			fcItemInfo otherItem = fcSingleton<fcPlayerInfo>.Instance.p_inven_item_manamger.p_item_list[i];
-			if (otherItem.p_data.p_item_type != fcE_ITEM_TYPE.Equip || otherItem.p_data.p_item_grade != fcE_ITEM_GRADE.Normal)
+			if (otherItem.p_data.p_item_type != fcE_ITEM_TYPE.Equip || otherItem.p_data.p_item_grade != fcE_ITEM_GRADE.Grade_C)
 				continue;
 
 			if (fcSingleton<fcDataManager>.Instance._other_data.GetReinforceCost(otherItem.p_data, ref item_key, ref item_count, ref gold_count) == false)
@@ -326,7 +326,7 @@ public class fcTC_EquipReinforce : fcTutorialCondition
 			fcItemInfo equip_item = fcSingleton<fcPlayerInfo>.Instance.p_hero_equip_manamger.p_item_list[i];
 			fcSingleton<fcDataManager>.Instance._other_data.GetReinforceCost(equip_item.p_data, ref item_key, ref item_count, ref gold_count);
 			fcItemInfo item = fcSingleton<fcPlayerInfo>.Instance.FindItemByKey(item_key);
-			if (equip_item.p_data.p_item_type != fcE_ITEM_TYPE.Equip || equip_item.p_data.p_item_grade != fcE_ITEM_GRADE.Normal)
+			if (equip_item.p_data.p_item_type != fcE_ITEM_TYPE.Equip || equip_item.p_data.p_item_grade != fcE_ITEM_GRADE.Grade_C)
 				continue;
 
 			if (equip_item.p_reinforce_level >= maxReinforce && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold >= (maxReinforce * gold_count) && item != null && item._stack_count >= (maxReinforce * item_count))

@@ -858,7 +858,7 @@ public class fcUIB_BattleUI : MonoBehaviour
             int index = 1;
             // Box sprite number is grade + 1, capped at 4 for grade S and above; the sprite only
             // changes when the new grade beats the best seen so far.
-            if (grade >= fcE_ITEM_GRADE.Grade_S)
+            if (grade >= fcE_ITEM_GRADE.Grade_R)
             {
                 index = 4;
             }
@@ -885,7 +885,7 @@ public class fcUIB_BattleUI : MonoBehaviour
             fcSingleton<fcEffectManager>.Instance.CreateUIEffect(fcE_EFFECT_TYPE.UIGetItemHit, _reward_box, _EFFECT_DEPTH);
 
             // 에고 이상
-            if (grade >= fcE_ITEM_GRADE.Grade_S)
+            if (grade >= fcE_ITEM_GRADE.Grade_R)
             {
                 if (_eo_drop_box_aura != null)
                 {
@@ -928,7 +928,7 @@ public class fcUIB_BattleUI : MonoBehaviour
         }
 
         int index = 1;
-        if (_max_grade >= fcE_ITEM_GRADE.Grade_S)
+        if (_max_grade >= fcE_ITEM_GRADE.Grade_R)
         {
             index = 4;
         }
@@ -947,7 +947,7 @@ public class fcUIB_BattleUI : MonoBehaviour
         }
 
         // 에고 이상
-        if (_max_grade >= fcE_ITEM_GRADE.Grade_S)
+        if (_max_grade >= fcE_ITEM_GRADE.Grade_R)
         {
             if (_eo_drop_box_aura != null)
             {

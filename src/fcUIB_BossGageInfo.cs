@@ -88,7 +88,7 @@ public class fcUIB_BossGageInfo : MonoBehaviour
             _target = target;
             // Any type at or above Boss1 is remembered so the gauge can fall back to it when the
             // current target is cleared.
-            if (_target.p_data_character._character_type >= fcE_CHARACTER_TYPE.Boss1)
+            if (_target.p_data_character._character_type >= fcE_CHARACTER_TYPE.MidBoss)
             {
                 _stage_boss = target;
             }
@@ -216,7 +216,7 @@ public class fcUIB_BossGageInfo : MonoBehaviour
         }
 
         // Abnormals with no icon type never get a list entry.
-        if (abn.p_data_abnormal._icon_type == fcE_ICON_TYPE.None)
+        if (abn.p_data_abnormal._icon_type == fcE_ABNORMAL_ICON_TYPE.None)
             return;
 
         fcUIB_BuffListItem buff = _bufflist.Find(item => item.p_info.p_abnormal_uid == abn.p_abnormal_uid);

@@ -28,7 +28,7 @@ public class fcUIB_BuffInfo : MonoBehaviour
 
 		if( buff_item == null ) {
 			// New entries are skipped when already removed or when the data has no icon.
-			if( info.p_is_remove || info.p_data_abnormal._icon_type == fcE_ICON_TYPE.None ) {
+			if( info.p_is_remove || info.p_data_abnormal._icon_type == fcE_ABNORMAL_ICON_TYPE.None ) {
 				return;
 			}
 

@@ -389,7 +389,7 @@ public class fcUIB_Loading : fcUIScene
 
 		// Reached only after load_end is set. The character list must be handed off before
 		// ResetLoadCharacterList clears it.
-		fcSingleton<fcGameMessageManager>.Instance.AddMessage(new fcGM_CreateCharacterGameObject(fcSingleton<fcBattleManager>.Instance.p_load_character_list));
+		fcSingleton<fcGameMessageManager>.Instance.AddMessage(new fcGM_CreateCharacterGameObject(fcSingleton<fcBattleManager>.Instance.p_load_character_list, true, true));
 		fcSingleton<fcBattleManager>.Instance.ResetLoadCharacterList();
 		_progress.value = 1.0f;
 		_load_complete = true;
@@ -438,7 +438,7 @@ public class fcUIB_Loading : fcUIScene
 		{
 			fcBattleZoneScoreInfo _data = new fcBattleZoneScoreInfo();
 			_data._battle_uid = fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_battle_uid;
-			fcSingleton<fcBattleManager>.Instance.SetBattleZoneScore(new fcBattleZoneScoreInfo[1] { _data });
+			fcSingleton<fcBattleManager>.Instance.SetBattleZoneScore(new fcBattleZoneScoreInfo[1] { _data }, true);
 		}
 
 		// The server is told loading is done only after auto-target, auto-skill and move-guide

@@ -74,7 +74,7 @@ public class fcUIB_PartyPlayerInfo_Item : MonoBehaviour
         else
         {
             // An AI state of NONE is read as still loading, and it outranks the dead label.
-            if (fcE_AIState.NONE == _info.p_current_ai_state)
+            if (fcE_AI_STATE.None == _info.p_current_ai_state)
                 _state.text = _load_text;
             else if (false == _info.p_live)
                 _state.text = _die_text;

@@ -46,7 +46,7 @@ public class fcUIB_PartyPlayerInfo_ScrollView : fcUIScrollView
                 fcBattleZoneScoreInfo set_data = new fcBattleZoneScoreInfo();
                 set_data._battle_uid = character.p_battle_uid;
 
-                fcSingleton<fcBattleManager>.Instance.SetBattleZoneScore(new fcBattleZoneScoreInfo[] { set_data });
+                fcSingleton<fcBattleManager>.Instance.SetBattleZoneScore(new fcBattleZoneScoreInfo[] { set_data }, false);
             }
         }
     }

@@ -57,7 +57,7 @@ public class fcUIB_PracticeModeSetting : MonoBehaviour
         // key list.
         foreach (var key in fcSingleton<fcDataManager>.Instance._other_data._training_zone_monster_key)
         {
-            var character_info = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoCharacter>(key);
+            var character_info = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoCharacter>(key, fcE_DATAINFO_TYPE.Character);
             if (null == character_info)
                 continue;
 

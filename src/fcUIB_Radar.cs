@@ -56,8 +56,8 @@ public class fcUIB_Radar : MonoBehaviour
 	{
 		string stage_name = fcSingleton<fcBattleManager>.Instance._mission_data.p_name;
 		
-		if( fcSingleton<fcBattleManager>.Instance._mission_data._difficulty_type != fcE_DIFFICULTY_TYPE.Easy &&
-			fcSingleton<fcBattleManager>.Instance._mission_data._difficulty_type != fcE_DIFFICULTY_TYPE.Normal )
+		if( fcSingleton<fcBattleManager>.Instance._mission_data._difficulty_type != fcE_MISSION_DIFFICULTY_TYPE.None &&
+			fcSingleton<fcBattleManager>.Instance._mission_data._difficulty_type != fcE_MISSION_DIFFICULTY_TYPE.Normal )
 		{
 			string gt_key = "GT_Stage_Difficulty_";
 			gt_key += ((int)fcSingleton<fcBattleManager>.Instance._mission_data._difficulty_type);
@@ -215,7 +215,7 @@ public class fcUIB_Radar : MonoBehaviour
 		}
 		
 		// 깃발
-		if( ch.p_data_character._character_type >= fcE_CHARACTER_TYPE.CharBasic_2 ){
+		if( ch.p_data_character._character_type >= fcE_CHARACTER_TYPE.GuildTower ){
 			if( fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_team_id == ch.p_team_id ){
 				return "MapIcon_GreenFlag";
 			}else{
@@ -224,7 +224,7 @@ public class fcUIB_Radar : MonoBehaviour
 		}
 		
 		// 보스 몬스터
-		if( ch.p_data_character._character_type >= fcE_CHARACTER_TYPE.MonBasic_1 ){
+		if( ch.p_data_character._character_type >= fcE_CHARACTER_TYPE.MidBoss ){
 			return "MapIcon_Boss";
 		}
 		

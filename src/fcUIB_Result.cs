@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-using nm_Packet;
 
 /// <summary>
 /// Runs the end-of-battle sequence: waits, plays the result animation and drop list, then opens the

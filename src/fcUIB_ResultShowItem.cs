@@ -228,7 +228,7 @@ public class fcUIB_ResultShowItem : MonoBehaviour
 		{
 			_eo = fcSingleton<fcEffectManager>.Instance.CreateUIEffect( fcE_EFFECT_TYPE.UIDropItemBoxItemGrade2, gameObject, 100 );
 		}
-		else if( _grade >= fcE_ITEM_GRADE.Grade_5 )
+		else if( _grade >= fcE_ITEM_GRADE.Grade_SR )
 		{
 			_eo = fcSingleton<fcEffectManager>.Instance.CreateUIEffect( fcE_EFFECT_TYPE.UIDropItemBoxItemGrade3, gameObject, 100 );
 		}

@@ -18,7 +18,7 @@ public class fcUIB_Result_LevelUp : MonoBehaviour {
 		_go_ui = fcGameObject.FindChild( this.gameObject, "UI" );
 	}
 	
-	public void Show( bool show, Callback cb ){
+	public void Show( bool show, Callback cb = null ){
 		if( show )
 		{
 			this.gameObject.SetActive( show );

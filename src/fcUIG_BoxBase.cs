@@ -52,17 +52,17 @@ public class fcUIG_BoxBase : fcUIGlobal
 		Close();
 	}
 
-	public void ShowMessageFromGameText(string key, fcE_MESSAGE_BOX_TYPE eType, Callback_1 handler = null)
+	public void ShowMessageFromGameText(string key, fcE_MESSAGE_BOX_TYPE eType = fcE_MESSAGE_BOX_TYPE.OK, Callback_1 handler = null)
 	{
 		ShowMessage(fcSingleton<fcGameText>.Instance.GetText(key), eType, handler);
 	}
 
-	public void ShowMessageFromGameText(string key, fcE_MESSAGE_BOX_TYPE eType, Callback_string handler)
+	public void ShowMessageFromGameTextString(string key, fcE_MESSAGE_BOX_TYPE eType, Callback_string handler)
 	{
-		ShowMessage(fcSingleton<fcGameText>.Instance.GetText(key), eType, handler);
+		ShowMessageString(fcSingleton<fcGameText>.Instance.GetText(key), eType, handler);
 	}
 
-	public void ShowMessage(string message, fcE_MESSAGE_BOX_TYPE eType, Callback_1 handler = null)
+	public void ShowMessage(string message, fcE_MESSAGE_BOX_TYPE eType = fcE_MESSAGE_BOX_TYPE.OK, Callback_1 handler = null)
 	{
 		if (SetMessage(message, eType, handler, null))
 		{
@@ -70,7 +70,7 @@ public class fcUIG_BoxBase : fcUIGlobal
 		}
 	}
 
-	public void ShowMessage(string message, fcE_MESSAGE_BOX_TYPE eType, Callback_string handler)
+	public void ShowMessageString(string message, fcE_MESSAGE_BOX_TYPE eType, Callback_string handler)
 	{
 		if (SetMessage(message, eType, null, handler))
 		{
@@ -135,7 +135,7 @@ public class fcUIG_BoxBase : fcUIGlobal
 			// keeps input-box callbacks intact.
 			if (_msg_info[0]._handler_string != null)
 			{
-				ShowMessage(_msg_info[0]._message, _msg_info[0]._type, _msg_info[0]._handler_string);
+				ShowMessageString(_msg_info[0]._message, _msg_info[0]._type, _msg_info[0]._handler_string);
 			}
 			else
 			{

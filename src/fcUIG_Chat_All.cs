@@ -1,5 +1,4 @@
 using System;
-using cc;
 using UnityEngine;
 
 

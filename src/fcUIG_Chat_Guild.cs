@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using cc;
 
 public class fcUIG_Chat_Guild : fcUIG_Chat_types 
 {

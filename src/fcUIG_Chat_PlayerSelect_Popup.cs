@@ -54,7 +54,7 @@ public class fcUIG_Chat_PlayerSelect_Popup : MonoBehaviour
         if (strName == _btn_Info)            //INFO
         {
             // Viewing info is refused while the workshop UI is open.
-            if(fcUIManager.Instance.m_iCurUIType == (Int32)fcE_TITLEBAR_TYPE.TYPE_WORKSHOP)
+            if(fcUIManager.Instance.m_iCurUIType == (Int32)fcE_UI_TYPE.M_HeroInfo_Smithing)
             {
                 fcUIManager.Instance.p_message_box.ShowMessageFromGameText("GT_ITEM_MAKER_UNUSABLE", fcE_MESSAGE_BOX_TYPE.OK, null);
                 return;
@@ -66,7 +66,7 @@ public class fcUIG_Chat_PlayerSelect_Popup : MonoBehaviour
                 // In the main scene with the party info UI open, a party member's cached data is
                 // shown directly instead of requested from the server.
                 if (fcGameManager.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene &&
-                    fcUIManager.Instance.m_iCurUIType == (Int32)fcE_TITLEBAR_TYPE.TYPE_PARTY_INFO &&
+                    fcUIManager.Instance.m_iCurUIType == (Int32)fcE_UI_TYPE.M_Party &&
                     fcSingleton<fcPartyManager>.Instance.p_party_info.p_member_info.ContainsKey(_player_no))
                 {
                     // Only the hero info dictionary is checked; the equip dictionary is read with
@@ -84,7 +84,7 @@ public class fcUIG_Chat_PlayerSelect_Popup : MonoBehaviour
         }
         else if(strName == _btn_req_friend)  //FRIEND_REQUEST
         {
-            if (fcUIManager.Instance.m_iCurUIType == (Int32)fcE_TITLEBAR_TYPE.TYPE_WORKSHOP)
+            if (fcUIManager.Instance.m_iCurUIType == (Int32)fcE_UI_TYPE.M_HeroInfo_Smithing)
             {
                 fcUIManager.Instance.p_message_box.ShowMessageFromGameText("GT_Not_Use_Position", fcE_MESSAGE_BOX_TYPE.OK);
                 return;

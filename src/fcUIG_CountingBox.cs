@@ -313,7 +313,7 @@ public class fcUIG_CountingBox : fcUIGlobal
     
     // This takes the first shop row selling stamina of this type. If the table has no match,
     // shop_data ends up as the last row scanned, or null only when the table is empty.
-    foreach(fcDataInfoBase shop_value in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATA_TYPE.Shop].Values)
+    foreach(fcDataInfoBase shop_value in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.Shop].Values)
     {
       shop_data = (fcDataInfoShop)shop_value;
       if( shop_data._shop_sell_type != fcE_SHOP_SELL_TYPE.Stamina )
@@ -417,7 +417,7 @@ public class fcUIG_CountingBox : fcUIGlobal
 
   int _GetStaminaCount(fcE_STAMINA_TYPE type)
   {
-    foreach(fcDataInfoBase value in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATA_TYPE.VIP].Values)
+    foreach(fcDataInfoBase value in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.VIP].Values)
     {
       fcDataInfoVIP vip_data = (fcDataInfoVIP)value;
       if( type == fcE_STAMINA_TYPE.Normal )
@@ -726,7 +726,7 @@ public class fcUIG_CountingBox : fcUIGlobal
     {
     case fcE_MESSAGE_BOX_CONFIRM_TYPE.OK:
       // Outside in-game, the current scene is saved so the player can return to it after the shop.
-      if(( int)fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.Ingame )
+      if(( int)fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.B_Battle )
       {
         fcSingleton<fcUIManager>.Instance.SetReservationScene(( fcE_UI_TYPE )fcSingleton<fcUIManager>.Instance.m_iCurUIType, fcSingleton<fcUIManager>.Instance.m_iCurPart );
       }
@@ -743,7 +743,7 @@ public class fcUIG_CountingBox : fcUIGlobal
     switch( confirm )
     {
     case fcE_MESSAGE_BOX_CONFIRM_TYPE.OK:
-      if(( int )fcSingleton<fcUIManager>.Instance.m_iCurUIType != ( int )fcE_UI_TYPE.Ingame )
+      if(( int )fcSingleton<fcUIManager>.Instance.m_iCurUIType != ( int )fcE_UI_TYPE.B_Battle )
       {
         fcSingleton<fcUIManager>.Instance.SetReservationScene(( fcE_UI_TYPE )fcSingleton<fcUIManager>.Instance.m_iCurUIType, fcSingleton<fcUIManager>.Instance.m_iCurPart );
       }

@@ -28,7 +28,7 @@ public class fcUIG_Loading : fcUIGlobal
 	/// <summary>
 	/// The end callback runs once when the spinner is hidden and is then cleared.
 	/// </summary>
-	public void Show(bool show, bool net_close = false, float update_time = _CLOSE_UPDATE_TIME)
+	public void Show(bool show = true, bool net_close = false, float update_time = _CLOSE_UPDATE_TIME)
 	{
 		gameObject.SetActive(show);
 

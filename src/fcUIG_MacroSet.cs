@@ -84,7 +84,7 @@ public class fcUIG_MacroSet : MonoBehaviour
 			else if (str_name == "BTN_Add7") macro_num = 7;
 
 			// The input box calls Save with the typed text, or with an empty string on cancel.
-			fcSingleton<fcUIManager>.Instance.p_Input_box.ShowMessage
+			fcSingleton<fcUIManager>.Instance.p_Input_box.ShowMessageString
 				(
 				fcSingleton<fcGameText>.Instance.GetText("GT_Macro_Setting"), fcE_MESSAGE_BOX_TYPE.OK_CANCEL, Save
 				);

@@ -180,7 +180,7 @@ public class fcUIG_PartyInfo_Window : fcUIGlobal
                     continue;
                 }
 
-				if( mission_info._stamina_value > fcSingleton<fcPlayerInfo>.Instance.p_base_info._stamina[(int)fcE_STAMINA_TYPE.MissionMain] )
+				if( mission_info._stamina_value > fcSingleton<fcPlayerInfo>.Instance.p_base_info._stamina[(int)fcE_STAMINA_TYPE.Normal] )
 				{
 					continue;
 				}

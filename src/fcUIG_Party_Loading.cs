@@ -2,17 +2,6 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// NONE is -1 so the first real type is 0.
-/// </summary>
-public enum fcE_Party_Loading_Type
-{
-    NONE = -1,
-    Raid,
-    DeathMatch,
-    PartyHelper,
-    PartyInfo,
-}
-/// <summary>
 /// Matchmaking wait screen with an elapsed time label, a spinning bar and an optional cancel
 /// button.
 /// </summary>

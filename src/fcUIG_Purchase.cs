@@ -318,7 +318,7 @@ public class fcUIG_Purchase : fcUIGlobal
 
         // Only remember the current screen when it is not the purchase screen, so leaving the shop
         // can return the player there; a purchase screen entry would not be reserved.
-        if (fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.M_Purchase) {
+        if (fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.M_Shop) {
             fcSingleton<fcUIManager>.Instance.SetReservationScene((fcE_UI_TYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType, fcSingleton<fcUIManager>.Instance.m_iCurPart);
         }
 
@@ -329,7 +329,7 @@ public class fcUIG_Purchase : fcUIGlobal
     void _GoCaratMessage(fcE_MESSAGE_BOX_CONFIRM_TYPE confirm)
     {
         if (confirm != fcE_MESSAGE_BOX_CONFIRM_TYPE.OK) { return; }
-        if (fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.M_Purchase)
+        if (fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.M_Shop)
         {
             fcSingleton<fcUIManager>.Instance.SetReservationScene((fcE_UI_TYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType, fcSingleton<fcUIManager>.Instance.m_iCurPart);
         }

@@ -356,7 +356,7 @@ public void Show(fcRewardData data, Callback cb = null, string add_string = "", 
 
 						// Shop entries with no part are skipped because the shop cannot be opened
 						// to them.
-						if(cost_node._part == fcE_SHOP_PART.NONE)
+						if(cost_node._part == fcE_UI_PART.None)
 						{
 							continue;
 						}

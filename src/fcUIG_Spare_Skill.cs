@@ -36,7 +36,7 @@ public class fcUIG_Spare_Skill : fcUIGlobal
 
         // One change flag per deck from Deck1 through Deck10; this assumes those enum values are
         // consecutive.
-        for (int i = (int)fcE_DECK_TYPE.Deck1; i <= (int)fcE_DECK_TYPE.Deck10; i++)
+        for (int i = (int)fcE_DECK_TYPE.Spare_01; i <= (int)fcE_DECK_TYPE.Spare_10; i++)
         {
             _spare_deck_change.Add((fcE_DECK_TYPE)i, false);
         }

@@ -67,7 +67,7 @@ public class fcUIG_Spare_Skill_Item : MonoBehaviour
      {
 
          // The deck number shown starts at 1, e.g. Deck3 is shown as deck name + "3".
-         string name = fcSingleton<fcGameText>.Instance.GetText("GT_Spare_Skil_Deck") + ((int)_deck_type - (int)fcE_DECK_TYPE.Deck1 + 1).ToString();
+         string name = fcSingleton<fcGameText>.Instance.GetText("GT_Spare_Skil_Deck") + ((int)_deck_type - (int)fcE_DECK_TYPE.Spare_01 + 1).ToString();
          fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "DeckName", name, false);
 
          if (fcSingleton<fcUIManager>.Instance.p_spare_skill.p_ui_type == fcUIG_Spare_Skill.UIType.B_Save

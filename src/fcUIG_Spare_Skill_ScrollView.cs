@@ -9,9 +9,9 @@ public class fcUIG_Spare_Skill_ScrollView : fcUIScrollView
     {
         if (GetChildCount() > 0)
         {
-            for (int i = (int)fcE_DECK_TYPE.Deck1; i <= (int)fcE_DECK_TYPE.Deck10; i++)
+            for (int i = (int)fcE_DECK_TYPE.Spare_01; i <= (int)fcE_DECK_TYPE.Spare_10; i++)
             {
-                fcUIG_Spare_Skill_Item item = GetChild<fcUIG_Spare_Skill_Item>(i - (int)fcE_DECK_TYPE.Deck1);
+                fcUIG_Spare_Skill_Item item = GetChild<fcUIG_Spare_Skill_Item>(i - (int)fcE_DECK_TYPE.Spare_01);
                 if (item == null)
                 {
                     continue;
@@ -22,7 +22,7 @@ public class fcUIG_Spare_Skill_ScrollView : fcUIScrollView
         }
         else
         {
-            for (int i = (int)fcE_DECK_TYPE.Deck1; i <= (int)fcE_DECK_TYPE.Deck10; i++)
+            for (int i = (int)fcE_DECK_TYPE.Spare_01; i <= (int)fcE_DECK_TYPE.Spare_10; i++)
             {
                 fcUIG_Spare_Skill_Item item = AddItem<fcUIG_Spare_Skill_Item>("SpareSkillItem");
                 if (item == null)

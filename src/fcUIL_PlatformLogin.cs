@@ -145,14 +145,14 @@ public class fcUIL_PlatformLogin : fcUIScene
         {
             // Korean builds download the service and privacy texts; every other language shows the
             // global terms view, which has no text to load.
-            if(minoNiaerviceType.LANGUAGE_TYPE.ToString() == eGAME_LANGUAGE_TYPE.KOR.ToString())
+            if(minoNiaerviceType.LANGUAGE_TYPE.ToString() == fcE_LANGUAGE_TYPE.KOR.ToString())
             {
-                string web_url = fcDownloadManager.WEB_URL + "Terms/" + eGAME_LANGUAGE_TYPE.KOR.ToString();
+                string web_url = fcDownloadManager.WEB_URL + "Terms/" + fcE_LANGUAGE_TYPE.KOR.ToString();
 
                 // Two downloads run independently; each callback calls ViewTerms, and the view
                 // opens only once both texts are non-empty, whichever finishes last.
-                fcDownloadManager.Instance.AddDown(new fcDownInfo(eGAME_LANGUAGE_TYPE.KOR.ToString() + "_Privacy.txt", web_url + "_Privacy.txt", SetPrivacy));
-                fcDownloadManager.Instance.AddDown(new fcDownInfo(eGAME_LANGUAGE_TYPE.KOR.ToString() + "_Service.txt", web_url + "_Service.txt", SetService));
+                fcDownloadManager.Instance.AddDown(new fcDownInfo(fcE_LANGUAGE_TYPE.KOR.ToString() + "_Privacy.txt", web_url + "_Privacy.txt", SetPrivacy));
+                fcDownloadManager.Instance.AddDown(new fcDownInfo(fcE_LANGUAGE_TYPE.KOR.ToString() + "_Service.txt", web_url + "_Service.txt", SetService));
             }
             else
             {

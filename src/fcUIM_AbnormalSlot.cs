@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameDataInfo;
 
 /// <summary>
 /// Selectable status-effect option; clicks go to the assigned callback with this slot.

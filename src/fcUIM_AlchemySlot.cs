@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameDataInfo;
 
 /// <summary>
 /// Alchemy recipe row showing one result item and up to five materials with the player's held

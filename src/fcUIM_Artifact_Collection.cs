@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-using fcCommon;
-using fcResource;
 
 
 /// <summary>
@@ -457,7 +455,7 @@ public class fcUIM_Artifact_Collection : MonoBehaviour
 				item_info.p_data._item_option_data.ToGameText_Option(true) );
 		}
 
-		_sb_string.Append( item_info.p_data.GetString_ArtifactSubDesc() );
+		_sb_string.Append( item_info.p_data.GetString_ArtifactSubDesc(item_info.p_reinforce_level) );
 		_label_artifact_option.text = _sb_string.ToString();
 
 		// 아이템 설명

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using Message;
-using Message.Table;
 using Con = System.Convert;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
-using Message;
 using Con = System.Convert;
-using Message.Net;
 
 /// <summary>
 /// One row of the endless dungeon step reward list.

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Message;
-using Message.Net;
 using Con = System.Convert;
 
 /// <summary>

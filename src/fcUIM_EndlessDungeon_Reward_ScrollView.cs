@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using Message;
-using Message.Net;
 
 public class fcUIM_EndlessDungeon_Reward_ScrollView : fcUIScrollView
 {

@@ -183,7 +183,7 @@ public class fcUIM_Equip_Collection : MonoBehaviour
 
         // The battle-point note is added only for Legend grade or higher with at least one random
         // option. "{Point}" is replaced with the configured rate.
-        if ((int)item_info.p_data.p_item_grade >= (int)fcE_ITEM_GRADE.Legend && random_option_list.Count > 0)
+        if ((int)item_info.p_data.p_item_grade >= (int)fcE_ITEM_GRADE.Grade_R && random_option_list.Count > 0)
         {
             int point = fcSingleton<fcDataManager>.Instance._other_data._equip_option_rate_battle_point;
             _label_equip_value.text += fcSingleton<fcGameText>.Instance.GetText("GT_ITEM_Option_Rate_BattlePoint");

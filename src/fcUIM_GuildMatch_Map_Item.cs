@@ -99,7 +99,7 @@ public class fcUIM_GuildMatch_Map_Item : MonoBehaviour {
             return max;
         }
         int max_lev = 0;
-        foreach(var v in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATA.GUILD_LEVEL].Values) {
+        foreach(var v in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.GuildLevel].Values) {
             fcDataInfoGuildLevel info = (fcDataInfoGuildLevel)v;
             if(max_lev <= info._key) {
                 max_lev = info._key;

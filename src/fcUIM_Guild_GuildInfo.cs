@@ -280,7 +280,7 @@ public class fcUIM_Guild_GuildInfo : fcUIPart
 			{
 				return;
 			}
-			if(_guild_info.public_info.join_info.join_type == (int)fcE_GUILD_JOIN_TYPE.IMMEDIATE)
+			if(_guild_info.public_info.join_info.join_type == (int)fcE_GUILD_JOIN_TYPE.AUTO)
 			{
 				// Guilds with immediate join send the request straight away with an empty message.
 				// Other join types open the register window so the player can write one.

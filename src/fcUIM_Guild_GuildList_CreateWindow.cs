@@ -56,7 +56,7 @@ public class fcUIM_Guild_GuildList_CreateWindow : MonoBehaviour
 		_SelectButton(_btn_auto);
 		
 		// Auto is the default join policy, matching the button selected just before.
-		_guild_info.join_type = (sbyte)fcE_GUILD_JOIN_TYPE.Auto;
+		_guild_info.join_type = (byte)fcE_GUILD_JOIN_TYPE.AUTO;
 		
 		_SetLabel();
 		
@@ -64,7 +64,7 @@ public class fcUIM_Guild_GuildList_CreateWindow : MonoBehaviour
 		
 		// Groups emblem parts by layer type so a random part can be picked per layer; duplicates
 		// are skipped.
-		foreach(fcDataInfoGuildIcon data in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATA_TYPE.GuildIcon].Values)
+		foreach(fcDataInfoGuildIcon data in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.GuildIcon].Values)
 		{
 			int type = (int)data._icon_type;
 			if(!_ran_list.ContainsKey(type))
@@ -110,17 +110,17 @@ public class fcUIM_Guild_GuildList_CreateWindow : MonoBehaviour
 		else if(strName == _btn_auto)
 		{
 			_SelectButton(_btn_auto);
-			_guild_info.join_type = (sbyte)fcE_GUILD_JOIN_TYPE.Auto;
+			_guild_info.join_type = (byte)fcE_GUILD_JOIN_TYPE.AUTO;
 		}
 		else if(strName == _btn_accept)
 		{
 			_SelectButton(_btn_accept);
-			_guild_info.join_type = (sbyte)fcE_GUILD_JOIN_TYPE.Accept;
+			_guild_info.join_type = (byte)fcE_GUILD_JOIN_TYPE.ACCEPT;
 		}
 		else if(strName == _btn_disable)
 		{
 			_SelectButton(_btn_disable);
-			_guild_info.join_type = (sbyte)fcE_GUILD_JOIN_TYPE.Disable;
+			_guild_info.join_type = (byte)fcE_GUILD_JOIN_TYPE.DISABLE;
 		}
 		else if(strName == _btn_create)
 		{
@@ -169,7 +169,7 @@ public class fcUIM_Guild_GuildList_CreateWindow : MonoBehaviour
 			}		
 			
 			fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Shop,0);				
-			fcSingleton<fcUIManager>.Instance.p_shop_ui.ChangeScene((int)fcSingleton<fcDataManager>.Instance._other_data.GetShopTypePart(fcE_SHOP_TYPE.Gold));
+			fcSingleton<fcUIManager>.Instance.p_shop_ui.ChangeScene((fcE_UI_PART)fcSingleton<fcDataManager>.Instance._other_data.GetShopTypePart(fcE_SHOP_TYPE.Gold));
 		}
 	}
 	

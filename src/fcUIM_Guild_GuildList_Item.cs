@@ -28,7 +28,7 @@ public class fcUIM_Guild_GuildList_Item : MonoBehaviour
 		{
 			// Saves the current scene before switching so the guild join page can return here.
 			fcSingleton<fcUIManager>.Instance.SetReservationScene((fcE_UI_TYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType,fcSingleton<fcUIManager>.Instance.m_iCurPart);
-			fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Guild,(int)fcE_GUILD_PART_TYPE.Join);
+			fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Guild,(int)fcE_UI_PART.GuildInfo);
 			fcSingleton<fcUIManager>.Instance.p_guild_ui.SetSceneType(_item_info.no,true);
 		}
 	}
@@ -39,7 +39,7 @@ public class fcUIM_Guild_GuildList_Item : MonoBehaviour
 		_SetLabel();		
 		
 		fcSingleton<fcUIManager>.Instance.SetGuildIcon(_icon,_item_info.symbol.symbol);
-		fcSingleton<fcUIManager>.Instance.SetFlagDataUI(_flag,Data.nation_code);
+		fcSingleton<fcUIManager>.Instance.SetFlagDataUI(_flag,(int)Data.nation_code);
 	}
 	
 	void _SetLabel()

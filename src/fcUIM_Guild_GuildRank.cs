@@ -55,7 +55,7 @@ public class fcUIM_Guild_GuildRank : fcUIPart
 	public void MyInfo(GuildMemberInfo data,int rank)
 	{
 		string rank_text = string.Empty;
-		fcSingleton<fcUIManager>.Instance.SetUILabel(this.gameObject,"Player_Label",fcSingleton<fcUIManager>.Instance.GetVIPNameColor(fcNetManager.ConvertString(data.name),data.vip_point));
+		fcSingleton<fcUIManager>.Instance.SetUILabel(this.gameObject,"Player_Label",fcSingleton<fcUIManager>.Instance.GetVIPNameColor(fcNetManager.ConvertString(data.name),(int)data.vip_point));
 		fcSingleton<fcUIManager>.Instance.SetUILabel(this.gameObject,"Grade_Label",fcSingleton<fcGameText>.Instance.GetText("GT_Guild_" + (fcE_GUILD_MEMBER_GRADE)data.grade));		
 		fcSingleton<fcUIManager>.Instance.SetUILabel(this.gameObject,"Point_Label",fcSingleton<fcGameText>.Instance.GetNumberComma(data.guild_point_accumulate));		
 		if(data.guild_point_accumulate > 0)

@@ -248,7 +248,7 @@ public class fcUIM_Guild_GuildSkill : fcUIPart
             int width = 0;
             int height = 0;
 
-            foreach (fcDataInfoGuildSkill data in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATA_TYPE.GUILD_SKILS].Values)
+            foreach (fcDataInfoGuildSkill data in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.GuildSkill].Values)
             {
                 fcUIM_Guild_GuildSkill_Item item = fcSingleton<fcUIManager>.Instance.CreateUI<fcUIM_Guild_GuildSkill_Item>(_go_item.transform, "UIM_Guild_GuildSkill_Item");
                 item.SetData(data);

@@ -22,7 +22,7 @@ public class fcUIM_Guild_IconScollView : MonoBehaviour
 
         for (int i = 0; i < (int)fcE_GUILD_ICON_TYPE.MAX; i++)
         {
-            foreach (fcDataInfoBase data in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATA_TYPE.GUILD_ICON].Values)
+            foreach (fcDataInfoBase data in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.GuildIcon].Values)
             {
                 fcDataInfoGuildIcon icon_data = (fcDataInfoGuildIcon)data;
                 if((int)icon_data._icon_type == i)

@@ -135,7 +135,7 @@ public class fcUIM_HeroInfo_Scene_Artifact : fcUIScene
             _status_view.ResetTween();
             return true;
         }
-        if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcUIManager.eType.HERO_ARTIFACT)
+        if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_HeroInfo_Artifact)
         {
             _base_view.OnClick_Exit();
             return true;

@@ -92,7 +92,7 @@ public class fcUIM_HeroInfo_Scene_Avatar : fcUIScene
             _status_view.ResetTween();
             return true;
         }
-        if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcUIManager.eType.HERO_AVATAR)
+        if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_HeroInfo_Avatar)
         {
             _base_view.OnClick_Exit();
             return true;

@@ -130,7 +130,7 @@ public class fcUIM_HeroInfo_Scene_Equip : fcUIScene
             _status_view.ResetTween();
             return true;
         }
-        if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcUIManager.eType.HERO_EQUIP)
+        if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_HeroInfo_Equip)
         {
             _base_view.OnClick_Exit();
             return true;

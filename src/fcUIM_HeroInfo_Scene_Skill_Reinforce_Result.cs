@@ -60,7 +60,7 @@ public class fcUIM_HeroInfo_Scene_Skill_Reinforce_Result : MonoBehaviour
 	/// <summary>
 	/// 表示/非表示.
 	/// </summary>
-	public void Show( bool is_show, fcSkill skill )
+	public void Show( bool is_show, fcSkill skill = null )
 	{
 		// 前回のが終了するまでは通さない.
 		if( !_is_play_tween ) {

@@ -470,7 +470,7 @@ public class fcUIM_HeroInfo_Scene_Smithing : fcUIScene
             return true;
         }
 
-        if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)eUIType.HEROINFO_SCENE_SMITHING)
+        if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_HeroInfo_Smithing)
         {
             _base_view.OnClick_Exit();
             return true;

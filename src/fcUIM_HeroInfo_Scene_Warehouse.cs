@@ -69,7 +69,7 @@ public class fcUIM_HeroInfo_Scene_Warehouse : fcUIScene
 
         _popup_inven.ClosePopup();
         fcSingleton<fcUIManager>.Instance.UpdateItemSlot(true);
-        _base_view.UpdateSelect((int)fcUIM_HeroInfo_View_Base.eMenu.Stoage);
+        _base_view.UpdateSelect(4);
 
         _base_view.SceneChange();
     }
@@ -135,7 +135,7 @@ public class fcUIM_HeroInfo_Scene_Warehouse : fcUIScene
 
         // None means any hero class may take the item. Any other class must match the current
         // hero's class.
-        if (slot.p_item_info.p_data.p_character_type != eCharacterType.None)
+        if (slot.p_item_info.p_data.p_character_type != fcE_CHARACTER_TYPE.None)
         {
             if (slot.p_item_info.p_data.p_character_type != fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_character_type)
             {
@@ -182,7 +182,7 @@ public class fcUIM_HeroInfo_Scene_Warehouse : fcUIScene
             _popup_inven.ClosePopup();
             return true;
         }
-        else if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.HeroInfo_Scene_Stoage)
+        else if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_HeroInfo_Warehouse)
         {
             _base_view.OnClick_Exit();
             return true;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameDataInfo;
 
 /// <summary>
 /// One skill-stone cell in the hero info grid; it is either hidden, a disabled placeholder row, or

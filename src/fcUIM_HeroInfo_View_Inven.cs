@@ -532,7 +532,7 @@ public class fcUIM_HeroInfo_View_Inven : MonoBehaviour
 			foreach (var item in lst_artifact)
 			{
 				// Artifacts below Blue grade are excluded from transcendence.
-				if (item.p_data.p_item_grade >= fcE_ITEM_GRADE.Blue)
+				if (item.p_data.p_item_grade >= fcE_ITEM_GRADE.Grade_A)
 				{
 					_view_items.Add(item);
 				}
@@ -548,7 +548,7 @@ public class fcUIM_HeroInfo_View_Inven : MonoBehaviour
 
 			foreach (var item in lst_artifact)
 			{
-				if (item.p_data.p_item_grade >= fcE_ITEM_GRADE.Blue)
+				if (item.p_data.p_item_grade >= fcE_ITEM_GRADE.Grade_A)
 				{
 					_view_items.Add(item);
 				}
@@ -629,7 +629,7 @@ public class fcUIM_HeroInfo_View_Inven : MonoBehaviour
 			foreach (var item in lst_equip)
 			{
 				// 에픽 이상
-				if (item.p_data.p_item_grade < fcE_ITEM_GRADE.Epic) continue;
+				if (item.p_data.p_item_grade < fcE_ITEM_GRADE.Grade_A) continue;
 
 				// 캐릭터별 아바타 쳐내기
 				if (item.p_data.p_character_type != fcPlayerInfo.Instance.m_PlayerHero.p_character_type)
@@ -650,7 +650,7 @@ public class fcUIM_HeroInfo_View_Inven : MonoBehaviour
 			foreach (var item in lst_equip)
 			{
 				// 에픽 미만만 가능
-				if (item.p_data.p_item_grade >= fcE_ITEM_GRADE.Epic) continue;
+				if (item.p_data.p_item_grade >= fcE_ITEM_GRADE.Grade_A) continue;
 
 				// 캐릭터별 아바타 쳐내기
 				if (item.p_data.p_character_type != fcPlayerInfo.Instance.m_PlayerHero.p_character_type)
@@ -669,7 +669,7 @@ public class fcUIM_HeroInfo_View_Inven : MonoBehaviour
 			foreach (var item in lst_equip)
 			{
 				// 에픽 이상만 가능
-				if (item.p_data.p_item_grade < fcE_ITEM_GRADE.Epic) continue;
+				if (item.p_data.p_item_grade < fcE_ITEM_GRADE.Grade_A) continue;
 
 				// 캐릭터별 아바타 쳐내기
 				if (item.p_data.p_character_type != fcPlayerInfo.Instance.m_PlayerHero.p_character_type)
@@ -688,7 +688,7 @@ public class fcUIM_HeroInfo_View_Inven : MonoBehaviour
 			foreach (var item in lst_equip)
 			{
 				// 에픽 이상만 가능
-				if (item.p_data.p_item_grade < fcE_ITEM_GRADE.Epic) continue;
+				if (item.p_data.p_item_grade < fcE_ITEM_GRADE.Grade_A) continue;
 
 				// 캐릭터별 아바타 쳐내기
 				if (item.p_data.p_character_type != fcPlayerInfo.Instance.m_PlayerHero.p_character_type)
@@ -931,7 +931,7 @@ public class fcUIM_HeroInfo_View_Inven : MonoBehaviour
 			if (taget != null)
 			{
 				// Items below Rare grade are never accepted as avatar reinforce materials.
-				if (_view_items[i].p_data.p_item_grade < fcE_ITEM_GRADE.Rare ||
+				if (_view_items[i].p_data.p_item_grade < fcE_ITEM_GRADE.Grade_B ||
 					!_view_items[i].IsCanAvatarMaterial(taget))
 				{
 					_lst_disable.Add(_view_items[i].p_uid);
@@ -1080,7 +1080,7 @@ public class fcUIM_HeroInfo_View_Inven : MonoBehaviour
 
 			// Items bound to another character type are tinted red. Items with type NONE are
 			// usable by any character and skip the tint.
-			if (item_slot.p_item_info.p_data.p_character_type != eCharacterType.NONE &&
+			if (item_slot.p_item_info.p_data.p_character_type != fcE_CHARACTER_TYPE.None &&
 				item_slot.p_item_info.p_data.p_character_type != fcPlayerInfo.Instance.m_PlayerHero.p_character_type)
 			{
 				item_slot.SetDisableColor(true, Color.red);

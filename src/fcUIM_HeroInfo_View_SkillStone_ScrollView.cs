@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameDataInfo;
 using System.Collections.Generic;
 
 /// <summary>

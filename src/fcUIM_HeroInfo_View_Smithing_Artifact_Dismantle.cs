@@ -149,7 +149,7 @@ public class fcUIM_HeroInfo_View_Smithing_Artifact_Dismantle : MonoBehaviour
                 // a name that carries its own colour code cannot tint the rest of the message.
                 str = str.Replace("{value}", send_item.p_item_name + "[FFFFFF]");
                 fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(str, fcE_MESSAGE_BOX_TYPE.OK_CANCEL
-                    , new Callback<fcE_MESSAGE_BOX_CONFIRM_TYPE>(ConfirmImportantItem));
+                    , new Callback_1(ConfirmImportantItem));
                 // Returns without UpdateInfo because the view refreshes when the confirm callback
                 // runs.
                 return;
@@ -307,7 +307,7 @@ public class fcUIM_HeroInfo_View_Smithing_Artifact_Dismantle : MonoBehaviour
             else
             {
                 fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_ArtifactDismantle"
-                    , fcE_MESSAGE_BOX_TYPE.OK_CANCEL, new Callback<fcE_MESSAGE_BOX_CONFIRM_TYPE>
+                    , fcE_MESSAGE_BOX_TYPE.OK_CANCEL, new Callback_1
                     (
                         (fcE_MESSAGE_BOX_CONFIRM_TYPE eType) =>
                         {

@@ -433,7 +433,7 @@ public class fcUIM_HeroInfo_View_Smithing_Artifact_RankUp : MonoBehaviour
         if(fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold < cost)
         {
             fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Not_Enough_Carat_Go_Gold",
-                fcE_MESSAGE_BOX_TYPE.OK_CANCEL, new Callback<fcE_MESSAGE_BOX_CONFIRM_TYPE>((fcE_MESSAGE_BOX_CONFIRM_TYPE confirm) =>
+                fcE_MESSAGE_BOX_TYPE.OK_CANCEL, new Callback_1((fcE_MESSAGE_BOX_CONFIRM_TYPE confirm) =>
                 {
                     if (confirm != fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
                         return;

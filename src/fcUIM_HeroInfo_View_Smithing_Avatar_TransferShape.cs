@@ -171,7 +171,7 @@ public class fcUIM_HeroInfo_View_Smithing_Avatar_TransferShape : MonoBehaviour {
 							}
 							else
 							{
-								fcSingleton<fcNetManager>.Instance.m_packetHandler_Item.Packet_EquipOffReq(item.p_uid, fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_cur_deck_type);
+								fcSingleton<fcNetManager>.Instance.m_packetHandler_Item.Packet_EquipOffReq(item.p_uid, (int)fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_cur_deck_type);
 								item._show_equip_effect = true;
 							}
 						}

@@ -179,7 +179,7 @@ public class fcUIM_HeroInfo_View_Smithing_Combination : MonoBehaviour
             {
                 int reinforce_material_key = 0;
                 int reinforce_material_count = 0;
-                if (fcSingleton<fcDataManager>.Instance._other_data.GetReinforceCost(_item_taget.p_item_info.p_data, out reinforce_material_key, out reinforce_material_count, out reinforce_gold))
+                if (fcSingleton<fcDataManager>.Instance._other_data.GetReinforceCost(_item_taget.p_item_info.p_data, ref reinforce_material_key, ref reinforce_material_count, ref reinforce_gold))
                 {
                     // 풀강화 계산
                     reinforce_gold *= reinforce_count;

@@ -458,7 +458,7 @@ public class fcUIM_HeroInfo_View_Smithing_Reinforce : MonoBehaviour
 
         // The stat line and upgrade range are shown only for items that have an ability. Otherwise
         // they stay empty, as UpdateInfo left them.
-        if (_item_taget.p_data._ability_type > fcE_ABILITY.No_Ability)
+        if (_item_taget.p_data._ability_type > fcE_CHARACTER_STAT_TYPE.None)
         {
             _label_reinforce_value.text = string.Format("{0}: {1}", fcSingleton<fcGameText>.Instance.GetText("GT_ITEM_HERO_STATUS_" + _item_taget.p_data._ability_type.ToString()), _item_taget.p_ability_reinforce.ToString());
             // [ff0000] is an NGUI colour tag that turns the text red.

@@ -179,7 +179,7 @@ public class fcUIM_InviteWindow : MonoBehaviour
 					}
 				}
 
-				data.Add( new fcUIM_InviteItem.Data( fcNetManager.ConvertString(info.name) , info.level , info.image , fcNetManager.ConvertString(info.guild_name) , info.symbol.symbol , info.frame_no , info.player_no , _SelectItem ) );
+				data.Add( new fcUIM_InviteItem.Data( fcNetManager.ConvertString(info.name) , info.level , info.image , fcNetManager.ConvertString(info.guild_name) , info.symbol.symbol , (int)info.frame_no , info.player_no , _SelectItem ) );
 			}
 		}
 		else
@@ -207,7 +207,7 @@ public class fcUIM_InviteWindow : MonoBehaviour
 				
 				// Guild rows all take the player's own guild name and symbol, not a per-member
 				// value.
-				data.Add( new fcUIM_InviteItem.Data( fcNetManager.ConvertString(info.name) , info.leader_hero_level , info.leader_hero_key , fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_name , fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_info.public_info.symbol.symbol  , info.frame_no , info.player_no , _SelectItem ) );
+				data.Add( new fcUIM_InviteItem.Data( fcNetManager.ConvertString(info.name) , info.leader_hero_level , info.leader_hero_key , fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_name , fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_info.public_info.symbol.symbol  , (int)info.frame_no , info.player_no , _SelectItem ) );
 			}
 		}
 
@@ -225,7 +225,7 @@ public class fcUIM_InviteWindow : MonoBehaviour
 				comp.SetData (c);
 			}
 
-			_scroll.AfterDo (UIWidget.Pivot.Top, false);
+			_scroll.AfterDo (UIWidget.Pivot.Top);
 		}
 	}
 

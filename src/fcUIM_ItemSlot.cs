@@ -266,7 +266,7 @@ public class fcUIM_ItemSlot : MonoBehaviour
 	{
 		// Grades ordered before grade_None show a sprite; grade_None and anything after it hide
 		// the grade.
-		if( grade < fcE_ITEM_GRADE.grade_None )
+		if( grade < fcE_ITEM_GRADE.Count )
 		{
 			_grade.gameObject.SetActive(true);
 			_grade.spriteName = fcItemInfo.GetGradeSpriteName( grade, type );

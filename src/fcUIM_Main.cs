@@ -668,7 +668,7 @@ public class fcUIM_Main : fcUIScene
 			// the guild list to join one.
 			if(fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_no > 0)
 			{
-				fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Guild , (int)fcE_GUILD_UI_TYPE.Main);                
+				fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Guild , (int)fcE_UI_PART.GuildInfo);                
 				fcSingleton<fcUIManager>.Instance.p_guild_ui.SetSceneType( fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guild_no );
 			}
 			else
@@ -685,7 +685,7 @@ public class fcUIM_Main : fcUIScene
 		else if(strName == _btn_friend)
 		{
 			fcSingleton<fcUIManager>.Instance.SetReservationScene( fcSingleton<fcUIManager>.Instance.m_iCurUIType , fcSingleton<fcUIManager>.Instance.m_iCurPart );
-			fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Friend, (int)fcE_FRIEND_UI_TYPE.FriendList );
+			fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Friend, (int)fcE_UI_PART.GameFriend );
 		}
 		else if(strName == _btn_event)
 		{
@@ -707,8 +707,8 @@ public class fcUIM_Main : fcUIScene
 			// "Board/Notice/BoardList/3" for world 3.
 			string targetURL = fcVersionInfo.s_Web_Url + "Board/Notice/BoardList/" + fcSingleton<fcPlayerInfo>.Instance.p_world_no;
 
-			fcSingleton<fcWebViewManager>.Instance.LoadURL( targetURL );
-			fcSingleton<fcWebViewManager>.Instance.ShowView();
+			fcSingleton<fcWebViewManager>.Instance.LoadURL( targetURL, false );
+			fcSingleton<fcWebViewManager>.Instance.ShowView(true, false);
 
 			// Saves the seen notice number only when a real number (non-zero) differs from the
 			// stored one, then refreshes the badges so the dot clears right away.
@@ -743,7 +743,7 @@ public class fcUIM_Main : fcUIScene
 				fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Not_Public_Contents_2");
 				return;
 			}
-			fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Reward, (int)fcE_REWARD_TYPE.AttendanceMonthly);
+			fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Reward, (int)fcE_UI_PART.AttendanceMonthly);
 			if( fcSingleton<fcUIManager>.Instance.p_reward_ui != null )
 			{
 				fcSingleton<fcUIManager>.Instance.p_reward_ui.Init();
@@ -891,7 +891,7 @@ public class fcUIM_Main : fcUIScene
 		}
 		else if( strName == _btn_monthattendence )
 		{
-			fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Reward, (int)fcE_REWARD_TYPE.AttendanceMonthly );
+			fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Reward, (int)fcE_UI_PART.AttendanceMonthly );
 			if( fcSingleton<fcUIManager>.Instance.p_reward_ui != null )
 			{
 				fcSingleton<fcUIManager>.Instance.p_reward_ui.Init();
@@ -899,7 +899,7 @@ public class fcUIM_Main : fcUIScene
 		}
 		else if( strName == _btn_newattendence )
 		{
-			fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Reward, (int)fcE_REWARD_TYPE.AttendanceNew );
+			fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Reward, (int)fcE_UI_PART.AttendanceNew );
 			if( fcSingleton<fcUIManager>.Instance.p_reward_ui != null )
 			{
 				fcSingleton<fcUIManager>.Instance.p_reward_ui.Init();
@@ -907,7 +907,7 @@ public class fcUIM_Main : fcUIScene
 		}
 		else if( strName == _btn_playtime )
 		{
-			fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Reward, (int)fcE_REWARD_TYPE.AttendancePlayTime );
+			fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Reward, (int)fcE_UI_PART.AttendancePlayTime );
 			if( fcSingleton<fcUIManager>.Instance.p_reward_ui != null )
 			{
 				fcSingleton<fcUIManager>.Instance.p_reward_ui.Init();
@@ -915,7 +915,7 @@ public class fcUIM_Main : fcUIScene
 		}
 		else if( strName == _btn_levelup )
 		{
-			fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Reward, (int)fcE_REWARD_TYPE.LevelUp );
+			fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Reward, (int)fcE_UI_PART.LevelUpRewardQuest );
 			if( fcSingleton<fcUIManager>.Instance.p_reward_ui != null )
 			{
 				fcSingleton<fcUIManager>.Instance.p_reward_ui.Init();
@@ -923,7 +923,7 @@ public class fcUIM_Main : fcUIScene
 		}
 		else if( strName == _btn_usecarat )
 		{
-			fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Reward, (int)fcE_REWARD_TYPE.UseCarat );
+			fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Reward, (int)fcE_UI_PART.UseCaratQuest );
 			if( fcSingleton<fcUIManager>.Instance.p_reward_ui != null )
 			{
 				fcSingleton<fcUIManager>.Instance.p_reward_ui.Init();
@@ -931,7 +931,7 @@ public class fcUIM_Main : fcUIScene
 		}
 		else if( strName == _btn_firstpurchase )
 		{
-			fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Reward, (int)fcE_REWARD_TYPE.FirstPurchase );
+			fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Reward, (int)fcE_UI_PART.FirstPurchaseQuest );
 			if( fcSingleton<fcUIManager>.Instance.p_reward_ui != null )
 			{
 				fcSingleton<fcUIManager>.Instance.p_reward_ui.Init();
@@ -939,7 +939,7 @@ public class fcUIM_Main : fcUIScene
 		}
 		else if( strName == _btn_dailypurchase )
 		{
-			fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Reward, (int)fcE_REWARD_TYPE.DailyPurchase );
+			fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Reward, (int)fcE_UI_PART.DailyPurchaseQuest );
 			if( fcSingleton<fcUIManager>.Instance.p_reward_ui != null )
 			{
 				fcSingleton<fcUIManager>.Instance.p_reward_ui.Init();
@@ -947,7 +947,7 @@ public class fcUIM_Main : fcUIScene
 		}
 		else if( strName == _btn_stackputchas )
 		{
-			fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Reward, (int)fcE_REWARD_TYPE.StackPurchase );
+			fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Reward, (int)fcE_UI_PART.StackPurchaseQuest );
 			if( fcSingleton<fcUIManager>.Instance.p_reward_ui != null )
 			{
 				fcSingleton<fcUIManager>.Instance.p_reward_ui.Init();
@@ -964,7 +964,7 @@ public class fcUIM_Main : fcUIScene
 	
 	void ChangeNickName()
 	{
-		fcSingleton<fcUIManager>.Instance.p_Input_box.ShowMessageFromGameText( "GT_Change_NickName_Input" , fcE_MESSAGE_BOX_TYPE.OK_CANCEL , ConfirmChangeNickName );
+		fcSingleton<fcUIManager>.Instance.p_Input_box.ShowMessageFromGameTextString( "GT_Change_NickName_Input" , fcE_MESSAGE_BOX_TYPE.OK_CANCEL , ConfirmChangeNickName );
 	}
 
 	/// <summary>

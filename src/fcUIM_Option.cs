@@ -33,11 +33,11 @@ public class fcUIM_Option : fcUIScene
 
     void Awake()
     {
-        FindPart<fcUIM_Option_Sound>((int)fcE_UI_PART.OPTION_SOUND, "Option_Sound");
-        FindPart<fcUIM_Option_Gameplay>((int)fcE_UI_PART.OPTION_GAMEPLAY, "Option_GamePlay");
-        FindPart<fcUIM_Option_Language>((int)fcE_UI_PART.OPTION_LANGUAGE, "Option_Language");
-        FindPart<fcUIM_Option_Account>((int)fcE_UI_PART.OPTION_ACCOUNT, "Option_Account");
-        FindPart<fcUIM_Option_GameQuality>((int)fcE_UI_PART.OPTION_GAME_QUALITY, "Option_GameQuality");
+        FindPart<fcUIM_Option_Sound>((int)fcE_UI_PART.Sound, "Option_Sound");
+        FindPart<fcUIM_Option_Gameplay>((int)fcE_UI_PART.GamePlay, "Option_GamePlay");
+        FindPart<fcUIM_Option_Language>((int)fcE_UI_PART.Language, "Option_Language");
+        FindPart<fcUIM_Option_Account>((int)fcE_UI_PART.AccountLinking, "Option_Account");
+        FindPart<fcUIM_Option_GameQuality>((int)fcE_UI_PART.GameQuality, "Option_GameQuality");
 
         // Kept so other code can reach the language part through p_language.
         fcGameObject.FindComponent<fcUIM_Option_Language>(base.gameObject, "Option_Language", ref _language);
@@ -139,23 +139,23 @@ public class fcUIM_Option : fcUIScene
         {
             // Tabs go through ChangeScene instead of switching parts directly, so _ChangeScene
             // updates the highlight.
-            fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.OPTION_SOUND );
+            fcSingleton<fcUIManager>.Instance.ChangeScene( fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.Sound );
         }
         else if (strName == _TabGamePlay)
         {
-            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.OPTION_GAMEPLAY);
+            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.GamePlay);
         }
         else if( strName == _TabLanguage )
         {
-            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.OPTION_LANGUAGE);
+            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.Language);
         }
         else if (strName == _TabAccount)
         {
-             fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.OPTION_ACCOUNT);
+             fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.AccountLinking);
         }
         else if( strName == _tab_display )
         {
-            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.OPTION_GAME_QUALITY);
+            fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.GameQuality);
         }
 
     }
@@ -178,6 +178,6 @@ public class fcUIM_Option : fcUIScene
         yield return null;
         fcSingleton<fcUserConfig>.Instance.SaveOption();
         fcSingleton<fcUIManager>.Instance.p_loading.Show(false);
-        fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Main, (int)fcE_UI_PART.MAIN_HOME);
+        fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Main, (int)fcE_UI_PART.None);
     }
 }

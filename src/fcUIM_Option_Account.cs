@@ -116,7 +116,7 @@ public class fcUIM_Option_Account : fcUIPart
             // starts on every open.
             StartCoroutine(UpdateTimer());
         }
-        fcSingleton<fcUIManager>.Instance.SetGameObjectActive(base.gameObject, "Coupon");
+        fcSingleton<fcUIManager>.Instance.SetGameObjectActive(base.gameObject, "Coupon", true);
         // Clears any coupon text typed on an earlier visit.
         _InputInit();
         
@@ -210,7 +210,7 @@ public class fcUIM_Option_Account : fcUIPart
                 string text2 = fcSingleton<fcGameText>.Instance.GetText("GT_Option_Link_Delete_Confirm");
                 text2 = text2.Replace("{confirm}", fcSingleton<fcGameText>.Instance.GetText("GT_Delete"));
                 text2 = text2.Replace("{name}", GetPlatformName());
-                fcSingleton<fcUIManager>.Instance.p_Input_box.ShowMessage(text2, fcE_MESSAGE_BOX_TYPE.OK_CANCEL, Check_UnlinkAuthentication);
+                fcSingleton<fcUIManager>.Instance.p_Input_box.ShowMessageString(text2, fcE_MESSAGE_BOX_TYPE.OK_CANCEL, Check_UnlinkAuthentication);
             }
         }
         else if (strName == _btn_customer_service)

@@ -260,7 +260,7 @@ public class fcUIM_OtherPlayerInfo : MonoBehaviour
             // there. The window still closes either way.
             if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene)
             {
-                if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.Stage)
+                if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Stage)
                 {
                     if (fcSingleton<fcUIManager>.Instance.m_iCurPart == 12)
                     {
@@ -454,7 +454,7 @@ public class fcUIM_OtherPlayerInfo : MonoBehaviour
         _go_btn_friend_request.SetActive(true);
         if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene)
         {
-            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.Stage)
+            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Stage)
             {
                 if (fcSingleton<fcUIManager>.Instance.m_iCurPart == 12)
                 {

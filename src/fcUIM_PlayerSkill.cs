@@ -357,7 +357,7 @@ public class fcUIM_PlayerSkill : fcUIScene
         _items.Clear();
         List<fcDataInfoPlayerSkill> _create_list = new List<fcDataInfoPlayerSkill>();
 
-        Dictionary<int, fcDataInfoBase> skill_list = fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATATABLE.PLAYER_SKILL_TB];
+        Dictionary<int, fcDataInfoBase> skill_list = fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.PlayerSkill];
         foreach (fcDataInfoBase __info in skill_list.Values)
         {
             fcDataInfoPlayerSkill info = (fcDataInfoPlayerSkill)__info;
@@ -372,13 +372,13 @@ public class fcUIM_PlayerSkill : fcUIScene
 
         // The order comes from _sort alone; items with equal _sort values have no fixed order,
         // since List.Sort is not stable.
-        _create_list.Sort((fcDataInfoPlayerSkill x, fcDataInfoPlayerSkill y) =>
+        _create_list.Sort((fcDataInfoPlayerSkill lhs, fcDataInfoPlayerSkill rhs) =>
         {
-            if (x._sort < y._sort)
+            if (lhs._sort < rhs._sort)
             {
                 return -1;
             }
-            if (x._sort > y._sort)
+            if (lhs._sort > rhs._sort)
             {
                 return 1;
             }

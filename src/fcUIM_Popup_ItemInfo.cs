@@ -334,7 +334,7 @@ public class fcUIM_Popup_ItemInfo : MonoBehaviour
 	/// manager's main popup reference is left as it is. Then it hides every action, sell, smithing,
 	/// lock and navigation button.
 	/// </summary>
-	public void ShowSyncPopup(fcItemInfo item, fcItemInfo compare_item, bool show_close = false)
+	public void ShowSyncPopup(fcItemInfo item, fcItemInfo compare_item = null, bool show_close = false)
 	{
 		ShowPopup(item, compare_item, null, true);
 		// Set after ShowPopup, because ShowPopup resets this flag to false.
@@ -356,7 +356,7 @@ public class fcUIM_Popup_ItemInfo : MonoBehaviour
 	/// A sync popup for a crafting material. It can re-enable the long action button to jump to
 	/// Alchemy when some recipe producing this item can currently be made.
 	/// </summary>
-	public void ShowMaterialPopup(fcItemInfo item, fcItemInfo compare_item, bool show_close = false)
+	public void ShowMaterialPopup(fcItemInfo item, fcItemInfo compare_item = null, bool show_close = false)
 	{
 		ShowSyncPopup(item, compare_item, show_close);
 		// Like the sync flag, this must follow ShowSyncPopup because ShowPopup clears it.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WelriZa.FCUnity;
 
 /// <summary>
 /// Popup shown when an achievement step completes; it closes itself by reversing its tween and

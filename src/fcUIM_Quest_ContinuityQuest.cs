@@ -1,4 +1,3 @@
-using WelriZa.FCUnity;
 using System;
 using System.Collections;
 using System.Collections.Generic;

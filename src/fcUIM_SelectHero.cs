@@ -147,7 +147,7 @@ public class fcUIM_SelectHero : fcUIScene
 			}
 			
 			// @ Confirm
-			fcSingleton<fcUIManager>.Instance.p_Input_box.ShowMessageFromGameText( "GT_Delete_Confirm", fcE_MESSAGE_BOX_TYPE.OK_CANCEL, ConfirmDeleteHero );
+			fcSingleton<fcUIManager>.Instance.p_Input_box.ShowMessageFromGameTextString( "GT_Delete_Confirm", fcE_MESSAGE_BOX_TYPE.OK_CANCEL, ConfirmDeleteHero );
 		}
 		else if( name == _leader_select_button )
 		{

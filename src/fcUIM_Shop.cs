@@ -242,26 +242,26 @@ public class fcUIM_Shop : fcUIScene
 		else if( fcSingleton<fcDataManager>.Instance._other_data.GetShopTypePart( fcE_SHOP_TYPE.DeathMatch) == _now_type )
 		{			
 			_go_point.SetActive(true);
-			_point_icon.spriteName = fcSingleton<fcUIManager>.Instance.GetSpriteNameRewardType(fcE_SHOP_BUY_TYPE.GamePoint, (int)fcE_ITEM_GAMEPOINT_TYPE.BattleZonePoint);
+			_point_icon.spriteName = fcSingleton<fcUIManager>.Instance.GetSpriteNameRewardType(fcE_SHOP_BUY_TYPE.GamePoint, fcE_ITEM_GAMEPOINT_TYPE.BattleZonePoint);
 		}		
 		else if( fcSingleton<fcDataManager>.Instance._other_data.GetShopTypePart( fcE_SHOP_TYPE.WorldBoss) == _now_type )
 		{
 			
 			_go_point.SetActive(true);
-			_point_icon.spriteName = fcSingleton<fcUIManager>.Instance.GetSpriteNameRewardType(fcE_SHOP_BUY_TYPE.GamePoint, (int)fcE_ITEM_GAMEPOINT_TYPE.WorldBossPoint);
+			_point_icon.spriteName = fcSingleton<fcUIManager>.Instance.GetSpriteNameRewardType(fcE_SHOP_BUY_TYPE.GamePoint, fcE_ITEM_GAMEPOINT_TYPE.WorldBossPoint);
 		}		
 		else if( fcSingleton<fcDataManager>.Instance._other_data.GetShopTypePart( fcE_SHOP_TYPE.Guild) == _now_type )
 		{
 			
 			_go_point.SetActive(true);
-			_point_icon.spriteName = fcSingleton<fcUIManager>.Instance.GetSpriteNameRewardType(fcE_SHOP_BUY_TYPE.GamePoint, (int)fcE_ITEM_GAMEPOINT_TYPE.GuildPoint);
+			_point_icon.spriteName = fcSingleton<fcUIManager>.Instance.GetSpriteNameRewardType(fcE_SHOP_BUY_TYPE.GamePoint, fcE_ITEM_GAMEPOINT_TYPE.GuildPoint);
 		}
 		else if( fcSingleton<fcDataManager>.Instance._other_data.GetShopTypePart(fcE_SHOP_TYPE.PointShop) == _now_type )
 		{
 			strContents = fcSingleton<fcGameText>.Instance.GetText("GT_Shop_PointShop_Contents");
  
 			_go_point.SetActive(true);
-			_point_icon.spriteName = fcSingleton<fcUIManager>.Instance.GetSpriteNameRewardType(fcE_SHOP_BUY_TYPE.GamePoint, (int)fcE_ITEM_GAMEPOINT_TYPE.MileagePoint);
+			_point_icon.spriteName = fcSingleton<fcUIManager>.Instance.GetSpriteNameRewardType(fcE_SHOP_BUY_TYPE.GamePoint, fcE_ITEM_GAMEPOINT_TYPE.MileagePoint);
 		}
 		else if (fcSingleton<fcDataManager>.Instance._other_data.GetShopTypePart(fcE_SHOP_TYPE.Event) == _now_type)
 		{
@@ -278,7 +278,7 @@ public class fcUIM_Shop : fcUIScene
 
 
 			_go_point.SetActive(true);
-			_point_icon.spriteName = fcSingleton<fcUIManager>.Instance.GetSpriteNameRewardType(fcE_SHOP_BUY_TYPE.GamePoint, (int)fcE_ITEM_GAMEPOINT_TYPE.MileagePoint);
+			_point_icon.spriteName = fcSingleton<fcUIManager>.Instance.GetSpriteNameRewardType(fcE_SHOP_BUY_TYPE.GamePoint, fcE_ITEM_GAMEPOINT_TYPE.MileagePoint);
 			
 		}
 		else if( fcSingleton<fcDataManager>.Instance._other_data.GetShopTypePart(fcE_SHOP_TYPE.Random) == _now_type )
@@ -697,7 +697,7 @@ public class fcUIM_Shop : fcUIScene
 
 			// When the next level has no point threshold, vip_point stays 0. The division then
 			// gives infinity or NaN, and the label shows "x / 0".
-			if (fcSingleton<fcDataManager>.Instance._other_data.GetVIPPoint(iVIPLv + 1, ref vip_point) == false)
+			if (fcSingleton<fcDataManager>.Instance._other_data.GetVIPPoint(iVIPLv + 1, out vip_point) == false)
 			{
 				vip_point = 0;
 			}

@@ -424,18 +424,18 @@ public class fcUIM_Shop_Item : MonoBehaviour
                 {
                     // The item data must exist for non-random item offers; its icon is used only
                     // when the offer has no icon of its own.
-                    fcDataInfoItem data = fcDataManager.Instance.GetDataInfo<fcDataInfoItem>(_data._shop_param1, fcE_DATAINFO_TYPE.Item);
-                    itemicon = data._resouce_icon;
-                    if (data.p_is_use_buff_item)
+                    fcDataInfoItem item_data = fcDataManager.Instance.GetDataInfo<fcDataInfoItem>(_data._shop_param1, fcE_DATAINFO_TYPE.Item);
+                    itemicon = item_data._resouce_icon;
+                    if (item_data.p_is_use_buff_item)
                     {
                         // Buff items replace the bonus and contents text with the item's usage
                         // description.
                         fcGameText.Reset();
-                        fcGameText.Append(data.GetUseItemInfo(fcPlayerInfo.Instance.m_PlayerHero.p_character_type, false));
+                        fcGameText.Append(item_data.GetUseItemInfo(fcPlayerInfo.Instance.m_PlayerHero.p_character_type, false));
                     }
-                    else if (data.p_is_use_item)
+                    else if (item_data.p_is_use_item)
                     {
-                        if (data.p_item_use_type == fcE_ITEM_USE_TYPE.Box || data.p_item_use_type == fcE_ITEM_USE_TYPE.RandomBox || data.p_item_use_type == fcE_ITEM_USE_TYPE.SelectBox)
+                        if (item_data.p_item_use_type == fcE_ITEM_USE_TYPE.Box || item_data.p_item_use_type == fcE_ITEM_USE_TYPE.RandomBox || item_data.p_item_use_type == fcE_ITEM_USE_TYPE.SelectBox)
                         {
                             fcUIManager.Instance.SetGameObjectActive(gameObject, _btn_info, true);
                         }

@@ -77,7 +77,7 @@ public class fcUIM_Shop_PartScrollView : fcUIScrollView
 
 	private bool IsOpenShopPart(fcE_UI_PART part)
 	{
-		if (part == fcE_UI_PART.NONE)
+		if (part == fcE_UI_PART.None)
 		{
 			return false;
 		}

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using fcGameDefine;
 
 /// <summary>
 /// Pairs an owned skill with the deck type that is checked for its equip marker.

@@ -69,7 +69,7 @@ public class fcUIM_Stage_DailyDungeon : fcUIPart
 		if ( fcSingleton<fcUIManager>.Instance.p_stage_ui.p_mission_info.Onback() )
 			return true;
 
-		if ( p_scene.p_cur_part == (int)fcE_STAGE_PART.DAILY_DUNGEON && gameObject.activeSelf )
+		if ( p_scene.p_cur_part == (int)fcE_UI_PART.DailyDungeon && gameObject.activeSelf )
 		{			
 			fcSingleton<fcUIManager>.Instance.p_stage_ui.p_mission.CloseAni();
 			return true;
@@ -124,7 +124,7 @@ public class fcUIM_Stage_DailyDungeon : fcUIPart
 		{
 			if ( close_by_mission == false )
 			{
-				fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_STAGE_PART.STAGE);
+				fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.WorldMap);
 			}
 		});
 	}

@@ -76,7 +76,7 @@ public class fcUIM_Stage_DeathMatch : fcUIPart
 		if ( fcSingleton<fcUIManager>.Instance.p_stage_ui.p_mission_info.Onback() )
 			return true;
 
-		if ( p_scene.p_cur_part == (int)fcE_STAGE_PART.DEATH_MATCH && gameObject.activeSelf )
+		if ( p_scene.p_cur_part == (int)fcE_UI_PART.DeathMatch && gameObject.activeSelf )
 		{			
 			fcSingleton<fcUIManager>.Instance.p_stage_ui.p_mission.CloseAni();
 			return true;
@@ -121,7 +121,7 @@ public class fcUIM_Stage_DeathMatch : fcUIPart
 		if ( _btn_rank == strName)
 		{
             fcSingleton<fcUIManager>.Instance.SetReservationScene();
-			fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Ranking, (int)fcE_RANKING_PART.RANKING);
+			fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Ranking, (int)fcE_UI_PART.None);
 			fcSingleton<fcUIManager>.Instance.p_ranking_ui.SelectRanking(fcE_RANKING_TYPE.DeathMatchTotal);
 		}
 		else if ( _btn_get_reward == strName )
@@ -170,7 +170,7 @@ public class fcUIM_Stage_DeathMatch : fcUIPart
 		else if ( _btn_shop == strName )
 		{
 			fcSingleton<fcUIManager>.Instance.SetReservationScene((fcE_UI_TYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType, fcSingleton<fcUIManager>.Instance.m_iCurPart);
-			fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Shop, (int)fcE_SHOP_PART.SHOP_INIT);
+			fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Shop, (int)fcE_UI_PART.None);
 			fcSingleton<fcUIManager>.Instance.p_shop_ui.ChangeScene(fcSingleton<fcDataManager>.Instance._other_data.GetShopTypePart(fcE_SHOP_TYPE.DeathMatch));
 		}
 		else if ( _btn_enter == strName )
@@ -357,7 +357,7 @@ public class fcUIM_Stage_DeathMatch : fcUIPart
 		{
 			if ( close_by_mission == false )
 			{
-				fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_STAGE_PART.STAGE);
+				fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.WorldMap);
 			}
 		});
 	}

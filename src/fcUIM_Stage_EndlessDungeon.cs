@@ -150,7 +150,7 @@ public class fcUIM_Stage_EndlessDungeon : fcUIPart
 		else if ( strName == _btn_ranking )
 		{
 			fcSingleton<fcUIManager>.Instance.SetReservationScene((fcE_UI_TYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType, fcSingleton<fcUIManager>.Instance.m_iCurPart);
-			fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Ranking, (int)fcE_RANKING_PART.RANKING);
+			fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Ranking, (int)fcE_UI_PART.None);
 			fcSingleton<fcUIManager>.Instance.p_ranking_ui.SelectRanking(fcE_RANKING_TYPE.EndlessDungeonTotal);
 		}
 	}
@@ -176,7 +176,7 @@ public class fcUIM_Stage_EndlessDungeon : fcUIPart
 		if ( fcSingleton<fcUIManager>.Instance.p_stage_ui.p_mission_info.Onback() )
 			return true;
 
-		if ( p_scene.p_cur_part == (int)fcE_STAGE_PART.ENDLESS_DUNGEON && gameObject.activeSelf )
+		if ( p_scene.p_cur_part == (int)fcE_UI_PART.EndlessDungeon && gameObject.activeSelf )
 		{
 			fcSingleton<fcUIManager>.Instance.p_stage_ui.p_mission.CloseAni();
 			return true;

@@ -387,7 +387,7 @@ public class fcUIM_Stage_Normal : fcUIPart
 			return true;
 
 		// Back closes this screen only while it is the active Confirm part and visible.
-		if( p_scene.p_cur_part == ( int ) fcE_STAGE_LINE_TYPE.Confirm && 
+		if( p_scene.p_cur_part == ( int ) fcE_UI_PART.Normal && 
 			gameObject.activeSelf )
 		{
 			fcSingleton< fcUIManager >.Instance.p_stage_ui.p_mission.CloseAni();
@@ -463,7 +463,7 @@ public class fcUIM_Stage_Normal : fcUIPart
 		_tp.Reverse( delegate
 		{
 			if( close_by_mission == false )
-				fcSingleton< fcUIManager >.Instance.ChangeScene( fcE_UI_TYPE.M_Stage, ( int ) fcE_STAGE_LINE_TYPE.Mission );
+				fcSingleton< fcUIManager >.Instance.ChangeScene( fcE_UI_TYPE.M_Stage, ( int ) fcE_UI_PART.Mission );
 		} );
 	}
 	

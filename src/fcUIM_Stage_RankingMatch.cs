@@ -125,7 +125,7 @@ public class fcUIM_Stage_RankingMatch : fcUIPart
         if (_history_window != null && _history_window.gameObject.activeSelf) { _history_window.Close(); return true; }
         // Only close the whole screen when this part is the current one; otherwise the back press
         // is left to other handlers.
-        if (p_scene.p_cur_part == (int)fcE_STAGE_PART.Ranking_DeathMatch && gameObject.activeSelf == true)
+        if (p_scene.p_cur_part == (int)fcE_UI_PART.RankingMatch && gameObject.activeSelf == true)
         {
             fcSingleton< fcUIManager >.Instance.p_stage_ui.p_mission.CloseAni();
             return true;
@@ -166,7 +166,7 @@ public class fcUIM_Stage_RankingMatch : fcUIPart
         _tp.Reverse(delegate()
         {
             if (!close_by_mission)
-                fcSingleton< fcUIManager >.Instance.ChangeScene( fcE_UI_TYPE.M_Stage, (int)fcE_STAGE_PART.TotalMap );
+                fcSingleton< fcUIManager >.Instance.ChangeScene( fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.WorldMap );
         });
     }
 
@@ -283,7 +283,7 @@ public class fcUIM_Stage_RankingMatch : fcUIPart
         {
             fcSingleton<fcUIManager>.Instance.SetReservationScene((fcE_UI_TYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType, fcSingleton<fcUIManager>.Instance.m_iCurPart);
             fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Shop, 0);
-            fcSingleton<fcUIManager>.Instance.p_shop_ui.ChangeScene((int)fcSingleton<fcDataManager>.Instance._other_data.GetShopTypePart(fcE_SHOP_TYPE.DeathMatch));
+            fcSingleton<fcUIManager>.Instance.p_shop_ui.ChangeScene((fcE_UI_PART)fcSingleton<fcDataManager>.Instance._other_data.GetShopTypePart(fcE_SHOP_TYPE.DeathMatch));
         }
         else if (strName == _btn_get_reward)
         {

@@ -39,7 +39,7 @@ public class fcUIM_Stage_TrainingZone : fcUIPart
         // Lets an open mission-info panel handle back first.
         if (fcSingleton<fcUIManager>.Instance.p_stage_ui.p_mission_info.Onback())
             return true;
-        if (p_scene.p_cur_part == (int)fcE_STAGE_PART.TrainingZone && gameObject.activeSelf == true)
+        if (p_scene.p_cur_part == (int)fcE_UI_PART.TrainingZone && gameObject.activeSelf == true)
         {
             fcSingleton< fcUIManager >.Instance.p_stage_ui.p_mission.CloseAni();
             return true;
@@ -80,7 +80,7 @@ public class fcUIM_Stage_TrainingZone : fcUIPart
         _tp.Reverse(delegate()
         {
             if (!close_by_mission)
-                fcSingleton< fcUIManager >.Instance.ChangeScene( fcE_UI_TYPE.M_Stage, (int)fcE_STAGE_PART.TotalMap );
+                fcSingleton< fcUIManager >.Instance.ChangeScene( fcE_UI_TYPE.M_Stage, (int)fcE_UI_PART.WorldMap );
         });
     }
 

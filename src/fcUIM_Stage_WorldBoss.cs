@@ -69,7 +69,7 @@ public class fcUIM_Stage_WorldBoss : fcUIPart
 
         // The main screen closes only when it is the current part and visible; otherwise Back is
         // passed on.
-        if (p_scene.p_cur_part == (int)fcE_WORLDBOSS_MISSION_SELECT_MAIN.Main && this.gameObject.activeSelf)
+        if (p_scene.p_cur_part == (int)fcE_UI_PART.WorldBoss && this.gameObject.activeSelf)
         {
             fcSingleton<fcUIManager>.Instance.p_stage_ui.p_mission.CloseAni();
             return true;
@@ -160,7 +160,7 @@ public class fcUIM_Stage_WorldBoss : fcUIPart
         {
             fcSingleton<fcUIManager>.Instance.SetReservationScene((fcE_UI_TYPE)fcSingleton<fcUIManager>.Instance.m_iCurUIType, fcSingleton<fcUIManager>.Instance.m_iCurPart);
             fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Shop);
-            fcSingleton<fcUIManager>.Instance.p_shop_ui.ChangeScene((int)fcSingleton<fcDataManager>.Instance._other_data.GetShopTypePart(fcE_SHOP_TYPE.WorldBoss));
+            fcSingleton<fcUIManager>.Instance.p_shop_ui.ChangeScene((fcE_UI_PART)fcSingleton<fcDataManager>.Instance._other_data.GetShopTypePart(fcE_SHOP_TYPE.WorldBoss));
         }
         else if (strName == _btn_enter)
         {

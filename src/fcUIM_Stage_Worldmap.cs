@@ -285,7 +285,7 @@ public class fcUIM_Stage_Worldmap : fcUIPart
                 mapkey = data_list[0]._condition_keys[0];
             }
 
-            if (mapkey > 0 && fcBattleRecordManager.Instance.GetMissionGrade(mapkey) == fcBattleRecordManager.MissionGrade.Undefine)
+            if (mapkey > 0 && fcBattleRecordManager.Instance.GetMissionGrade(mapkey) == fcE_MISSION_CLEAR_GRADE.None)
 			{
 				fcDataInfoMission	data			= fcDataManager.Instance.GetDataInfo<fcDataInfoMission>(mapkey, fcE_DATAINFO_TYPE.Mission);
 				if (data != null)
@@ -510,7 +510,7 @@ public class fcUIM_Stage_Worldmap : fcUIPart
 	{
 		if (confirm != fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
 			return;
-		fcNetPacketHandler_Battle		battle = fcNetManager.Instance.m_PacketHandler_Battle;
+		fcPacketHandler_Battle		battle = fcNetManager.Instance.m_PacketHandler_Battle;
 		battle.Packet_StartBattleReq(_battlezone_mapkey);		
 	}
 

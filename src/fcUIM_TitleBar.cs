@@ -323,7 +323,7 @@ public class fcUIM_TitleBar : fcUIGlobal
         else if (event_name == _btn_home)
         {
             // 빌리지 화면이면 아무일 없어야 한다.
-            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Village)
+            if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Main)
                 return;
 
             // 빌리지 화면으로 돌아간다. 하지만 임무 스테이지 선택 화면에서 파티 화면으로 나와있는 상태라면?
@@ -392,7 +392,7 @@ public class fcUIM_TitleBar : fcUIGlobal
             // Despite the names, the first value is the player's own purchase count and the second
             // is the VIP limit, shown as "count / limit".
             int max_purchase_stamina_count = fcSingleton<fcPlayerInfo>.Instance.p_base_info._stamina_purchase_count[(int)_select_stamina_type];
-            int purchase_stamina_count = fcSingleton<fcDataManager>.Instance.GetVipContentsValue(fcSingleton<fcPlayerInfo>.Instance.p_base_info._vip, (_select_stamina_type == fcE_STAMINA_TYPE.Normal) ? fcE_VIP_CONTENTS_TYPE.StaminaPurchase : fcE_VIP_CONTENTS_TYPE.RaidStaminaPurchase);
+            int purchase_stamina_count = fcSingleton<fcDataManager>.Instance.GetVipContentsValue(fcSingleton<fcPlayerInfo>.Instance.p_base_info._vip, (_select_stamina_type == fcE_STAMINA_TYPE.Normal) ? fcE_VIP_CONTENTS_TYPE.NormalStaminaPurchaseRight : fcE_VIP_CONTENTS_TYPE.StaminaPurchaseRight);
             fcSingleton<fcUIManager>.Instance.SetUILabel(gameObject, "Purchase_Value_Label", max_purchase_stamina_count + " / " + purchase_stamina_count, false);
 
 

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class fcUIM_TitleBar_StaminaItem : MonoBehaviour
 { 
-    fcE_STAMINA_TYPE _stamina_type = fcE_STAMINA_TYPE.Not;
+    fcE_STAMINA_TYPE _stamina_type = fcE_STAMINA_TYPE.None;
     public fcE_STAMINA_TYPE p_stamina_type { get { return _stamina_type; } }
 
     UISprite _icon;

@@ -21,7 +21,7 @@ public class fcUIM_TitleBar_StaminaSrollView : fcUIScrollView
             {
                 // Skips counter entries of the enum by name, so they never become rows.
                 if (t.ToString().Contains("Count")) continue;
-                if (t == fcE_STAMINA_TYPE.Not) continue;
+                if (t == fcE_STAMINA_TYPE.None) continue;
                 if (type == t) continue;
 
                 // 체력 info에서 그 컨텐츠가 배제 되어 있으면 UI도 출력 안되도록

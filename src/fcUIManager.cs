@@ -1011,6 +1011,10 @@ public class fcUIManager : fcSingleton<fcUIManager> {
 		SetReservationScene( (fcE_UI_TYPE)m_iCurUIType, m_iCurPart );
 	}
 
+	public void SetReservationScene( int type, int iPart ) {
+		SetReservationScene( (fcE_UI_TYPE)type, iPart );
+	}
+
 	public void SetReservationScene( fcE_UI_TYPE type, int iPart ) {
 
 		if( m_iCurUIType == -1 )
@@ -1481,7 +1485,7 @@ public class fcUIManager : fcSingleton<fcUIManager> {
 	public string GetGradeName( int mission_key ) {
 		fcE_MISSION_CLEAR_GRADE grade = fcSingleton<fcBattleRecordManager>.Instance.GetMissionGrade( mission_key );
 
-		if( grade == fcE_MISSION_CLEAR_GRADE.NONE )
+		if( grade == fcE_MISSION_CLEAR_GRADE.None )
 			return string.Empty;
 
 		return GetGradeName( grade );

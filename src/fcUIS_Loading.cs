@@ -444,7 +444,7 @@ public class fcUIS_Loading : fcUIScene {
     private IEnumerator _IsCompleteDown() {
         // Waits until the manager has stopped and its queue is empty; an error key at any point
         // stops loading with a quit-only message.
-        while (fcDownloadManager.Instance.p_eDownState != fcDownloadManager.E_DownState.Stop
+        while (fcDownloadManager.Instance.p_eDownState != fcE_Down_State.Stop
                 || fcDownloadManager.Instance.p_Count > 0) {
             if (fcDownloadManager.Instance._error_key.Length > 0) {
                 this._ShowError(fcDownloadManager.Instance._error_key);

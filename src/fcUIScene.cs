@@ -86,7 +86,7 @@ public class fcUIScene : MonoBehaviour
     {
         // Matches by enum name over 0..MAX-1, so it assumes the values are contiguous from zero;
         // no match gives None.
-        for (int i = 0; i < (int)fcE_UI_PART.MAX; ++i )
+        for (int i = 0; i < (int)fcE_UI_PART.Count; ++i )
         {
             fcE_UI_PART ePartType = (fcE_UI_PART)i;
             if (ePartType.ToString() == strType)

@@ -123,7 +123,7 @@ public class fcUIScrollView : MonoBehaviour
 	/// 아이템 추가,수정,삭제후 정렬및 스크롤 뷰 위치를 수정해준다.
 	/// </summary>
 
-	public void AfterDo(UIWidget.Pivot pivot)
+	public void AfterDo(UIWidget.Pivot pivot = UIWidget.Pivot.Top)
 	{
 		if (p_go_grid == null)
 		{

@@ -309,9 +309,14 @@ public class fcUITutorial : MonoBehaviour
         }
     }
 
-    protected void NextStep(Callback start, Callback update, float delay = 0.5f)
+    protected void NextStep(Callback start, Callback update = null, float delay = 0.5f)
     {
         fcSingleton<fcTutorialManager>.Instance.NextStep(start, update, delay);
+    }
+
+    protected void NextStep(Callback start, float delay)
+    {
+        NextStep(start, null, delay);
     }
 
     public void CloseTutorial()
@@ -353,7 +358,7 @@ public class fcUITutorial : MonoBehaviour
         if (mission <= 1)
             return true;
 
-        if (fcSingleton<fcBattleRecordManager>.Instance.GetMissionGrade(stage, mission - 1, fcE_MISSION_DIFFICULTY_TYPE.Normal) == fcE_MISSION_GRADE.None)
+        if (fcSingleton<fcBattleRecordManager>.Instance.GetMissionGrade(stage, mission - 1, fcE_MISSION_DIFFICULTY_TYPE.Normal) == fcE_MISSION_CLEAR_GRADE.None)
         {
             EndTutorialReq();
             return false;

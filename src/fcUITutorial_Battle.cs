@@ -532,7 +532,7 @@ public class fcUITutorial_Battle : fcUITutorial
             // second later. show_boss keeps it from being scheduled twice.
             foreach (fcCharacter j in fcSingleton<fcBattleManager>.Instance.p_character_list.Values)
             {
-                if (j.p_data_character._character_type >= fcCharacter.E_CHARACTER_TYPE.BOSSMONSTER)
+                if (j.p_data_character._character_type >= fcE_CHARACTER_TYPE.MidBoss)
                 {
                     base.Invoke("Step5_ShowBoss", 1.0f);
                     show_boss = true;

@@ -1,5 +1,3 @@
-using Doozy.Engine;
-using Doozy.Engine.Events;
 using System;
 using UnityEngine;
 

@@ -2,7 +2,6 @@
 //	설명	: 지옥 모드 튜토리얼
 //-------------------------------------------------------------------------------
 using UnityEngine;
-using GameDB;
 
 /// <summary>
 /// Leads from the stage picker through stage 1, its first mission and the VeryHard difficulty to

@@ -2,7 +2,6 @@
 //	설명	: 레벨업 시 스킬창 튜토리얼
 //-------------------------------------------------------------------------------
 using UnityEngine;
-using GameDB;
 
 /// <summary>
 /// Skill-upgrade guide for level-up. IsRun can refuse it for three separate reasons.

@@ -2,7 +2,6 @@
 //	설명	: 격전지
 //-------------------------------------------------------------------------------
 using UnityEngine;
-using GameDB;
 
 /// <summary>
 /// Battle zone guide. The mission shown and entered is the one returned for the hero's current

@@ -2,7 +2,6 @@
 //	설명	: 일일던전
 //-------------------------------------------------------------------------------
 using UnityEngine;
-using GameDB;
 
 /// <summary>
 /// Shows the unlock popup, then two messages and one highlighted button. No mission is selected or

@@ -2,7 +2,6 @@
 //	설명	: 데스매치
 //-------------------------------------------------------------------------------
 using UnityEngine;
-using GameDB;
 
 /// <summary>
 /// Death match guide. Entry goes through the death match screen's Btn_Enter, not the shared confirm

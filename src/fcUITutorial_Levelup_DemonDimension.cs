@@ -2,7 +2,6 @@
 //	설명	: 마계차원
 //-------------------------------------------------------------------------------
 using UnityEngine;
-using GameDB;
 
 /// <summary>
 /// Guide for the MaxLevelMission type, reached through the "Crack" button. The mission is always

@@ -2,7 +2,6 @@
 //	설명	: 영혼의 신전이라 되어있지만 영원한 던전이다.
 //-------------------------------------------------------------------------------
 using UnityEngine;
-using GameDB;
 
 /// <summary>
 /// Guide for the EndlessDungeon type, reached through the "SingleDungeon" button. The mission is

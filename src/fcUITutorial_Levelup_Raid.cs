@@ -2,7 +2,6 @@
 //	설명	: 레이드
 //-------------------------------------------------------------------------------
 using UnityEngine;
-using GameDB;
 
 /// <summary>
 /// Raid guide. Unlock popup first, then the stage picker, the first raid mission and the start

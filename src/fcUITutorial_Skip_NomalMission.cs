@@ -43,7 +43,7 @@ public class fcUITutorial_Skip_NomalMission : fcUITutorial
 		
 		// 일반미션
 		if (fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._mission_type != fcE_MISSION_TYPE.Normal
-		 || fcSingleton<fcBattleRecordManager>.Instance.GetMissionGrade(fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._key) == fcE_MISSION_GRADE.None)
+		 || fcSingleton<fcBattleRecordManager>.Instance.GetMissionGrade(fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._key) == fcE_MISSION_CLEAR_GRADE.None)
 			return false;
 		
 		// 스킵권

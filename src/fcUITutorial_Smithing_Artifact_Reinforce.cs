@@ -114,7 +114,7 @@ public class fcUITutorial_Smithing_Artifact_Reinforce : fcUITutorial
 	{
 		// The hero button sits under a different root on the stage screen than on the main screen.
 		GameObject No1 = null;
-		if ( fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.STAGE) {
+		if ( fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Stage) {
 			No1 = FindUI(null, "UIM_Stage");
 		}else {
 			No1 = FindUI(null, "UIM_Main");
@@ -182,7 +182,7 @@ public class fcUITutorial_Smithing_Artifact_Reinforce : fcUITutorial
 		_item_index = fcSingleton<fcUIManager>.Instance.p_inven_view.GetItemIndex ((ListItem item) => 
 		{
 			fcUIM_ItemSlot slot = item.Target.GetComponent<fcUIM_ItemSlot>();
-			if (slot != null && slot.p_item_info != null && slot.p_item_info.p_data.p_item_type == fcE_ITEM_TYPE.Artifact && slot.p_item_info.p_data.p_item_grade == fcE_ITEM_GRADE.Normal)
+			if (slot != null && slot.p_item_info != null && slot.p_item_info.p_data.p_item_type == fcE_ITEM_TYPE.Artifact && slot.p_item_info.p_data.p_item_grade == fcE_ITEM_GRADE.Grade_C)
 				return true;
 			return false;
 		});
@@ -222,7 +222,7 @@ public class fcUITutorial_Smithing_Artifact_Reinforce : fcUITutorial
 		_item_index = fcSingleton<fcUIManager>.Instance.p_inven_view.GetItemIndex ((ListItem item) => 
 		{
 			fcUIM_ItemSlot slot = item.Target.GetComponent<fcUIM_ItemSlot>();
-			if (slot != null && slot.p_item_info != null && slot.p_item_info.p_data.p_item_type == fcE_ITEM_TYPE.Artifact && slot.p_item_info.p_data.p_item_grade == fcE_ITEM_GRADE.Normal &&
+			if (slot != null && slot.p_item_info != null && slot.p_item_info.p_data.p_item_type == fcE_ITEM_TYPE.Artifact && slot.p_item_info.p_data.p_item_grade == fcE_ITEM_GRADE.Grade_C &&
 				    fcSingleton<fcUIManager>.Instance.p_smithing_ui.p_smithing_view_artifact_reinforce.p_item_taget_uid != slot.p_item_info.p_uid)
 				return true;
 			return false;

@@ -607,7 +607,7 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
 	{
 		// Checks only active, timed, repeatable shop entries; the cast assumes every ShopInfo
 		// entry is an fcDataInfoShop.
-		foreach( fcDataInfoBase _shop_info in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATA_CLASS.ShopInfo].Values )
+		foreach( fcDataInfoBase _shop_info in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.Shop].Values )
 		{
 			fcDataInfoShop _info = _shop_info as fcDataInfoShop;
 
@@ -650,7 +650,7 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
 	
 	public void SaveEventShopItem( string name )
 	{
-		foreach( fcDataInfoBase _shop_info in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATA_CLASS.ShopInfo].Values )
+		foreach( fcDataInfoBase _shop_info in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.Shop].Values )
 		{
 			fcDataInfoShop _info = _shop_info as fcDataInfoShop;
 			
@@ -669,7 +669,7 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
 	{
 		Dictionary<int,bool> _list = new Dictionary<int, bool>();
 
-		foreach( fcDataInfoBase _shop_info in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATA_CLASS.ShopInfo].Values )
+		foreach( fcDataInfoBase _shop_info in fcSingleton<fcDataManager>.Instance._data_list[(int)fcE_DATAINFO_TYPE.Shop].Values )
 		{
 			fcDataInfoShop _info = _shop_info as fcDataInfoShop;
 			

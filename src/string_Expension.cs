@@ -152,5 +152,36 @@ public static class string_Expension
 
         return hash;
     }
+
+    // Sheet strings to their enum, through the matching fcDataType parser.
+    public static fcE_ATTENDANCE_STATE_TYPE GetAttendanceType(this string strType)
+    {
+        return fcDataType.GetAttendanceType(strType);
+    }
+
+    public static fcE_UNIT_SIZE_TYPE GetUnitSizeType(this string strType)
+    {
+        return fcDataType.GetUnitSizeType(strType);
+    }
+
+    public static fcE_CHARACTER_TYPE GetCharacterType(this string strType)
+    {
+        return fcDataType.GetCharacterType(strType);
+    }
+
+    public static fcE_MANA_PLUS_TYPE GetManaPlusType(this string strType)
+    {
+        return fcDataType.GetManaPlusType(strType);
+    }
+
+    public static fcE_GUILD_ICON_TYPE GetGuildIconType(this string strType)
+    {
+        return fcDataType.GetGuildIconType(strType);
+    }
+
+    public static fcE_GUILD_SKILL GetGuildSkillType(this string strType)
+    {
+        return fcDataType.GetGuildSkillType(strType);
+    }
     #endregion
 }

@@ -1,5 +1,3 @@
-namespace Rcs
-{
 	/// <summary>
 	/// 패킷 타입
 	/// </summary>
@@ -720,4 +718,3 @@ namespace Rcs
 		Packet_GetTradeHistoryAck,
 		#endregion Defines
 	}
-}

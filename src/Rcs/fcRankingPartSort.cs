@@ -1,5 +1,3 @@
-namespace Rcs
-{
 /// <summary>
 /// The ranking board categories are used as sort keys. Values run 0 to 9 implicitly, so inserting a
 /// category renumbers every category after it.
@@ -18,4 +16,3 @@ internal enum fcRankingPartSort
 	Guild,
 }
 
-}

@@ -1,0 +1,9 @@
+public class CStateCoder
+{
+    // Boolean flags that the server sends as numbers.
+    public enum eBoolean
+    {
+        False,
+        True,
+    }
+}

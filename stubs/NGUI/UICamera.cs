@@ -1,0 +1,109 @@
+// Stand-in for NGUI's UICamera: turns the Player's clicks and typed text into NGUI's event messages.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+    public class MouseOrTouch
+    {
+        public Vector2 pos;
+        public GameObject current;
+        public GameObject pressed;
+    }
+
+    static readonly List<UICamera> list = new List<UICamera>();
+    static readonly Dictionary<int, MouseOrTouch> mTouches = new Dictionary<int, MouseOrTouch>();
+    static GameObject mSelected;
+
+    public static int currentTouchID = -100;
+    public static MouseOrTouch currentTouch;
+    public static UICamera current;
+    public static Camera currentCamera;
+    public static GameObject hoveredObject;
+    public static GameObject fallThrough;
+    public static bool isDragging;
+
+    public LayerMask eventReceiverMask = -1;
+
+    public Camera cachedCamera { get { return GetComponent<Camera>(); } }
+
+    // NGUI tells the old selection OnSelect(false) and the new one OnSelect(true).
+    public static GameObject selectedObject
+    {
+        get { return mSelected; }
+        set
+        {
+            if (mSelected == value) return;
+            GameObject old = mSelected;
+            mSelected = value;
+            if (old != null && old.activeInHierarchy) old.SendMessage("OnSelect", false, SendMessageOptions.DontRequireReceiver);
+            if (value != null && value.activeInHierarchy) value.SendMessage("OnSelect", true, SendMessageOptions.DontRequireReceiver);
+        }
+    }
+
+    void OnEnable() { list.Add(this); }
+
+    void OnDisable() { list.Remove(this); }
+
+    public static MouseOrTouch GetTouch(int id)
+    {
+        MouseOrTouch touch;
+        if (!mTouches.TryGetValue(id, out touch))
+        {
+            touch = new MouseOrTouch();
+            mTouches[id] = touch;
+        }
+        return touch;
+    }
+
+    public static UICamera FindCameraForLayer(int layer)
+    {
+        int layerMask = 1 << layer;
+        foreach (UICamera cam in list)
+        {
+            Camera uc = cam.cachedCamera;
+            if (uc != null && (uc.cullingMask & layerMask) != 0) return cam;
+        }
+        return null;
+    }
+
+    // A touch on target, as the Player's `click` gives it: press, release and click, as NGUI sends them.
+    public static void SimulateClick(GameObject target)
+    {
+        if (target == null || !target.activeInHierarchy) return;
+
+        current = FindCameraForLayer(target.layer);
+        currentCamera = current != null ? current.cachedCamera : null;
+        currentTouchID = 0;
+        currentTouch = GetTouch(0);
+        currentTouch.pos = currentCamera != null ? (Vector2)currentCamera.WorldToScreenPoint(target.transform.position) : Vector2.zero;
+        currentTouch.current = target;
+        currentTouch.pressed = target;
+        hoveredObject = target;
+        isDragging = false;
+
+        target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        selectedObject = target;
+        if (target.activeInHierarchy)
+            target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        if (target.activeInHierarchy)
+            target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+
+        currentTouch.pressed = null;
+        currentTouch = null;
+        currentTouchID = -100;
+        current = null;
+        currentCamera = null;
+    }
+
+    // Text typed into the input on target, as the Player's `type` gives it: the value changes, then it is submitted.
+    public static void SimulateSubmit(GameObject target, string text)
+    {
+        if (target == null || !target.activeInHierarchy) return;
+        UIInput input = target.GetComponent<UIInput>();
+        if (input == null) return;
+        selectedObject = target;
+        input.value = text;
+        input.Submit();
+    }
+}

@@ -1,0 +1,74 @@
+// Stand-in for the web view plug-in's WebViewObject component: shows nothing, holds what it is given.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class WebViewObject : MonoBehaviour
+{
+    // The last address handed to the system browser.
+    public static string OpenedURL { get; private set; }
+
+    Action<string> _callback;
+    readonly List<string> _scripts = new List<string>();
+
+    public string Url { get; private set; }
+    public bool OpenLink { get; private set; }
+    public bool Visible { get; private set; }
+    public bool OneDayVisible { get; private set; }
+    public int MarginLeft { get; private set; }
+    public int MarginTop { get; private set; }
+    public int MarginRight { get; private set; }
+    public int MarginBottom { get; private set; }
+    public string CloseButtonText { get; private set; }
+    public string OneDayButtonText { get; private set; }
+    public IList<string> EvaluatedScripts { get { return _scripts; } }
+
+    public static void OpenURL(string url)
+    {
+        OpenedURL = url;
+    }
+
+    public void Init(Action<string> callback)
+    {
+        _callback = callback;
+    }
+
+    public void LoadURL(string url, bool openLink)
+    {
+        Url = url;
+        OpenLink = openLink;
+    }
+
+    public void EvaluateJS(string js)
+    {
+        _scripts.Add(js);
+    }
+
+    public void SetMargins(int left, int top, int right, int bottom)
+    {
+        MarginLeft = left;
+        MarginTop = top;
+        MarginRight = right;
+        MarginBottom = bottom;
+    }
+
+    public void SetVisibility(bool visible)
+    {
+        Visible = visible;
+    }
+
+    public void SetVisibilityOneDay(bool visible)
+    {
+        OneDayVisible = visible;
+    }
+
+    public void AddCloseButton(string text, int width, int height)
+    {
+        CloseButtonText = text;
+    }
+
+    public void AddOneDayButton(string text, int width, int height)
+    {
+        OneDayButtonText = text;
+    }
+}
