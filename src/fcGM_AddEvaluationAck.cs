@@ -27,7 +27,7 @@ public class fcGM_AddEvaluationAck : fcGameMessage
 
             // The post is built locally from the player's own number, name and current skill
             // level, with 0 as the last field.
-            Evaluation new_evaluation = new Evaluation(packet.article_no,fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_player_no, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_name, (short)skill.p_skill_level, fcNetManager.ConvertString(packet.contents), 0);
+            Evaluation new_evaluation = new Evaluation(packet.article_no,(long)fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_player_no, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_name, (short)skill.p_skill_level, fcNetManager.ConvertString(packet.contents), 0);
             fcSingleton<fcBoardManager>.Instance.p_my_board = new_evaluation;
 
             fcSingleton<fcBoardManager>.Instance.UpdateMyPost(true);

@@ -49,7 +49,8 @@ public class fcGM_Net_Packet_GetBuddyReceiveListAck : fcGameMessage
             {
                 //friend ui 들어왔을때
                 //친구 받기신청 리스트
-                fcSingleton<fcNetManager>.Instance.m_packetHandler_Community.Packet_GetBuddyReceiveListReq == null ? null : null;
+                if (fcSingleton<fcUIManager>.Instance.m_iCurPart == (int)fcE_UI_PART.Notify)
+                    fcSingleton<fcUIManager>.Instance.p_friend_ui.p_part_notify.p_receive_scrollview.AddItemList();
             }
         }
     }

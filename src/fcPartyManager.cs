@@ -66,14 +66,18 @@ public class fcPartyManager : fcSingleton<fcPartyManager>
 	public bool p_show_player_window { get; set; }
 
 	/// <summary>
-	/// The player list of the party scene, found under p_ui_root.
+	/// The player list of the party scene, found under p_ui_root (or beside it).
 	/// </summary>
 	public fcUIM_Party_PlayerList p_party_list
 	{
 		get
 		{
 			if (_party_list == null && _ui_root != null)
+			{
 				_party_list = _ui_root.GetComponentInChildren<fcUIM_Party_PlayerList>(true);
+				if (_party_list == null && _ui_root.transform.parent != null)
+					_party_list = _ui_root.transform.parent.gameObject.GetComponentInChildren<fcUIM_Party_PlayerList>(true);
+			}
 			return _party_list;
 		}
 	}
@@ -209,7 +213,7 @@ public class fcPartyManager : fcSingleton<fcPartyManager>
 		if (player_no == fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_player_no)
 		{
 			is_ready = ready;
-			if (_party_scene == fcE_UI_TYPE.M_Raid && fcSingleton<fcUIManager>.Instance.p_raid_ui != null)
+			if (_party_scene == fcE_UI_TYPE.M_Raid && _party_info.p_my_party_info != null && fcSingleton<fcUIManager>.Instance.p_raid_ui != null)
 				fcSingleton<fcUIManager>.Instance.p_raid_ui.SetReadyPlayer(ready);
 		}
 	}

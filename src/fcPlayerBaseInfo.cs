@@ -42,7 +42,12 @@ public class fcPlayerBaseInfo
 	/// </summary>
 	public uint m_max_exp
 	{
-		get { return fcSingleton<fcDataManager>.Instance.GetPlayerMaxExp(p_level); }
+		get
+		{
+			if (fcSingleton<fcDataManager>.Instance.p_player_max_info_count == 0)
+				return 0;
+			return fcSingleton<fcDataManager>.Instance.GetPlayerMaxExp(p_level);
+		}
 	}
 
 	public string m_color_name

@@ -211,7 +211,7 @@ public class fcUIB_PracticeModeSetting : MonoBehaviour
             return;
         }
 
-        fcSingleton<fcNetManager>.Instance.m_packetHandler_Community.Packet_UnicastScalarReq(user_name, fcE_COMMUNITY_CAST_TYPE.CAST_TRAINING_INVITATION, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_player_no);
+        fcSingleton<fcNetManager>.Instance.m_packetHandler_Community.Packet_UnicastScalarReq(user_name, fcE_COMMUNITY_CAST_TYPE.CAST_TRAINING_INVITATION, (long)fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_player_no);
     }
     #endregion
 

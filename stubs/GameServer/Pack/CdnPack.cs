@@ -22,7 +22,7 @@ namespace GameServer
 
             int dataVersion;
             byte[] tables = SheetPack.Build(Path.Combine(data, "Sheets"), out dataVersion);
-            pack.Files[fcDataName.GAMEDATA] = Lzma.Compress(tables);
+            pack.Files[GameDataName] = Lzma.Compress(tables);
             pack.ReadProducts(Path.Combine(data, "Sheets", "Shop.txt"));
 
             // GameText_<LANG>.txt → the name fcDataName.SERVICE_GAMETEXT builds for that language.
@@ -35,8 +35,8 @@ namespace GameServer
                 {
                     string lang = Path.GetFileNameWithoutExtension(file).Substring("GameText_".Length);
                     string name = lang == fcE_LANGUAGE_TYPE.KOR.ToString()
-                        ? fcDataName.GAMETEXT
-                        : "GameText_" + lang + fcDataName.COMPRESS_EXT;
+                        ? "GameText" + CompressExt
+                        : "GameText_" + lang + CompressExt;
                     byte[] bytes = File.ReadAllBytes(file);
                     allTexts.Write(bytes, 0, bytes.Length);
                     pack.Files[name] = Lzma.Compress(bytes);
@@ -91,6 +91,10 @@ namespace GameServer
 
         public const string VersionFileName = "version.txt";
 
+        // The names fcDataName gives the packed files.
+        const string CompressExt = ".compress";
+        const string GameDataName = "GameData_Client" + CompressExt;
+
         // The version file as fcVersionInfo.LoadInfo reads it. The version line names this same file for the
         // app version, so the chain ends here and no client update is asked for.
         static string VersionFile(int dataVersion, int textVersion)
@@ -120,14 +124,14 @@ namespace GameServer
             string[] lines = File.ReadAllText(shopSheet, Encoding.UTF8).Replace("\r", string.Empty).TrimStart('\ufeff').Split('\n');
             if (lines.Length < 2)
                 return;
-            List<string> names = new List<string>(lines[0].Split('\t'));
+            List<string> names = new List<string>(SheetPack.Cells(lines[0]));
             int product = names.IndexOf("Android");
             int price = names.IndexOf("BuyValue");
             if (product < 0 || price < 0)
                 return;
             for (int i = 2; i < lines.Length; i++)
             {
-                string[] cells = lines[i].Split('\t');
+                string[] cells = SheetPack.Cells(lines[i]);
                 if (cells.Length <= product || cells.Length <= price || cells[product].Trim().Length == 0)
                     continue;
                 if (Products.Exists(p => p.Key == cells[product].Trim()))

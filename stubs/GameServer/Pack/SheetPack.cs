@@ -49,7 +49,7 @@ namespace GameServer
             {
                 if (raw.Length == 0)
                     continue;
-                rows.Add(raw.Split('\t'));
+                rows.Add(Cells(raw));
             }
 
             List<Column> columns = new List<Column>();
@@ -78,8 +78,8 @@ namespace GameServer
             {
                 string[] cells = rows[r];
                 int key = 0;
-                if (keyIndex >= 0 && keyIndex < cells.Length)
-                    key = int.Parse(cells[keyIndex].Trim(), CultureInfo.InvariantCulture);
+                if (keyIndex >= 0 && keyIndex < cells.Length && !int.TryParse(cells[keyIndex].Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out key))
+                    throw new InvalidDataException("Sheet " + sheetName + ", row " + (r + 1) + ": Key '" + cells[keyIndex] + "' is not int");
                 foreach (Column column in columns)
                 {
                     if (column.Index >= cells.Length)
@@ -104,6 +104,18 @@ namespace GameServer
                     WriteValue(writer, column.Type, cell.Value, sheetName, column.Name);
                 }
             }
+        }
+
+        // Cells split at tabs; a line in the game's own list format ("\t," between cells, as string_Expension.ReadSubStringByTab
+        // reads it) is split there.
+        public static string[] Cells(string line)
+        {
+            if (!line.Contains("\t,"))
+                return line.Split('\t');
+            string[] cells = line.Split("\t,");
+            for (int i = 0; i < cells.Length; i++)
+                cells[i] = cells[i].Replace("\t", string.Empty);
+            return cells;
         }
 
         static void WriteValue(BinaryWriter writer, fcE_DATA_TYPE type, string cell, string sheet, string column)

@@ -73,22 +73,6 @@ namespace GameServer
 			}
 		}
 
-		public Player PlayerByUid(long uid)
-		{
-			lock (Sync)
-			{
-				foreach (Account account in _accounts.Values)
-				{
-					foreach (Player player in account.Players)
-					{
-						if (player.Uid == uid)
-							return player;
-					}
-				}
-				return null;
-			}
-		}
-
 		// A new player of the account in the world; null when the name is taken.
 		public Player CreatePlayer(Account account, short worldNo, string name, uint nationCode)
 		{
@@ -96,7 +80,7 @@ namespace GameServer
 			{
 				if (PlayerByName(name) != null)
 					return null;
-				Player player = new Player(NewUid(), account.AccountNo, worldNo, name, nationCode);
+				Player player = new Player(NewUid(), worldNo, name, nationCode);
 				account.Players.Add(player);
 				return player;
 			}

@@ -6,7 +6,6 @@ namespace GameServer
 	public class Player
 	{
 		public readonly long Uid;
-		public readonly long AccountNo;
 		public readonly short WorldNo;
 		public string Name;
 		public uint NationCode;
@@ -29,16 +28,17 @@ namespace GameServer
 		public long LeaderHeroNo;
 		public long GuildNo;
 
-		public readonly List<Hero> Heroes = new List<Hero>();
-		public readonly List<Item> Items = new List<Item>();
-		public readonly List<uint> Tutorials = new List<uint>();
-		public readonly List<Mail> Mails = new List<Mail>();
-		public readonly List<long> Friends = new List<long>();
+		// Deathmatch (party PVP) record.
+		public int DeathMatchRating;
+		public int DeathMatchWins;
+		public int DeathMatchMatches;
 
-		public Player(long uid, long accountNo, short worldNo, string name, uint nationCode)
+		public readonly List<Hero> Heroes = new List<Hero>();
+		public readonly List<uint> Tutorials = new List<uint>();
+
+		public Player(long uid, short worldNo, string name, uint nationCode)
 		{
 			Uid = uid;
-			AccountNo = accountNo;
 			WorldNo = worldNo;
 			Name = name;
 			NationCode = nationCode;

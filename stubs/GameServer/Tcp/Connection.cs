@@ -14,6 +14,9 @@ namespace GameServer
 		public Account Account;
 		public Player Player;
 
+		// Chat server: the name the link registered its groups with.
+		public string ChatName = "";
+
 		public Connection(Listener server, TcpClient client)
 		{
 			Server = server;

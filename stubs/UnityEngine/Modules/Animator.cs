@@ -30,6 +30,7 @@ namespace UnityEngine
         public void SetBool(string name, bool value) { _params[name] = value; }
         public void SetBool(int id, bool value) { _params[id.ToString()] = value; }
         public void SetFloat(string name, float value) { _params[name] = value; }
+        public bool GetBool(int id) { return GetBool(id.ToString()); }
         public bool GetBool(string name) { object v; return _params.TryGetValue(name, out v) && v is bool && (bool)v; }
         public float GetFloat(string name) { object v; return _params.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
 
