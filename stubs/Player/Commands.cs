@@ -34,7 +34,13 @@ public static class Commands
                 {
                     GameObject go = Find(parts[1]);
                     if (go == null) output.WriteLine("no object " + parts[1]);
-                    else UICamera.SimulateClick(go);
+                    else
+                    {
+                        UICamera.SimulateClick(go);
+                        // A world object (a collider outside the UI) is touched on the screen.
+                        if (go.GetComponent<Collider>() != null && go.GetComponentInParent<UIRect>() == null && Camera.main != null)
+                            Touch(Camera.main.WorldToScreenPoint(go.transform.position));
+                    }
                     Host.Run(EngineHost.FrameStep);
                 }
                 break;
@@ -64,6 +70,14 @@ public static class Commands
                 break;
         }
         return true;
+    }
+
+    // A touch on the screen outside the UI: pressed for one frame, released the next.
+    static void Touch(Vector3 screen)
+    {
+        EngineHost.SetMouse(screen, true);
+        Host.Run(EngineHost.FrameStep);
+        EngineHost.SetMouse(screen, false);
     }
 
     // A path from a root, as Transform.Find takes it: "Root/Child/Grandchild".

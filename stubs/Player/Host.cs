@@ -1,6 +1,7 @@
 // The start: the Unity player's part that builds the scenes' root objects, loads scene 0 and runs frames.
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -19,17 +20,19 @@ public static class Host
         EngineHost.RegisterScene(2, "SelectServerScene", () => new GameObject("SelectServerSceneObject", typeof(fcSelectServerSceneObject)));
         EngineHost.RegisterScene(3, "MainScene", () => new GameObject("MainSceneObject", typeof(fcMainSceneObject)));
         EngineHost.RegisterScene(4, "BattleScene", () => new GameObject("BattleSceneObject", typeof(fcBattleSceneObject)));
+        ToolScenes.Register();
     }
 
     // The folder that holds Resources/ and the data the download server packs.
-    public static string FindAssets()
+    public static string FindAssets([CallerFilePath] string source = "")
     {
-        for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-        {
-            string path = Path.Combine(dir.FullName, "Assets");
-            if (Directory.Exists(Path.Combine(path, "Resources")))
-                return path;
-        }
+        foreach (string start in new[] { AppContext.BaseDirectory, Path.GetDirectoryName(source) })
+            for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+            {
+                string path = Path.Combine(dir.FullName, "Assets");
+                if (Directory.Exists(Path.Combine(path, "Resources")))
+                    return path;
+            }
         return Path.Combine(Directory.GetCurrentDirectory(), "Assets");
     }
 
@@ -37,9 +40,15 @@ public static class Host
     {
         string persistent = Environment.GetEnvironmentVariable("STANDIN_DATA")
             ?? Path.Combine(Path.GetTempPath(), "game-player");
-        EngineHost.Init(FindAssets(), persistent);
+        string assets = FindAssets();
+        GameServer.StandIn.Start(assets);
+        EngineHost.Init(assets, persistent);
         RegisterScenes();
-        SceneManager.LoadScene(0);
+        // As Unity opens a tool's scene in place of the first one: "charactermaker" or "cutscenemaker".
+        int scene = 0;
+        if (args.Length > 0 && args[0] == "charactermaker") scene = ToolScenes.CharacterMaker;
+        if (args.Length > 0 && args[0] == "cutscenemaker") scene = ToolScenes.CutSceneMaker;
+        SceneManager.LoadScene(scene);
         EngineHost.Frame();
     }
 
@@ -57,5 +66,6 @@ public static class Host
     public static void Stop()
     {
         EngineHost.Reset();
+        GameServer.StandIn.Stop();
     }
 }

@@ -191,11 +191,21 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Type> s_types = new Dictionary<string, Type>();
 
+        // As Unity loads every script assembly at start: the game's references (NGUI, the plug-ins) too.
+        static void LoadReferenced()
+        {
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                foreach (AssemblyName r in a.GetReferencedAssemblies())
+                    if (r.Name == "Assembly-CSharp" || r.Name == "NGUI" || r.Name == "Plugins")
+                        try { Assembly.Load(r); } catch (Exception) { }
+        }
+
         // A type by full or simple name over the loaded assemblies (the game's first, the engine's last).
         internal static Type Find(string name)
         {
             Type found;
             if (s_types.TryGetValue(name, out found)) return found;
+            LoadReferenced();
             Assembly[] all = AppDomain.CurrentDomain.GetAssemblies();
             foreach (Assembly a in all)
             {

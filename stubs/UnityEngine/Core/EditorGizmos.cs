@@ -1,7 +1,7 @@
 // Stand-in for the Unity editor's scene view gizmo pass: calls OnDrawGizmos on the live scripts; Gizmos draw nothing.
 namespace UnityEngine
 {
-    public static class EditorGizmos
+    public static partial class EngineHost
     {
         // One repaint of the scene view: every enabled script on an active object that has OnDrawGizmos.
         // Nothing is selected in the stand-in, so OnDrawGizmosSelected is not called.

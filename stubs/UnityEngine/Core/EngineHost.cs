@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    public static class EngineHost
+    public static partial class EngineHost
     {
         public static string AssetsPath { get; private set; } = "";
         public static float FrameStep { get; set; } = 1f / 30f;
