@@ -3,16 +3,19 @@ using UnityEngine;
 
 /// <summary>
 /// Looks up objects and components below a root by GameObject name, depth first in child order.
-/// The root itself is not matched by name. Every lookup gives null when nothing matches. Callers use
+/// Only FindChild matches the root itself by name. Every lookup gives null when nothing matches. Callers use
 /// both fcGameObject.FindChild(root, ...) and root.FindChild(...).
 /// </summary>
 public static class fcGameObject
 {
     /// <summary>
-    /// First object named name below root, active or not.
+    /// The root itself when it is named name (fcUIManager.SetCameraSize relies on it), else the first
+    /// object named name below root, active or not.
     /// </summary>
     public static GameObject FindChild(this GameObject root, string name)
     {
+        if (root.name == name)
+            return root;
         Transform found = _FindChild(root.transform, name);
         return (found != null) ? found.gameObject : null;
     }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -10,6 +9,7 @@ using Xunit;
 static class GameRun
 {
     public static string Data;
+    static string _cwd;
 
     public static string RepoRoot([CallerFilePath] string file = "")
     {
@@ -31,6 +31,7 @@ static class GameRun
     {
         Data = data ?? Path.Combine(Path.GetTempPath(), "t1-" + Guid.NewGuid().ToString("N"));
         Environment.SetEnvironmentVariable("STANDIN_DATA", Data);
+        _cwd = Directory.GetCurrentDirectory();
         Directory.SetCurrentDirectory(RepoRoot());
         ClearSingletons();
         Host.Start(new string[0]);
@@ -40,6 +41,7 @@ static class GameRun
     {
         Host.Stop();
         Environment.SetEnvironmentVariable("STANDIN_DATA", null);
+        Directory.SetCurrentDirectory(_cwd);
         if (!keepData && Directory.Exists(Data))
             Directory.Delete(Data, true);
     }
@@ -82,17 +84,16 @@ public class EngineTests
         {
             Host.Run(0.2f);
             fcGlobalObject global = fcGlobalObject.p_GlobalObject;
-            GameObject uiGlobal = fcSingleton<fcUIManager>.Instance.p_goUIGlobal;
+            GameObject uiGlobal = GameObject.Find("UI_Global");
             GameObject uiRoot = GameObject.Find("UI_Root");
-            Assert.True(global != null);
-            Assert.True(uiGlobal != null);
-            Assert.True(uiRoot != null);
+            Assert.True(global != null && uiGlobal != null && uiRoot != null);
 
-            fcSingleton<fcGameManager>.Instance.ChangeScene(fcE_GAMESCENE_TYPE.LoginScene);
+            // MainScene: a change to Login or SelectServer also opens the chat popup, which comes with the bundles.
+            fcSingleton<fcGameManager>.Instance.ChangeScene(fcE_GAMESCENE_TYPE.MainScene);
             Host.Run(0.2f);
 
-            Assert.Equal((int)fcE_GAMESCENE_TYPE.LoginScene, SceneManager.GetActiveScene().buildIndex);
-            Assert.NotNull(GameObject.Find("LoginSceneObject"));
+            Assert.Equal((int)fcE_GAMESCENE_TYPE.MainScene, SceneManager.GetActiveScene().buildIndex);
+            Assert.NotNull(GameObject.Find("MainSceneObject"));
             Assert.Null(GameObject.Find("StartSceneObject"));
             // fcGlobalObject and UI_Global called DontDestroyOnLoad; the start scene's UI_Root went with the scene.
             Assert.True(global != null && global == fcGlobalObject.p_GlobalObject);

@@ -18,7 +18,6 @@ public class ManagerTests
                 RaidPartyPlayerInfo member = new RaidPartyPlayerInfo();
                 member.account_no = 77;
                 member.player_no = 2002;
-                member.hero_key = 3;
                 server.Send(new fcPacket_AddRaidPartyPlayerAck(), 0UL, 55UL, member);
                 Assert.True(server.RunUntil(() => party.p_party_info.p_member_info.ContainsKey(2002)));
                 Assert.Equal(77UL, party.p_party_info.p_member_info[2002].player_info.account_no);
@@ -119,6 +118,7 @@ public class ManagerTests
             // A new list starts from its own first page.
             server.Send(new fcPacket_GetActiveEventsAck(), Page(true, true));
             Assert.True(server.RunUntil(() => !events.GetEvent(fcE_EVENT_REWARD_TYPE.RandomshopDiscount, ref value)));
+            events.p_is_get_event_info = false;
         }
     }
 }

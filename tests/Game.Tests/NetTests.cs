@@ -13,19 +13,26 @@ public sealed class LoopbackGame : IDisposable
     readonly string _data = Path.Combine(Path.GetTempPath(), "game-t2-" + Guid.NewGuid().ToString("N"));
     readonly string _old_data = Environment.GetEnvironmentVariable("STANDIN_DATA");
     readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 0);
-    readonly TcpClient _client;
-    readonly NetworkStream _stream;
+    TcpClient _client;
+    NetworkStream _stream;
 
     public LoopbackGame()
     {
         Environment.SetEnvironmentVariable("STANDIN_DATA", _data);
-        Host.Start(new string[0]);
-        _listener.Start();
-        fcSingleton<fcNetManager>.Instance.Connect("127.0.0.1", ((IPEndPoint)_listener.LocalEndpoint).Port);
-        _client = _listener.AcceptTcpClient();
-        _client.ReceiveTimeout = 5000;
-        _stream = _client.GetStream();
-        Assert.True(RunUntil(() => fcSingleton<fcNetManager>.Instance.IsConnected()));
+        try
+        {
+            Host.Start(new string[0]);
+            _listener.Start();
+            fcSingleton<fcNetManager>.Instance.Connect("127.0.0.1", ((IPEndPoint)_listener.LocalEndpoint).Port);
+            _client = _listener.AcceptTcpClient();
+            _stream = _client.GetStream();
+            Assert.True(RunUntil(() => fcSingleton<fcNetManager>.Instance.IsConnected()));
+        }
+        catch
+        {
+            Dispose();
+            throw;
+        }
     }
 
     // Runs the game's frames (fcGlobalObject.Update: net dispatch, then the message queue) until done.
@@ -79,6 +86,13 @@ public sealed class LoopbackGame : IDisposable
         return frame;
     }
 
+    public static byte[] Body(byte[] frame)
+    {
+        byte[] body = new byte[frame.Length - 5];
+        Array.Copy(frame, 5, body, 0, body.Length);
+        return body;
+    }
+
     public void Write(byte[] bytes)
     {
         _stream.Write(bytes, 0, bytes.Length);
@@ -114,11 +128,19 @@ public sealed class LoopbackGame : IDisposable
         }
     }
 
+    // Reads while the game keeps running its frames, as a server waits for the client.
     byte[] ReadExactly(int count)
     {
         byte[] data = new byte[count];
-        for (int read = 0; read < count; )
+        for (int read = 0, waited = 0; read < count; )
         {
+            if (_client.Available == 0)
+            {
+                if (++waited > 500)
+                    throw new TimeoutException("the game sent nothing");
+                Run(1);
+                continue;
+            }
             int n = _stream.Read(data, read, count - read);
             if (n <= 0)
                 throw new IOException("the game closed the socket");
@@ -131,7 +153,8 @@ public sealed class LoopbackGame : IDisposable
     {
         fcSingleton<fcNetManager>.Instance.NetClose();
         fcSingleton<fcGameMessageManager>.Instance.Clear();
-        _client.Close();
+        if (_client != null)
+            _client.Close();
         _listener.Stop();
         Host.Stop();
         Environment.SetEnvironmentVariable("STANDIN_DATA", _old_data);
@@ -142,13 +165,6 @@ public sealed class LoopbackGame : IDisposable
 
 public class NetTests
 {
-    static byte[] Body(byte[] frame)
-    {
-        byte[] body = new byte[frame.Length - 5];
-        Array.Copy(frame, 5, body, 0, body.Length);
-        return body;
-    }
-
     [Fact]
     public void ARequestGoesOutFramedAndXoredAndTheGameReadsTheXoredAck()
     {
@@ -165,10 +181,10 @@ public class NetTests
             byte[] plain = expected.PacketToByte();
             Assert.Equal(wire.Length, wire[0] | wire[1] << 8);
             Assert.Equal((int)expected.type, wire[2] | wire[3] << 8);
-            Assert.NotEqual(Body(plain), Body(wire));
+            Assert.NotEqual(LoopbackGame.Body(plain), LoopbackGame.Body(wire));
             for (int i = 5; i < wire.Length; i++)
                 wire[i] ^= wire[4];
-            Assert.Equal(Body(plain), Body(wire));
+            Assert.Equal(LoopbackGame.Body(plain), LoopbackGame.Body(wire));
 
             // The ack's fields are XORed with the server's key; the handler reads them back.
             Assert.False(fcSingleton<fcTutorialManager>.Instance.IsComplete(7));

@@ -2,7 +2,6 @@
 // shapes the client's WebApiPacket classes deserialize, {"data": ...} or {"error": {code, subcode, message}}.
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.Globalization;
 using System.Text;
 using System.Text.Json;
@@ -21,7 +20,6 @@ namespace GameServer
         class Call
         {
             public Match Path;
-            public NameValueCollection Query;
             public string Bearer;
             public JsonElement Body;
 
@@ -119,7 +117,7 @@ namespace GameServer
         }
 
         // PUT, DELETE ... arrive as POST to path + "/action/<METHOD>" (WebComponent.request).
-        public Reply Handle(string method, string path, NameValueCollection query, string authorization, string body)
+        public Reply Handle(string method, string path, string authorization, string body)
         {
             Match action = Regex.Match(path, "^(.*)/action/([A-Z]+)$");
             if (method == "POST" && action.Success)
@@ -136,7 +134,7 @@ namespace GameServer
                 if (!m.Success)
                     continue;
 
-                Call call = new Call { Path = m, Query = query };
+                Call call = new Call { Path = m };
                 if (authorization != null && authorization.StartsWith("Bearer "))
                     call.Bearer = authorization.Substring("Bearer ".Length);
                 call.Body = body.Trim().Length > 0 ? JsonDocument.Parse(body).RootElement : default(JsonElement);

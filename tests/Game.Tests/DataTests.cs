@@ -1,0 +1,166 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class DataTests
+{
+    // Hands a file to the game's downloader as the loading screen does and runs frames until it is in.
+    static void Download(string path)
+    {
+        bool done = false;
+        fcDownloadManager.Instance.AddDown(new fcDownInfo(Path.GetFileName(path), "file://" + path, (info, error) => done = !error));
+        for (int i = 0; i < 100 && !done; i++)
+            Host.Run(EngineHost.FrameStep);
+        Assert.True(done, "downloaded " + path);
+    }
+
+    // GameData_Client.compress as the download server packs it: the sheets as binary tables, LZMA.
+    static void DownloadGameData(string sheets)
+    {
+        int version;
+        string path = Path.Combine(GameRun.Data, fcDataName.GAMEDATA);
+        File.WriteAllBytes(path, GameServer.Lzma.Compress(GameServer.SheetPack.Build(sheets, out version)));
+        Download(path);
+    }
+
+    [Fact]
+    public void StartTextsLoadForTheLanguageAndFallBackToEnglish()
+    {
+        GameRun.Start();
+        try
+        {
+            Host.Run(0.1f);
+            fcGameText text = fcSingleton<fcGameText>.Instance;
+            Assert.Equal("取消", text.GetText("GT_Cancel"));
+            Assert.Equal("", text.GetText("GT_No_Such_Key"));
+        }
+        finally
+        {
+            GameRun.Stop();
+        }
+
+        // No start texts in Japanese: fcStartSceneObject switches to English and loads again.
+        minoNiaerviceType.LANGUAGE_TYPE = fcE_LANGUAGE_TYPE.JPN;
+        GameRun.Start();
+        try
+        {
+            Host.Run(0.1f);
+            Assert.Equal(fcE_LANGUAGE_TYPE.ENG, minoNiaerviceType.LANGUAGE_TYPE);
+            Assert.Equal("Cancel", fcSingleton<fcGameText>.Instance.GetText("GT_Cancel"));
+        }
+        finally
+        {
+            minoNiaerviceType.LANGUAGE_TYPE = fcE_LANGUAGE_TYPE.CHN;
+            GameRun.Stop();
+        }
+    }
+
+    [Fact]
+    public void SavedConfigIsReadBackByTheNextLaunch()
+    {
+        GameRun.Start();
+        string data = GameRun.Data;
+        try
+        {
+            Host.Run(0.1f);
+            fcPlayerInfo player = fcSingleton<fcPlayerInfo>.Instance;
+            player.p_base_info.m_account_no = 7700123456L;
+            player.p_auth_credentials = 4242;
+            fcSingleton<fcAccountConfig>.Instance.SaveCredentials();
+            fcSingleton<fcUserConfig>.Instance.SaveOpenMinimap(false);
+        }
+        finally
+        {
+            GameRun.Stop(keepData: true);
+        }
+
+        GameRun.Start(data);
+        try
+        {
+            // fcStartSceneObject.Start ran LoadOption and LoadInfo from the saved preferences.
+            Host.Run(0.1f);
+            Assert.Equal(7700123456L, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_account_no);
+            Assert.Equal(4242, fcSingleton<fcPlayerInfo>.Instance.p_auth_credentials);
+            Assert.False(fcSingleton<fcUserConfig>.Instance.p_open_mini_map);
+        }
+        finally
+        {
+            GameRun.Stop();
+        }
+    }
+
+    [Fact]
+    public void DataManagerParsesTheDownloadedSheetsAndFailsWithoutOne()
+    {
+        string sheets = Path.Combine(GameRun.RepoRoot(), "Assets", "Data", "Sheets");
+        GameRun.Start();
+        try
+        {
+            Host.Run(0.1f);
+            DownloadGameData(sheets);
+            float progress = 0f;
+            Assert.True(fcSingleton<fcDataManager>.Instance.LoadData(ref progress));
+            Assert.Equal(1f, progress);
+
+            // Level 2's experience as the PlayerLevel sheet gives it.
+            string[] header = File.ReadAllLines(Path.Combine(sheets, "PlayerLevel.txt"))[0].Split('\t');
+            string[] row = File.ReadAllLines(Path.Combine(sheets, "PlayerLevel.txt")).First(l => l.StartsWith("2\t")).Split('\t');
+            Assert.Equal(uint.Parse(row[System.Array.IndexOf(header, "Exp")]), fcSingleton<fcDataManager>.Instance.GetPlayerMaxExp(2));
+        }
+        finally
+        {
+            GameRun.Stop();
+        }
+
+        GameRun.Start();
+        try
+        {
+            string partial = Path.Combine(GameRun.Data, "Sheets");
+            Directory.CreateDirectory(partial);
+            foreach (string file in Directory.GetFiles(sheets, "*.txt").Where(f => Path.GetFileName(f) != "Quest.txt"))
+                File.Copy(file, Path.Combine(partial, Path.GetFileName(file)));
+            Host.Run(0.1f);
+            DownloadGameData(partial);
+            float progress = 0f;
+            Assert.False(fcSingleton<fcDataManager>.Instance.LoadData(ref progress));
+        }
+        finally
+        {
+            GameRun.Stop();
+        }
+    }
+
+    [Fact]
+    public void StageManagerReadsTheMapDataAndMapInfoXml()
+    {
+        string testData = Path.Combine(GameRun.RepoRoot(), "tests", "Game.Tests", "TestData");
+        GameRun.Start();
+        try
+        {
+            Host.Run(0.1f);
+            Download(Path.Combine(testData, "MapData_Test.xml"));
+            Download(Path.Combine(testData, "MapInfo_Test.xml"));
+
+            fcStageManager stage = fcSingleton<fcStageManager>.Instance;
+            Assert.True(stage.LoadMapInfo("MapData_Test.xml"));
+
+            Assert.Equal("BGM_Test", stage.p_map_data._bgm_name);
+            fcMapInfoSector sector = stage.p_map_data.FindSector(1);
+            Assert.Equal(new Vector3(30f, 1f, 40f), sector._size);
+            fcMapInfoObstacle gate = sector.GetChilds<fcMapInfoObstacle>().Single();
+            Assert.Equal(new Vector3(5f, 0f, 6f), gate._position);
+            Assert.Equal(new[] { 1, 2 }, gate._sector_gate);
+
+            fcMapInfo info = stage.p_map_info;
+            Assert.True(info._use_fog);
+            Assert.Equal(new Color(0.5f, 0.25f, 0f, 1f), info._fog_color);
+            Assert.Equal(new[] { "LM_Test_0", "LM_Test_1" }, info._light_map_names);
+            Assert.Equal(new Vector3(1f, 0f, 2f), info.GetElementList<fcMapInfoObstacle>().Single()._position);
+        }
+        finally
+        {
+            GameRun.Stop();
+        }
+    }
+}
