@@ -218,12 +218,13 @@ public class fcUIS_Loading : fcUIScene {
                     // saved flag stops it from playing again.
                     if (fcSingleton<fcUserConfig>.Instance.p_download_movie_end == false &&
                         this._is_movie_play == false) {
+                        // Set before Init: a clip that can't be loaded ends (and clears it) at once.
+                        this._is_movie_play = true;
                         fcSingleton<fcUIManager>.Instance.p_movie.Init(
                                 "Loading.mp4",
                                 () => { this._is_movie_play = false; },
                                 true);
                         fcSingleton<fcUIManager>.Instance.p_movie.SetPanelDepth(19);
-                        this._is_movie_play = true;
 
                         fcSingleton<fcUserConfig>.Instance.SaveDownloadMovieEnd(true);
                     }
@@ -442,9 +443,9 @@ public class fcUIS_Loading : fcUIScene {
 
     //파일 다운로드를 다 받은 체크
     private IEnumerator _IsCompleteDown() {
-        // Waits until the manager has stopped and its queue is empty; an error key at any point
-        // stops loading with a quit-only message.
-        while (fcDownloadManager.Instance.p_eDownState != fcE_Down_State.Stop
+        // Waits until the manager is idle (no download running) and its queue is empty; an error
+        // key at any point stops loading with a quit-only message.
+        while (fcDownloadManager.Instance.p_eDownState != fcE_Down_State.Idle
                 || fcDownloadManager.Instance.p_Count > 0) {
             if (fcDownloadManager.Instance._error_key.Length > 0) {
                 this._ShowError(fcDownloadManager.Instance._error_key);
