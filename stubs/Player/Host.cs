@@ -52,6 +52,9 @@ public static class Host
         EngineHost.Frame();
     }
 
+    // Real milliseconds a frame lasts; tests shorten it (sockets and HTTP here answer within it).
+    public static int FrameMilliseconds = (int)(EngineHost.FrameStep * 1000);
+
     // Runs frames for the given game time, paced in real time so that sockets and HTTP can answer.
     public static void Run(float seconds)
     {
@@ -59,7 +62,7 @@ public static class Host
         for (int i = 0; i < frames && !EngineHost.QuitRequested; i++)
         {
             EngineHost.Frame();
-            Thread.Sleep((int)(EngineHost.FrameStep * 1000));
+            Thread.Sleep(FrameMilliseconds);
         }
     }
 

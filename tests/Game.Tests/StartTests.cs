@@ -1,15 +1,77 @@
-using System.Linq;
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Drives the game through the Player's typed commands, as a player at the screen does.
+static class Play
+{
+    public static readonly StringWriter Output = new StringWriter();
+
+    public static void Start()
+    {
+        Host.FrameMilliseconds = 2;
+        GameRun.Start();
+    }
+
+    // Runs frames until the object at the path is active; fails after the game time given.
+    public static GameObject Until(string path, float seconds = 60f)
+    {
+        for (float t = 0f; t < seconds; t += EngineHost.FrameStep)
+        {
+            GameObject go = Commands.Find(path);
+            if (go != null && go.activeInHierarchy)
+                return go;
+            Host.Run(EngineHost.FrameStep);
+        }
+        throw new Exception("not shown: " + path + "\n" + Screen());
+    }
+
+    public static void Click(string path)
+    {
+        Until(path);
+        Commands.Execute("click " + path, Output);
+    }
+
+    public static void Type(string path, string text)
+    {
+        Until(path);
+        Commands.Execute("type " + path + " " + text, Output);
+    }
+
+    public static string Screen(string path = "")
+    {
+        StringWriter screen = new StringWriter();
+        Commands.Execute(("show " + path).Trim(), screen);
+        return screen.ToString();
+    }
+
+    public const string MessageBox = "UI_Global/Camera/UIG_MessageBox/UI/";
+
+    // A new account from the start to the main menu: download, login, world, nickname, hero.
+    public static void ToMainMenu(string nickname = "Hero1")
+    {
+        Click("UI_Global/Camera/UIS_MessageBox/UI/Buttons/OKButton");
+        Click("UI_Root/Camera/UIL_JalvetixLogin/View_Login/Btn_ChanceLogin");
+        Click("UI_Root/Camera/UIS_ServerSelect/Btn_Enter");
+        Click("UI_Root/Camera/UIS_ServerSelect/ChangeWindow/Base/ScrollView/Items/UIS_ServerItem/SelectBG");
+        Click("UI_Root/Camera/UIS_ServerSelect/ChangeWindow/Base/Btn_SelectEnter");
+        Type("UI_Root/Camera/UIM_NickName/InputNickName", nickname);
+        Click("UI_Root/Camera/UIM_NickName/CreateButton");
+        Click(MessageBox + "Buttons/OKButton");
+        Click("UI_Root/Camera/UIM_CreateHero/BTN_Create");
+        Until("UI_Root/Camera/UIM_Main");
+    }
+}
 
 public class StartTests
 {
     [Fact]
     public void SceneZeroStartsTheGlobalObjectAndTheStartScene()
     {
-        Host.Start(new string[0]);
+        Play.Start();
         try
         {
             Host.Run(0.2f);
@@ -20,7 +82,44 @@ public class StartTests
         }
         finally
         {
-            Host.Stop();
+            GameRun.Stop();
+        }
+    }
+
+    [Fact]
+    public void ANewAccountPicksAWorldNamesItsPlayerCreatesAHeroAndReachesTheMainMenu()
+    {
+        Play.Start();
+        try
+        {
+            Play.Click("UI_Global/Camera/UIS_MessageBox/UI/Buttons/OKButton");
+            Play.Click("UI_Root/Camera/UIL_JalvetixLogin/View_Login/Btn_ChanceLogin");
+            // No last world for a new account: the world list.
+            Play.Click("UI_Root/Camera/UIS_ServerSelect/Btn_Enter");
+            Play.Click("UI_Root/Camera/UIS_ServerSelect/ChangeWindow/Base/ScrollView/Items/UIS_ServerItem/SelectBG");
+            Play.Click("UI_Root/Camera/UIS_ServerSelect/ChangeWindow/Base/Btn_SelectEnter");
+
+            // An empty nickname is refused with the game's own message.
+            Play.Click("UI_Root/Camera/UIM_NickName/CreateButton");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            string refusal = fcGameText.Instance.GetText("GT_Name_System_Message_02").Replace("{Value}", "2");
+            Assert.Contains("Message \"" + refusal + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+
+            Play.Type("UI_Root/Camera/UIM_NickName/InputNickName", "Hero1");
+            Play.Click("UI_Root/Camera/UIM_NickName/CreateButton");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            Play.Click("UI_Root/Camera/UIM_CreateHero/BTN_Create");
+            Play.Until("UI_Root/Camera/UIM_Main");
+
+            string menu = Play.Screen("UI_Root/Camera/UIM_Main");
+            Assert.Contains("PlayerName_Label \"Hero1\"", menu);
+            Assert.Contains("ID \"Lv.1 Hero1\"", menu);
+            Assert.Contains("Label_Money", Play.Screen("UI_Global/Camera/UIM_TitleBar"));
+        }
+        finally
+        {
+            GameRun.Stop();
         }
     }
 }

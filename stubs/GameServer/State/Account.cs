@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-	public class Account
+	public partial class Account
 	{
 		public readonly long AccountNo;
 		public readonly string Name;

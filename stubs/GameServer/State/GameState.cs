@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-	public class GameState
+	public partial class GameState
 	{
 		public static readonly GameState Instance = new GameState();
 

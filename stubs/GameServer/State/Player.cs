@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-	public class Player
+	public partial class Player
 	{
 		public readonly long Uid;
 		public readonly short WorldNo;

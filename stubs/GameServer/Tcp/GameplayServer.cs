@@ -21,6 +21,12 @@ namespace GameServer
 			HandleHero();
 			HandleMain();
 			HandleProfile();
+			HandleItems();
+			HandleBattle();
+			HandleParty();
+			HandleShop();
+			HandleSocial();
+			HandleQuests();
 		}
 
 		protected override void OnConnect(Connection connection)
