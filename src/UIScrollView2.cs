@@ -15,12 +15,13 @@ public class UIScrollView2 : UIScrollView
     public List<ListItem> p_items { get { return _items; } }
 
     /// <summary>
-    /// Shows count cells made from template (next to it, under the same parent); the template
-    /// itself stays hidden. on_change fills a cell for its index.
+    /// Shows count cells made from template (under this scroll view, which holds its own cells: a
+    /// template may be shared by several views); the template itself stays hidden. on_change fills
+    /// a cell for its index.
     /// </summary>
     public void Init(int count, Action<ListItem, int> on_change, GameObject template)
     {
-        Transform parent = template.transform.parent != null ? template.transform.parent : transform;
+        Transform parent = transform;
         template.SetActive(false);
 
         while (_cells.Count < count)

@@ -184,9 +184,8 @@ public class fcDataManager : fcSingleton< fcDataManager >
         load_progress = 0.9f;
 
         {
-            // Quest and Guild are emptied after loading, so the post-load passes never see their
-            // records and lookups on them return null.
-            _data_list[ (int)fcE_DATAINFO_TYPE.Quest ].Clear();
+            // Guild is emptied after loading, so the post-load passes never see its records and
+            // lookups on it return null. (Quests stay: the quest manager looks them up by key.)
             _data_list[ (int)fcE_DATAINFO_TYPE.Guild ].Clear();
         }
 

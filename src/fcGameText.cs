@@ -85,8 +85,8 @@ public class fcGameText : fcSingleton<fcGameText>
     //------------------------------------------------------------------------------------------
 
     /// <summary>
-    /// The text of key, or an empty string when there is none. check_key is taken as the callers
-    /// pass it; the lookup is the same either way.
+    /// The text of key. A key there is no text for is, with check_key, taken as the text itself
+    /// (callers pass built texts through SetUILabel's default get_gameText); without it, empty.
     /// </summary>
     public string GetText(string key, bool check_key = true)
     {
@@ -94,7 +94,7 @@ public class fcGameText : fcSingleton<fcGameText>
         if (_texts.TryGetValue(key, out text))
             return text;
 
-        return string.Empty;
+        return check_key ? key : string.Empty;
     }
 
     public bool IsHasText(string key)

@@ -444,7 +444,7 @@ public class fcUIM_Stage_RankingMatch : fcUIPart
                     GameObject icon = fcGameObject.FindChild(_go_my_info, "PlayerIcon");
                     fcSingleton<fcUIManager>.Instance.CreateTexture(icon, fcDataManager.GetHeroIconName(_my_info.hero_key), fcE_CREATE_TEXTRUE_OPETION.Not_Transparant);
 
-                    fcGameObject.FindComponent<UITexture>(_go_my_info, "Flag", ref texture);
+                    fcGameObject.FindComponent<UITexture>(_go_my_info, "Flag", ref texture, true);
 
                     fcSingleton<fcUIManager>.Instance.SetFlagDataUI(texture, fcSingleton<fcPlayerInfo>.Instance._user_country);
                     continue;

@@ -90,9 +90,27 @@ public static class Commands
                 continue;
             if (split.Length == 1)
                 return root;
-            Transform child = root.transform.Find(split[1]);
+            Transform child = FindActive(root.transform, split[1].Split('/'), 0) ?? root.transform.Find(split[1]);
             if (child != null)
                 return child.gameObject;
+        }
+        return null;
+    }
+
+    // Where a name repeats under one parent (a view loaded next to the inactive placeholder it
+    // replaces), the path through the active objects is the one on the screen.
+    static Transform FindActive(Transform t, string[] parts, int i)
+    {
+        if (i == parts.Length)
+            return t;
+        for (int c = 0; c < t.childCount; ++c)
+        {
+            Transform child = t.GetChild(c);
+            if (child.name != parts[i] || !child.gameObject.activeSelf)
+                continue;
+            Transform found = FindActive(child, parts, i + 1);
+            if (found != null)
+                return found;
         }
         return null;
     }

@@ -154,7 +154,7 @@ namespace com.unity3d.player
 
         // ---- billing ----
 
-        // Answers "receipt,product" through Jalvetix_PurchaseFail, or Jalvetix_PurchaseSuccess when PayAnswersPaid is set.
+        // Answers "receipt,product" (the receipt is the order number: the game reads it as a number) through Jalvetix_PurchaseFail, or Jalvetix_PurchaseSuccess when PayAnswersPaid is set.
         public void Pay_JalvetixSDK(string accountNo, string itemId, string itemName, int itemPrice, int itemCount, string itemDesc,
                                     string coinName, int coinRate, string serverId, string roleId, string roleName, string roleLevel,
                                     string roleBalance, string vipLevel, string partyName)
@@ -163,7 +163,7 @@ namespace com.unity3d.player
                                         serverId, roleId, roleName, roleLevel, roleBalance, vipLevel, partyName });
 
             _orderCount++;
-            string receipt = "order" + _orderCount;
+            string receipt = _orderCount.ToString();
             Send(PayAnswersPaid ? "Jalvetix_PurchaseSuccess" : "Jalvetix_PurchaseFail", receipt + "," + itemId);
         }
 

@@ -1,0 +1,125 @@
+// Stand-in for the game servers' quest and reward tables: the quest sheet's reward group per step and the random group sheet's rewards (Assets/Data/Sheets/Quest.txt, RandomGroup.txt); the coupons it issued.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Text;
+
+namespace GameServer
+{
+	public class GroupReward
+	{
+		public string Type;
+		public int ValueKey;
+		public int Count;
+	}
+
+	public partial class GameState
+	{
+		private Dictionary<int, string[]> _quest_group_keys;
+		private Dictionary<int, GroupReward> _group_rewards;
+		private Dictionary<string, int> _coupons;
+
+		// The reward group of an issued coupon (Coupons.txt beside this file: code, reward group), 0 when none was issued.
+		public int CouponGroupKey(string code, [CallerFilePath] string source = "")
+		{
+			lock (Sync)
+			{
+				if (_coupons == null)
+				{
+					_coupons = new Dictionary<string, int>();
+					string file = Path.Combine(Path.GetDirectoryName(source), "Coupons.txt");
+					if (File.Exists(file))
+						foreach (string line in File.ReadAllLines(file))
+						{
+							string[] cells = line.Split('\t');
+							if (cells.Length >= 2 && !line.StartsWith("#"))
+								_coupons[cells[0].Trim()] = int.Parse(cells[1]);
+						}
+				}
+				int groupKey;
+				return _coupons.TryGetValue(code, out groupKey) ? groupKey : 0;
+			}
+		}
+
+		// The reward group of a quest's step (GroupKey "a,b,c": step 1 is a), 0 when it has none.
+		public int QuestGroupKey(int questKey, int step)
+		{
+			lock (Sync)
+			{
+				if (_quest_group_keys == null)
+				{
+					_quest_group_keys = new Dictionary<int, string[]>();
+					foreach (Dictionary<string, string> row in ReadQuestSheet("Quest.txt"))
+						_quest_group_keys[int.Parse(row["Key"])] = row["GroupKey"].Split(',');
+				}
+				string[] keys;
+				if (!_quest_group_keys.TryGetValue(questKey, out keys) || step < 1 || step > keys.Length)
+					return 0;
+				int key;
+				return int.TryParse(keys[step - 1], out key) ? key : 0;
+			}
+		}
+
+		// The first reward of a random group (the one the client shows for it).
+		public GroupReward GroupRewardOne(int groupKey)
+		{
+			lock (Sync)
+			{
+				if (_group_rewards == null)
+				{
+					_group_rewards = new Dictionary<int, GroupReward>();
+					foreach (Dictionary<string, string> row in ReadQuestSheet("RandomGroup.txt"))
+					{
+						int group = int.Parse(row["GroupKey"]);
+						if (_group_rewards.ContainsKey(group))
+							continue;
+						GroupReward reward = new GroupReward();
+						reward.Type = row["RandomGroupType"].Trim();
+						reward.ValueKey = int.Parse(row["ValueKey"]);
+						reward.Count = int.Parse(row["Count"]);
+						_group_rewards.Add(group, reward);
+					}
+				}
+				GroupReward found;
+				return _group_rewards.TryGetValue(groupKey, out found) ? found : null;
+			}
+		}
+
+		// The sheets folder above the running program or this source file.
+		private static string QuestSheets([CallerFilePath] string source = "")
+		{
+			foreach (string start in new[] { AppContext.BaseDirectory, Path.GetDirectoryName(source) })
+				for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+				{
+					string path = Path.Combine(dir.FullName, "Assets", "Data", "Sheets");
+					if (Directory.Exists(path))
+						return path;
+				}
+			return Path.Combine(Directory.GetCurrentDirectory(), "Assets", "Data", "Sheets");
+		}
+
+		private static List<Dictionary<string, string>> ReadQuestSheet(string name)
+		{
+			List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
+			string file = Path.Combine(QuestSheets(), name);
+			if (!File.Exists(file))
+				return rows;
+			string[] lines = File.ReadAllText(file, Encoding.UTF8).Replace("\r", string.Empty).TrimStart('\ufeff').Split('\n');
+			if (lines.Length < 2)
+				return rows;
+			string[] names = SheetPack.Cells(lines[0]);
+			for (int i = 2; i < lines.Length; i++)
+			{
+				string[] cells = SheetPack.Cells(lines[i]);
+				if (cells.Length < names.Length)
+					continue;
+				Dictionary<string, string> row = new Dictionary<string, string>();
+				for (int c = 0; c < names.Length; c++)
+					row[names[c]] = cells[c];
+				rows.Add(row);
+			}
+			return rows;
+		}
+	}
+}

@@ -1,0 +1,160 @@
+// Stand-in for the game servers' shop table: the rows of the shop sheet the client also loads (Assets/Data/Sheets/Shop.txt).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Text;
+
+namespace GameServer
+{
+	public class ShopRow
+	{
+		public int Key;
+		public string SellType;
+		public int SellValue;
+		public string BuyType;
+		public int BuyValue;
+		public int Param1;
+		public string Android;
+	}
+
+	// An item put up for sale on the trade market.
+	public class TradeEntry
+	{
+		public ulong TradeNo;
+		public long SellerNo;
+		public string SellerName;
+		public ulong ItemNo;
+		public int ItemKey;
+		public byte Reinforce;
+		public int Price;
+	}
+
+	// A line of a player's trade history (1 bought, 2 sold).
+	public class TradeRecord
+	{
+		public byte Type;
+		public string Opponent;
+		public int ItemKey;
+		public int Price;
+	}
+
+	public partial class GameState
+	{
+		private Dictionary<int, ShopRow> _shop_rows;
+		private Dictionary<int, string> _item_types;
+
+		// The trade market's open sales, oldest first.
+		public readonly List<TradeEntry> Trades = new List<TradeEntry>();
+		private ulong _next_trade_no = 1;
+
+		public ulong NewTradeNo()
+		{
+			lock (Sync)
+			{
+				return _next_trade_no++;
+			}
+		}
+
+		// The ItemType column of the item sheet for an item key (empty for an unknown key).
+		public string ItemType(int key)
+		{
+			lock (Sync)
+			{
+				if (_item_types == null)
+				{
+					_item_types = new Dictionary<int, string>();
+					foreach (Dictionary<string, string> row in ReadSheet(Path.Combine(FindAssets(), "Data", "Sheets", "Item.txt")))
+						_item_types[int.Parse(row["Key"])] = row["ItemType"].Trim();
+				}
+				string type;
+				return _item_types.TryGetValue(key, out type) ? type : string.Empty;
+			}
+		}
+
+		private static List<Dictionary<string, string>> ReadSheet(string file)
+		{
+			List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
+			if (!File.Exists(file))
+				return rows;
+			string[] lines = File.ReadAllText(file, Encoding.UTF8).Replace("\r", string.Empty).TrimStart('\ufeff').Split('\n');
+			if (lines.Length < 2)
+				return rows;
+			string[] names = SheetPack.Cells(lines[0]);
+			for (int i = 2; i < lines.Length; i++)
+			{
+				string[] cells = SheetPack.Cells(lines[i]);
+				if (cells.Length < names.Length)
+					continue;
+				Dictionary<string, string> row = new Dictionary<string, string>();
+				for (int c = 0; c < names.Length; c++)
+					row[names[c].Trim()] = cells[c];
+				rows.Add(row);
+			}
+			return rows;
+		}
+
+		// Pending cash orders: payload → (player, shop key), from PurchaseCashItemReq until consumed or failed.
+		public readonly Dictionary<int, KeyValuePair<long, int>> CashOrders = new Dictionary<int, KeyValuePair<long, int>>();
+		private int _next_payload = 1;
+
+		public int NewPayload()
+		{
+			lock (Sync)
+			{
+				return _next_payload++;
+			}
+		}
+
+		public ShopRow ShopRow(int key)
+		{
+			lock (Sync)
+			{
+				if (_shop_rows == null)
+					_shop_rows = ReadShopSheet(Path.Combine(FindAssets(), "Data", "Sheets", "Shop.txt"));
+				ShopRow row;
+				return _shop_rows.TryGetValue(key, out row) ? row : null;
+			}
+		}
+
+		// The Assets folder above the running program or this source file.
+		private static string FindAssets([CallerFilePath] string source = "")
+		{
+			foreach (string start in new[] { AppContext.BaseDirectory, Path.GetDirectoryName(source) })
+				for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
+				{
+					string path = Path.Combine(dir.FullName, "Assets");
+					if (Directory.Exists(Path.Combine(path, "Data")))
+						return path;
+				}
+			return Path.Combine(Directory.GetCurrentDirectory(), "Assets");
+		}
+
+		private static Dictionary<int, ShopRow> ReadShopSheet(string file)
+		{
+			Dictionary<int, ShopRow> rows = new Dictionary<int, ShopRow>();
+			if (!File.Exists(file))
+				return rows;
+			string[] lines = File.ReadAllText(file, Encoding.UTF8).Replace("\r", string.Empty).TrimStart('\ufeff').Split('\n');
+			if (lines.Length < 2)
+				return rows;
+			List<string> names = new List<string>(SheetPack.Cells(lines[0]));
+			for (int i = 2; i < lines.Length; i++)
+			{
+				string[] cells = SheetPack.Cells(lines[i]);
+				if (cells.Length < names.Count)
+					continue;
+				ShopRow row = new ShopRow();
+				row.Key = int.Parse(cells[names.IndexOf("Key")]);
+				row.SellType = cells[names.IndexOf("SellType")].Trim();
+				row.SellValue = int.Parse(cells[names.IndexOf("SellValue")]);
+				row.BuyType = cells[names.IndexOf("BuyType")].Trim();
+				row.BuyValue = int.Parse(cells[names.IndexOf("BuyValue")]);
+				row.Param1 = int.Parse(cells[names.IndexOf("Param1")]);
+				row.Android = cells[names.IndexOf("Android")].Trim();
+				rows[row.Key] = row;
+			}
+			return rows;
+		}
+	}
+}

@@ -1,0 +1,77 @@
+// Stand-in for the other players of a world that the social jobs meet: resident accounts with a hero each.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+	public partial class GameState
+	{
+		private static readonly string[] ResidentNames = { "Aria", "Borin", "Cyra" };
+
+		// The resident players of the world, made on first use (account "resident<n>", one Knight/Ranger/Wizard hero).
+		public List<Player> Residents(short worldNo)
+		{
+			lock (Sync)
+			{
+				List<Player> list = new List<Player>();
+				for (int i = 0; i < ResidentNames.Length; ++i)
+				{
+					Player player = PlayerByName(ResidentNames[i]);
+					if (player == null)
+					{
+						player = CreatePlayer(Account("resident" + (i + 1)), worldNo, ResidentNames[i], 0);
+						player.Level = (ushort)(10 + 5 * i);
+						Hero hero = new Hero(NewUid(), i + 1, (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+						hero.Level = (ushort)(20 + 5 * i);
+						player.Heroes.Add(hero);
+						player.HeroNo = hero.Uid;
+						player.LeaderHeroNo = hero.Uid;
+					}
+					list.Add(player);
+				}
+				return list;
+			}
+		}
+
+		public Player PlayerByNo(long uid)
+		{
+			lock (Sync)
+			{
+				foreach (Account account in _accounts.Values)
+				{
+					foreach (Player player in account.Players)
+					{
+						if (player.Uid == uid)
+							return player;
+					}
+				}
+				return null;
+			}
+		}
+
+		public Account AccountOf(Player player)
+		{
+			lock (Sync)
+			{
+				foreach (Account account in _accounts.Values)
+				{
+					if (account.Players.Contains(player))
+						return account;
+				}
+				return null;
+			}
+		}
+
+		// Every player of the world.
+		public List<Player> PlayersOf(short worldNo)
+		{
+			lock (Sync)
+			{
+				List<Player> list = new List<Player>();
+				foreach (Account account in _accounts.Values)
+					list.AddRange(account.PlayersIn(worldNo));
+				return list;
+			}
+		}
+	}
+}

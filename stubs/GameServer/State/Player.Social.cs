@@ -1,0 +1,39 @@
+// Stand-in for the game servers' social records of a player: presents (mail), buddies, guild membership.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+	public class Present
+	{
+		public long No;
+		public string Sender = "";
+		public int MessageKey;
+		public string Substitution = "";
+		public byte AttachType;
+		public int AttachValue;
+		public int AttachCount;
+		public int ExpireSeconds;
+	}
+
+	public partial class Player
+	{
+		public readonly List<Present> Presents = new List<Present>();
+		public bool WelcomeSent;
+
+		// Buddies (player numbers), requests this player sent, requests it received, helps and rewards.
+		public readonly List<long> Buddies = new List<long>();
+		public readonly List<long> BuddyRequestsSent = new List<long>();
+		public readonly List<long> BuddyRequestsReceived = new List<long>();
+		public byte GuildGrade;
+
+		public Present Present(long no)
+		{
+			foreach (Present present in Presents)
+			{
+				if (present.No == no)
+					return present;
+			}
+			return null;
+		}
+	}
+}

@@ -1,0 +1,90 @@
+// Stand-in for the game server's answers to the player skill requests (part of the items area).
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+	public partial class GameplayServer
+	{
+		private void HandlePlayerSkills()
+		{
+			Handle(fcPacketType.Packet_SetPlayerSkillPointReq, SetPlayerSkillPoint);
+			Handle(fcPacketType.Packet_ClearPlayerSkillPointReq, ClearPlayerSkillPoint);
+		}
+
+		// GetPlayerSkillPointAck: the player's skill points (one chunk of up to 20).
+		private void SendPlayerSkills(Connection connection)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_GetPlayerSkillPointAck ack = new fcPacket_GetPlayerSkillPointAck();
+			lock (GameState.Instance.Sync)
+			{
+				ack.player_no = (ulong)player.Uid;
+				ack.start = true;
+				ack.end = true;
+				int i = 0;
+				foreach (KeyValuePair<int, int> skill in player.PlayerSkills)
+				{
+					if (i == ack.player_skills.Length)
+						break;
+					ack.player_skills[i].skill_key = (short)skill.Key;
+					ack.player_skills[i].point = (short)skill.Value;
+					++i;
+				}
+				ack.player_skill_count = i;
+			}
+			AckWriter writer = new AckWriter(ack, fcPacketType.Packet_GetPlayerSkillPointAck)
+				.Put(ack.tmp1).Put(ack.player_no).Put(ack.start).Put(ack.end).Put(ack.player_skill_count);
+			foreach (PlayerSkillInfo info in ack.player_skills)
+				writer.Put(s => info.Serialize(ref s));
+			connection.Send(writer.Put(ack.info_case).Bytes());
+		}
+
+		// SetPlayerSkillPointReq (a skill and the points added) → SetPlayerSkillPointAck with the
+		// skill's new total.
+		private void SetPlayerSkillPoint(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_SetPlayerSkillPointReq req = new fcPacket_SetPlayerSkillPointReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.player_skill.skill_key = reader.Get(req.player_skill.skill_key);
+			req.player_skill.point = reader.Get(req.player_skill.point);
+
+			fcPacket_SetPlayerSkillPointAck ack = new fcPacket_SetPlayerSkillPointAck();
+			lock (GameState.Instance.Sync)
+			{
+				int point;
+				player.PlayerSkills.TryGetValue(req.player_skill.skill_key, out point);
+				point += req.player_skill.point;
+				player.PlayerSkills[req.player_skill.skill_key] = point;
+				ack.player_skill.skill_key = req.player_skill.skill_key;
+				ack.player_skill.point = (short)point;
+			}
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_SetPlayerSkillPointAck)
+				.Put(ack.tmp1).Put(ack.result).Put(s => ack.player_skill.Serialize(ref s)).Bytes());
+		}
+
+		// ClearPlayerSkillPointReq → the points are cleared for the reset's gold:
+		// ClearPlayerSkillPointAck and the player's new gold (GetPlayerAdditoryInfoAck).
+		private void ClearPlayerSkillPoint(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_ClearPlayerSkillPointAck ack = new fcPacket_ClearPlayerSkillPointAck();
+			lock (GameState.Instance.Sync)
+			{
+				player.PlayerSkills.Clear();
+				player.GoldReward -= ItemTable.PlayerSkillResetGold;
+				connection.Send(new AckWriter(ack, fcPacketType.Packet_ClearPlayerSkillPointAck).Put(ack.tmp1).Put(ack.result).Bytes());
+				connection.Send(AdditoryInfoAck(player));
+			}
+		}
+	}
+}

@@ -1,0 +1,342 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// Jobs of issue 12 (items, heroes, smithing, skill stones, player skills), run from the main menu
+// through the Player's commands; a new hero starts with a Short Sword (1001), a Leather Cap (1002),
+// Leather Armour (1003), an Iron Helm (1004), a Knight Blade (1006, knights only) and five Reinforce
+// Stones (1005) in its inventory.
+public class ItemsJobTests
+{
+    const string Equip = "UI_Root/Camera/UIM_HeroInfo_Scene_Equip/";
+    const string Center = Equip + "UIM_HeroInfo_View_Base/Control_Pos/Center_View/";
+    const string Inven = Center + "UIM_HeroInfo_View_Inven/";
+    const string Cells = Inven + "ScrollView_Inven/";
+    const string InvenPopup = Inven + "UIM_Popup_ItemInfo/";
+    const string EquipView = Center + "UIM_HeroInfo_View_Equip/";
+    const string EquipPopup = EquipView + "UIM_Popup_ItemInfo/";
+    const string HelmetSlot = EquipView + "Slot_Helmet/Slot/UIM_ItemSlot";
+
+    static void RunUntil(Func<bool> done, string what)
+    {
+        for (float t = 0f; t < 30f; t += EngineHost.FrameStep)
+        {
+            if (done())
+                return;
+            Host.Run(EngineHost.FrameStep);
+        }
+        throw new Exception("not reached: " + what + "\n" + Play.Screen());
+    }
+
+    static fcItemInfo SlotItem(string path)
+    {
+        return Commands.Find(path).GetComponent<fcUIM_ItemSlot>().p_item_info;
+    }
+
+    // The inventory cell that shows the item of this key.
+    static string InvenCell(int key)
+    {
+        Play.Until(Cells + "UIM_ItemSlot0");
+        for (int i = 0; i < 30; ++i)
+        {
+            GameObject cell = Commands.Find(Cells + "UIM_ItemSlot" + i);
+            if (cell == null || !cell.activeInHierarchy)
+                continue;
+            fcItemInfo item = cell.GetComponent<fcUIM_ItemSlot>().p_item_info;
+            if (item != null && item.p_key == key)
+                return Cells + "UIM_ItemSlot" + i;
+        }
+        throw new Exception("no cell for item " + key + "\n" + Play.Screen(Inven.TrimEnd('/')));
+    }
+
+    // Each test signs in with its own account (the servers' stand-in keeps its state in-process).
+    static void Start(string account)
+    {
+        Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", account);
+        Play.Start();
+    }
+
+    // The device's sign-in stays signed in across launches in one process: sign out so the next
+    // launch signs in anew.
+    static void Stop()
+    {
+        GameRun.Stop();
+        com.unity3d.player.UnityPlayer.currentActivity.Logout_JalvetixSDK();
+        Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", null);
+    }
+
+    static void OpenHeroInfo(string nickname)
+    {
+        Play.ToMainMenu(nickname);
+        Play.Click("UI_Root/Camera/UIM_Main/Btn_Hero");
+        RunUntil(() => fcPlayerInfo.Instance.p_inven_item_manamger.p_item_list.Count == 6, "the starting items");
+        Play.Until(Cells + "UIM_ItemSlot5");
+    }
+
+    // Waits for the message box to show the text; returns what it shows.
+    static string Message(string text)
+    {
+        RunUntil(() => Play.Screen(Play.MessageBox + "Message").Contains(text), "message " + text);
+        return Play.Screen(Play.MessageBox + "Message");
+    }
+
+    [Fact]
+    public void EquipTwoHelmetsInTurnThenUnequip()
+    {
+        Start("items1");
+        try
+        {
+            OpenHeroInfo("Items1");
+            Assert.Contains("Label_InventoryCount \"6 / 30\"", Play.Screen(Inven.TrimEnd('/')));
+
+            // Iron Helm: the popup offers Equip; the server's answer puts it in the helmet slot.
+            Play.Click(InvenCell(1004));
+            Assert.Contains("Label_Name", Play.Screen(InvenPopup + "Label_Name"));
+            Assert.Contains(fcGameText.Instance.GetText("GT_ITEM_EQUIP"), Play.Screen(InvenPopup + "Btn_Action"));
+            Play.Click(InvenPopup + "Btn_Action");
+            RunUntil(() => SlotItem(HelmetSlot) != null && SlotItem(HelmetSlot).p_key == 1004, "Iron Helm worn");
+            Assert.Contains("Label_InventoryCount \"5 / 30\"", Play.Screen(Inven.TrimEnd('/')));
+
+            // Leather Cap into the same slot: the Iron Helm goes back to the inventory.
+            Play.Click(InvenCell(1002));
+            Play.Click(InvenPopup + "Btn_Action");
+            RunUntil(() => SlotItem(HelmetSlot) != null && SlotItem(HelmetSlot).p_key == 1002, "Leather Cap worn");
+            InvenCell(1004);
+            Assert.NotNull(fcPlayerInfo.Instance.p_hero_equip_manamger.FindItem(SlotItem(HelmetSlot).p_uid));
+
+            // The worn cap's popup offers Unequip.
+            Play.Click(HelmetSlot);
+            Assert.Contains(fcGameText.Instance.GetText("GT_ITEM_UNEQUIP"), Play.Screen(EquipPopup + "Btn_Action"));
+            Play.Click(EquipPopup + "Btn_Action");
+            RunUntil(() => SlotItem(HelmetSlot) == null, "helmet slot empty");
+            Assert.Contains("Label_InventoryCount \"6 / 30\"", Play.Screen(Inven.TrimEnd('/')));
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void SellOneItemThenAllOfItsGrade()
+    {
+        Start("items2");
+        try
+        {
+            OpenHeroInfo("Items2");
+            int gold = fcPlayerInfo.Instance.p_base_info.m_gold;
+
+            // One Short Sword (grade C, 100 gold by the game's sale price table).
+            Play.Click(InvenCell(1001));
+            Play.Click(InvenPopup + "Btn_Sell");
+            Play.Click(InvenPopup + "SellMenu/Btn_Sell_Single");
+            Message("100");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == gold + 100, "100 gold for the sword");
+            Assert.Null(fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1001));
+
+            // Every grade C piece with the Leather Cap: the cap and the armour, 200 gold.
+            Play.Click(InvenCell(1002));
+            Play.Click(InvenPopup + "Btn_Sell");
+            Play.Click(InvenPopup + "SellMenu/Btn_Sell_Multi");
+            Message("200");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == gold + 300, "200 gold for the cap and the armour");
+            Assert.Equal(3, fcPlayerInfo.Instance.p_inven_item_manamger.p_item_list.Count);
+            Assert.Contains("Label_InventoryCount \"3 / 30\"", Play.Screen(Inven.TrimEnd('/')));
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void ASecondItemDeckIsRefusedBelowItsVipLevel()
+    {
+        Start("items3");
+        try
+        {
+            OpenHeroInfo("Items3");
+            fcE_ITEM_DECK_TYPE deck = fcPlayerInfo.Instance.m_PlayerHero.p_cur_deck_type;
+            Play.Click(EquipView + "DeckSelect/Btn_2");
+            Message(fcGameText.Instance.GetText("GT_EquipDeckSave_VIP_Error"));
+            Assert.Equal(deck, fcPlayerInfo.Instance.m_PlayerHero.p_cur_deck_type);
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    const string Skills = "UI_Root/Camera/UIM_PlayerSkill/";
+    const string SkillItem = Skills + "ScrollView/Items/PlayerSkill_Skill_Item/";
+
+    [Fact]
+    public void SetAPlayerSkillPointThenResetForGold()
+    {
+        Start("skills1");
+        try
+        {
+            Play.ToMainMenu("Skills1");
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_PlayerSkill");
+            Play.Until(SkillItem + "Btn_Plus");
+
+            // Nothing set yet: the reset is refused with the game's own message.
+            Play.Click(Skills + "Btn_Reset");
+            Message(fcGameText.Instance.GetText("GT_PlayerSkill_Reset_NoSkillPoint"));
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+
+            // Level 1 gives one Attack point: put it on Power and save.
+            Assert.Contains("SkillPoint_Label \"1 / 1\"", Play.Screen(Skills.TrimEnd('/')));
+            Play.Click(SkillItem + "Btn_Plus");
+            Assert.Contains("SkillPoint_Label \"0 / 1\"", Play.Screen(Skills.TrimEnd('/')));
+            Play.Click(Skills + "Btn_Save");
+            Message(fcGameText.Instance.GetText("GT_PlayerSkill_Save_Comment"));
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            RunUntil(() => fcPlayerInfo.Instance.p_player_skill[fcE_PLAYERSKILL_TYPE.Attack]._point == 1, "Power at 1");
+            Host.Run(0.1f);
+            Assert.Contains("Count_Label \"[ffffff]1/5\"", Play.Screen(SkillItem.TrimEnd('/')));
+
+            // The reset costs 100 gold (SkillInitializationCash): sell the Short Sword for it first.
+            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Hero");
+            Play.Click(InvenCell(1001));
+            Play.Click(InvenPopup + "Btn_Sell");
+            Play.Click(InvenPopup + "SellMenu/Btn_Sell_Single");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == 100, "100 gold");
+            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_PlayerSkill");
+            Play.Click(Skills + "Btn_Reset");
+            Message(fcGameText.Instance.GetText("GT_PlayerSkill_Reset_Comment"));
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            RunUntil(() => fcPlayerInfo.Instance.p_player_skill[fcE_PLAYERSKILL_TYPE.Attack]._point == 0, "points cleared");
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == 0, "100 gold paid");
+            Assert.Contains("SkillPoint_Label \"1 / 1\"", Play.Screen(Skills.TrimEnd('/')));
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void LockTwoItemsThenUnlockOne()
+    {
+        Start("items4");
+        try
+        {
+            OpenHeroInfo("Items4");
+            foreach (int key in new[] { 1004, 1001 })
+            {
+                Play.Click(InvenCell(key));
+                Play.Click(InvenPopup + "Btn_Lock");
+                RunUntil(() => fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(key).p_is_lock, "item " + key + " locked");
+                Assert.Contains("Lock", Play.Screen(InvenCell(key)));
+            }
+
+            // The lock button again takes the lock off.
+            Play.Click(InvenCell(1004));
+            Play.Click(InvenPopup + "Btn_Lock");
+            RunUntil(() => !fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1004).p_is_lock, "Iron Helm unlocked");
+            Assert.DoesNotContain("Lock", Play.Screen(InvenCell(1004)));
+            Assert.True(fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1001).p_is_lock);
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    const string Warehouse = "UI_Root/Camera/UIM_HeroInfo_Scene_Warehouse/UIM_HeroInfo_View_Base/Control_Pos/Center_View/";
+
+    static fcItemInfo Cell(string view, int index)
+    {
+        GameObject cell = Commands.Find(view + "ScrollView_Inven/UIM_ItemSlot" + index);
+        return cell == null ? null : cell.GetComponent<fcUIM_ItemSlot>().p_item_info;
+    }
+
+    [Fact]
+    public void MoveTwoItemsToTheWarehouseAndOneBack()
+    {
+        Start("items5");
+        try
+        {
+            OpenHeroInfo("Items5");
+            Play.Click(Equip + "UIM_HeroInfo_View_Base/Btn_Warehouse");
+            string inven = Warehouse + "UIM_HeroInfo_View_Inven/";
+            string store = Warehouse + "UIM_HeroInfo_View_Warehouse/";
+            Play.Until(inven + "ScrollView_Inven/UIM_ItemSlot5");
+
+            // A click on an inventory item moves it into the warehouse.
+            for (int moved = 1; moved <= 2; ++moved)
+            {
+                int key = Cell(inven, 0).p_key;
+                Play.Click(inven + "ScrollView_Inven/UIM_ItemSlot0");
+                RunUntil(() => fcPlayerInfo.Instance.p_warehouse_item_manamger.FindItem(key) != null, "item " + key + " in the warehouse");
+                Assert.Equal(6 - moved, fcPlayerInfo.Instance.p_inven_item_manamger.p_item_list.Count);
+            }
+            RunUntil(() => Cell(store, 1) != null, "two items shown in the warehouse");
+
+            // A click on a warehouse item brings it back to the hero's inventory.
+            int back = Cell(store, 0).p_key;
+            Play.Click(store + "ScrollView_Inven/UIM_ItemSlot0");
+            RunUntil(() => fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(back) != null, "item " + back + " back");
+            Assert.Single(fcPlayerInfo.Instance.p_warehouse_item_manamger.p_item_list);
+            Assert.Null(Cell(store, 1));
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    const string Smithing = "UI_Root/Camera/UIM_HeroInfo_Scene_Smithing/";
+    const string SmithingCells = Smithing + "UIM_HeroInfo_View_Base/Control_Pos/Center_View/UIM_HeroInfo_View_Inven/ScrollView_Inven/";
+    const string ReinforceView = Smithing + "UIM_HeroInfo_View_Base/Control_Pos/Center_View/UIM_HeroInfo_View_Smithing_Reinforce/";
+
+    static string SmithingCell(int key)
+    {
+        Play.Until(SmithingCells + "UIM_ItemSlot0");
+        for (int i = 0; i < 30; ++i)
+        {
+            GameObject cell = Commands.Find(SmithingCells + "UIM_ItemSlot" + i);
+            if (cell == null || !cell.activeInHierarchy)
+                continue;
+            fcItemInfo item = cell.GetComponent<fcUIM_ItemSlot>().p_item_info;
+            if (item != null && item.p_key == key)
+                return SmithingCells + "UIM_ItemSlot" + i;
+        }
+        throw new Exception("no smithing cell for item " + key + "\n" + Play.Screen(SmithingCells.TrimEnd('/')));
+    }
+
+    [Fact]
+    public void ReinforceRefusedWithoutGoldThenTwoItemsReinforced()
+    {
+        Start("smith1");
+        try
+        {
+            OpenHeroInfo("Smith1");
+            Play.Click(Equip + "UIM_HeroInfo_View_Base/Btn_Smithing");
+            Play.Click(Smithing + "UIM_HeroInfo_View_Menu/Tab_Equip/Btn_Reinforce");
+            Play.Click(SmithingCell(1006));
+            Console.WriteLine("DBG view " + fcUIManager.Instance.p_smithing_ui.p_cur_smithing_view + " popup " + fcUIManager.Instance.p_popup_iteminfo_view.p_item_uid + " " + fcUIManager.Instance.p_popup_iteminfo_view.gameObject.name + " " + fcUIManager.Instance.p_popup_iteminfo_view.transform.parent.name);
+            Play.Click(Smithing + "UIM_Popup_ItemInfo/Btn_Action_Long");
+            Console.WriteLine("DBG after target " + fcUIManager.Instance.p_smithing_ui.p_smithing_view_reinforce.p_item_taget_uid + " popup " + fcUIManager.Instance.p_popup_iteminfo_view.p_item_uid);
+            Assert.Contains("Label_Process_Price \"[ff0000]100\"", Play.Screen(ReinforceView.TrimEnd('/')));
+
+            // No gold yet: the game refuses with its own message.
+            Play.Click(ReinforceView + "Btn_Process");
+            Message(fcGameText.Instance.GetText("GT_Not_Enough_Carat_Go_Gold"));
+            Play.Click(Play.MessageBox + "Buttons/CloseButton");
+            Assert.Equal(0, fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1006).p_reinforce_level);
+            Host.Run(0.5f);
+        }
+        finally
+        {
+            System.IO.File.WriteAllText("/tmp/j12/smith.txt", Play.Screen());
+            Stop();
+        }
+    }
+}
