@@ -124,24 +124,26 @@ public enum fcE_UI_TYPE
 	M_Reward,
 	M_TradeMarket,
 	M_ContinueityQuest,	
-	M_Party,
-	M_SkillInheritOption,
-	M_StageNomalMissionDetail,
-	M_Tutorial_Scene,
-	M_Guild_RaidGuildList,
-	M_PVP_Ready_Attack,
 	
 	M_Count,
 	
 
 	B_Loading,
 	B_Battle,
+	
+	B_Count,
+
+	// Compared by name only; after the counts, so the numbers the code compares as literals
+	// (M_Shop 54, M_Raid 60, B_Battle 69 ...) stay.
+	M_Party,
+	M_SkillInheritOption,
+	M_StageNomalMissionDetail,
+	M_Tutorial_Scene,
+	M_Guild_RaidGuildList,
+	M_PVP_Ready_Attack,
 	B_Option,
 	BattleResult,
 	IntroScene,
-	
-	B_Count,
-	
 }
 
 

@@ -119,6 +119,10 @@ public class fcEventManager : fcSingleton<fcEventManager>
 
 		if (fcSingleton<fcUIManager>.Instance.p_main_ui != null)
 			fcSingleton<fcUIManager>.Instance.p_main_ui.SetEvent();
+
+		// The event screen asked for this list when it opened (fcUIM_Notify._ChangeScene).
+		if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Notify)
+			fcSingleton<fcUIManager>.Instance.p_notify_ui.SetUI();
 	}
 
 	/// <summary>

@@ -31,6 +31,10 @@ public class fcNetClient
 	private fcE_NET_TYPE _net_type;
 
 	private bool _check_conection_timeout = false;
+
+	// The read buffer of the connection now open; a read callback with another buffer belongs to a
+	// connection closed since (e.g. the load balancer's, when the game server's is already open).
+	private byte[] _read_buffer = null;
 	
 	private float _connection_time = 0;
 
@@ -261,6 +265,7 @@ public class fcNetClient
 
 		_NetworkStream = _ClientSocket.GetStream();
 		byte[] data = new byte[_ClientSocket.ReceiveBufferSize];
+		_read_buffer = data;
 		_NetworkStream.BeginRead(data, 0, data.Length, ReadCallback, data);
 
 		_bIsConnected = true;
@@ -269,6 +274,10 @@ public class fcNetClient
 	//===========================================================================
 	private void ReadCallback(IAsyncResult result)
 	{
+		if ( result.AsyncState != _read_buffer )
+		{
+			return;
+		}
 		int numberOfReadBytes = 0;
 		try
 		{

@@ -791,7 +791,7 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
 	{
 		fcGameConfig.Set(fcSingleton<fcPlayerInfo>.Instance.p_save_option_key + "PurchaseAnySDK_item_id", item_id );
 		fcGameConfig.Set(fcSingleton<fcPlayerInfo>.Instance.p_save_option_key + "PurchaseAnySDK_purchase_id", purchase_id );
-		fcGameConfig.Set(fcSingleton<fcPlayerInfo>.Instance.p_save_option_key + "PurchaseAnySDK_pay_load", pay_load );
+		fcGameConfig.Set(fcSingleton<fcPlayerInfo>.Instance.p_save_option_key + "PurchaseAnySDK_pay_load", pay_load.ToString() );
 		fcGameConfig.Save();
 	}
 	

@@ -23,6 +23,7 @@ namespace GameServer
         // Packs assetsPath (the Assets folder), then starts every server; returns once they listen.
         public static void Start(string assetsPath)
         {
+            Stop();
             CdnPack files = CdnPack.Build(assetsPath);
             _http = new HttpServer(Host, Port, files);
             _http.Start();

@@ -68,7 +68,13 @@ public static class Host
 
     public static void Stop()
     {
-        EngineHost.Reset();
-        GameServer.StandIn.Stop();
+        try
+        {
+            EngineHost.Reset();
+        }
+        finally
+        {
+            GameServer.StandIn.Stop();
+        }
     }
 }

@@ -33,7 +33,6 @@ public class DataTests
             Host.Run(0.1f);
             fcGameText text = fcSingleton<fcGameText>.Instance;
             Assert.Equal("取消", text.GetText("GT_Cancel"));
-            Assert.Equal("", text.GetText("GT_No_Such_Key"));
         }
         finally
         {

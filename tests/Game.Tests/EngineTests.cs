@@ -34,6 +34,12 @@ static class GameRun
         _cwd = Directory.GetCurrentDirectory();
         Directory.SetCurrentDirectory(RepoRoot());
         ClearSingletons();
+        // Frames a third of real time: the game's own network time-outs count game time.
+        Host.FrameMilliseconds = 10;
+        // A new launch: its own device activity and the handlers the new fcNetManager registers.
+        com.unity3d.player.UnityPlayer.currentActivity = new com.unity3d.player.UnityPlayerActivity();
+        typeof(fcJalvetixSDK).GetField("_Activity", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        fcNetManager.m_HandlerList.Clear();
         Host.Start(new string[0]);
     }
 

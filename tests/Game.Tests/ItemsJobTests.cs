@@ -56,12 +56,12 @@ public class ItemsJobTests
         Play.Start();
     }
 
-    // The device's sign-in stays signed in across launches in one process: sign out so the next
-    // launch signs in anew.
+    // The game keeps the device's activity (signed in) across launches in one process: sign out
+    // through the game's SDK class so the next launch signs in anew.
     static void Stop()
     {
+        fcJalvetixSDK.Logout_JalvetixSDK();
         GameRun.Stop();
-        com.unity3d.player.UnityPlayer.currentActivity.Logout_JalvetixSDK();
         Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", null);
     }
 
@@ -312,7 +312,7 @@ public class ItemsJobTests
     }
 
     [Fact]
-    public void ReinforceRefusedWithoutGoldThenTwoItemsReinforced()
+    public void ReinforceRefusedWithoutGoldThenTwoLevelsOnTheKnightBlade()
     {
         Start("smith1");
         try
@@ -321,21 +321,49 @@ public class ItemsJobTests
             Play.Click(Equip + "UIM_HeroInfo_View_Base/Btn_Smithing");
             Play.Click(Smithing + "UIM_HeroInfo_View_Menu/Tab_Equip/Btn_Reinforce");
             Play.Click(SmithingCell(1006));
-            Console.WriteLine("DBG view " + fcUIManager.Instance.p_smithing_ui.p_cur_smithing_view + " popup " + fcUIManager.Instance.p_popup_iteminfo_view.p_item_uid + " " + fcUIManager.Instance.p_popup_iteminfo_view.gameObject.name + " " + fcUIManager.Instance.p_popup_iteminfo_view.transform.parent.name);
             Play.Click(Smithing + "UIM_Popup_ItemInfo/Btn_Action_Long");
-            Console.WriteLine("DBG after target " + fcUIManager.Instance.p_smithing_ui.p_smithing_view_reinforce.p_item_taget_uid + " popup " + fcUIManager.Instance.p_popup_iteminfo_view.p_item_uid);
-            Assert.Contains("Label_Process_Price \"[ff0000]100\"", Play.Screen(ReinforceView.TrimEnd('/')));
+            RunUntil(() => Play.Screen(ReinforceView.TrimEnd('/')).Contains("Label_Process_Price \"[ff0000]100\""), "the Knight Blade chosen, 100 gold a level");
 
             // No gold yet: the game refuses with its own message.
             Play.Click(ReinforceView + "Btn_Process");
             Message(fcGameText.Instance.GetText("GT_Not_Enough_Carat_Go_Gold"));
             Play.Click(Play.MessageBox + "Buttons/CloseButton");
             Assert.Equal(0, fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1006).p_reinforce_level);
-            Host.Run(0.5f);
+
+            // 200 gold from the Short Sword and the Leather Cap, back on the equipment tab.
+            Play.Click(Smithing + "UIM_HeroInfo_View_Base/Btn_Equip");
+            foreach (int key in new[] { 1001, 1002 })
+            {
+                Play.Click(InvenCell(key));
+                Play.Click(InvenPopup + "Btn_Sell");
+                Play.Click(InvenPopup + "SellMenu/Btn_Sell_Single");
+                Message("100");
+                Play.Click(Play.MessageBox + "Buttons/OKButton");
+                RunUntil(() => fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(key) == null, "item " + key + " sold");
+            }
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == 200, "200 gold");
+
+            // Two levels on the Knight Blade, each for two stones and 100 gold.
+            Play.Click(Equip + "UIM_HeroInfo_View_Base/Btn_Smithing");
+            Play.Click(Smithing + "UIM_HeroInfo_View_Menu/Tab_Equip/Btn_Reinforce");
+            Play.Click(SmithingCell(1006));
+            Play.Click(Smithing + "UIM_Popup_ItemInfo/Btn_Action_Long");
+            RunUntil(() => fcUIManager.Instance.p_smithing_ui.p_smithing_view_reinforce.p_item_taget_uid != 0, "the Knight Blade chosen");
+            for (int level = 1; level <= 2; ++level)
+            {
+                // The blade stays chosen after a level.
+                Play.Click(ReinforceView + "Btn_Process");
+                int reached = level;
+                RunUntil(() => fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1006).p_reinforce_level == reached, "+" + level);
+                Play.Click("UI_Global/Camera/UIG_TalkBox/CollisionBG");
+                RunUntil(() => !fcUIManager.Instance.p_smithing_ui.p_smithing_result.gameObject.activeSelf, "result closed");
+            }
+            Assert.Equal(0, fcPlayerInfo.Instance.p_base_info.m_gold);
+            Assert.Equal(1u, fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1005)._stack_count);
+            Assert.Contains("Reinforce \"+2\"", Play.Screen(SmithingCell(1006)));
         }
         finally
         {
-            System.IO.File.WriteAllText("/tmp/j12/smith.txt", Play.Screen());
             Stop();
         }
     }

@@ -77,7 +77,8 @@ public class PartyJobTests
             // The player's own entry (its rank among the players of the world) and the others as opponents.
             string mine = Play.Screen(part + "MyInfo");
             Assert.Contains("Name_Label \"Lv.1 " + me + "\"", mine);
-            Assert.Matches("MyRanking_Label \"第[0-9]+名\"", mine);
+            string rank = System.Text.RegularExpressions.Regex.Escape(fcGameText.Instance.GetText("GT_Th")).Replace("\\{Value}", "[0-9,]+");
+            Assert.Matches("MyRanking_Label \"" + rank + "\"", mine);
             string screen = Play.Screen(Stage + "UIM_Stage_RankingMatch");
             Assert.Contains(rival1 + "\"", screen);
             Assert.Contains(rival2 + "\"", screen);

@@ -24,9 +24,12 @@ public class QuestsJobTests
 
     static void End()
     {
+        // The game's sockets are closed before the servers stop, so none reports into the next launch;
+        // the device's sign-in (it lives for the process) is signed out.
+        fcSingleton<fcNetManager>.Instance.NetClose();
+        fcSingleton<fcNetManager>.Instance.NetClose_chat();
+        fcJalvetixSDK.Logout_JalvetixSDK();
         GameRun.Stop();
-        // The device stand-in lives for the process: the next launch starts signed out.
-        com.unity3d.player.UnityPlayer.currentActivity.Logout_JalvetixSDK();
         System.Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", null);
     }
 
@@ -228,6 +231,29 @@ public class QuestsJobTests
             Play.Click("UI_Root/Camera/UIS_ServerSelect/Btn_Enter");
             Play.Until(Main + "StartButton");
             Assert.Contains("PlayerName_Label \"Switch1\"", Play.Screen("UI_Root/Camera/UIM_Main"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    [Fact]
+    public void TheEventScreenListsTheComingEventsOfTheWebApi()
+    {
+        try
+        {
+            Begin("Event1");
+            // The button shows while a web event is in its notice period.
+            Click(Main + "Btn_Event");
+            const string grid = "UI_Root/Camera/UIM_Notify/Notify_ScrollView/Grid";
+            Play.Until(grid + "/UIM_Notify_Item");
+            Host.Run(0.1f);
+            string list = Play.Screen(grid);
+            Assert.Equal(2, Commands.Find(grid).transform.childCount);
+            Assert.Contains("Title_Label \"" + fcGameText.Instance.GetText("GT_Event_Title_AddMissionGold") + "\"", list);
+            Assert.Contains("Title_Label \"" + fcGameText.Instance.GetText("GT_Event_Title_AddExp") + "\"", list);
+            Assert.False(Commands.Find("UI_Root/Camera/UIM_Notify/NoEvent").activeSelf);
         }
         finally
         {

@@ -15,16 +15,22 @@ public class ShopJobTests
     // The server gives the new player the gold and carat first.
     static Player OpenShop(string name, int gold, int carat)
     {
-        Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", name);
-        // The device's SDK stand-in lives for the process: a new launch starts signed out.
-        com.unity3d.player.UnityPlayer.currentActivity.Logout_JalvetixSDK();
-        Play.Start();
+        NewLaunch(name);
         Play.ToMainMenu(name);
         Player player = GameState.Instance.PlayerByName(name);
         Give(player, gold, carat);
         Play.Click("UI_Root/Camera/UIM_Main/Btn_Shop");
         Play.Until(Shop);
         return player;
+    }
+
+    // fcJalvetixSDK keeps the activity it looked up first for the process; a new launch (which
+    // gets its own activity in GameRun.Start) must look it up again.
+    static void NewLaunch(string account)
+    {
+        Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", account);
+        typeof(fcJalvetixSDK).GetField("_Activity", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        Play.Start();
     }
 
     static void Stop()
@@ -48,7 +54,6 @@ public class ShopJobTests
         }
         // fcUIEventButton hands the click on after 0.2 s.
         Host.Run(0.3f);
-        Host.Run(EngineHost.FrameStep);
     }
 
     static void Give(Player player, int gold, int carat)
@@ -96,6 +101,14 @@ public class ShopJobTests
             Host.Run(1f);
             Assert.Equal(40, fcPlayerInfo.Instance.p_base_info.m_carat);
             Assert.Equal(1u, player.ShopItems[4002].Count);
+
+            // The random shop tab asks for its list; the server has no offers in it.
+            Play.Click("UI_Global/Camera/UIG_RewardPopup/UI/Btn_OK");
+            ClickChild(Tabs, 3, "Background");
+            Play.Until(Shop + "/RandomUI/Btn_Reset");
+            Host.Run(0.5f);
+            Assert.NotNull(fcUIManager.Instance.p_shop_ui.p_random_info[1]);
+            Assert.True(fcNetManager.Instance.IsConnected());
         }
         finally
         {
@@ -174,12 +187,50 @@ public class ShopJobTests
             Assert.Equal(60, player.CaratPurchase);
             Assert.Equal(60, fcPlayerInfo.Instance.p_base_info.m_purchase_carat);
             Assert.Contains(4011, player.ShopPackages);
+            Assert.True(fcPlayerInfo.Instance.p_shop_package_purchase_list.ContainsKey(4011));
             // The receipt saved at the payment is deleted once the server consumed it: the shop is not locked.
             Assert.False(fcUserConfig.Instance.Check_PurchaseAnySDK());
         }
         finally
         {
             com.unity3d.player.UnityPlayerActivity.PayAnswersPaid = false;
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void APaymentLeftUnconsumedLocksTheShopUntilItIsConsumed()
+    {
+        NewLaunch("Cash3");
+        try
+        {
+            Play.ToMainMenu("Cash3");
+            Player player = GameState.Instance.PlayerByName("Cash3");
+            // The app stopped after the SDK's payment and before the consume: the server's order
+            // and the receipt the game saved on the payment remain.
+            int payload = GameState.Instance.NewPayload();
+            lock (GameState.Instance.Sync)
+                GameState.Instance.CashOrders[payload] = new System.Collections.Generic.KeyValuePair<long, int>(player.Uid, 4011);
+            fcUserConfig.Instance.Save_PurchaseAnySDK("carat_4011", payload, "77");
+
+            // The shop refuses to open and offers to finish the purchase.
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Shop");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Shop_Check_Purchase") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Assert.Null(fcUIManager.Instance.p_shop_ui);
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+            Host.Run(1f);
+            Assert.Equal(60, player.CaratPurchase);
+            Assert.Equal(60, fcPlayerInfo.Instance.p_base_info.m_purchase_carat);
+            Assert.False(fcUserConfig.Instance.Check_PurchaseAnySDK());
+
+            // Consumed: the shop opens.
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Shop");
+            Play.Until(Shop);
+        }
+        finally
+        {
             Stop();
         }
     }
@@ -195,9 +246,7 @@ public class ShopJobTests
     [Fact]
     public void TheTradeMarketListsTwoSalesBuysTheCheapOneAndRefusesTheDearOne()
     {
-        Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", "Trade1");
-        com.unity3d.player.UnityPlayer.currentActivity.Logout_JalvetixSDK();
-        Play.Start();
+        NewLaunch("Trade1");
         try
         {
             Play.ToMainMenu("Trade1");
@@ -252,12 +301,68 @@ public class ShopJobTests
 
             // The 80 carat sale is more than the 20 red carat left: the popup's own check refuses.
             ClickAndWait(Play.Until(Market + "/ScrollView/Grid/UIM_PurchaseItem"));
+            Host.Run(1f);
             Assert.Equal("80", popup.transform.Find("Popup_Tween/Price").GetComponent<UILabel>().text);
             ClickAndWait(popup.transform.Find("Popup_Tween/Btn_Purchase").gameObject);
             Play.Until(Play.MessageBox + "Buttons/OKButton");
             Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Not_Enough_RedCarat") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
             Assert.Single(GameState.Instance.Trades);
             Assert.Equal(20, buyer.CaratPurchase);
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void TheSellerSeesItsSaleTakesItBackAndReadsItsHistory()
+    {
+        NewLaunch("Trade2");
+        try
+        {
+            Play.ToMainMenu("Trade2");
+            Player seller = GameState.Instance.PlayerByName("Trade2");
+            TradeEntry trade = new TradeEntry();
+            trade.TradeNo = GameState.Instance.NewTradeNo();
+            trade.SellerNo = seller.Uid;
+            trade.SellerName = seller.Name;
+            trade.ItemNo = (ulong)GameState.Instance.NewUid();
+            trade.ItemKey = 4101;
+            trade.Price = 45;
+            TradeRecord sold = new TradeRecord();
+            sold.Type = 2;
+            sold.Opponent = "Buyer9";
+            sold.ItemKey = 4101;
+            sold.Price = 70;
+            lock (GameState.Instance.Sync)
+            {
+                GameState.Instance.Trades.Add(trade);
+                seller.TradeHistory.Add(sold);
+            }
+
+            // Sell part: the player's own sale.
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Trade");
+            ClickChild("UI_Root/Camera/UIM_TradeMarket/Part_ScrollView/Grid", 1, "Background");
+            string sell = "UI_Root/Camera/UIM_TradeMarket/SellItemList";
+            Play.Until(sell + "/ScrollView/Grid/UIM_SellItem");
+            string list = Play.Screen(sell);
+            Assert.Contains("Price_Label \"45\"", list);
+            Assert.Contains("ItemState_Label \"" + fcGameText.Instance.GetText("GT_TradeMarket_Selling") + "\"", list);
+
+            // Take it back: the item returns to the player and the sale is gone.
+            Play.Click(sell + "/ScrollView/Grid/UIM_SellItem/Btn_SellCancel");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            Host.Run(1f);
+            Assert.Empty(GameState.Instance.Trades.FindAll(t => t.SellerNo == seller.Uid));
+            Assert.Single(seller.TradeItems);
+            Assert.NotNull(fcPlayerInfo.Instance.FindItemByKey(4101));
+
+            // History part: the earlier sale.
+            ClickChild("UI_Root/Camera/UIM_TradeMarket/Part_ScrollView/Grid", 2, "Background");
+            Host.Run(0.5f);
+            string history = Play.Screen("UI_Root/Camera/UIM_TradeMarket/RecentHistory");
+            Assert.Contains("Trader Sword[-] to Buyer9 for 70", history);
         }
         finally
         {

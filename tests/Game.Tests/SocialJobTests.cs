@@ -29,7 +29,10 @@ public class SocialJobTests
 
     static void Leave()
     {
+        // The player signs out through the game, so the next launch signs in anew.
+        fcJalvetixSDK.Logout_JalvetixSDK();
         GameRun.Stop();
+        com.unity3d.player.UnityPlayer.currentActivity.Logout_JalvetixSDK();
         Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", null);
     }
 
@@ -39,6 +42,8 @@ public class SocialJobTests
         try
         {
             string me = Enter("Ml");
+            // The welcome presents arrive with the game's new-present notice: the menu marks the mailbox.
+            Play.Until("UI_Root/Camera/UIM_Main/Btn_MailBox/NewMaile");
             Play.Click("UI_Root/Camera/UIM_Main/Btn_MailBox");
             Play.Until(Mail + "/MailBox_ScrollView/Grid/MailBox_Item");
             string list = Play.Screen(Mail);
@@ -96,6 +101,12 @@ public class SocialJobTests
             Assert.Contains("Name_Label \"Lv.25 Borin\"", friends);
             Assert.Equal(2, fcSingleton<fcPlayerInfo>.Instance.p_game_friend_list.Count);
 
+            // Help to the first friend: its row waits out the cooldown and that friend may receive it.
+            Play.Click(Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid/UIM_Friend_Player_Item/FriendList/Btn_Send");
+            Play.Until(Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid/UIM_Friend_Player_Item/FriendList/Blind");
+            Player mine = GameState.Instance.PlayerByName(me);
+            Assert.Single(mine.HelpSent);
+
             // A request to the third resident, found by name among the recommended players.
             Play.Click(Friend + "/Notify");
             Play.Click(Friend + "/Friend_Notify/Tab_RecommendFriend");
@@ -152,6 +163,105 @@ public class SocialJobTests
             view = Play.Screen(Chat + "/ChatUI/ChatView_All");
             Assert.Contains(fcGameText.Instance.GetText("GT_Chat_Delay_Msg"), view);
             Assert.DoesNotContain("again", view);
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+
+    const string Ranking = "UI_Root/Camera/UIM_Ranking";
+
+    [Fact]
+    public void RankingShowsTheWorldsPlayersOnABoard()
+    {
+        try
+        {
+            string me = Enter("Rk");
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Rank");
+            Play.Click(Ranking + "/Part_ScrollView/Part_ScrollView/Grid/UIM_Ranking_PartItem/Background");
+            Play.Until(Ranking + "/ScrollView/Grid/UIM_Ranking_Item");
+            Host.Run(0.5f);
+            string board = Play.Screen(Ranking + "/ScrollView");
+            Assert.Contains("Name_Label \"Aria\"", board);
+            Assert.Contains("Name_Label \"Borin\"", board);
+            // The player's own entry shows in its own panel.
+            Play.Until(Ranking + "/Info/Player/Name_Label");
+            Assert.Contains("Name_Label \"" + me + "\"", Play.Screen(Ranking + "/Info"));
+
+            // The level board ranks by level: the highest resident first.
+            fcUIManager.Instance.p_ranking_ui.SelectRanking(fcE_RANKING_TYPE.PlayerLevelTotal);
+            Host.Run(1f);
+            Assert.Contains("Name_Label \"Cyra\"", Play.Screen(Ranking + "/ScrollView/Grid/UIM_Ranking_Item"));
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+
+    const string GuildList = "UI_Root/Camera/UIM_Guild_GuildList";
+
+    [Fact]
+    public void GuildListShowsTheResidentsGuilds()
+    {
+        try
+        {
+            string me = Enter("Gd");
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
+            Play.Until(GuildList + "/Guild_ScrollView/Grid/UIM_Guild_List_Item");
+            Host.Run(0.5f);
+            string list = Play.Screen(GuildList + "/Guild_ScrollView");
+            Assert.Contains("GuildName_Label \"Lv 1 Dawn\"", list);
+            Assert.Contains("GuildName_Label \"Lv 1 Iron\"", list);
+            Assert.Contains(fcGameText.Instance.GetText("GT_Guild_MASTER") + " : Borin", list);
+
+            // A search without a name is refused with the game's own message.
+            Play.Click(GuildList + "/Btn_Search");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Guild_Error_Message_10"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+
+            // A search by name lists only the guild found.
+            Play.Type(GuildList + "/Input", "iro");
+            Play.Click(GuildList + "/Btn_Search");
+            Host.Run(1f);
+            list = Play.Screen(GuildList + "/Guild_ScrollView");
+            Assert.Contains("GuildName_Label \"Lv 1 Iron\"", list);
+            Assert.DoesNotContain("Dawn", list);
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+
+    [Fact]
+    public void GuildCreateRefusesATooShortAndATakenName()
+    {
+        try
+        {
+            string me = Enter("Gc");
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
+            Play.Until(GuildList + "/Guild_ScrollView/Grid/UIM_Guild_List_Item");
+            Play.Click(GuildList + "/Btn_Create");
+            string window = GuildList + "/CreateWindow/BG/";
+
+            // The game's own length rule, before anything is sent.
+            Play.Type(window + "Input", "D");
+            Play.Click(window + "Btn_Create");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            string refusal = fcGameText.Instance.GetText("GT_Name_System_Message_02").Replace("{Value}", "2");
+            Assert.Contains(refusal, Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+
+            // A resident's guild name: the server refuses it and the game shows its message.
+            Play.Type(window + "Input", "Dawn");
+            Play.Click(window + "Btn_Create");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Host.Run(0.5f);
+            Assert.Contains(fcGameText.Instance.GetText("GT_Guild_Error_Message_2"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Assert.Equal(0, GameState.Instance.PlayerByName(me).GuildNo);
         }
         finally
         {

@@ -12,7 +12,6 @@ static class Play
 
     public static void Start()
     {
-        Host.FrameMilliseconds = 2;
         GameRun.Start();
     }
 

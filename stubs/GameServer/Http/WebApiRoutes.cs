@@ -449,8 +449,8 @@ namespace GameServer
 
         Reply EventsComing(Call c)
         {
-            // The state holds no web events.
-            return Data(Obj("events", new List<object>()));
+            // The events of the servers' calendar (State/Events.txt).
+            return Data(Obj("events", GameState.Instance.ComingEvents()));
         }
     }
 }

@@ -21,14 +21,14 @@ namespace GameServer
 		private Dictionary<string, int> _coupons;
 
 		// The reward group of an issued coupon (Coupons.txt beside this file: code, reward group), 0 when none was issued.
-		public int CouponGroupKey(string code, [CallerFilePath] string source = "")
+		public int CouponGroupKey(string code)
 		{
 			lock (Sync)
 			{
 				if (_coupons == null)
 				{
 					_coupons = new Dictionary<string, int>();
-					string file = Path.Combine(Path.GetDirectoryName(source), "Coupons.txt");
+					string file = Path.Combine(StateFolder(), "Coupons.txt");
 					if (File.Exists(file))
 						foreach (string line in File.ReadAllLines(file))
 						{
@@ -84,6 +84,11 @@ namespace GameServer
 				GroupReward found;
 				return _group_rewards.TryGetValue(groupKey, out found) ? found : null;
 			}
+		}
+
+		private static string StateFolder([CallerFilePath] string source = "")
+		{
+			return Path.GetDirectoryName(source);
 		}
 
 		// The sheets folder above the running program or this source file.

@@ -7,6 +7,7 @@ namespace GameServer
 	public partial class GameState
 	{
 		private static readonly string[] ResidentNames = { "Aria", "Borin", "Cyra" };
+		private static readonly string[] ResidentGuilds = { "Dawn", "Iron" };
 
 		// The resident players of the world, made on first use (account "resident<n>", one Knight/Ranger/Wizard hero).
 		public List<Player> Residents(short worldNo)
@@ -26,6 +27,15 @@ namespace GameServer
 						player.Heroes.Add(hero);
 						player.HeroNo = hero.Uid;
 						player.LeaderHeroNo = hero.Uid;
+						// The first two residents each lead a guild.
+						if (i < ResidentGuilds.Length)
+						{
+							Guild guild = new Guild(NewUid(), ResidentGuilds[i], player.Uid);
+							guild.Introduction = "Welcome to " + ResidentGuilds[i] + ".";
+							guild.JoinType = (byte)i;
+							Guilds.Add(guild);
+							player.GuildNo = guild.No;
+						}
 					}
 					list.Add(player);
 				}

@@ -25,6 +25,9 @@ namespace GameServer
 		// Trade market history, newest last.
 		public readonly List<TradeRecord> TradeHistory = new List<TradeRecord>();
 
+		// Random shop refreshes bought today.
+		public int RandomShopRefreshes;
+
 		// Failed cash payments reported by the client.
 		public int FailedCashPurchases;
 	}

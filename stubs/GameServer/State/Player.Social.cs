@@ -26,6 +26,10 @@ namespace GameServer
 		public readonly List<long> BuddyRequestsReceived = new List<long>();
 		public byte GuildGrade;
 
+		// When this player last helped each buddy (player number → time), and the buddies whose help waits to be received.
+		public readonly Dictionary<long, System.DateTime> HelpSent = new Dictionary<long, System.DateTime>();
+		public readonly List<long> HelpWaiting = new List<long>();
+
 		public Present Present(long no)
 		{
 			foreach (Present present in Presents)

@@ -14,9 +14,14 @@ namespace GameServer
 			Handle(fcPacketType.Packet_PurchaseCashItemReq, PurchaseCashItem);
 			Handle(fcPacketType.Packet_FailPurchaseCashItemReq, FailPurchaseCashItem);
 			Handle(fcPacketType.Packet_ConsumeAnySdkCashItemReq, ConsumeAnySdkCashItem);
+			Handle(fcPacketType.Packet_RandomShopListReq, RandomShopList);
 			Handle(fcPacketType.Packet_GetTradeListReq, GetTradeList);
 			Handle(fcPacketType.Packet_GetTradeItemReq, GetTradeItem);
 			Handle(fcPacketType.Packet_BuyTradeItemReq, BuyTradeItem);
+			Handle(fcPacketType.Packet_SellTradeItemReq, SellTradeItem);
+			Handle(fcPacketType.Packet_GetTradeSellListReq, GetTradeSellList);
+			Handle(fcPacketType.Packet_CancelTradeReq, CancelTrade);
+			Handle(fcPacketType.Packet_GetTradeHistoryReq, GetTradeHistory);
 		}
 
 		// Sends a player's currency (GetPlayerAdditoryInfoAck) to its connection after the state was
@@ -136,6 +141,27 @@ namespace GameServer
 				.Put(ack.tmp1).Put(s => ack.item.Serialize(ref s)).Put(ack.reason).Bytes();
 		}
 
+		// RandomShopListReq → RandomShopListAck for that random shop: the server holds no random
+		// offers, so every slot is empty; the player's refresh count.
+		private void RandomShopList(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_RandomShopListReq req = new fcPacket_RandomShopListReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.shop_type = reader.Get(req.shop_type);
+
+			fcPacket_RandomShopListAck ack = new fcPacket_RandomShopListAck();
+			ack.shop_type = req.shop_type;
+			lock (GameState.Instance.Sync)
+				ack.shop_refresh_count = player.RandomShopRefreshes;
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_RandomShopListAck)
+				.Put(ack.tmp1).Put(ack.shop_type).Put(s => ack.random_shop_info.Serialize(ref s)).Put(ack.shop_refresh_count).Bytes());
+		}
+
 		// PurchaseCashItemReq → a pending order with a new payload, PurchaseCashItemAck (result 0)
 		// that lets the client call the billing SDK; result 1 for a shop key with no product.
 		private void PurchaseCashItem(Connection connection, byte[] frame)
@@ -196,7 +222,8 @@ namespace GameServer
 		}
 
 		// ConsumeAnySdkCashItemReq (paid) → the pending order's product is charged: carat for a
-		// carat product, GetPlayerAdditoryInfoAck, then ConsumePurchaseCashItemAck success; an
+		// carat product, GetPlayerAdditoryInfoAck, UpdatePackagePurchaseAck (the product joins the
+		// player's package purchase list, no time left), then ConsumePurchaseCashItemAck success; an
 		// unknown or used payload answers used_payload.
 		private void ConsumeAnySdkCashItem(Connection connection, byte[] frame)
 		{
@@ -236,6 +263,10 @@ namespace GameServer
 					if (!player.ShopPackages.Contains(row.Key))
 						player.ShopPackages.Add(row.Key);
 					connection.Send(AdditoryInfoAck(player));
+					fcPacket_UpdatePackagePurchaseAck package = new fcPacket_UpdatePackagePurchaseAck();
+					package.package_purchase_info.product_type = row.Key;
+					connection.Send(new AckWriter(package, fcPacketType.Packet_UpdatePackagePurchaseAck)
+						.Put(package.tmp1).Put(s => package.package_purchase_info.Serialize(ref s)).Bytes());
 					ack.result = (byte)fcPacket_ConsumePurchaseCashItemAck.result_type.success;
 				}
 			}
@@ -384,6 +415,155 @@ namespace GameServer
 				}
 			}
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_BuyTradeItemAck).Put(ack.tmp1).Put(ack.result).Bytes());
+		}
+
+		// SellTradeItemReq → the item (one the player got from the market) leaves the player
+		// (RemoveItemAck, REMOVE_TRADE_SELL) and is put up for sale at the price: SellTradeItemAck 0;
+		// an item the player does not have answers 1.
+		private void SellTradeItem(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_SellTradeItemReq req = new fcPacket_SellTradeItemReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.item_no = reader.Get(req.item_no);
+			req.price = reader.Get(req.price);
+
+			fcPacket_SellTradeItemAck ack = new fcPacket_SellTradeItemAck();
+			lock (GameState.Instance.Sync)
+			{
+				ShopItem item = player.TradeItems.Find(i => (ulong)i.Uid == req.item_no);
+				if (item == null)
+				{
+					ack.result = 1;
+				}
+				else
+				{
+					player.TradeItems.Remove(item);
+					TradeEntry trade = new TradeEntry();
+					trade.TradeNo = GameState.Instance.NewTradeNo();
+					trade.SellerNo = player.Uid;
+					trade.SellerName = player.Name;
+					trade.ItemNo = req.item_no;
+					trade.ItemKey = item.Key;
+					trade.Price = req.price;
+					GameState.Instance.Trades.Add(trade);
+					fcPacket_RemoveItemAck removed = new fcPacket_RemoveItemAck();
+					removed.item_no = req.item_no;
+					removed.reason = (byte)fcE_CHANGE_ITEM_REASON.REMOVE_TRADE_SELL;
+					connection.Send(new AckWriter(removed, fcPacketType.Packet_RemoveItemAck)
+						.Put(removed.tmp1).Put(removed.item_no).Put(removed.move_count).Put(removed.reason).Bytes());
+				}
+			}
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_SellTradeItemAck).Put(ack.tmp1).Put(ack.result).Bytes());
+		}
+
+		// GetTradeSellListReq → GetTradeSellListAck: the player's open sales (status 2, selling).
+		private void GetTradeSellList(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_GetTradeSellListAck ack = new fcPacket_GetTradeSellListAck();
+			ack.start = true;
+			ack.end = true;
+			lock (GameState.Instance.Sync)
+			{
+				List<TradeEntry> own = GameState.Instance.Trades.FindAll(t => t.SellerNo == player.Uid);
+				for (int i = 0; i < ack.trade_items.Length; ++i)
+				{
+					TradeItemSellInfo info = new TradeItemSellInfo();
+					if (i < own.Count)
+					{
+						info._trade_no = own[i].TradeNo;
+						info._item_key = own[i].ItemKey;
+						info._item_no = own[i].ItemNo;
+						info._price = own[i].Price;
+						info._status = 2;
+						ack.trade_item_count++;
+					}
+					ack.trade_items[i] = info;
+				}
+			}
+			AckWriter writer = new AckWriter(ack, fcPacketType.Packet_GetTradeSellListAck)
+				.Put(ack.tmp1).Put(ack.start).Put(ack.end).Put(ack.trade_item_count);
+			foreach (TradeItemSellInfo info in ack.trade_items)
+				writer.Put(s => info.Serialize(ref s));
+			connection.Send(writer.Bytes());
+		}
+
+		// CancelTradeReq → the player's own sale is taken off the market and its item given back
+		// (AddItemAck, ADD_TRADE_CANCEL): CancelTradeAck 0; a sale no longer open answers 1.
+		private void CancelTrade(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_CancelTradeReq req = new fcPacket_CancelTradeReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.trade_no = reader.Get(req.trade_no);
+			req.item_no = reader.Get(req.item_no);
+
+			fcPacket_CancelTradeAck ack = new fcPacket_CancelTradeAck();
+			lock (GameState.Instance.Sync)
+			{
+				TradeEntry trade = GameState.Instance.Trades.Find(t => t.TradeNo == req.trade_no && t.ItemNo == req.item_no && t.SellerNo == player.Uid);
+				if (trade == null)
+				{
+					ack.result = 1;
+				}
+				else
+				{
+					GameState.Instance.Trades.Remove(trade);
+					ShopItem item = new ShopItem();
+					item.Hero = player.HeroNo;
+					item.Uid = (long)trade.ItemNo;
+					item.Key = trade.ItemKey;
+					item.Count = 1;
+					player.TradeItems.Add(item);
+					connection.Send(ShopAddItemAck(item, (byte)fcE_CHANGE_ITEM_REASON.ADD_TRADE_CANCEL, item.Hero));
+				}
+			}
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_CancelTradeAck).Put(ack.tmp1).Put(ack.result).Bytes());
+		}
+
+		// GetTradeHistoryReq → GetTradeHistoryAck: the player's last trades, newest first.
+		private void GetTradeHistory(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_GetTradeHistoryAck ack = new fcPacket_GetTradeHistoryAck();
+			ack.start = true;
+			ack.end = true;
+			lock (GameState.Instance.Sync)
+			{
+				for (int i = 0; i < ack.histories.Length; ++i)
+				{
+					TradeHistoryInfo info = new TradeHistoryInfo();
+					int index = player.TradeHistory.Count - 1 - i;
+					if (index >= 0)
+					{
+						TradeRecord record = player.TradeHistory[index];
+						info._opponent_name = Text.Chars(record.Opponent, info._opponent_name.Length);
+						info._item_key = record.ItemKey;
+						info._trade_type = record.Type;
+						info._price = record.Price;
+						ack.history_count++;
+					}
+					ack.histories[i] = info;
+				}
+			}
+			AckWriter writer = new AckWriter(ack, fcPacketType.Packet_GetTradeHistoryAck)
+				.Put(ack.tmp1).Put(ack.start).Put(ack.end).Put(ack.history_count);
+			foreach (TradeHistoryInfo info in ack.histories)
+				writer.Put(s => info.Serialize(ref s));
+			connection.Send(writer.Bytes());
 		}
 	}
 }

@@ -13,7 +13,8 @@ namespace GameServer
 		// Name of the player's guild ("" without one).
 		private static string GuildName(Player player)
 		{
-			return "";
+			Guild guild = player.GuildNo > 0 ? GameState.Instance.Guild(player.GuildNo) : null;
+			return guild != null ? guild.Name : "";
 		}
 
 		private void HandleSocial()
@@ -30,6 +31,11 @@ namespace GameServer
 			Handle(fcPacketType.Packet_RefuseBuddyReq, RefuseBuddy);
 			Handle(fcPacketType.Packet_CancelBuddyRequestReq, CancelBuddyRequest);
 			Handle(fcPacketType.Packet_DeleteBuddyReq, DeleteBuddy);
+			Handle(fcPacketType.Packet_HelpBuddyReq, HelpBuddy);
+			Handle(fcPacketType.Packet_GetRankingListReq, GetRankingList);
+			Handle(fcPacketType.Packet_GetGuildListReq, GetGuildList);
+			Handle(fcPacketType.Packet_CreateGuildReq, CreateGuild);
+			Handle(fcPacketType.Packet_SearchGuildReq, SearchGuild);
 		}
 
 		// Players whose game link is open, by player number (a link is known from its first social request).
@@ -83,6 +89,12 @@ namespace GameServer
 				present.AttachCount = attachCount;
 				present.ExpireSeconds = 7 * 24 * 3600;
 				player.Presents.Add(present);
+				Connection connection;
+				if (Online.TryGetValue(player.Uid, out connection) && connection.Player == player)
+				{
+					fcPacket_GetNewPresentAck ack = new fcPacket_GetNewPresentAck();
+					connection.Send(new AckWriter(ack, fcPacketType.Packet_GetNewPresentAck).Put(ack.tmp1).Bytes());
+				}
 				return present;
 			}
 		}
@@ -119,6 +131,51 @@ namespace GameServer
 			return info;
 		}
 
+		// Seconds between two helps to the same buddy (the game's FriendHelpRemainTime row: 24 hours).
+		private const int HelpCooldownSeconds = 24 * 3600;
+
+		// A buddy as the viewer sees it: the time left before the viewer may help it again, and
+		// whether its help waits for the viewer.
+		private static BuddyInfo BuddyOf(Player viewer, Player buddy)
+		{
+			BuddyInfo info = Buddy(buddy);
+			DateTime sent;
+			if (viewer.HelpSent.TryGetValue(buddy.Uid, out sent))
+				info.help_remain_sec = Math.Max(0, HelpCooldownSeconds - (int)(DateTime.UtcNow - sent).TotalSeconds);
+			info.can_get_stamina = viewer.HelpWaiting.Contains(buddy.Uid) ? (byte)1 : (byte)0;
+			return info;
+		}
+
+		// HelpBuddyReq (a buddy, or 0 for all) → HelpBuddyAck: 0 sent (each helped buddy may receive
+		// it); 1 when the buddy is not one or was helped within the cooldown.
+		private void HelpBuddy(Connection connection, byte[] frame)
+		{
+			Player player = Social(connection);
+			if (player == null)
+				return;
+			ulong no = ReadBuddyNo(new fcPacket_HelpBuddyReq(), frame);
+			fcPacket_HelpBuddyAck ack = new fcPacket_HelpBuddyAck();
+			ack.buddy_player_no = no;
+			lock (GameState.Instance.Sync)
+			{
+				int helped = 0;
+				foreach (Player buddy in Players(player.Buddies))
+				{
+					if (no != 0 && (ulong)buddy.Uid != no)
+						continue;
+					DateTime sent;
+					if (player.HelpSent.TryGetValue(buddy.Uid, out sent) && (DateTime.UtcNow - sent).TotalSeconds < HelpCooldownSeconds)
+						continue;
+					player.HelpSent[buddy.Uid] = DateTime.UtcNow;
+					if (!buddy.HelpWaiting.Contains(player.Uid))
+						buddy.HelpWaiting.Add(player.Uid);
+					++helped;
+				}
+				ack.result = helped > 0 ? (byte)0 : (byte)1;
+			}
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_HelpBuddyAck).Put(ack.tmp1).Put(ack.result).Put(ack.buddy_player_no).Bytes());
+		}
+
 		private static List<Player> Players(List<long> numbers)
 		{
 			List<Player> list = new List<Player>();
@@ -146,7 +203,7 @@ namespace GameServer
 					fcPacket_BuddyListAck ack = new fcPacket_BuddyListAck();
 					int count = Math.Min(ack.buddy_data.Length, buddies.Count - page);
 					for (int i = 0; i < ack.buddy_data.Length; ++i)
-						ack.buddy_data[i] = i < count ? Buddy(buddies[page + i]) : new BuddyInfo();
+						ack.buddy_data[i] = i < count ? BuddyOf(player, buddies[page + i]) : new BuddyInfo();
 					ack.buddy_count = (byte)count;
 					ack.start = page == 0;
 					page += ack.buddy_data.Length;
@@ -394,6 +451,209 @@ namespace GameServer
 					other.Buddies.Remove(player.Uid);
 			}
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_DeleteBuddyAck).Put(ack.tmp1).Put(ack.result).Put(ack.buddy_player_no).Bytes());
+		}
+
+		// ---- guilds ----
+
+		private static GuildPublicInfo PublicInfo(Guild guild)
+		{
+			GuildPublicInfo info = new GuildPublicInfo();
+			Player master = GameState.Instance.PlayerByNo(guild.MasterNo);
+			info.no = guild.No;
+			info.name = Text.Chars(guild.Name, info.name.Length);
+			info.master_name = Text.Chars(master != null ? master.Name : "", info.master_name.Length);
+			info.join_info.join_type = guild.JoinType;
+			info.join_info.acceptable_leader_hero_level = guild.AcceptableLevel;
+			for (int i = 0; i < info.symbol.symbol.Length; ++i)
+				info.symbol.symbol[i] = guild.Symbol[i];
+			info.introduction = Text.Chars(guild.Introduction, info.introduction.Length);
+			info.nation_code = guild.NationCode;
+			info.member_count = (byte)guild.Members.Count;
+			info.point = guild.Point;
+			info.level = guild.Level;
+			return info;
+		}
+
+		// Guild list acks in pages of 5 (start on the first, end on the last).
+		private static void SendGuildPages(Connection connection, List<Guild> guilds)
+		{
+			int page = 0;
+			do
+			{
+				fcPacket_GetGuildListAck ack = new fcPacket_GetGuildListAck();
+				int count = Math.Min(ack.guild_public_infos.Length, guilds.Count - page);
+				for (int i = 0; i < count; ++i)
+					ack.guild_public_infos[i] = PublicInfo(guilds[page + i]);
+				ack.guild_count = count;
+				ack.start = page == 0;
+				page += ack.guild_public_infos.Length;
+				ack.end = page >= guilds.Count;
+				AckWriter writer = new AckWriter(ack, fcPacketType.Packet_GetGuildListAck).Put(ack.tmp1).Put(ack.start).Put(ack.end).Put(ack.guild_count);
+				foreach (GuildPublicInfo info in ack.guild_public_infos)
+					writer.Put(s => info.Serialize(ref s));
+				connection.Send(writer.Bytes());
+			} while (page < guilds.Count);
+		}
+
+		// GetGuildListReq → GetGuildListAck: the guilds whose masters play in this world.
+		private void GetGuildList(Connection connection, byte[] frame)
+		{
+			Player player = Social(connection);
+			if (player == null)
+				return;
+			lock (GameState.Instance.Sync)
+			{
+				GameState.Instance.Residents(_world_no);
+				List<Guild> guilds = new List<Guild>();
+				foreach (Guild guild in GameState.Instance.Guilds)
+				{
+					Player master = GameState.Instance.PlayerByNo(guild.MasterNo);
+					if (master != null && master.WorldNo == _world_no)
+						guilds.Add(guild);
+				}
+				SendGuildPages(connection, guilds);
+			}
+		}
+
+		// SearchGuildReq (word) → SearchGuildAck pages of 5: the world's guilds whose name contains the word.
+		private void SearchGuild(Connection connection, byte[] frame)
+		{
+			Player player = Social(connection);
+			if (player == null)
+				return;
+			fcPacket_SearchGuildReq req = new fcPacket_SearchGuildReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.word = reader.Get(req.word);
+			string word = Text.Decoded(req.word);
+
+			lock (GameState.Instance.Sync)
+			{
+				GameState.Instance.Residents(_world_no);
+				List<Guild> found = new List<Guild>();
+				foreach (Guild guild in GameState.Instance.Guilds)
+				{
+					Player master = GameState.Instance.PlayerByNo(guild.MasterNo);
+					if (master != null && master.WorldNo == _world_no && guild.Name.IndexOf(word, StringComparison.OrdinalIgnoreCase) >= 0)
+						found.Add(guild);
+				}
+				int page = 0;
+				do
+				{
+					fcPacket_SearchGuildAck ack = new fcPacket_SearchGuildAck();
+					int count = Math.Min(ack.guild_public_infos.Length, found.Count - page);
+					for (int i = 0; i < count; ++i)
+						ack.guild_public_infos[i] = PublicInfo(found[page + i]);
+					ack.word = Text.Chars(word, ack.word.Length);
+					ack.guild_count = count;
+					ack.start = page == 0;
+					page += ack.guild_public_infos.Length;
+					ack.end = page >= found.Count;
+					AckWriter writer = new AckWriter(ack, fcPacketType.Packet_SearchGuildAck).Put(ack.tmp1).Put(ack.word).Put(ack.start).Put(ack.end).Put(ack.guild_count);
+					foreach (GuildPublicInfo info in ack.guild_public_infos)
+						writer.Put(s => info.Serialize(ref s));
+					connection.Send(writer.Bytes());
+				} while (page < found.Count);
+			}
+		}
+
+		// CreateGuildReq → CreateGuildAck: a new guild led by the player, or the game's refusals
+		// (already in a guild, name taken).
+		private void CreateGuild(Connection connection, byte[] frame)
+		{
+			Player player = Social(connection);
+			if (player == null)
+				return;
+			fcPacket_CreateGuildReq req = new fcPacket_CreateGuildReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.guild_name = reader.Get(req.guild_name);
+			req.join_type = reader.Get(req.join_type);
+			req.symbol = reader.Get(req.symbol);
+			req.language = reader.Get(req.language);
+			string name = Text.Decoded(req.guild_name);
+
+			fcPacket_CreateGuildAck ack = new fcPacket_CreateGuildAck();
+			lock (GameState.Instance.Sync)
+			{
+				bool taken = GameState.Instance.Guilds.Exists(g => string.Equals(g.Name, name, StringComparison.OrdinalIgnoreCase));
+				if (player.GuildNo > 0)
+					ack.result = (byte)fcPacket_CreateGuildAck.result_type.gameplay_player_joined_other_guild_already;
+				else if (taken)
+					ack.result = (byte)fcPacket_CreateGuildAck.result_type.gameplay_name_exist_already;
+				else
+				{
+					Guild guild = new Guild(GameState.Instance.NewUid(), name, player.Uid);
+					guild.JoinType = req.join_type;
+					guild.NationCode = player.NationCode;
+					for (int i = 0; i < guild.Symbol.Length && i < req.symbol.Length; ++i)
+						guild.Symbol[i] = req.symbol[i];
+					GameState.Instance.Guilds.Add(guild);
+					player.GuildNo = guild.No;
+					ack.result = (byte)fcPacket_CreateGuildAck.result_type.succsss;
+					ack.guild_no = guild.No;
+				}
+			}
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_CreateGuildAck)
+				.Put(ack.tmp1).Put(ack.result).Put(ack.guild_no).Put(ack.join_limit_remain_time_seconds).Bytes());
+		}
+
+		// ---- rankings ----
+
+		// fcE_RANKING_TYPE.PlayerLevelTotal: the board the stand-in keeps a score for (the player's level).
+		private const int RankPlayerLevel = 800000;
+
+		// GetRankingListReq (type, page) → GetRankingListAck pages of 10: the world's players by
+		// score (their level on the level board, 0 on boards the stand-in keeps no record for),
+		// ties by number; the first packet starts, the last ends.
+		private void GetRankingList(Connection connection, byte[] frame)
+		{
+			Player player = Social(connection);
+			if (player == null)
+				return;
+			fcPacket_GetRankingListReq req = new fcPacket_GetRankingListReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.rank_type = reader.Get(req.rank_type);
+			req.page_no = reader.Get(req.page_no);
+
+			fcPacket_GetRankingListAck ack = new fcPacket_GetRankingListAck();
+			lock (GameState.Instance.Sync)
+			{
+				GameState.Instance.Residents(_world_no);
+				List<Player> board = GameState.Instance.PlayersOf(_world_no);
+				Func<Player, ulong> score = p => req.rank_type == RankPlayerLevel ? (ulong)p.Level : 0ul;
+				board.Sort((x, y) => score(x) != score(y) ? score(y).CompareTo(score(x)) : x.Uid.CompareTo(y.Uid));
+				int first = Math.Max(0, req.page_no - 1) * ack.rankings.Length;
+				ack.total_count = board.Count;
+				ack.start = true;
+				ack.end = true;
+				for (int i = 0; i < ack.rankings.Length && first + i < board.Count; ++i)
+				{
+					Player p = board[first + i];
+					Hero hero = p.Hero(p.LeaderHeroNo);
+					RankingInfo info = ack.rankings[i];
+					info._player_no = (ulong)p.Uid;
+					info._player_name = Text.Chars(p.Name, info._player_name.Length);
+					info._rank = (ulong)(first + i + 1);
+					info._hero_key = hero != null ? (short)hero.Key : (short)0;
+					info._score = score(p);
+					info._guild_name = Text.Chars(GuildName(p), info._guild_name.Length);
+					info._nation_code = (int)p.NationCode;
+					info._player_level = (short)p.Level;
+					info._character_frame = p.FrameNo;
+					info._hero_no = hero != null ? (ulong)hero.Uid : 0;
+					ack.ranking_count = i + 1;
+				}
+			}
+			AckWriter writer = new AckWriter(ack, fcPacketType.Packet_GetRankingListAck).Put(ack.tmp1)
+				.Put(ack.total_count).Put(ack.start).Put(ack.end).Put(ack.ranking_count);
+			foreach (RankingInfo info in ack.rankings)
+				writer.Put(s => info.Serialize(ref s));
+			connection.Send(writer.Bytes());
 		}
 
 		// ---- mail (presents) ----

@@ -69,6 +69,7 @@ namespace UnityEngine
                 if (t == null) return null;
                 Object o = Placeholder(t);
                 if (o != null) o.name = name;
+                if (o is Material && ((Material)o).shader == null) ((Material)o).shader = Shader.Find(name); // a material file names its shader
                 return o;
             }
             TextAsset ta = new TextAsset();

@@ -5,7 +5,7 @@ namespace com.unity3d.player
 {
     public class UnityPlayer
     {
-        public static readonly UnityPlayerActivity currentActivity = new UnityPlayerActivity();
+        public static UnityPlayerActivity currentActivity = new UnityPlayerActivity();
 
         // As on the device: the active GameObject with that name gets the message.
         public static void UnitySendMessage(string gameObjectName, string methodName, string message)
