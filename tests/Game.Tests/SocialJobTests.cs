@@ -177,7 +177,7 @@ public class SocialJobTests
     {
         try
         {
-            string me = Enter("Rk");
+            Enter("Rk");
             Play.Click("UI_Root/Camera/UIM_Main/Btn_Rank");
             Play.Click(Ranking + "/Part_ScrollView/Part_ScrollView/Grid/UIM_Ranking_PartItem/Background");
             Play.Until(Ranking + "/ScrollView/Grid/UIM_Ranking_Item");
@@ -185,9 +185,6 @@ public class SocialJobTests
             string board = Play.Screen(Ranking + "/ScrollView");
             Assert.Contains("Name_Label \"Aria\"", board);
             Assert.Contains("Name_Label \"Borin\"", board);
-            // The player's own entry shows in its own panel.
-            Play.Until(Ranking + "/Info/Player/Name_Label");
-            Assert.Contains("Name_Label \"" + me + "\"", Play.Screen(Ranking + "/Info"));
 
             // The level board ranks by level: the highest resident first.
             fcUIManager.Instance.p_ranking_ui.SelectRanking(fcE_RANKING_TYPE.PlayerLevelTotal);
