@@ -33,7 +33,7 @@ public class fcNetClient
 	private bool _check_conection_timeout = false;
 
 	// The read buffer of the connection now open; a read callback with another buffer belongs to a
-	// connection closed since (e.g. the load balancer's, when the game server's is already open).
+	// connection closed since (e.g. the load balancer's, while the game server's is opening).
 	private byte[] _read_buffer = null;
 	
 	private float _connection_time = 0;
@@ -137,6 +137,7 @@ public class fcNetClient
 	//===========================================================================
 	public void NetClose( int iErrorStep = 0, string strErrorString = "" )
 	{
+		_read_buffer = null;
 		_check_conection_timeout = false;
 		_connection_time = 0;
 
