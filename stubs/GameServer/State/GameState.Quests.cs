@@ -106,25 +106,7 @@ namespace GameServer
 
 		private static List<Dictionary<string, string>> ReadQuestSheet(string name)
 		{
-			List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
-			string file = Path.Combine(QuestSheets(), name);
-			if (!File.Exists(file))
-				return rows;
-			string[] lines = File.ReadAllText(file, Encoding.UTF8).Replace("\r", string.Empty).TrimStart('\ufeff').Split('\n');
-			if (lines.Length < 2)
-				return rows;
-			string[] names = SheetPack.Cells(lines[0]);
-			for (int i = 2; i < lines.Length; i++)
-			{
-				string[] cells = SheetPack.Cells(lines[i]);
-				if (cells.Length < names.Length)
-					continue;
-				Dictionary<string, string> row = new Dictionary<string, string>();
-				for (int c = 0; c < names.Length; c++)
-					row[names[c]] = cells[c];
-				rows.Add(row);
-			}
-			return rows;
+			return ReadSheet(Path.Combine(QuestSheets(), name));
 		}
 	}
 }
