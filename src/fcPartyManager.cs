@@ -123,6 +123,19 @@ public class fcPartyManager : fcSingleton<fcPartyManager>
 	{
 		_party_scene = scene_type;
 
+		// Without a party the player leads a party of one on the mission chosen.
+		if (_party_info._mission == null)
+			_party_info._mission = fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data;
+		if (_party_info.p_member_info.Count == 0 && _party_info._mission != null)
+		{
+			PartyPlayerInfo me = new PartyPlayerInfo();
+			me.account_no = (ulong)fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_account_no;
+			me.player_no = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_player_no;
+			me.is_master = true;
+			me.connected = true;
+			_party_info.AddMember(me);
+		}
+
 		if (p_party_list != null && _party_info._mission != null)
 			p_party_list.SetPartyMember();
 	}

@@ -19,8 +19,9 @@ public class fcPlayerBaseInfo
 	public int m_purchase_carat;
 	public int m_month_carat;
 
-	public int _vip;
-	public int _vip_point;
+	// The VIP point is the count of the VIP point game-point item the player holds; the level follows from it.
+	public int _vip_point { get { return fcSingleton<fcPlayerInfo>.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.VIPPoint); } }
+	public int _vip { get { return fcSingleton<fcDataManager>.Instance.GetVipLevel(_vip_point); } }
 
 	public int m_slot_count;
 	public int _warehouse_slot_size;
@@ -52,7 +53,7 @@ public class fcPlayerBaseInfo
 
 	public string m_color_name
 	{
-		get { return fcSingleton<fcUIManager>.Instance.GetVIPNameColor(m_name, _vip); }
+		get { return fcSingleton<fcUIManager>.Instance.GetVIPNameColor(m_name, _vip_point); }
 	}
 
 	/// <summary>
@@ -87,8 +88,6 @@ public class fcPlayerBaseInfo
 		m_reward_carat = 0;
 		m_purchase_carat = 0;
 		m_month_carat = 0;
-		_vip = 0;
-		_vip_point = 0;
 		m_slot_count = 0;
 		_warehouse_slot_size = 0;
 		m_leader_hero_no = 0;

@@ -1711,7 +1711,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
 			if (fcSingleton<fcPartyManager>.Instance.p_party_info._mission != null && info_type == 0)	// 파티 중일 때
 			{
 				// 파티 상태가 아닐 때는 파티 UI을 중복 생성하므로 조건에 걸림
-				if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene && fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Party)
+				if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene && fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Raid)
 				{
 					if (_other_hero_info.ContainsKey(player_no) == true && _other_hero_equip_info.ContainsKey(player_no) == true)
 					{
@@ -2024,7 +2024,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
 			// countdown runs even while those are active.
 			if (refresh == false)
 			{
-				if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Party)
+				if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Raid)
 				{
 					_helper_possible = false;
 					return;

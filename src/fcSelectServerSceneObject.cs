@@ -11,6 +11,7 @@ public class fcSelectServerSceneObject : MonoBehaviour
 
         //현재 씬을 SelectServer Scene으로
         fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.SS_SelectServer);
+        fcSingleton<fcUIManager>.Instance.p_server_select_ui.InitList();
 
         //HeroView UI 로드
         fcSingleton<fcResourceManager>.Instance.LoadPrefabAndInstantiate(fcSingleton<fcDataManager>.Instance._other_data._main_ui_heroview);

@@ -66,7 +66,7 @@ public class fcUIG_Chat_PlayerSelect_Popup : MonoBehaviour
                 // In the main scene with the party info UI open, a party member's cached data is
                 // shown directly instead of requested from the server.
                 if (fcGameManager.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.MainScene &&
-                    fcUIManager.Instance.m_iCurUIType == (Int32)fcE_UI_TYPE.M_Party &&
+                    fcUIManager.Instance.m_iCurUIType == (Int32)fcE_UI_TYPE.M_Raid &&
                     fcSingleton<fcPartyManager>.Instance.p_party_info.p_member_info.ContainsKey(_player_no))
                 {
                     // Only the hero info dictionary is checked; the equip dictionary is read with

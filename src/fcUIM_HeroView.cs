@@ -425,6 +425,7 @@ public class fcUIM_HeroView : MonoBehaviour
 		}
 		
 		_view_character 		= null;
+		_view_animation 		= null;
 		_hero					= null;
 		_hero_id 				= 0;
 		_lst_model_parts.Clear();

@@ -306,7 +306,7 @@ public class fcUIM_TitleBar : fcUIGlobal
                 fcGameText.Append("\n" + fcSingleton<fcGameText>.Instance.GetText("GT_Help_Tip_Contents_FriendWindow_VIP"));
                 fcSingleton<fcUIManager>.Instance.p_tooltip.ShowToolTip(fcGameText.p_temp_text, string.Empty);
             }
-            else if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Party)
+            else if (fcSingleton<fcUIManager>.Instance.m_iCurUIType == (int)fcE_UI_TYPE.M_Raid)
             {
                 // In a party screen the tip depends on the selected mission type; other types show
                 // nothing.

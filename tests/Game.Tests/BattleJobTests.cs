@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -61,6 +62,334 @@ public class BattleJobTests
             fcJalvetixSDK.Logout_JalvetixSDK();
             GameRun.Stop();
             Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", null);
+        }
+    }
+
+    // A new account of its own to the main menu.
+    static void Begin(string nickname)
+    {
+        Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", "j13-" + Guid.NewGuid().ToString("N"));
+        Play.Start();
+        Play.ToMainMenu(nickname);
+    }
+
+    // The first stage's mission from the main menu to the skill select before the battle.
+    static void ToMission()
+    {
+        Play.Click("UI_Root/Camera/UIM_Main/StartButton");
+        Play.Click(Stage + "SV_WorldMap/WorldMap/Stage1/Enter_Stage1");
+        Play.Click(Stage + "UI_Mission/UI/SV_Mission/Grid/MissionItem");
+        Play.Click(Stage + "UI_Confirm/PopupAni/OKButton");
+    }
+
+    static void End()
+    {
+        fcSingleton<fcNetManager>.Instance.NetClose();
+        fcJalvetixSDK.Logout_JalvetixSDK();
+        GameRun.Stop();
+        Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", null);
+    }
+
+    static void RunUntil(Func<bool> done, float seconds = 10f)
+    {
+        for (float t = 0f; t < seconds && !done(); t += 0.1f)
+            Host.Run(0.1f);
+    }
+
+    static fcCharacter Enemy(int battleId)
+    {
+        return fcBattleManager.Instance.GetCharacter(battleId);
+    }
+
+    // The skill stone (given by the operator command @angel) goes into the deck's first slot on
+    // the skill select before the battle (UpdateDeckInfoReq); in the battle it sits on the first
+    // skill button, its use (UseSkillReq) takes its mana, starts its cooldown and brings a goblin
+    // down at once (the skill's damage); within the cooldown the button makes a normal attack,
+    // and normal attacks bring the other goblin down: the mission is cleared.
+    [Fact]
+    public void ASkillChosenBeforeTheBattleIsUsedInItAndNormalAttacksFinishTheStage()
+    {
+        try
+        {
+            Begin("J13Skill");
+            Assert.False(fcSingleton<fcGameAdmin>.Instance.ProcessAdmin("@angel 2001"));
+            RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.FindSkill(2001) != null);
+            Assert.NotNull(fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.FindSkill(2001));
+
+            ToMission();
+            string select = "UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/";
+            Play.Until(select + "SkillList_Grid/SkillItem1");
+            string name = fcGameText.Instance.GetText("GT_Skill_Name_2001");
+            Assert.Contains("SkillName \"Lv.1 " + name + "\"", Play.Screen(select + "SkillList_Grid"));
+            Play.Click(select + "SkillList_Grid/SkillItem1");
+            Play.Click(select + "Skill_0");
+            Play.Click(select + "Btn_OK");
+            Play.Until("BattleSceneObject");
+            Play.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
+            List<fcSkillSlotInfo> deck = fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.GetSkillDeckList(fcE_DECK_TYPE.Normal);
+            Assert.Equal(2001, deck[0]._skill_key);
+            fcSkill skill = fcPlayerInfo.Instance.m_PlayerHero.p_battle_skill_list[2001];
+            Assert.Same(skill, fcUIManager.Instance.p_battle_ui.p_battle_ui.GetSkill(1));
+
+            RunUntil(() => fcBattleManager.Instance.p_battle_room_state == fcE_BATTLEROOM_STATE.Run);
+            Play.Click(Battle + "UIB_BattleUI_Right/Skill1");
+            RunUntil(() => Enemy(101).p_hp == 0);
+            // 50 attack × 150 % + 100 less the goblin's 5 defense is more than its 150 HP.
+            Assert.Equal(0, Enemy(101).p_hp);
+            Assert.Equal(150, Enemy(102).p_hp);
+            Assert.False(Enemy(101).p_live);
+            // The characters have their (blank) models, so the server's AI states are applied in
+            // the battle: the hero is in its skill attack, the goblin is dead.
+            RunUntil(() => Enemy(101).p_current_ai_state == fcE_AI_STATE.Dead, 1f);
+            Assert.Equal(fcE_AI_STATE.Dead, Enemy(101).p_current_ai_state);
+            Assert.Equal(fcE_AI_STATE.SkillAttack, fcPlayerInfo.Instance.m_PlayerHero.p_current_ai_state);
+            // The skill's 10 mana of the hero's 100, and its 5 s cooldown runs.
+            Assert.Equal(90, fcPlayerInfo.Instance.m_PlayerHero.p_mana);
+            Assert.False(skill.IsUseSkillTime());
+
+            // Within the cooldown the game makes the button a normal attack (45 damage).
+            Play.Click(Battle + "UIB_BattleUI_Right/Skill1");
+            RunUntil(() => Enemy(102).p_hp < 150);
+            Assert.Equal(105, Enemy(102).p_hp);
+            Assert.Equal(90, fcPlayerInfo.Instance.m_PlayerHero.p_mana);
+
+            for (int i = 0; i < 20 && fcBattleManager.Instance.p_battle_room_state != fcE_BATTLEROOM_STATE.GameClear; i++)
+            {
+                Play.Click(Battle + "UIB_BattleUI_Right/NormalAttack");
+                Host.Run(0.5f);
+            }
+            Assert.Equal(fcE_BATTLEROOM_STATE.GameClear, fcBattleManager.Instance.p_battle_room_state);
+            Assert.Equal(0, Enemy(102).p_hp);
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    static void ToBattle(string nickname)
+    {
+        Begin(nickname);
+        ToMission();
+        Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+        Play.Until("BattleSceneObject");
+        Play.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
+        RunUntil(() => fcBattleManager.Instance.p_battle_room_state == fcE_BATTLEROOM_STATE.Run);
+    }
+
+    // The goblins hit the hero on the battle's clock (its HP falls with no button pressed); the
+    // auto button (AutoTargetReq) lets the hero fight by itself until the stage is cleared.
+    [Fact]
+    public void MonstersHitTheHeroAndAutoModeFightsTheStageToItsEnd()
+    {
+        try
+        {
+            ToBattle("J13Auto");
+            fcCharacter hero = fcPlayerInfo.Instance.m_PlayerHero;
+            // Goblins that are down leave the battle once they have faded out.
+            fcCharacter goblin1 = Enemy(101), goblin2 = Enemy(102);
+            int full = hero.p_hp;
+            RunUntil(() => hero.p_hp < full);
+            // Two goblins (attack 20) against the hero's defense 40: 1 a hit each.
+            Assert.True(hero.p_hp < full && hero.p_hp > full - 20, "hero HP " + hero.p_hp);
+            Assert.Equal(150, Enemy(101).p_hp);
+            // They walk up to the hero (AttackMove on the server's path, the game's own AI).
+            RunUntil(() => (goblin1.p_Position - hero.p_Position).magnitude < 3f);
+            Assert.True((goblin1.p_Position - hero.p_Position).magnitude < 3f, "goblin at " + goblin1.p_Position);
+            Assert.Equal(fcE_AI_STATE.AttackMove, goblin1.p_current_ai_state);
+
+            Assert.False(fcUserConfig.Instance.p_auto_target_battle);
+            Play.Click(Battle + "UIB_BattleUI_Right/BTN_Auto");
+            RunUntil(() => fcUserConfig.Instance.p_auto_target_battle, 2f);
+            Assert.True(fcUserConfig.Instance.p_auto_target_battle);
+            RunUntil(() => fcBattleManager.Instance.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear, 30f);
+            Assert.Equal(fcE_BATTLEROOM_STATE.GameClear, fcBattleManager.Instance.p_battle_room_state);
+            Assert.Equal(0, goblin1.p_hp);
+            Assert.Equal(0, goblin2.p_hp);
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    // The hero goes down (the operator command @die): GameOver, and the result screen offers
+    // resurrection. With too little carat the game refuses it (GT_Resurrection_Empty_Cash); with
+    // the cost (10 carat) the hero stands again (ResurrectionReq) with its HP, the carat is
+    // taken, and the battle goes on to its end.
+    [Fact]
+    public void AHeroDownRisesAgainForItsCostInCaratAndNotWithout()
+    {
+        try
+        {
+            ToBattle("J13Rise");
+            fcCharacter hero = fcPlayerInfo.Instance.m_PlayerHero;
+            Assert.False(fcSingleton<fcGameAdmin>.Instance.ProcessAdmin("@die"));
+            RunUntil(() => fcBattleManager.Instance.p_battle_room_state == fcE_BATTLEROOM_STATE.GameOver);
+            Assert.Equal(0, hero.p_hp);
+
+            string rise = Battle + "GameResult/UIB_RewardUI/UI/FailedButton/Type_3/BTN_Resurrection";
+            // The result screen takes a press once its items are shown and a second (real time)
+            // after the last one.
+            Play.Until(rise);
+            System.Threading.Thread.Sleep(1100);
+            Host.Run(5f);
+            Play.Click(rise);
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            string refusal = fcGameText.Instance.GetText("GT_Resurrection_Empty_Cash");
+            Assert.Contains("Message \"" + refusal + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Equal(0, hero.p_hp);
+
+            Assert.False(fcSingleton<fcGameAdmin>.Instance.ProcessAdmin("@carat 15"));
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_carat == 15);
+            System.Threading.Thread.Sleep(1100);
+            Play.Click(rise);
+            RunUntil(() => hero.p_hp > 0);
+            Assert.True(hero.p_hp > 900, "hero HP " + hero.p_hp);
+            Assert.Equal(1, fcPlayerInfo.Instance.p_resurrection_count);
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_carat == 5);
+            Assert.Equal(5, fcPlayerInfo.Instance.p_base_info.m_carat);
+            Assert.Equal(fcE_BATTLEROOM_STATE.Run, fcBattleManager.Instance.p_battle_room_state);
+
+            for (int i = 0; i < 20 && fcBattleManager.Instance.p_battle_room_state != fcE_BATTLEROOM_STATE.GameClear; i++)
+            {
+                Play.Click(Battle + "UIB_BattleUI_Right/NormalAttack");
+                Host.Run(0.5f);
+            }
+            Assert.Equal(fcE_BATTLEROOM_STATE.GameClear, fcBattleManager.Instance.p_battle_room_state);
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    // A goblin brought down drops a potion (its count on the potion button); the goblins' hits
+    // have cost the hero some HP, and the potion button (UsePotionReq) brings it back (30 % of
+    // the full HP, up to full) and the count falls.
+    [Fact]
+    public void AFallenGoblinDropsAPotionThatGivesTheHeroItsHpBack()
+    {
+        try
+        {
+            ToBattle("J13Potion");
+            fcCharacter hero = fcPlayerInfo.Instance.m_PlayerHero;
+            int full = hero.p_hp;
+            for (int i = 0; i < 10 && Enemy(101).p_hp > 0; i++)
+            {
+                Play.Click(Battle + "UIB_BattleUI_Right/NormalAttack");
+                Host.Run(0.5f);
+            }
+            RunUntil(() => fcBattleManager.Instance.p_potion_count == 1);
+            Assert.Equal(1, fcBattleManager.Instance.p_potion_count);
+            Assert.Contains("LabelReturn \"1\"", Play.Screen(Battle + "UIB_BattleUI_Right/BTN_Buff"));
+            Assert.True(hero.p_hp < full, "hero HP " + hero.p_hp + " max " + hero.p_max_hp);
+
+            Play.Click(Battle + "UIB_BattleUI_Right/BTN_Buff");
+            RunUntil(() => fcBattleManager.Instance.p_potion_count == 0);
+            Assert.Equal(0, fcBattleManager.Instance.p_potion_count);
+            // Full again (a goblin's hit may land right after).
+            Assert.InRange(hero.p_hp, full - 2, full);
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    // After a clear the result's Again button (StartBattleReq with is_restart) starts the same
+    // mission anew: the goblins stand again with their full HP and can be brought down again.
+    [Fact]
+    public void AClearedStageIsPlayedAgainFromItsResult()
+    {
+        try
+        {
+            ToBattle("J13Again");
+            for (int i = 0; i < 20 && fcBattleManager.Instance.p_battle_room_state != fcE_BATTLEROOM_STATE.GameClear; i++)
+            {
+                Play.Click(Battle + "UIB_BattleUI_Right/NormalAttack");
+                Host.Run(0.5f);
+            }
+            string again = Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Again";
+            Play.Until(again, 120f);
+            System.Threading.Thread.Sleep(1100);
+            Host.Run(5f);
+            Play.Click(again);
+            RunUntil(() => fcBattleManager.Instance.p_battle_room_state == fcE_BATTLEROOM_STATE.Run && Enemy(101) != null && Enemy(101).p_hp == 150, 60f);
+            Assert.Equal(fcE_BATTLEROOM_STATE.Run, fcBattleManager.Instance.p_battle_room_state);
+            Assert.Equal(150, Enemy(101).p_hp);
+            Assert.Equal(150, Enemy(102).p_hp);
+
+            Play.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
+            for (int i = 0; i < 20 && fcBattleManager.Instance.p_battle_room_state != fcE_BATTLEROOM_STATE.GameClear; i++)
+            {
+                Play.Click(Battle + "UIB_BattleUI_Right/NormalAttack");
+                Host.Run(0.5f);
+            }
+            Assert.Equal(fcE_BATTLEROOM_STATE.GameClear, fcBattleManager.Instance.p_battle_room_state);
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    // The path from the root of the first object of that name under the path given.
+    static string PathOf(string under, string name)
+    {
+        foreach (Transform t in Play.Until(under).GetComponentsInChildren<Transform>(true))
+            if (t.name == name)
+            {
+                string path = t.name;
+                for (Transform p = t.parent; p != null; p = p.parent)
+                    path = p.name + "/" + path;
+                return path;
+            }
+        throw new Exception("no " + name + " under " + under);
+    }
+
+    // The skill stones and decks are kept by the server: the hero goes into the battle with the
+    // skill stone in its deck, leaves it, and after a re-entry (the server select, the game's own
+    // path) the entry brings the stone (AngelStoneListAck) and the deck (UpdateDeckInfoListAck) back.
+    [Fact]
+    public void TheSkillStoneAndItsDeckComeBackAtTheNextEntry()
+    {
+        try
+        {
+            Begin("J13Keep");
+            Assert.False(fcSingleton<fcGameAdmin>.Instance.ProcessAdmin("@angel 2001"));
+            RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.FindSkill(2001) != null);
+            ToMission();
+            string select = "UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/";
+            Play.Click(select + "SkillList_Grid/SkillItem1");
+            Play.Click(select + "Skill_0");
+            Play.Click(select + "Btn_OK");
+            Play.Until("BattleSceneObject");
+            Play.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
+            Assert.False(fcSingleton<fcGameAdmin>.Instance.ProcessAdmin("@die"));
+            string quit = Battle + "GameResult/UIB_RewardUI/UI/FailedButton/Type_3/BTN_Main";
+            Play.Until(quit);
+            System.Threading.Thread.Sleep(1100);
+            Host.Run(5f);
+            Play.Click(quit);
+            Play.Until("MainSceneObject");
+            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+
+            string main = "UI_Root/Camera/UIM_Main";
+            Play.Click(PathOf(main, "Btn_PlayerInfo"));
+            Play.Click(main + "/Tween_PlayerInfo/PlayerInfo/Btn_ServerChange");
+            Play.Click("UI_Root/Camera/UIS_ServerSelect/Btn_Enter");
+            Play.Until(main + "/StartButton");
+            RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.FindSkill(2001) != null);
+            Assert.NotNull(fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.FindSkill(2001));
+            List<fcSkillSlotInfo> deck = fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.GetSkillDeckList(fcE_DECK_TYPE.Normal);
+            Assert.Equal(2001, deck[0]._skill_key);
+            Assert.Equal(0, deck[0]._slot_index);
+        }
+        finally
+        {
+            End();
         }
     }
 }

@@ -367,4 +367,343 @@ public class ItemsJobTests
             Stop();
         }
     }
+
+    const string Main = "UI_Root/Camera/UIM_Main/";
+    const string SelectHero = "UI_Root/Camera/UIM_SelectHero/";
+
+    // The server gives the player carat (as the shop or an operator does) and tells the client.
+    static void GiveCarat(string name, int carat)
+    {
+        GameServer.Player player = GameServer.GameState.Instance.PlayerByName(name);
+        lock (GameServer.GameState.Instance.Sync)
+            player.CaratReward += carat;
+        GameServer.GameplayServer.NotifyCurrency(player);
+        RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_carat == carat, carat + " carat");
+    }
+
+    // The heroes screen through the main menu's player info: Hero Change.
+    static void OpenHeroes()
+    {
+        Play.Click(Main + "CharacterInfo/Btn_PlayerInfo");
+        Play.Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_HeroChange");
+        Play.Until(SelectHero + "Scroll_View/Grid");
+        Host.Run(0.1f);
+    }
+
+    // The slot of the hero (0 = the first empty slot) on the heroes screen.
+    static fcUIM_SelectHero_Slot_Item HeroSlot(ulong heroNo)
+    {
+        foreach (Transform child in Play.Until(SelectHero + "Scroll_View/Grid").transform)
+        {
+            fcUIM_SelectHero_Slot_Item slot = child.GetComponent<fcUIM_SelectHero_Slot_Item>();
+            if (slot != null && child.gameObject.activeSelf && (slot.p_data == null ? heroNo == 0 : slot.p_data._no == heroNo))
+                return slot;
+        }
+        throw new Exception("no slot for hero " + heroNo + "\n" + Play.Screen(SelectHero.TrimEnd('/')));
+    }
+
+    static void ClickHeroSlot(ulong heroNo)
+    {
+        UICamera.SimulateClick(HeroSlot(heroNo).gameObject);
+        Host.Run(0.1f);
+    }
+
+    // A second hero through the game: the Knight wears the Iron Helm, a hero slot is bought for
+    // 50 carat on the heroes screen (the paid slot), the free slot opens the hero creation and a
+    // Ranger is made (it becomes the hero played; the Knight stays the leader).
+    static ulong TwoHeroes(string name)
+    {
+        OpenHeroInfo(name);
+        Play.Click(InvenCell(1004));
+        Play.Click(InvenPopup + "Btn_Action");
+        RunUntil(() => SlotItem(HelmetSlot) != null, "Iron Helm worn");
+        ulong knight = fcPlayerInfo.Instance.m_PlayerHero.p_Uid;
+        Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+        GiveCarat(name, 50);
+
+        OpenHeroes();
+        Assert.Contains("Label \"" + fcGameText.Instance.GetText("GT_Hero_Add_Slot"), Play.Screen(SelectHero.TrimEnd('/')));
+        Assert.Contains("Cost \"50\"", Play.Screen(SelectHero.TrimEnd('/')));
+        ClickHeroSlot(0);
+        Message("50");
+        Play.Click(Play.MessageBox + "Buttons/OKButton");
+        RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_slot_count == 2, "a second hero slot");
+        Assert.Equal(0, fcPlayerInfo.Instance.p_base_info.m_carat);
+        Host.Run(0.1f);
+        ClickHeroSlot(0);
+        Play.Click("UI_Root/Camera/UIM_CreateHero/BTN_Create");
+        RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_Uid != knight && fcPlayerInfo.Instance.m_PlayerHero.p_Uid != 0, "the Ranger made");
+        Play.Until(Main + "StartButton");
+        Assert.Equal(fcE_CHARACTER_TYPE.Ranger, fcPlayerInfo.Instance.m_PlayerHero.p_data_character._character_type);
+        return knight;
+    }
+
+    [Fact]
+    public void ASecondHeroForCaratThenTheKnightWithItsHelmIsPlayedAgain()
+    {
+        Start("heroes1");
+        try
+        {
+            ulong knight = TwoHeroes("Heroes1");
+            ulong ranger = fcPlayerInfo.Instance.m_PlayerHero.p_Uid;
+
+            // The hero in use comes first; a click on the Knight asks for its equipment.
+            OpenHeroes();
+            Assert.Equal(2, fcPlayerInfo.Instance.p_hero_list.Count);
+            Assert.True(HeroSlot(ranger).p_using_hero);
+            Assert.Contains(fcGameText.Instance.GetText("GT_CHARACTER_TYPE_Ranger") + "\\nLv.1", Play.Screen(SelectHero.TrimEnd('/')));
+            ClickHeroSlot(knight);
+            RunUntil(() => fcUIManager.Instance.p_select_hero_ui.select_hero != null && fcUIManager.Instance.p_select_hero_ui.select_hero._no == knight, "the Knight chosen");
+            Assert.Equal(new[] { 1004 }, fcUIManager.Instance.p_select_hero_ui.select_hero._equip_item_list.ToArray());
+
+            // Play the Knight: its items come back with it.
+            Play.Click(SelectHero + "BTN_CharacterSelect");
+            RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_Uid == knight, "the Knight played");
+            Play.Until(Main + "StartButton");
+            RunUntil(() => fcPlayerInfo.Instance.p_hero_equip_manamger.FindItem(1004) != null, "the Knight's helm");
+            Assert.Equal(fcE_CHARACTER_TYPE.Knight, fcPlayerInfo.Instance.m_PlayerHero.p_data_character._character_type);
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void TheLeaderIsNotDeletedThenTheRangerLeadsAndTheKnightIsDeletedAndRestored()
+    {
+        Start("heroes2");
+        try
+        {
+            ulong knight = TwoHeroes("Heroes2");
+            ulong ranger = fcPlayerInfo.Instance.m_PlayerHero.p_Uid;
+            OpenHeroes();
+
+            // The Knight leads: the game refuses to delete it.
+            ClickHeroSlot(knight);
+            RunUntil(() => fcUIManager.Instance.p_select_hero_ui.select_hero._no == knight, "the Knight chosen");
+            Play.Click(SelectHero + "BTN_Delete");
+            Message(fcGameText.Instance.GetText("GT_Leader_Delete_Error"));
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+
+            // The Ranger becomes the leader.
+            ClickHeroSlot(ranger);
+            RunUntil(() => fcUIManager.Instance.p_select_hero_ui.select_hero._no == ranger, "the Ranger chosen");
+            Play.Click(SelectHero + "BTN_LeaderSelect");
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_leader_hero_no == ranger, "the Ranger leads");
+            Assert.Equal(ranger, fcUIManager.Instance.p_select_hero_ui.leader_hero_info._no);
+
+            // Delete the Knight: the confirm box wants the OK text typed.
+            ClickHeroSlot(knight);
+            RunUntil(() => fcUIManager.Instance.p_select_hero_ui.select_hero._no == knight, "the Knight chosen");
+            Play.Click(SelectHero + "BTN_Delete");
+            const string Input = "UI_Global/Camera/UIG_InputBox/UI/";
+            Play.Type(Input + "Input", fcGameText.Instance.GetText("GT_OK"));
+            if (Commands.Find(Input + "Buttons/OKButton").activeInHierarchy)
+                Play.Click(Input + "Buttons/OKButton");
+            RunUntil(() => fcPlayerInfo.Instance.GetHeroInfo(knight)._remain_time > 0, "the Knight waits to be deleted");
+            Host.Run(0.1f);
+            Assert.Contains(fcGameText.Instance.GetText("GT_Delete_RemainTime").Replace("{time}", fcGameText.Instance.GetText("GT_Days").Replace("{Value}", "1")), Play.Screen(SelectHero.TrimEnd('/')));
+
+            // A click on it offers the restore.
+            ClickHeroSlot(knight);
+            Message(fcGameText.Instance.GetText("GT_Cancel_DeleteHero"));
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            RunUntil(() => fcPlayerInfo.Instance.GetHeroInfo(knight)._remain_time == 0, "the Knight restored");
+            Host.Run(0.1f);
+            Assert.DoesNotContain(fcGameText.Instance.GetText("GT_Delete_RemainTime").Replace("{time}", ""), Play.Screen(SelectHero.TrimEnd('/')));
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    const string Counting = "UI_Global/Camera/UIG_CountingBox/Tween/";
+
+    [Fact]
+    public void InventorySlotsRefusedWithoutCaratThenEightBoughtForForty()
+    {
+        Start("items6");
+        try
+        {
+            OpenHeroInfo("Items6");
+            Assert.Contains("Label_InventoryCount \"6 / 30\"", Play.Screen(Inven.TrimEnd('/')));
+
+            // Four slots cost 20 carat (InvenSlotExpandCost): with none the game refuses.
+            Play.Click(Inven + "Btn_AddInventory");
+            Play.Click(Counting + "BTN_Ok");
+            Message(fcGameText.Instance.GetText("GT_Shop_Message"));
+            Play.Click(Play.MessageBox + "Buttons/CloseButton");
+            Assert.Equal(30u, fcPlayerInfo.Instance.m_PlayerHero.p_info_max_inven);
+
+            // With 40 carat, twice four slots.
+            GiveCarat("Items6", 40);
+            Play.Click(Inven + "Btn_AddInventory");
+            Play.Click(Counting + "Btn_Up");
+            Host.Run(0.3f);
+            Assert.Equal("2", Commands.Find(Counting + "Input").GetComponent<UIInput>().value);
+            Play.Click(Counting + "BTN_Ok");
+            RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_info_max_inven == 38, "38 slots");
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_carat == 0, "40 carat paid");
+            Assert.Contains("Label_InventoryCount \"6 / 38\"", Play.Screen(Inven.TrimEnd('/')));
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    const string Reward = "UI_Global/Camera/UIG_RewardPopup/";
+
+    [Fact]
+    public void TwoGoldPouchesAreUsedFromTheInventoryOneAfterTheOther()
+    {
+        Start("items7");
+        try
+        {
+            Play.ToMainMenu("Items7");
+            GameServer.GameplayServer.GiveItem(GameServer.GameState.Instance.PlayerByName("Items7"), 1010, 2);
+            RunUntil(() => fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1010) != null, "the pouches");
+            Play.Click(Main + "Btn_Hero");
+            int gold = fcPlayerInfo.Instance.p_base_info.m_gold;
+
+            // The pouch's popup offers Use; the server gives its 500 gold and the reward shows.
+            Play.Click(InvenCell(1010));
+            Assert.Contains(fcGameText.Instance.GetText("GT_ITEM_USE"), Play.Screen(InvenPopup + "Btn_Action_Long"));
+            Play.Click(InvenPopup + "Btn_Action_Long");
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == gold + 500, "500 gold");
+            Play.Until(Reward + "UI/TwoBTN/Btn_DrawAgain");
+            Assert.Equal(1u, fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1010)._stack_count);
+
+            // One is left: the reward offers to use it again.
+            Play.Click(Reward + "UI/TwoBTN/Btn_DrawAgain");
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == gold + 1000, "1000 gold");
+            RunUntil(() => fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1010) == null, "no pouch left");
+            Play.Until(Reward + "UI/Btn_OK");
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    const string Artifact = "UI_Root/Camera/UIM_HeroInfo_Scene_Artifact/UIM_HeroInfo_View_Base/Control_Pos/Center_View/";
+
+    [Fact]
+    public void AnArtifactIsWornInItsSlotOnTheArtifactScreen()
+    {
+        Start("items8");
+        try
+        {
+            Play.ToMainMenu("Items8");
+            GameServer.GameplayServer.GiveItem(GameServer.GameState.Instance.PlayerByName("Items8"), 1011, 1);
+            RunUntil(() => fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1011) != null, "the relic");
+
+            // The artifact tab of the hero screen: its inventory shows the artifacts only.
+            Play.Click(Main + "Btn_Hero");
+            Play.Click(Equip + "UIM_HeroInfo_View_Base/Btn_Artifact");
+            string cell = Artifact + "UIM_HeroInfo_View_Inven/ScrollView_Inven/UIM_ItemSlot0";
+            Play.Until(cell);
+            RunUntil(() => SlotItem(cell) != null, "the relic shown");
+            Assert.Equal(1011, SlotItem(cell).p_key);
+
+            // Its popup offers Equip; the server's answer puts it in the Relic slot.
+            Play.Click(cell);
+            string popup = Artifact + "UIM_HeroInfo_View_Inven/UIM_Popup_ItemInfo/";
+            string action = Commands.Find(popup + "Btn_Action").activeInHierarchy ? "Btn_Action" : "Btn_Action_Long";
+            Assert.Contains(fcGameText.Instance.GetText("GT_ITEM_EQUIP"), Play.Screen(popup + action));
+            Play.Click(popup + action);
+            fcUIM_HeroInfo_View_Artifact view = fcUIManager.Instance.p_artifact_ui.p_artifact_view;
+            RunUntil(() => view.GetEquipItemSlot(fcE_ITEM_ARTIFACT_TYPE.Relic).p_item_info != null, "the relic worn");
+            Assert.Equal(1011, view.GetEquipItemSlot(fcE_ITEM_ARTIFACT_TYPE.Relic).p_item_info.p_key);
+            Assert.NotNull(fcPlayerInfo.Instance.p_hero_equip_manamger.FindItem(1011));
+            Assert.Null(fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1011));
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    // VIP level 1 (100 VIP points, the VIP point item) gives three item decks (DeckSaveRight).
+    [Fact]
+    public void WithVipPointsTheSecondItemDeckWearsItsOwnHelmAndTheFirstComesBack()
+    {
+        Start("items9");
+        try
+        {
+            OpenHeroInfo("Items9");
+            Assert.Equal(fcE_ITEM_DECK_TYPE.Equip_Deck_1, fcPlayerInfo.Instance.m_PlayerHero.p_cur_deck_type);
+            Play.Click(InvenCell(1004));
+            Play.Click(InvenPopup + "Btn_Action");
+            RunUntil(() => SlotItem(HelmetSlot) != null && SlotItem(HelmetSlot).p_key == 1004, "Iron Helm worn in deck 1");
+
+            // The points reach the client as the VIP point item: level 1, and the game's VIP popup.
+            GameServer.GameplayServer.GiveVipPoints(GameServer.GameState.Instance.PlayerByName("Items9"), 100);
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info._vip == 1, "VIP level 1");
+            Assert.Equal(100, fcPlayerInfo.Instance.p_base_info._vip_point);
+            Play.Until(Reward + "UI/VIPMark");
+            Assert.Contains("VIP_Label \"1\"", Play.Screen(Reward + "UI/VIPMark"));
+            Play.Click(Reward + "UI/Btn_OK");
+
+            // Deck 2: the helm comes off; the Leather Cap is worn in it.
+            Play.Click(EquipView + "DeckSelect/Btn_2");
+            RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_cur_deck_type == fcE_ITEM_DECK_TYPE.Equip_Deck_2, "deck 2");
+            RunUntil(() => SlotItem(HelmetSlot) == null, "helmet slot empty in deck 2");
+            Play.Click(InvenCell(1002));
+            Play.Click(InvenPopup + "Btn_Action");
+            RunUntil(() => SlotItem(HelmetSlot) != null && SlotItem(HelmetSlot).p_key == 1002, "Leather Cap worn in deck 2");
+
+            // Deck 1 again: its Iron Helm is worn, the cap goes back to the inventory.
+            Play.Click(EquipView + "DeckSelect/Btn_1");
+            RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_cur_deck_type == fcE_ITEM_DECK_TYPE.Equip_Deck_1, "deck 1");
+            RunUntil(() => SlotItem(HelmetSlot) != null && SlotItem(HelmetSlot).p_key == 1004, "Iron Helm worn again");
+            Assert.NotNull(fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1002));
+            lock (GameServer.GameState.Instance.Sync)
+                Assert.Equal(1u, GameServer.GameState.Instance.PlayerByName("Items9").Hero((long)fcPlayerInfo.Instance.m_PlayerHero.p_Uid).CurrentDeckNo);
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    const string Costume = "UI_Root/Camera/UIM_HeroInfo_Scene_Avatar/UIM_HeroInfo_View_Base/Control_Pos/Center_View/";
+
+    [Fact]
+    public void AKnightsCostumeHatIsWornOnTheCostumeScreen()
+    {
+        Start("items10");
+        try
+        {
+            Play.ToMainMenu("Items10");
+            GameServer.GameplayServer.GiveItem(GameServer.GameState.Instance.PlayerByName("Items10"), 1401, 1);
+            RunUntil(() => fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1401) != null, "the hat");
+
+            // The costume tab of the hero screen (the Avatar content is on): its inventory shows the costumes only.
+            Play.Click(Main + "Btn_Hero");
+            Play.Click(Equip + "UIM_HeroInfo_View_Base/Btn_Costume");
+            string cell = Costume + "UIM_HeroInfo_View_Inven/ScrollView_Inven/UIM_ItemSlot0";
+            Play.Until(cell);
+            RunUntil(() => SlotItem(cell) != null, "the hat shown");
+            Assert.Equal(1401, SlotItem(cell).p_key);
+            Assert.Null(SlotItem(Costume + "UIM_HeroInfo_View_Inven/ScrollView_Inven/UIM_ItemSlot1"));
+
+            // The Knight's hat: its popup offers Equip; the server's answer puts it in the costume helmet slot.
+            Play.Click(cell);
+            string popup = Costume + "UIM_HeroInfo_View_Inven/UIM_Popup_ItemInfo/";
+            Assert.Contains(fcGameText.Instance.GetText("GT_ITEM_EQUIP"), Play.Screen(popup + "Btn_Action"));
+            Play.Click(popup + "Btn_Action");
+            fcUIM_HeroInfo_View_Avatar view = fcUIManager.Instance.p_avatar_view;
+            RunUntil(() => view.GetEquipItemSlot(fcE_ITEM_AVATAR_TYPE.Helmet).p_item_info != null, "the hat worn");
+            Assert.Equal(1401, view.GetEquipItemSlot(fcE_ITEM_AVATAR_TYPE.Helmet).p_item_info.p_key);
+            Assert.NotNull(fcPlayerInfo.Instance.p_hero_equip_manamger.FindItem(1401));
+            Assert.Null(fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1401));
+        }
+        finally
+        {
+            Stop();
+        }
+    }
 }

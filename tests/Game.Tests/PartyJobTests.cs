@@ -38,6 +38,13 @@ public class PartyJobTests
         com.unity3d.player.UnityPlayer.currentActivity.Logout_JalvetixSDK();
     }
 
+    static void RunUntil(Func<bool> condition)
+    {
+        for (int i = 0; i < 5000 && !condition(); i++)
+            Host.Run(EngineHost.FrameStep);
+        Assert.True(condition());
+    }
+
     static string Nick(string prefix)
     {
         return prefix + new System.Random().Next(1000, 9999);
@@ -167,6 +174,373 @@ public class PartyJobTests
             OpenTile("Btn_PVE", "GT_Mission_3004_Name");
             Play.Until(Play.MessageBox + "Buttons/CenterButton");
             Assert.Contains(fcGameText.Instance.GetText("GT_Chat_NoGuild"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+    // The raid tile's mission, its confirm, and the raid lobby with the player's own slot.
+    static void ToRaidLobby()
+    {
+        OpenTile("Btn_PVE", "GT_Mission_3002_Name");
+        Play.Click(Stage + "UI_Confirm/PopupAni/OKButton");
+        Play.Until(Raid + "Btn_Start");
+        Host.Run(0.6f);
+    }
+
+    const string Raid = "UI_Root/Camera/UIM_Raid/";
+
+    [Fact]
+    public void RaidPartyIsMadeFilledWithWaitingPlayersOfTheWorldAndStartsItsBattle()
+    {
+        string me = Nick("Rd");
+        ToMainMenu(me, Nick("Rx"), Nick("Ry"));
+        try
+        {
+            ToRaidLobby();
+            // Without a party the player leads a party of one.
+            string slots = Play.Screen(Raid + "PlayerList");
+            Assert.Contains(me + "\"", slots);
+            Assert.Contains("Master_Icon", slots);
+            Assert.True(fcPartyManager.Instance.p_party_info.p_my_party_info.player_info.is_master);
+
+            // Auto matching on, start, the skill deck: the server makes the party, finds the two
+            // players of the world who wait (not signed in) and the full party's battle starts.
+            Play.Click(Raid + "AutoWindow/AutoToggle_On");
+            Play.Click(Raid + "Btn_Start");
+            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+            Play.Until("BattleSceneObject");
+            Assert.Equal(3002, (int)fcBattleManager.Instance._mission_data._key);
+            fcPartyInfo party = fcPartyManager.Instance.p_party_info;
+            Assert.NotEqual(0ul, party._no);
+            Assert.Equal(3, party.p_member_info.Count);
+            // The two others are players of the world (which ones depends on the players earlier
+            // tests left signed out).
+            foreach (ulong player_no in party.p_member_info.Keys)
+            {
+                if (player_no != fcPlayerInfo.Instance.p_base_info.m_player_no)
+                    Assert.Contains(GameState.Instance.PlayersInWorld(1), p => (ulong)p.Uid == player_no);
+            }
+            // The battle: the player's hero, the two others' heroes beside it and the map's goblin.
+            Play.Until("UI_Root/Camera/UIB_Battle_Common/UIB_BattleUI_Right/NormalAttack");
+            Host.Run(0.5f);
+            Assert.Equal(4, fcBattleManager.Instance.p_character_list.Count);
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void RaidStartedWithoutMatchingAsksFirstThenTheRaidIsFoughtAlone()
+    {
+        ToMainMenu(Nick("Ra"));
+        try
+        {
+            ToRaidLobby();
+            // Auto matching off: the game asks before a party short of players starts; OK and the
+            // player of a party of one fights the raid's map alone (the stage battle).
+            Play.Click(Raid + "AutoWindow/AutoToggle_Off");
+            Play.Click(Raid + "Btn_Start");
+            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+            Play.Until(Play.MessageBox + "Buttons/OKButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Raid_Hard_Mission_Message"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            Play.Until("BattleSceneObject");
+            Assert.Equal(3002, (int)fcBattleManager.Instance._mission_data._key);
+            Assert.Equal(0ul, fcPartyManager.Instance.p_party_info._no);
+            // The player's hero and the map's goblin.
+            RunUntil(() => fcBattleManager.Instance.p_character_list.Count == 2);
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void RaidInviteOfAPlayerWhoIsNotSignedInIsRefused()
+    {
+        string rival = Nick("Ri");
+        ToMainMenu(Nick("Rv"), rival);
+        try
+        {
+            // The chat socket opens once the first tutorial is done: the game reports it, then
+            // connects as its login does for such a player.
+            fcNetManager.Instance.m_PacketHandler_System.Packet_TutorialCompleteReq(1);
+            RunUntil(() => fcPlayerInfo.Instance.p_connect_chat);
+            fcNetManager.Instance.m_packetHandler_Community.ConnectChat();
+            RunUntil(() => fcNetManager.Instance._net_client_chat.p_IsConnected);
+            Host.Run(1f);
+            ToRaidLobby();
+            // The invite window, the other player's name, invite: the chat server finds no link
+            // of that player and the game frees the slot with its message.
+            Play.Click(Raid + "Btn_PartyInvite");
+            string window = Raid + "UIM_Raid_FriendWindow/BG/";
+            Play.Type(window + "Input", rival);
+            Play.Click(window + "Btn_Invite");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Raid_System_Message_1"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Assert.Single(fcPartyManager.Instance.p_party_info.p_member_info);
+            Assert.DoesNotContain(rival, Play.Screen(Raid + "PlayerList"));
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void DeathmatchMatchesTwoPartiesOfThreeAndStartsTheirBattle()
+    {
+        ToMainMenu(Nick("Dp"), Nick("D1"), Nick("D2"), Nick("D3"), Nick("D4"), Nick("D5"));
+        try
+        {
+            OpenTile("Btn_PVP", "GT_Mission_3003_Name");
+            string part = Stage + "UIM_Stage_DeathMatch/Ani/";
+            Play.Until(part + "Btn_Enter");
+            Host.Run(0.5f);
+            // Enter (open all day by the data), the skill deck: the server makes the player's
+            // party, fills it and an opposing party with players of the world who wait, and the
+            // deathmatch starts.
+            Play.Click(part + "Btn_Enter");
+            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+            Play.Until("BattleSceneObject");
+            Assert.Equal(3003, (int)fcBattleManager.Instance._mission_data._key);
+            System.Collections.Generic.List<DeathMatchPlayer> seats = fcPartyManager.Instance.p_death_match_loading_info;
+            Assert.Equal(6, seats.Count);
+            Assert.Equal(fcPlayerInfo.Instance.p_base_info.m_player_no, seats[0].player_no);
+            Assert.Equal(fcPartyManager.Instance.p_party_info._no, seats[2].party_no);
+            Assert.NotEqual(seats[0].party_no, seats[3].party_no);
+            // The battle: the player's hero, its two partners and the three opponents.
+            Play.Until("UI_Root/Camera/UIB_Battle_Common/UIB_BattleUI_Right/NormalAttack");
+            Host.Run(0.5f);
+            Assert.Equal(6, fcBattleManager.Instance.p_character_list.Count);
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    const string RankingMatch = Stage + "UIM_Stage_RankingMatch/Ani/";
+
+    // The ranking match screen with its opponents from the server; the path of the slot that
+    // shows the named player.
+    static string RankingMatchSlotOf(string name)
+    {
+        OpenTile("Btn_PVP", "GT_Mission_3001_Name");
+        Play.Until(RankingMatch + "MyInfo");
+        Host.Run(0.3f);
+        for (int i = 1; i <= 4; i++)
+        {
+            string slot = RankingMatch + "Enemy" + i;
+            if (Play.Screen(slot).Contains(name + "\""))
+                return slot + "/";
+        }
+        throw new Exception("no slot of " + name + "\n" + Play.Screen(RankingMatch.TrimEnd('/')));
+    }
+
+    [Fact]
+    public void RankingMatchAgainstAnotherPlayerStartsItsBattleAndTheWaitFollows()
+    {
+        string me = Nick("Ms"), rival = Nick("Mr");
+        ToMainMenu(me, rival);
+        try
+        {
+            // Battle on the opponent's row, the skill deck: the server sends both players and the
+            // battle against the opponent's hero starts.
+            Play.Click(RankingMatchSlotOf(rival) + "Btn_Battle");
+            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+            Play.Until("BattleSceneObject");
+            Assert.Equal(3001, (int)fcBattleManager.Instance._mission_data._key);
+            Assert.Equal(rival, fcNetManager.ConvertString(fcPartyManager.Instance.p_ranking_match_loading_info[1].name));
+            // The player's hero and the opponent's.
+            RunUntil(() => fcBattleManager.Instance.p_character_list.Count == 2);
+            // The next match waits the data's time (600 s).
+            Assert.InRange(GameState.Instance.PlayerByName(me).RankingMatchCooltimeEnd - DateTimeOffset.UtcNow.ToUnixTimeSeconds(), 590, 600);
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void RankingMatchWaitRefusesTheNextMatchUntilCaratEndsIt()
+    {
+        string me = Nick("Mw"), rival = Nick("Mv");
+        ToMainMenu(me, rival);
+        try
+        {
+            // The player has just played a match (the server's wait of 600 s) and has 100 carat;
+            // it comes back into the game through the server change.
+            Player player = GameState.Instance.PlayerByName(me);
+            lock (GameState.Instance.Sync)
+            {
+                player.RankingMatchCooltimeEnd = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 600;
+                player.CaratReward = 100;
+            }
+            string main = "UI_Root/Camera/UIM_Main/";
+            Play.Click(main + "CharacterInfo/Btn_PlayerInfo");
+            Play.Click(main + "Tween_PlayerInfo/PlayerInfo/Btn_ServerChange");
+            Play.Click("UI_Root/Camera/UIS_ServerSelect/Btn_Enter");
+            Play.Until(main + "StartButton");
+            Host.Run(0.5f);
+
+            // The game's own check refuses a match while the wait runs.
+            string slot = RankingMatchSlotOf(rival);
+            Assert.NotNull(Commands.Find(RankingMatch + "CoolTimeBG"));
+            Assert.True(Commands.Find(RankingMatch + "CoolTimeBG").activeInHierarchy);
+            Play.Click(slot + "Btn_Battle");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Ranking_StartCoolTime_Error"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+
+            // Refresh offers to end the wait for carat; OK: the server takes 50 carat and the wait
+            // is over.
+            Play.Click(RankingMatch + "Btn_Reflesh");
+            Play.Click("UI_Global/Camera/UIG_Purchase/PurchaseWindow/BG/Btn_Ok");
+            Host.Run(1f);
+            Assert.Equal(50, fcPlayerInfo.Instance.p_base_info.m_carat);
+            Assert.Equal(0, GameState.Instance.PlayerByName(me).RankingMatchCooltimeEnd);
+            Assert.False(Commands.Find(RankingMatch + "CoolTimeBG").activeInHierarchy);
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    // The player's guild, made in the guild list's create window (its master); back to the menu.
+    static long CreateGuild(string me)
+    {
+        string guildList = "UI_Root/Camera/UIM_Guild_GuildList";
+        Play.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
+        Play.Until(guildList + "/Btn_Create");
+        Host.Run(0.5f);
+        Play.Click(guildList + "/Btn_Create");
+        Play.Click(guildList + "/CreateWindow/BG/Btn_Accept");
+        Play.Type(guildList + "/CreateWindow/BG/Input", "G" + me);
+        Play.Click(guildList + "/CreateWindow/BG/Btn_Create");
+        Play.Until("UI_Root/Camera/UIM_Guild/Part_GuildInfo/Guild_ScrollView/Grid/UIM_Guild_PlayerList_Item");
+        Host.Run(0.2f);
+        Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+        Play.Until("UI_Root/Camera/UIM_Main/Btn_PVE");
+        return GameState.Instance.PlayerByName(me).GuildNo;
+    }
+
+    const string GuildMatchMap = Stage + "UIM_Stage_GuildMatch/RequestGame/ScrollView/Grid/UIM_GuildMatch_Map_Item/";
+
+    // The guild match's request of map 1 through its window.
+    static void RequestGuildMatch()
+    {
+        Play.Click(GuildMatchMap + "Stage_Request_Btn");
+        Play.Click(Stage + "UIM_Stage_GuildMatch/RequestGame/EnterWindow/BG/Request_Btn");
+        Play.Click(Play.MessageBox + "Buttons/OKButton");
+        Play.Until(GuildMatchMap + "Mark");
+    }
+
+    [Fact]
+    public void GuildMatchIsRequestedListsTheMembersAndIsCancelled()
+    {
+        string me = Nick("Gr");
+        ToMainMenu(me);
+        try
+        {
+            long guild = CreateGuild(me);
+
+            // The guild match: no request yet, so the maps of the data with their request button.
+            OpenTile("Btn_PVE", "GT_Mission_3004_Name");
+            string part = Stage + "UIM_Stage_GuildMatch/RequestGame/";
+            string map = GuildMatchMap;
+            Play.Until(map + "Stage_Request_Btn");
+            Assert.Contains("Stage_Name_Label \"" + fcGameText.Instance.GetText("GT_GuildMatch_Stage_Name_1") + "\"", Play.Screen(map.TrimEnd('/')));
+
+            // Request, its window, confirm: the server holds the guild's request for map 1.
+            RequestGuildMatch();
+            Assert.Equal(1, GameState.Instance.GuildWarRequests[guild].Key);
+            Assert.Equal(1, fcPlayerInfo.Instance.p_guild_info._continent_key);
+            Assert.True(Commands.Find(map + "Stage_Cencel_Btn").activeInHierarchy);
+
+            // The members of the guild match: the guild's one member.
+            Play.Click(part + "Req_MemberList_Btn");
+            string members = Stage + "UIM_Stage_GuildMatch/MemberListWindow/BG/ScrollView/Grid";
+            Play.Until(members + "/UIM_GuildMatch_Member_Item");
+            Assert.Contains(me, Play.Screen(members));
+            Play.Click(Stage + "UIM_Stage_GuildMatch/MemberListWindow/BG/Btn_back");
+
+            // Out and in again: the server reports the request held (queued), marked on its map
+            // (the client's copy is cleared first, so the mark comes from the server's answer).
+            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+            Play.Until("UI_Root/Camera/UIM_Main/Btn_PVE");
+            fcPlayerInfo.Instance.p_guild_info._continent_key = 0;
+            OpenTile("Btn_PVE", "GT_Mission_3004_Name");
+            Play.Until(map + "Mark");
+            Assert.Equal(1, fcPlayerInfo.Instance.p_guild_info._continent_key);
+
+            // Cancel: the request is gone and the map offers the request again.
+            Play.Click(map + "Stage_Cencel_Btn");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            Play.Until(map + "Stage_Request_Btn");
+            Assert.False(GameState.Instance.GuildWarRequests.ContainsKey(guild));
+            Assert.Equal(0, fcPlayerInfo.Instance.p_guild_info._continent_key);
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void GuildMatchPairsTheGuildWithAnotherGuildOfTheSameMapThenItsBattleComes()
+    {
+        string me = Nick("Gp");
+        ToMainMenu(me);
+        try
+        {
+            long guild = CreateGuild(me);
+            // Another guild of the world has asked for map 1 already.
+            Player master = GameState.Instance.CreatePlayer(GameState.Instance.Account("j14-" + Guid.NewGuid().ToString("N")), 1, Nick("Go"), 0);
+            Guild rival = new Guild(GameState.Instance.NewUid(), "R" + me, master.Uid);
+            lock (GameState.Instance.Sync)
+            {
+                master.GuildNo = rival.No;
+                GameState.Instance.Guilds.Add(rival);
+                GameState.Instance.GuildWarRequests[rival.No] = new System.Collections.Generic.KeyValuePair<int, int>(1, 0);
+            }
+
+            // The player's guild asks for map 1 (queued); out and in again, the server pairs the
+            // two requests: matched, the wait view shows both guilds.
+            OpenTile("Btn_PVE", "GT_Mission_3004_Name");
+            RequestGuildMatch();
+            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+            Play.Until("UI_Root/Camera/UIM_Main/Btn_PVE");
+            OpenTile("Btn_PVE", "GT_Mission_3004_Name");
+            string wait = Stage + "UIM_Stage_GuildMatch/WaitGame";
+            Play.Until(wait + "/EnemyGuild");
+            Host.Run(0.2f);
+            Assert.Contains("GuildName_Label \"R" + me + "\"", Play.Screen(wait + "/EnemyGuild"));
+            Assert.Equal(rival.No, GameState.Instance.GuildWarMatches[guild].Opponent);
+            Assert.Equal(fcE_GuildMatch_UI_Type.wait, fcUIManager.Instance.p_stage_ui.p_guild_match.p_state);
+            Assert.True(fcPlayerInfo.Instance.p_guild_info._is_guildmatch_start);
+
+            // When the match's time has come (the wait is over), the server reports the battle:
+            // the enter view with the opponent.
+            lock (GameState.Instance.Sync)
+            {
+                GameState.Instance.GuildWarMatches[guild].Start = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 60;
+            }
+            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+            Play.Until("UI_Root/Camera/UIM_Main/Btn_PVE");
+            OpenTile("Btn_PVE", "GT_Mission_3004_Name");
+            string enter = Stage + "UIM_Stage_GuildMatch/EnterGame";
+            Play.Until(enter + "/Enemy_GuildName_Label");
+            Host.Run(0.2f);
+            Assert.Contains("Enemy_GuildName_Label \"R" + me + "\"", Play.Screen(enter));
+            Assert.Equal(fcE_GuildMatch_UI_Type.enter, fcUIManager.Instance.p_stage_ui.p_guild_match.p_state);
         }
         finally
         {

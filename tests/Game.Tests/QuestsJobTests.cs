@@ -6,6 +6,7 @@ public class QuestsJobTests
 {
     const string Option = "UI_Root/Camera/UIM_Option/";
     const string Main = "UI_Root/Camera/UIM_Main/";
+    const string Tutorial = "UI_Global/Camera/UIT_Local_Change";
 
     // A button of the game's sends its click after a short delay (fcUIEventButton).
     static void Click(string path)
@@ -80,7 +81,7 @@ public class QuestsJobTests
             Begin("Out1");
             string account = null;
             Assert.True(fcGameConfig.Get("Account", ref account));
-            Click(Main + "Btn_PlayerInfo");
+            Click(Main + "CharacterInfo/Btn_PlayerInfo");
             Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_Logout");
             Play.Click(Play.MessageBox + "Buttons/OKButton");
             Play.Until("UI_Root/Camera/UIL_JalvetixLogin");
@@ -143,7 +144,7 @@ public class QuestsJobTests
             const string input = "UI_Global/Camera/UIG_InputBox/UI/";
 
             // Too short: the game's own message, nothing is sent.
-            Click(Main + "Btn_PlayerInfo");
+            Click(Main + "CharacterInfo/Btn_PlayerInfo");
             Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_PlayerNameChange");
             Click("UI_Global/Camera/UIG_Purchase/PurchaseWindow/BG/Btn_Ok");
             Play.Type(input + "Input", "N");
@@ -153,7 +154,7 @@ public class QuestsJobTests
             Assert.Contains("Message \"" + refusal + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
             Click(Play.MessageBox + "Buttons/CenterButton");
 
-            Click(Main + "Btn_PlayerInfo");
+            Click(Main + "CharacterInfo/Btn_PlayerInfo");
             Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_PlayerNameChange");
             Click("UI_Global/Camera/UIG_Purchase/PurchaseWindow/BG/Btn_Ok");
             Play.Type(input + "Input", "Renamed1");
@@ -224,7 +225,7 @@ public class QuestsJobTests
         try
         {
             Begin("Switch1");
-            Click(Main + "Btn_PlayerInfo");
+            Click(Main + "CharacterInfo/Btn_PlayerInfo");
             Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_ServerChange");
             Play.Until("UI_Root/Camera/UIS_ServerSelect/Btn_Enter");
             Assert.Equal(fcE_GAMESCENE_TYPE.SelectServerScene, fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType);
@@ -254,6 +255,319 @@ public class QuestsJobTests
             Assert.Contains("Title_Label \"" + fcGameText.Instance.GetText("GT_Event_Title_AddMissionGold") + "\"", list);
             Assert.Contains("Title_Label \"" + fcGameText.Instance.GetText("GT_Event_Title_AddExp") + "\"", list);
             Assert.False(Commands.Find("UI_Root/Camera/UIM_Notify/NoEvent").activeSelf);
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    // Back into the same player through the server select (the game's own path), as after a restart.
+    static void ReEnter()
+    {
+        Click(Main + "CharacterInfo/Btn_PlayerInfo");
+        Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_ServerChange");
+        Play.Click("UI_Root/Camera/UIS_ServerSelect/Btn_Enter");
+        Play.Until(Main + "StartButton");
+    }
+
+    [Fact]
+    public void TheFlagTutorialRunsItsStepsIsCompletedAndDoesNotComeBack()
+    {
+        try
+        {
+            Begin("Tuto1");
+            // The tutorial comes once the hero has reached its level (TutorialCondition 6001: HeroLevel 5).
+            GameServer.Player player = GameServer.GameState.Instance.PlayerByName("Tuto1");
+            lock (GameServer.GameState.Instance.Sync)
+                player.Hero(player.HeroNo).Level = 5;
+            Assert.Null(Commands.Find(Tutorial));
+            ReEnter();
+
+            const string talk = "UI_Global/Camera/UIG_TalkBox/";
+            Play.Until(talk + "CollisionBG");
+            Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Tutorial_28_1") + "\"", Play.Screen(talk.TrimEnd('/')));
+            Click(talk + "CollisionBG");
+            Click(Tutorial + "/Step2/CharacterInfo");
+            Click(Tutorial + "/Step3/Btn_PlayerFlagChange");
+            Play.Until(Main + "FlagChange/Base");
+            Play.Until(talk + "CollisionBG");
+            Click(talk + "CollisionBG");
+            for (int i = 0; i < 500 && Commands.Find(Tutorial) != null; i++)
+                Host.Run(EngineHost.FrameStep);
+            Assert.Null(Commands.Find(Tutorial));
+            Assert.True(fcSingleton<fcTutorialManager>.Instance.IsComplete(6001));
+            Assert.Contains(6001u, player.Tutorials);
+
+            // Entering again, the completed tutorial stays done.
+            Play.Click(Main + "FlagChange/Base/Btn_Exit");
+            ReEnter();
+            Host.Run(1f);
+            Assert.True(fcSingleton<fcTutorialManager>.Instance.IsComplete(6001));
+            Assert.False(fcSingleton<fcTutorialManager>.Instance.p_is_running);
+            Assert.Null(Commands.Find(Tutorial));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    [Fact]
+    public void AttendanceGivesTodaysMonthlyRewardOnceAndThePlayTimeRewardOncePlayedLongEnough()
+    {
+        try
+        {
+            Begin("Attend1");
+            int gold = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold;
+            const string reward = "UI_Root/Camera/UIM_Reward/";
+            const string monthly = reward + "Part_AttendanceMonthly/";
+            Click(Main + "RewardTable/Btn_MonthAttendence");
+            Play.Until(monthly + "ScrollView/Items/UIM_Attendance_Item");
+            Assert.Equal(3, Commands.Find(monthly + "ScrollView/Items").transform.childCount);
+            Assert.Contains("Count_Label \"1\"", Play.Screen(monthly + "ScrollView/Items"));
+            Assert.False(Commands.Find(monthly + "Disable").activeSelf);
+
+            Click(monthly + "Btn_Get");
+            for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold != gold + 100; i++)
+                Host.Run(EngineHost.FrameStep);
+            Assert.Equal(gold + 100, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
+            Assert.True(fcSingleton<fcPlayerInfo>.Instance.p_attendance_info._is_attendance);
+            Assert.True(Commands.Find(monthly + "Disable").activeSelf);
+            // Taken today: the game's own guard (the Disable cover) sends nothing more.
+            Click(monthly + "Btn_Get");
+            Host.Run(0.5f);
+            Assert.Equal(gold + 100, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
+
+            // Eleven minutes played: the first play-time step (10 minutes) can be taken.
+            GameServer.Player player = GameServer.GameState.Instance.PlayerByName("Attend1");
+            lock (GameServer.GameState.Instance.Sync)
+                player.PlayingSince = System.DateTime.UtcNow.AddMinutes(-11);
+            const string playtime = reward + "Part_AttendancePlayTime/";
+            Click(reward + "PartScrollView/Grid/Btn_Part_AttendancePlayTime");
+            for (int i = 0; i < 500 && Commands.Find(playtime + "Disable").activeSelf; i++)
+                Host.Run(EngineHost.FrameStep);
+            Assert.False(Commands.Find(playtime + "Disable").activeSelf);
+            Assert.Equal(10, fcSingleton<fcPlayerInfo>.Instance.p_attendance_info._playtime_receive_time);
+            Click(playtime + "BTN_Get");
+            for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold != gold + 400; i++)
+                Host.Run(EngineHost.FrameStep);
+            Assert.Equal(gold + 400, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
+            Assert.Equal(10, fcSingleton<fcPlayerInfo>.Instance.p_attendance_info._playtime_received_time);
+            Assert.Equal(30, fcSingleton<fcPlayerInfo>.Instance.p_attendance_info._playtime_receive_time);
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    [Fact]
+    public void TheNoticeBoardShowsTheServersNoticesAndClearsTheNewNoticeMark()
+    {
+        try
+        {
+            Begin("Notice1");
+            // The newest notice number (web API) differs from the one last seen: the mark shows.
+            Play.Until(Main + "Btn_Notice/NewNotice");
+            Click(Main + "Btn_Notice");
+            WebViewObject view = Commands.Find("WebViewObject").GetComponent<WebViewObject>();
+            Assert.True(view.Visible);
+            Assert.EndsWith("Board/Notice/BoardList/" + fcSingleton<fcPlayerInfo>.Instance.p_world_no, view.Url);
+            Assert.Contains("New heroes", view.Content);
+            Assert.Contains("Server maintenance", view.Content);
+            Assert.Equal(GameServer.GameState.Instance.NewestNoticeNo(), fcSingleton<fcUserConfig>.Instance.p_new_notice_number);
+            Assert.False(Commands.Find(Main + "Btn_Notice/NewNotice").activeSelf);
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    [Fact]
+    public void TheFlagWindowShowsThePlayersFlagAndRefusesChangingToIt()
+    {
+        try
+        {
+            Begin("Flag1");
+            const string window = Main + "FlagChange/Base/";
+            // A new player has the flag "All": the window shows it, changing to it is the game's own refusal.
+            Assert.Equal(6001, fcSingleton<fcPlayerInfo>.Instance._user_country);
+            Click(Main + "CharacterInfo/Btn_PlayerInfo");
+            Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_PlayerFlagChange");
+            Assert.Contains("Country_Contents_Label \"" + fcGameText.Instance.GetText("GT_Flag_6001_ALL") + "\"", Play.Screen(window.TrimEnd('/')));
+            Click(window + "Btn_Change");
+            Click("UI_Global/Camera/UIG_Purchase/PurchaseWindow/BG/Btn_Ok");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Change_User_Country_Error_2") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Assert.Equal(6001u, GameServer.GameState.Instance.PlayerByName("Flag1").NationCode);
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    [Fact]
+    public void TheFrameWindowListsTheOwnedFramesAndThePickedOneIsKept()
+    {
+        try
+        {
+            Begin("Frame1");
+            // A frame the player got elsewhere (an item of the inventory), seen after entering again.
+            GameServer.Player player = GameServer.GameState.Instance.PlayerByName("Frame1");
+            lock (GameServer.GameState.Instance.Sync)
+                player.Items.Add(new GameServer.Item(GameServer.GameState.Instance.NewUid(), 6002, player.HeroNo));
+            ReEnter();
+
+            const string window = Main + "FrameWindow/Base/";
+            Click(Main + "Btn_ChangeFrame");
+            Play.Until(window + "HaveScrollView/Items/UIM_Frame_Item");
+            Transform have = Commands.Find(window + "HaveScrollView/Items").transform;
+            Assert.Equal(2, have.childCount);
+            Assert.Equal(0, Commands.Find(window + "NoneScrollView/Items").transform.childCount);
+            Assert.Contains("Name \"" + fcGameText.Instance.GetText("GT_ITEM_NAME_6002") + "\"", Play.Screen(window + "HaveScrollView/Items"));
+            UICamera.SimulateClick(have.GetChild(1).Find("Icon").gameObject);
+            Host.Run(0.3f);
+            Assert.True(have.GetChild(1).Find("Select").gameObject.activeSelf);
+
+            // Leaving the window keeps the picked frame.
+            Click(window + "Btn_Exit");
+            for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.p_base_info.p_frame_key != 6002; i++)
+                Host.Run(EngineHost.FrameStep);
+            Assert.Equal(6002, fcSingleton<fcPlayerInfo>.Instance.p_base_info.p_frame_key);
+            Assert.Equal(6002ul, player.FrameNo);
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    [Fact]
+    public void PlayerChangeShowsTheAccountsPlayersAndEntersThePickedOne()
+    {
+        try
+        {
+            Begin("Select1");
+            // The account's second player in this world (made on another device), seen after entering again.
+            GameServer.Player first = GameServer.GameState.Instance.PlayerByName("Select1");
+            GameServer.Account account = GameServer.GameState.Instance.AccountByNo((long)fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_account_no);
+            lock (GameServer.GameState.Instance.Sync)
+            {
+                GameServer.Player second = GameServer.GameState.Instance.CreatePlayer(account, first.WorldNo, "Select2", first.NationCode);
+                GameServer.Hero hero = new GameServer.Hero(GameServer.GameState.Instance.NewUid(), first.Hero(first.HeroNo).Key, 0);
+                second.Heroes.Add(hero);
+                second.HeroNo = second.LeaderHeroNo = hero.Uid;
+            }
+            ReEnter();
+
+            Click(Main + "CharacterInfo/Btn_PlayerInfo");
+            Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_PlayerChange");
+            const string select = "UI_Global/Camera/UIG_PlayerSelect/PlayerSelectWindow/";
+            Play.Until(select + "ScrollView/Grid/PlayerSelectItem");
+            Host.Run(0.5f);
+            Transform grid = Commands.Find(select + "ScrollView/Grid").transform;
+            Assert.Equal(2, grid.childCount);
+            string list = Play.Screen(select + "ScrollView/Grid");
+            Assert.Contains("Name \"Select1\"", list);
+            Assert.Contains("Name \"Select2\"", list);
+            // The player playing now is the one marked.
+            Assert.True(grid.GetChild(0).Find("Select").gameObject.activeSelf);
+
+            UICamera.SimulateClick(grid.GetChild(1).gameObject);
+            Host.Run(0.3f);
+            Click(select + "StartButton");
+            Play.Until(Main + "StartButton");
+            for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_name != "Select2"; i++)
+                Host.Run(EngineHost.FrameStep);
+            Host.Run(0.1f);
+            Assert.Contains("PlayerName_Label \"Select2\"", Play.Screen("UI_Root/Camera/UIM_Main"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    [Fact]
+    public void TheGameServerSendsTheEventsActiveNowAtEntry()
+    {
+        try
+        {
+            Begin("ActEvt1");
+            for (int i = 0; i < 500 && !fcSingleton<fcEventManager>.Instance.p_is_get_event_info; i++)
+                Host.Run(EngineHost.FrameStep);
+            // Events.txt: 6001 (mission gold +50) runs since yesterday, 6002 (exp) starts tomorrow.
+            int value = 0;
+            Assert.True(fcSingleton<fcEventManager>.Instance.GetEvent(fcE_EVENT_REWARD_TYPE.AddMissionGold, ref value));
+            Assert.Equal(50, value);
+            Assert.False(fcSingleton<fcEventManager>.Instance.GetEvent(fcE_EVENT_REWARD_TYPE.AddExp, ref value));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    [Fact]
+    public void TheNewPlayersAttendanceGivesTheFirstDaysReward()
+    {
+        try
+        {
+            Begin("NewAtt1");
+            int gold = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold;
+            const string part = "UI_Root/Camera/UIM_Reward/Part_AttendanceNew/";
+            // The main menu shows the button while a day can be taken.
+            Click(Main + "RewardTable/Btn_NewAttendence");
+            Play.Until(part + "ScrollView/Grid/UIM_Attendance_Item2");
+            Transform grid = Commands.Find(part + "ScrollView/Grid").transform;
+            Assert.Equal(3, grid.childCount);
+            string day1 = fcGameText.Instance.GetText("GT_Days").Replace("{Value}", "1");
+            Assert.Contains("Title_Label \"" + day1 + "\"", Play.Screen(part + "ScrollView/Grid"));
+            Assert.Contains("Count_Label \"" + day1 + "\"", Play.Screen(part + "Slot1"));
+            Assert.False(grid.GetChild(0).Find("Disable").gameObject.activeSelf);
+
+            UICamera.SimulateClick(grid.GetChild(0).Find("BTN_Get").gameObject);
+            for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold != gold + 1000; i++)
+                Host.Run(EngineHost.FrameStep);
+            Host.Run(0.1f);
+            Assert.Equal(gold + 1000, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
+            Assert.True(fcSingleton<fcPlayerInfo>.Instance.p_attendance_info._new_is_attendance);
+            Assert.True(Commands.Find(part + "Slot1/Check").activeSelf);
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    [Fact]
+    public void TheCaratUseQuestShowsItsProgressAndGivesItsReward()
+    {
+        try
+        {
+            Begin("Carat1");
+            // What the player did elsewhere: 120 carat used (quest 6003: steps of 100 and 300).
+            GameServer.Player player = GameServer.GameState.Instance.PlayerByName("Carat1");
+            lock (GameServer.GameState.Instance.Sync)
+                player.CountQuest(6003, 120);
+            int carat = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_reward_carat;
+
+            Click(Main + "RewardTable/Btn_UseCarat");
+            const string grid = "UI_Root/Camera/UIM_Reward/Part_UseCaratQuest/ScrollView/Grid";
+            Play.Until(grid + "/Quest_Item");
+            Host.Run(0.1f);
+            string list = Play.Screen(grid);
+            Assert.Contains("Title_Label \"" + fcGameText.Instance.GetText("GT_Quest_6003").Replace("{Value}", "100") + "\"", list);
+            Assert.Contains("ProgressLabel \"100/100\"", list);
+
+            Click(grid + "/Quest_Item/Btn_GetReward");
+            for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_reward_carat != carat + 10; i++)
+                Host.Run(EngineHost.FrameStep);
+            Assert.Equal(carat + 10, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_reward_carat);
+            Assert.Equal(1, player.Quests[6003].RewardStep);
         }
         finally
         {

@@ -3,7 +3,8 @@ using GameServer;
 using UnityEngine;
 using Xunit;
 
-// Jobs of issue 15: the shop (gold and carat), the cash purchase, the trade market.
+// Jobs of issue 15: the shop (gold and carat, several at once, gambles, packages, the random shop),
+// the cash purchase (also as a gift), the trade market (list, buy, sell, take back, history).
 public class ShopJobTests
 {
     const string Shop = "UI_Root/Camera/UIM_Shop";
@@ -56,6 +57,21 @@ public class ShopJobTests
         Host.Run(0.3f);
     }
 
+    // How many of an item the player holds in the server's state.
+    static uint Stock(Player player, int key)
+    {
+        uint count = 0;
+        lock (GameState.Instance.Sync)
+        {
+            foreach (Item item in player.Items)
+            {
+                if (item.Key == key)
+                    count += item.StackCount;
+            }
+        }
+        return count;
+    }
+
     static void Give(Player player, int gold, int carat)
     {
         lock (GameState.Instance.Sync)
@@ -68,7 +84,7 @@ public class ShopJobTests
     }
 
     [Fact]
-    public void ThreeHerbsAreBoughtWithGoldAtOnceAndACrystalWithCarat()
+    public void ThreeHerbsAreBoughtWithGoldAtOnceACrystalWithCaratAndAsManyCrystalsAsTheGoldBuys()
     {
         Player player = OpenShop("Shop1", 1000, 50);
         try
@@ -90,7 +106,7 @@ public class ShopJobTests
             Play.Until("UI_Global/Camera/UIG_RewardPopup/UI");
             Assert.Equal(700, fcPlayerInfo.Instance.p_base_info.m_gold);
             Assert.Equal(3u, fcPlayerInfo.Instance.FindItemByKey(4001)._stack_count);
-            Assert.Equal(3u, player.ShopItems[4001].Count);
+            Assert.Equal(3u, Stock(player, 4001));
             Assert.Equal(700, player.GoldReward);
 
             // The carat tab (third): one crystal for 10 carat.
@@ -100,15 +116,111 @@ public class ShopJobTests
             Play.Click(Counting + "/BTN_Ok");
             Host.Run(1f);
             Assert.Equal(40, fcPlayerInfo.Instance.p_base_info.m_carat);
-            Assert.Equal(1u, player.ShopItems[4002].Count);
+            Assert.Equal(1u, Stock(player, 4002));
 
-            // The random shop tab asks for its list; the server has no offers in it.
+            // Back on the gold tab, as many crystals as the 700 gold buys (Btn_Max): two for 500.
             Play.Click("UI_Global/Camera/UIG_RewardPopup/UI/Btn_OK");
-            ClickChild(Tabs, 3, "Background");
-            Play.Until(Shop + "/RandomUI/Btn_Reset");
-            Host.Run(0.5f);
-            Assert.NotNull(fcUIManager.Instance.p_shop_ui.p_random_info[1]);
+            ClickChild(Tabs, 0, "Background");
+            ClickChild(Offers, 1, "Btn_Purchase");
+            Play.Click(Counting + "/Btn_Max");
+            Host.Run(0.3f);
+            Assert.Contains("Cost_Label \"500\"", Play.Screen(Counting));
+            Play.Click(Counting + "/BTN_Ok");
+            Host.Run(1f);
+            Assert.Equal(200, fcPlayerInfo.Instance.p_base_info.m_gold);
+            Assert.Equal(3u, Stock(player, 4002));
             Assert.True(fcNetManager.Instance.IsConnected());
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void APackageShowsItsContentsAndGivesThemAll()
+    {
+        Player player = OpenShop("Pack2", 300, 0);
+        try
+        {
+            // The gold tab's fourth offer: its info popup lists the package's group.
+            ClickChild(Tabs, 0, "Background");
+            ClickChild(Offers, 3, "Btn_Info");
+            string popup = "UI_Global/Camera/UIG_ShopPopup/Tween";
+            Play.Until(popup);
+            string info = Play.Screen(popup);
+            Assert.Contains("Title_Label \"Starter Package\"", info);
+            Assert.Contains("Buy_Value_Label \"300\"", info);
+            Assert.Contains("Healing Herb x5", info);
+            Assert.Contains("Mana Crystal x2", info);
+            Play.Click(popup + "/Btn_Exit");
+            Host.Run(0.5f);
+
+            // Bought: every item of the group, and the game's completion message.
+            ClickChild(Offers, 3, "Btn_Purchase");
+            Play.Click(Purchase + "/Btn_Ok");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Shop_Complete_Cash") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Assert.Equal(0, player.GoldReward);
+            Assert.Equal(5u, Stock(player, 4001));
+            Assert.Equal(2u, Stock(player, 4002));
+            Assert.Equal(5u, fcPlayerInfo.Instance.FindItemByKey(4001)._stack_count);
+            Assert.Equal(2u, fcPlayerInfo.Instance.FindItemByKey(4002)._stack_count);
+            Assert.False(Commands.Find(popup).activeInHierarchy);
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void ALuckyBoxGivesOneDrawOfItsGroupAfterTheShopsEffect()
+    {
+        Player player = OpenShop("Box1", 0, 50);
+        try
+        {
+            // The carat tab's second offer: a gamble of 20 carat; the server draws from its group.
+            ClickChild(Tabs, 2, "Background");
+            Assert.Contains("Name_Label \"Lucky Box\"", Play.Screen(Offers));
+            ClickChild(Offers, 1, "Btn_Purchase");
+            Play.Click(Purchase + "/Btn_Ok");
+            Play.Until(Shop + "/Effect");
+            Play.Until("UI_Global/Camera/UIG_RewardPopup/UI");
+            Assert.False(Commands.Find(Shop + "/Effect").activeSelf);
+            Assert.Equal(30, player.CaratReward);
+            Assert.Equal(30, fcPlayerInfo.Instance.p_base_info.m_carat);
+            Assert.Equal(1u, Stock(player, 4001) + Stock(player, 4002));
+            fcItemInfo got = fcPlayerInfo.Instance.FindItemByKey(4001) ?? fcPlayerInfo.Instance.FindItemByKey(4002);
+            Assert.Equal(1u, got._stack_count);
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void TenLuckyBoxesAreDrawnAtOnceAndOpenedTogether()
+    {
+        Player player = OpenShop("Box2", 0, 150);
+        try
+        {
+            // The carat tab's third offer: ten draws for 100 carat; ItemPurchaseMultiAck opens the boxes.
+            ClickChild(Tabs, 2, "Background");
+            ClickChild(Offers, 2, "Btn_Purchase");
+            Play.Click(Purchase + "/Btn_Ok");
+            string boxes = Shop + "/ShopBuyArtifact_Ani";
+            Play.Click(boxes + "/Btn_AllOpen");
+            Play.Click(boxes + "/Btn_Close");
+            Host.Run(0.5f);
+            Assert.Null(Commands.Find(boxes));
+            Assert.Equal(50, player.CaratReward);
+            Assert.Equal(50, fcPlayerInfo.Instance.p_base_info.m_carat);
+            Assert.Equal(10u, Stock(player, 4001) + Stock(player, 4002));
+            uint herbs = fcPlayerInfo.Instance.FindItemByKey(4001) == null ? 0u : fcPlayerInfo.Instance.FindItemByKey(4001)._stack_count;
+            uint crystals = fcPlayerInfo.Instance.FindItemByKey(4002) == null ? 0u : fcPlayerInfo.Instance.FindItemByKey(4002)._stack_count;
+            Assert.Equal(10u, herbs + crystals);
         }
         finally
         {
@@ -128,7 +240,104 @@ public class ShopJobTests
             Play.Until(Play.MessageBox + "Buttons/OKButton");
             Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Not_Enough_Carat_Go_Gold") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
             Assert.Equal(150, player.GoldReward);
-            Assert.Empty(player.ShopItems);
+            Assert.Equal(0u, Stock(player, 4002));
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void TheRandomShopSellsAnOfferRefreshesOnceAndRefusesASecondRefresh()
+    {
+        Player player = OpenShop("Rand1", 0, 100);
+        try
+        {
+            // The random tab (fourth): the server draws one offer per slot row; slot 1 is two herbs for 15 carat.
+            ClickChild(Tabs, 3, "Background");
+            Play.Until(Offers + "/UIM_Shop_Item");
+            Host.Run(0.3f);
+            string offers = Play.Screen(Offers);
+            Assert.Contains("Name_Label \"Healing Herb X2\"", offers);
+            Assert.Contains("Buy_Label \"15\"", offers);
+            Assert.Contains("Buy_Label \"20\"", offers);
+
+            // Buy slot 1 through the purchase popup.
+            ClickChild(Offers, 0, "Btn_Purchase");
+            Play.Click(Purchase + "/Btn_Ok");
+            Host.Run(1f);
+            Assert.Equal(85, player.CaratReward);
+            Assert.Equal(85, fcPlayerInfo.Instance.p_base_info.m_carat);
+            Assert.Equal(2u, Stock(player, 4001));
+            Assert.Equal(2u, fcPlayerInfo.Instance.FindItemByKey(4001)._stack_count);
+            Assert.Contains("SoldOut", Play.Screen(Offers));
+
+            // Refresh (5 carat): new offers, slot 1 for sale again, one refresh used.
+            Play.Click(Shop + "/RandomUI/Btn_Reset");
+            Play.Click(Purchase + "/Btn_Ok");
+            Host.Run(1f);
+            Assert.Equal(80, player.CaratReward);
+            Assert.Equal(1, player.RandomShopRefreshes);
+            Assert.Equal(1, fcPlayerInfo.Instance.p_shopitem_init_count);
+            Assert.DoesNotContain("SoldOut", Play.Screen(Offers));
+
+            // A second refresh is more than VIP 0 allows: the shop's own check refuses it.
+            Play.Click(Shop + "/RandomUI/Btn_Reset");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_ShopItem_Init_Error"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Assert.Equal(1, player.RandomShopRefreshes);
+            Assert.Equal(80, player.CaratReward);
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    // Enters the world again through the game's own server change (the player's info is sent anew).
+    static void ReEnter()
+    {
+        Play.Click("UI_Root/Camera/UIM_Main/CharacterInfo/Btn_PlayerInfo");
+        Play.Click("UI_Root/Camera/UIM_Main/Tween_PlayerInfo/PlayerInfo/Btn_ServerChange");
+        Play.Click("UI_Root/Camera/UIS_ServerSelect/Btn_Enter");
+        Play.Until("UI_Root/Camera/UIM_Main/StartButton");
+    }
+
+    [Fact]
+    public void ADailyPackIsRefusedUntilItsTimeIsUpAndTheListComesBackAtEntry()
+    {
+        Player player = OpenShop("Pack1", 200, 0);
+        try
+        {
+            // The gold tab's third offer: five crystals for 50 gold, once a day.
+            ClickChild(Tabs, 0, "Background");
+            Assert.Contains("Name_Label \"Daily Crystal Pack\"", Play.Screen(Offers));
+            ClickChild(Offers, 2, "Btn_Purchase");
+            Play.Click(Purchase + "/Btn_Ok");
+            Host.Run(1f);
+            Assert.Equal(150, player.GoldReward);
+            Assert.Equal(5u, Stock(player, 4002));
+            Assert.True(player.ShopPackageEnds.ContainsKey(4004));
+            Assert.Equal(86400, fcPlayerInfo.Instance.p_shop_package_purchase_list[4004]);
+
+            // Again: the offer's own check refuses while the time runs.
+            Play.Click("UI_Global/Camera/UIG_RewardPopup/UI/Btn_OK");
+            ClickChild(Offers, 2, "Btn_Purchase");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Shop_Not_Time") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Assert.Equal(150, player.GoldReward);
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+
+            // Entering again: the package list comes with the player's info; the offer shows the time left.
+            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+            ReEnter();
+            int remain = fcPlayerInfo.Instance.p_shop_package_purchase_list[4004];
+            Assert.Equal(5u, fcPlayerInfo.Instance.FindItemByKey(4002)._stack_count);
+            Assert.InRange(remain, 86000, 86400);
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Shop");
+            ClickChild(Tabs, 0, "Background");
+            Assert.Contains("Time_Label \"" + fcGameText.Instance.GetText("GT_Remain_Time").Replace("{Time}", fcGameText.Instance.GetOnePartTimeString(remain)) + "\"", Play.Screen(Offers));
         }
         finally
         {
@@ -190,6 +399,41 @@ public class ShopJobTests
             Assert.True(fcPlayerInfo.Instance.p_shop_package_purchase_list.ContainsKey(4011));
             // The receipt saved at the payment is deleted once the server consumed it: the shop is not locked.
             Assert.False(fcUserConfig.Instance.Check_PurchaseAnySDK());
+        }
+        finally
+        {
+            com.unity3d.player.UnityPlayerActivity.PayAnswersPaid = false;
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void ACashGiftIsPaidForAnotherPlayerWhoGetsTheCarat()
+    {
+        Player buyer = OpenShop("Gift1", 0, 0);
+        Player friend = GameState.Instance.CreatePlayer(GameState.Instance.Account("gift2"), buyer.WorldNo, "GiftTo", 0);
+        com.unity3d.player.UnityPlayerActivity.PayAnswersPaid = true;
+        try
+        {
+            // The purchase popup's gift button, the warning, then the name of the player it is for.
+            Play.Click(Offers + "/UIM_Shop_Item/Btn_Purchase");
+            Play.Click(Purchase + "/Btn_Gift");
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+            string window = Shop + "/UIM_Raid_FriendWindow/BG";
+            Play.Type(window + "/Input", "GiftTo");
+            Play.Click(window + "/Btn_Invite");
+
+            // GetRecivedPlayerInfoReq → the player's info to confirm, then the payment for them.
+            Play.Until(Play.MessageBox + "Buttons/OKButton");
+            Assert.Contains("GiftTo", Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Assert.Equal((ulong)friend.Uid, fcPlayerInfo.Instance.p_purchase_player_no);
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Shop_Complete_Cash") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Assert.Equal(60, friend.CaratPurchase);
+            Assert.Contains(4011, friend.ShopPackages);
+            Assert.Equal(0, buyer.CaratPurchase);
+            Assert.Equal(0, fcPlayerInfo.Instance.p_base_info.m_purchase_carat);
         }
         finally
         {
@@ -292,7 +536,8 @@ public class ShopJobTests
             Play.Until(Play.MessageBox + "Buttons/CenterButton");
             Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Trade_Buy_Complete") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
             Assert.Equal(20, buyer.CaratPurchase);
-            Assert.Equal(30, seller.CaratPurchase);
+            // The seller gets the price less the 5 % fee.
+            Assert.Equal(29, seller.CaratPurchase);
             Assert.Single(GameState.Instance.Trades);
             Assert.Equal(20, fcPlayerInfo.Instance.p_base_info.m_purchase_carat);
             Assert.NotNull(fcPlayerInfo.Instance.FindItemByKey(4101));
@@ -355,7 +600,7 @@ public class ShopJobTests
             Play.Click(Play.MessageBox + "Buttons/OKButton");
             Host.Run(1f);
             Assert.Empty(GameState.Instance.Trades.FindAll(t => t.SellerNo == seller.Uid));
-            Assert.Single(seller.TradeItems);
+            Assert.Equal(1u, Stock(seller, 4101));
             Assert.NotNull(fcPlayerInfo.Instance.FindItemByKey(4101));
 
             // History part: the earlier sale.
@@ -366,6 +611,70 @@ public class ShopJobTests
         }
         finally
         {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void TheSellerPutsAnItemUpForSaleThroughTheRegistrationPopup()
+    {
+        NewLaunch("Trade3");
+        try
+        {
+            Play.ToMainMenu("Trade3");
+            Player seller = GameState.Instance.PlayerByName("Trade3");
+            TradeEntry trade = new TradeEntry();
+            trade.TradeNo = GameState.Instance.NewTradeNo();
+            trade.SellerNo = seller.Uid;
+            trade.SellerName = seller.Name;
+            trade.ItemNo = (ulong)GameState.Instance.NewUid();
+            trade.ItemKey = 4101;
+            trade.Price = 45;
+            lock (GameState.Instance.Sync)
+                GameState.Instance.Trades.Add(trade);
+            Give(seller, 200, 0);
+
+            // Sell part: take the sale back, so the sword is in the inventory again.
+            string sell = "UI_Root/Camera/UIM_TradeMarket/SellItemList";
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Trade");
+            ClickChild("UI_Root/Camera/UIM_TradeMarket/Part_ScrollView/Grid", 1, "Background");
+            Play.Click(sell + "/ScrollView/Grid/UIM_SellItem/Btn_SellCancel");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            Host.Run(1f);
+            Assert.Empty(GameState.Instance.Trades.FindAll(t => t.SellerNo == seller.Uid));
+
+            // Register: the popup lists the tradable items; the sword's popup offers the registration.
+            string reg = sell + "/UIM_RegistrationPopup";
+            Play.Click(sell + "/Btn_Registration");
+            Play.Click(reg + "/UIM_HeroInfo_View_Inven/ScrollView_Inven/UIM_ItemSlot0");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Registration"), Play.Screen(reg + "/UIM_Popup_ItemInfo/Btn_Action_Long"));
+            Play.Click(reg + "/UIM_Popup_ItemInfo/Btn_Action_Long");
+            string check = reg + "/RegistrationPopup";
+            Play.Until(check);
+            Assert.Contains("Label_Name \"[FFFFFF]Trader Sword[-]\"", Play.Screen(check));
+            Assert.Contains("Price_Registration \"100\"", Play.Screen(check));
+
+            // A price of 60 red carat, confirmed: SellTradeItemReq; the list shows the new sale.
+            Play.Type(check + "/Input", "60");
+            Play.Click(check + "/Btn_Registration");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Trade_Registration_Complete") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
+            TradeEntry sale = Assert.Single(GameState.Instance.Trades.FindAll(t => t.SellerNo == seller.Uid));
+            Assert.Equal(60, sale.Price);
+            Assert.Equal(100, seller.GoldReward);
+            Assert.Equal(0u, Stock(seller, 4101));
+            Assert.Equal(100, fcPlayerInfo.Instance.p_base_info.m_gold);
+            Assert.Null(fcPlayerInfo.Instance.FindItemByKey(4101));
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+            Host.Run(0.5f);
+            Assert.Contains("Price_Label \"60\"", Play.Screen(sell + "/ScrollView"));
+        }
+        finally
+        {
+            // The market is shared by the tests of this run: the sale made here leaves it.
+            lock (GameState.Instance.Sync)
+                GameState.Instance.Trades.RemoveAll(t => t.SellerName == "Trade3");
             Stop();
         }
     }

@@ -265,4 +265,763 @@ public class SocialJobTests
             Leave();
         }
     }
+    const string Guild = "UI_Root/Camera/UIM_Guild/Part_GuildInfo";
+
+    // Another player of this world (an account of its own, one hero).
+    static Player Other(string name, int heroKey)
+    {
+        Player me = GameState.Instance.PlayerByNo((long)fcPlayerInfo.Instance.p_base_info.m_player_no);
+        Player other = GameState.Instance.CreatePlayer(GameState.Instance.Account("j16-" + name), me.WorldNo, name, 0);
+        Hero hero = new Hero(GameState.Instance.NewUid(), heroKey, 0);
+        other.Heroes.Add(hero);
+        other.HeroNo = other.LeaderHeroNo = hero.Uid;
+        return other;
+    }
+
+    // A new player's guild from the guild list's create window.
+    static GameServer.Guild CreateGuild(string me, string joinRule)
+    {
+        Play.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
+        Play.Until(GuildList + "/Guild_ScrollView/Grid/UIM_Guild_List_Item");
+        Play.Click(GuildList + "/Btn_Create");
+        Play.Click(GuildList + "/CreateWindow/BG/" + joinRule);
+        Play.Type(GuildList + "/CreateWindow/BG/Input", "G" + me);
+        Play.Click(GuildList + "/CreateWindow/BG/Btn_Create");
+        Play.Until(Guild + "/Guild_ScrollView/Grid/UIM_Guild_PlayerList_Item");
+        Host.Run(0.2f);
+        return GameState.Instance.Guild(GameState.Instance.PlayerByName(me).GuildNo);
+    }
+
+    [Fact]
+    public void GuildCreatedShowsItsInfoAndTakesAMemberByAcceptedRequest()
+    {
+        try
+        {
+            string me = Enter("Gi");
+            GameServer.Guild guild = CreateGuild(me, "Btn_Accept");
+            string info = Play.Screen(Guild);
+            Assert.Contains("GuildName_Label \"Lv.1 G" + me + "\"", info);
+            Assert.Contains("GuildMasterName_Label \"" + me + "\"", info);
+            Assert.Contains("GuildPersonsCount_Label \"1/50\"", info);
+            Assert.Equal(fcE_GUILD_MEMBER_GRADE.MASTER, fcUIManager.Instance.p_guild_ui.p_my_grade);
+
+            // Two other players of the world ask to join the guild that takes members by approval.
+            Player first = Other("B" + me, 2);
+            Player second = Other("C" + me, 3);
+            Assert.Equal(0, GameplayServer.RequestToJoin(first, guild, "let me in"));
+            Assert.Equal(0, GameplayServer.RequestToJoin(second, guild, "me too"));
+            // The master, online, learns of them at once.
+            RunUntil(() => fcPlayerInfo.Instance.p_guild_info._new_guild_request);
+            Play.Click(Guild + "/Guild_btn/Btn_RequestList");
+            string rows = Guild + "/Request/BG/Request_ScrollView/Grid";
+            Play.Until(rows + "/UIM_Guild_Request_List_Item");
+            Host.Run(0.2f);
+            string requests = Play.Screen(rows);
+            Assert.Contains("Contents_Label \"let me in\"", requests);
+            Assert.Contains("Contents_Label \"me too\"", requests);
+
+            // Accept the first, reject the second.
+            Play.Click(rows + "/UIM_Guild_Request_List_Item/Btn_Ok");
+            Host.Run(0.5f);
+            Play.Click(rows + "/UIM_Guild_Request_List_Item/Btn_No");
+            Host.Run(0.5f);
+            Assert.Empty(fcUIManager.Instance.p_guild_ui.p_guild_info.p_request_list.p_scroll.p_item_list);
+            Assert.Equal(guild.No, first.GuildNo);
+            Assert.Equal(0, second.GuildNo);
+            Assert.Empty(guild.Requests);
+
+            // Back to the menu and in again: the guild lists both members.
+            Play.Click(Guild + "/Request/BG/Btn_back");
+            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
+            Host.Run(0.5f);
+            info = Play.Screen(Guild);
+            Assert.Contains("GuildPersonsCount_Label \"2/50\"", info);
+            Assert.Contains("B" + me, info);
+            Assert.Equal(2, fcPlayerInfo.Instance.p_guild_info._guild_member_list.Count);
+
+            // The master may not leave a guild that has members: the game's own refusal.
+            Play.Click(Guild + "/Guild_btn/Btn_Secede");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Guild_Error_Message_8"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Assert.Equal(2, guild.Members.Count);
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+    // The row under the parent whose label shows the text.
+    static Transform Row(Transform rows, string label, string text)
+    {
+        for (int i = 0; i < rows.childCount; ++i)
+        {
+            Transform row = rows.GetChild(i);
+            if (row.gameObject.activeInHierarchy && row.Find(label).GetComponent<UILabel>().text.Contains(text))
+                return row;
+        }
+        string seen = "";
+        for (int i = 0; i < rows.childCount; ++i)
+        {
+            UILabel shown = rows.GetChild(i).Find(label) != null ? rows.GetChild(i).Find(label).GetComponent<UILabel>() : null;
+            seen += rows.GetChild(i).name + " " + rows.GetChild(i).gameObject.activeInHierarchy + " " + (shown != null ? shown.text : "-") + "\n";
+        }
+        throw new Exception("no row " + text + "\n" + seen);
+    }
+
+    // Clicks the button of that row (as the Player's click does).
+    static void ClickRow(Transform row, string button)
+    {
+        UICamera.SimulateClick(row.Find(button).gameObject);
+        Host.Run(EngineHost.FrameStep);
+    }
+
+    static void ClickRow(string grid, string label, string text, string button)
+    {
+        ClickRow(Row(Play.Until(grid).transform, label, text), button);
+    }
+
+    static void ClickMember(string name, string button)
+    {
+        ClickRow(Guild + "/Guild_ScrollView/Grid", "PlayerNickName_Label", name, button);
+    }
+
+    [Fact]
+    public void GuildMasterWritesTheNoticeMakesAStaffSendsOneAwayAndHandsOver()
+    {
+        try
+        {
+            string me = Enter("Gm");
+            GameServer.Guild guild = CreateGuild(me, "Btn_Auto");
+            // Two players join the open guild at once; the guild screen lists all three.
+            Player staff = Other("S" + me, 2);
+            Player gone = Other("X" + me, 3);
+            Assert.Equal(0, GameplayServer.RequestToJoin(staff, guild, ""));
+            Assert.Equal(0, GameplayServer.RequestToJoin(gone, guild, ""));
+            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+
+            // The main menu fetches the guild's log from the web API: the chat shows who joined.
+            Play.Until("UI_Root/Camera/UIM_Main");
+            Host.Run(0.5f);
+            Play.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
+            Play.Until(Chat + "/ChatUI/ChatView_All");
+            string log = Play.Screen(Chat + "/ChatUI/ChatView_All");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Guild_System_Message_CAST_ADD_GUILD_MEMBER").Replace("{Value}", "S" + me), log);
+            Assert.Contains(fcGameText.Instance.GetText("GT_Guild_System_Message_CAST_ADD_GUILD_MEMBER").Replace("{Value}", "X" + me), log);
+            Play.Click(Chat + "/ChatUI/Btn_Close");
+            Play.Until(Chat + "/SimpleChatUI");
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
+            Host.Run(0.5f);
+            Assert.Contains("GuildPersonsCount_Label \"3/50\"", Play.Screen(Guild));
+
+            // The guild's rank tab lists the two others by guild points, the player's own entry apart.
+            Play.Click("UI_Root/Camera/UIM_Guild/GuildRank");
+            Play.Until("UI_Root/Camera/UIM_Guild/Part_GuildRank/ScrollView/Grid/UIM_Guild_RankItem");
+            Host.Run(0.2f);
+            string rank = Play.Screen("UI_Root/Camera/UIM_Guild/Part_GuildRank");
+            Assert.Contains("S" + me, rank);
+            Assert.Contains("X" + me, rank);
+            Assert.Contains("Player_Label \"" + me + "\"", rank);
+            Play.Click("UI_Root/Camera/UIM_Guild/GuildInfo");
+            Play.Until(Guild + "/Notice_Input");
+
+            // The notice: the master clicks it, writes and saves.
+            Play.Click(Guild + "/Notice_Input/ScrollView/Notice");
+            Play.Type(Guild + "/Notice_Input", "Raid at nine");
+            Play.Click(Guild + "/Btn_IntroSave");
+            Host.Run(0.5f);
+            Assert.Equal("Raid at nine", guild.Notice);
+            Assert.Contains("Notice \"Raid at nine\"", Play.Screen(Guild + "/Notice_Input"));
+
+            // One member becomes staff through the grade window.
+            ClickMember("S" + me, "BG");
+            string popup = "UI_Root/Camera/UIM_Guild/UIM_Guild_Popup_Item/UIM_Guild_MasterButton/button/";
+            Play.Click(popup + "Btn_Grade");
+            Play.Click(Guild + "/ClassChange/BG/Btn_PartMaster");
+            Play.Click(Guild + "/ClassChange/BG/Btn_Confirm");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Host.Run(0.2f);
+            Assert.Equal((byte)fcE_GUILD_MEMBER_GRADE.STAFF, staff.GuildGrade);
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+
+            // The other is sent away.
+            ClickMember("X" + me, "BG");
+            Play.Click(popup + "Btn_Exile");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            Host.Run(0.5f);
+            Assert.Equal(0, gone.GuildNo);
+            Assert.Contains("GuildPersonsCount_Label \"2/50\"", Play.Screen(Guild));
+            Assert.DoesNotContain("X" + me, Play.Screen(Guild + "/Guild_ScrollView"));
+
+            // The master hands the guild over to the staff member and becomes staff.
+            ClickMember("S" + me, "BG");
+            Play.Click(popup + "Btn_Grade");
+            Play.Click(Guild + "/ClassChange/BG/Btn_Master");
+            Play.Click(Guild + "/ClassChange/BG/Btn_Confirm");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            Host.Run(0.5f);
+            Assert.Equal(staff.Uid, guild.MasterNo);
+            Assert.Equal(fcE_GUILD_MEMBER_GRADE.STAFF, fcUIManager.Instance.p_guild_ui.p_my_grade);
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+    [Fact]
+    public void APlayerAsksOneGuildJoinsAnOpenOneAndQuitsIt()
+    {
+        try
+        {
+            string me = Enter("Gj");
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
+            string rows = GuildList + "/Guild_ScrollView/Grid";
+            Play.Until(rows + "/UIM_Guild_List_Item");
+            Host.Run(0.5f);
+            Player mine = GameState.Instance.PlayerByName(me);
+            GameServer.Guild iron = GameState.Instance.Guild(GameState.Instance.PlayerByName("Borin").GuildNo);
+
+            // The guild by approval: a visit, the register window, a message; the request waits.
+            ClickRow(rows, "GuildName_Label", "Iron", "BG");
+            Play.Until(Guild + "/Btn_Register");
+            Host.Run(0.5f);
+            Assert.Contains("Welcome to Iron.", Play.Screen(Guild + "/Introduction_Input"));
+            Play.Click(Guild + "/Btn_Register");
+            Play.Type(Guild + "/RegisterWindow/BG/Input", "hello Iron");
+            Play.Click(Guild + "/RegisterWindow/BG/Btn_Send");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Guild_Message_3"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains(iron.Requests, r => r.PlayerNo == mine.Uid && r.Message == "hello Iron");
+            Assert.Equal(0, mine.GuildNo);
+
+            // The open guild takes the player at once and opens as the player's own.
+            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
+            Play.Until(rows + "/UIM_Guild_List_Item");
+            Host.Run(0.5f);
+            ClickRow(rows, "GuildName_Label", "Dawn", "BG");
+            Play.Click(Guild + "/Btn_Register");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+            Play.Until(Guild + "/Guild_btn/Btn_Secede");
+            Host.Run(0.5f);
+            GameServer.Guild dawn = GameState.Instance.Guild(mine.GuildNo);
+            Assert.Equal("Dawn", dawn.Name);
+            Assert.DoesNotContain(iron.Requests, r => r.PlayerNo == mine.Uid);
+            Assert.Equal(fcE_GUILD_MEMBER_GRADE.MEMBER, fcUIManager.Instance.p_guild_ui.p_my_grade);
+            Assert.Contains(me, Play.Screen(Guild + "/Guild_ScrollView"));
+
+            // A member leaves the guild and is back at the main menu without one.
+            Play.Click(Guild + "/Guild_btn/Btn_Secede");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            Play.Until("UI_Root/Camera/UIM_Main");
+            Host.Run(0.2f);
+            Assert.Equal(0, mine.GuildNo);
+            Assert.DoesNotContain(mine.Uid, dawn.Members);
+            Assert.Equal(0, fcPlayerInfo.Instance.p_guild_info._guild_no);
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+    [Fact]
+    public void AMasterAloneDisbandsTheGuild()
+    {
+        try
+        {
+            string me = Enter("Gx");
+            GameServer.Guild guild = CreateGuild(me, "Btn_Auto");
+            Play.Click(Guild + "/Guild_btn/Btn_Secede");
+            Play.Until(Play.MessageBox + "Buttons/OKButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Guild_Message_9"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            Play.Until("UI_Root/Camera/UIM_Main");
+            Host.Run(0.2f);
+            Assert.Null(GameState.Instance.Guild(guild.No));
+            Assert.Equal(0, GameState.Instance.PlayerByName(me).GuildNo);
+            Assert.Equal(0, fcPlayerInfo.Instance.p_guild_info._guild_no);
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+    [Fact]
+    public void GuildLevelsUpRaisesASkillWithItsPointsAndRefusesWhenTooFew()
+    {
+        try
+        {
+            string me = Enter("Gl");
+            GameServer.Guild guild = CreateGuild(me, "Btn_Auto");
+            // The guild has earned 500 points (what its members' play brings in).
+            guild.Point = 500;
+            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
+            Play.Until(Guild + "/Guild_ScrollView/Grid/UIM_Guild_PlayerList_Item");
+            Play.Click("UI_Root/Camera/UIM_Guild/GuildSkill");
+            string skills = "UI_Root/Camera/UIM_Guild/Part_GuildSkill";
+            Play.Until(skills + "/ScrollView/Items/UIM_Guild_GuildSkill_Item");
+            Assert.Contains("Level_Label \"Lv.1\"", Play.Screen(skills));
+            Assert.Contains("Point_Label \"500\"", Play.Screen(skills));
+
+            // Level 2 costs 300 guild points.
+            string purchase = "UI_Global/Camera/UIG_Purchase/PurchaseWindow/BG/";
+            Play.Click(skills + "/Btn_LevelUp");
+            Play.Click(purchase + "Btn_Ok");
+            Host.Run(0.5f);
+            Assert.Equal(2, guild.Level);
+            Assert.Contains("Level_Label \"Lv.2\"", Play.Screen(skills));
+            Assert.Contains("Point_Label \"200\"", Play.Screen(skills));
+
+            // The skill's first level costs 100.
+            Play.Click(skills + "/ScrollView/Items/UIM_Guild_GuildSkill_Item/Plus/Btn_Plus");
+            Play.Click(skills + "/PurchaseWindow/BG/Btn_Ok");
+            Host.Run(0.5f);
+            Assert.Equal((ushort)1, guild.Skills[5001]);
+            Assert.Equal(100, guild.Point);
+            Assert.Contains("Count_Label \"1 / 3\"", Play.Screen(skills));
+
+            // Level 3 costs 1000: the game's own check refuses it before anything is sent.
+            Play.Click(skills + "/Btn_LevelUp");
+            Play.Click(purchase + "Btn_Ok");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Guild_Faild_UseGuildPoint"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Assert.Equal(2, guild.Level);
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+    // The chat socket opens once the first tutorial is done: the game reports it, then connects
+    // as its login does for such a player.
+    static void ConnectChat()
+    {
+        fcNetManager.Instance.m_PacketHandler_System.Packet_TutorialCompleteReq(1);
+        RunUntil(() => fcPlayerInfo.Instance.p_connect_chat);
+        fcNetManager.Instance.m_packetHandler_Community.ConnectChat();
+        RunUntil(() => fcNetManager.Instance._net_client_chat.p_IsConnected);
+        Host.Run(1f);
+    }
+
+    [Fact]
+    public void GuildChatReachesTheGuildAndWhispersAreRefusedByTheGamesChecks()
+    {
+        try
+        {
+            string me = Enter("Gt");
+            ConnectChat();
+            // A new guild registers the player's chat link to the guild's group.
+            CreateGuild(me, "Btn_Auto");
+            Host.Run(0.5f);
+
+            Play.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
+            Play.Click(Chat + "/ChatUI/Tabs/Btn_Guild");
+            Play.Until(Chat + "/ChatUI/ChatView_Guild");
+            Play.Type(Chat + "/ChatUI/InputChat", "hello guild");
+            Host.Run(0.5f);
+            Assert.Contains(me + "hello guild", Play.Screen(Chat + "/ChatUI/ChatView_Guild"));
+
+            // A whisper to a player who is not online: the server says so and the game shows it.
+            Play.Click(Chat + "/ChatUI/Tabs/Btn_Whisper");
+            Play.Type(Chat + "/ChatUI/ChatUI_Whisper/InputName", "Aria");
+            Host.Run(1.5f);
+            Play.Type(Chat + "/ChatUI/InputChat", "hi Aria");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Not_Connect_Player"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+
+            // A whisper to oneself is refused before anything is sent.
+            Play.Type(Chat + "/ChatUI/ChatUI_Whisper/InputName", me);
+            Host.Run(1.5f);
+            Play.Type(Chat + "/ChatUI/InputChat", "hi me");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Same_Name"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+    [Fact]
+    public void FriendsRefuseOneRequestAcceptTheOtherAndDeleteThatFriend()
+    {
+        try
+        {
+            string me = Enter("Fd");
+            Player mine = GameState.Instance.PlayerByName(me);
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_FriendInfo");
+            Play.Until(Friend + "/Friend_GameFriend");
+            Play.Click(Friend + "/Notify");
+            Play.Click(Friend + "/Friend_Notify/Tab_ReceiveList");
+            string received = Friend + "/Friend_Notify/ReceiveList_ScrollView/Grid";
+            Play.Until(received + "/UIM_Friend_Player_Item");
+            Host.Run(0.5f);
+
+            // Refuse Aria's request, accept Borin's.
+            ClickRow(received, "Name_Label", "Aria", "BG");
+            Play.Click(Friend + "/UIM_Friend_Popup/Btn_Refuse");
+            Host.Run(0.5f);
+            string list = Play.Screen(received);
+            Assert.DoesNotContain("Aria", list);
+            Assert.Contains("Borin", list);
+            Assert.DoesNotContain(GameState.Instance.PlayerByName("Aria").Uid, mine.BuddyRequestsReceived);
+            ClickRow(received, "Name_Label", "Borin", "BG");
+            Play.Click(Friend + "/UIM_Friend_Popup/Btn_Accept");
+            Host.Run(0.5f);
+            Assert.Single(mine.Buddies);
+
+            // The friends tab lists Borin only; deleting him empties it.
+            Play.Click(Friend + "/GameFriend");
+            string friends = Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid";
+            Play.Until(friends + "/UIM_Friend_Player_Item");
+            Host.Run(0.2f);
+            Assert.Contains("Borin", Play.Screen(friends));
+            Assert.DoesNotContain("Aria", Play.Screen(friends));
+            ClickRow(friends, "Name_Label", "Borin", "BG");
+            Play.Click(Friend + "/UIM_Friend_Popup/Btn_Delete");
+            Host.Run(0.5f);
+            Assert.Empty(mine.Buddies);
+            Assert.Empty(fcPlayerInfo.Instance.p_game_friend_list);
+            Assert.DoesNotContain("Borin", Play.Screen(friends));
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+    [Fact]
+    public void GuildBoardsRankTheWorldsGuildsAndTheGuildsMembers()
+    {
+        try
+        {
+            string me = Enter("Gb");
+            GameServer.Guild guild = CreateGuild(me, "Btn_Auto");
+            Assert.Equal(0, GameplayServer.RequestToJoin(Other("M" + me, 2), guild, ""));
+            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Rank");
+            string parts = Ranking + "/Part_ScrollView/Part_ScrollView/Grid";
+            Play.Until(parts + "/UIM_Ranking_PartItem");
+            Host.Run(0.5f);
+
+            // The level part's guild board: guilds by their members' levels.
+            Transform part = Row(Play.Until(parts).transform, "Part_Label", fcGameText.Instance.GetText("GT_Ranking_Tab_PlayerLevel"));
+            ClickRow(part, "Background");
+            Host.Run(0.5f);
+            ClickRow(Row(part.Find("Tween"), "SubPart_Label", fcGameText.Instance.GetText("GT_Ranking_SubTab_PlayerLevelGuild")), "Background");
+            Host.Run(1f);
+            string board = Play.Screen(Ranking + "/ScrollView");
+            Assert.Contains("G" + me, board);
+            Assert.Contains("Dawn", board);
+
+            // The guild part's member board lists the two members.
+            part = Row(Play.Until(parts).transform, "Part_Label", fcGameText.Instance.GetText("GT_Ranking_Tab_Guild"));
+            ClickRow(part, "Background");
+            Host.Run(0.5f);
+            ClickRow(Row(part.Find("Tween"), "SubPart_Label", fcGameText.Instance.GetText("GT_Ranking_SubTab_GuildPointTotalGuildMember")), "Background");
+            Host.Run(1f);
+            board = Play.Screen(Ranking + "/ScrollView");
+            Assert.Contains("M" + me, board);
+            Assert.DoesNotContain("Borin", board);
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+    [Fact]
+    public void AnotherPlayersInfoShowsTheirHeroLevelAndGuild()
+    {
+        try
+        {
+            Enter("Op");
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_FriendInfo");
+            Play.Until(Friend + "/Friend_GameFriend");
+            Play.Click(Friend + "/Notify");
+            Play.Click(Friend + "/Friend_Notify/Tab_ReceiveList");
+            string received = Friend + "/Friend_Notify/ReceiveList_ScrollView/Grid";
+            Play.Until(received + "/UIM_Friend_Player_Item");
+            Host.Run(0.5f);
+            ClickRow(received, "Name_Label", "Aria", "BG");
+            Play.Click(Friend + "/UIM_Friend_Popup/Btn_Info");
+
+            string window = "UI_Global/Camera/UIM_TitleBar/UIM_OtherPlayerInfo";
+            Play.Until(window + "/Hero");
+            Host.Run(0.5f);
+            string info = Play.Screen(window);
+            Assert.Contains("PlayerName_Label \"Lv.20 Aria\"", info);
+            Assert.Contains("GuildName_Label \"Dawn\"", info);
+            Assert.Equal("Aria", fcNetManager.ConvertString(fcPlayerInfo.Instance.p_other_hero_info[(ulong)GameState.Instance.PlayerByName("Aria").Uid].player_name));
+
+            // The background closes the window.
+            Play.Click(window + "/Back");
+            Host.Run(1f);
+            Assert.Null(Commands.Find(window));
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+    [Fact]
+    public void AFriendsHelpIsReceivedAsFriendPoints()
+    {
+        try
+        {
+            string me = Enter("Fh");
+            Player mine = GameState.Instance.PlayerByName(me);
+            Player friend = Other("H" + me, 2);
+            friend.BuddyRequestsSent.Add(mine.Uid);
+            mine.BuddyRequestsReceived.Add(friend.Uid);
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_FriendInfo");
+            Play.Until(Friend + "/Friend_GameFriend");
+            Play.Click(Friend + "/Notify");
+            Play.Click(Friend + "/Friend_Notify/Tab_ReceiveList");
+            string received = Friend + "/Friend_Notify/ReceiveList_ScrollView/Grid";
+            Play.Until(received + "/UIM_Friend_Player_Item");
+            Host.Run(0.5f);
+            ClickRow(received, "Name_Label", "H" + me, "BG");
+            Play.Click(Friend + "/UIM_Friend_Popup/Btn_Accept");
+            Host.Run(0.5f);
+
+            // The new friend helps this player; this player helps back, then takes the help.
+            Assert.True(GameplayServer.Help(friend, mine));
+            Play.Click(Friend + "/GameFriend");
+            string friends = Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid";
+            Play.Until(friends + "/UIM_Friend_Player_Item");
+            Host.Run(0.2f);
+            Transform row = Row(Play.Until(friends).transform, "Name_Label", "H" + me);
+            ClickRow(row.Find("FriendList"), "Btn_Send");
+            Host.Run(0.5f);
+            Assert.True(row.Find("FriendList/Btn_Receive").gameObject.activeInHierarchy);
+            ClickRow(row.Find("FriendList"), "Btn_Receive");
+            Host.Run(0.5f);
+            int help = fcDataManager.Instance._other_data._friend_help_point;
+            Assert.Equal(help, fcPlayerInfo.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.BuddyPoint));
+            Assert.Contains(fcGameText.Instance.GetText("GT_Friend_FriendPoint") + " " + help + " / ", Play.Screen(Friend + "/Friend_GameFriend/Reward_Label"));
+            Assert.Empty(mine.HelpWaiting);
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+    [Fact]
+    public void GuildOptionsSetTheJoinRuleAndLevelThatAskersMustMeet()
+    {
+        try
+        {
+            string me = Enter("Go");
+            GameServer.Guild guild = CreateGuild(me, "Btn_Auto");
+            Play.Click(Guild + "/Guild_btn/Btn_Option");
+            string option = Guild + "/Option/Base/";
+            Play.Click(option + "Btn_Accept");
+            Play.Type(option + "Input", "5");
+            Play.Click(option + "Btn_Save");
+            Host.Run(0.5f);
+            Assert.Equal(1, guild.JoinType);
+            Assert.Equal(5, guild.AcceptableLevel);
+            string info = Play.Screen(Guild);
+            Assert.Contains("Type_Label \"" + fcGameText.Instance.GetText("GT_Guild_ACCEPT") + "\"", info);
+            Assert.Contains(" 5 Lv\"", info);
+
+            // A player whose leader hero is below level 5 is refused by the guild's rule.
+            Assert.Equal(5, GameplayServer.RequestToJoin(Other("L" + me, 2), guild, "hi"));
+            Assert.Empty(guild.Requests);
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+    [Fact]
+    public void AMemberTakesOverAGuildWhoseMasterIsLongAway()
+    {
+        try
+        {
+            string me = Enter("Gv");
+            // A guild whose master last played eight days ago (beyond the member's seven).
+            Player master = Other("V" + me, 3);
+            master.LastLogout = DateTime.UtcNow.AddDays(-8);
+            GameServer.Guild guild = new GameServer.Guild(GameState.Instance.NewUid(), "W" + me, master.Uid);
+            master.GuildNo = guild.No;
+            master.GuildGrade = 2;
+            GameState.Instance.Guilds.Add(guild);
+            // The player finds it by name and joins (it takes members at once).
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
+            Play.Until(GuildList + "/Guild_ScrollView/Grid/UIM_Guild_List_Item");
+            Play.Type(GuildList + "/Input", "W" + me);
+            Play.Click(GuildList + "/Btn_Search");
+            Host.Run(1f);
+            ClickRow(GuildList + "/Guild_ScrollView/Grid", "GuildName_Label", "W" + me, "BG");
+            Play.Click(Guild + "/Btn_Register");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+            Host.Run(0.5f);
+            Play.Until(Guild + "/Guild_ScrollView/Grid/UIM_Guild_PlayerList_Item");
+            Assert.True(Commands.Find(Guild + "/Guild_btn/Btn_ChangeMaster").activeInHierarchy, Play.Screen(Guild));
+            Play.Click(Guild + "/Guild_btn/Btn_ChangeMaster");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Host.Run(0.2f);
+            Assert.Equal(GameState.Instance.PlayerByName(me).Uid, guild.MasterNo);
+            Assert.Equal((byte)1, master.GuildGrade);
+            Assert.Equal(fcE_GUILD_MEMBER_GRADE.MASTER, fcUIManager.Instance.p_guild_ui.p_my_grade);
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+    // Another player's chat link, as that player's game opens it: it signs in with the account's
+    // credentials, registers for whispers under its name, whispers and reads what arrives.
+    sealed class ChatLink : IDisposable
+    {
+        readonly Player _player;
+        readonly System.Net.Sockets.TcpClient _client;
+        readonly System.Net.Sockets.NetworkStream _stream;
+
+        public ChatLink(Player player)
+        {
+            _player = player;
+            int port = int.Parse(Environment.GetEnvironmentVariable("STANDIN_PORT") ?? "18100") + 4;
+            _client = new System.Net.Sockets.TcpClient(Environment.GetEnvironmentVariable("STANDIN_HOST") ?? "127.0.0.1", port);
+            _stream = _client.GetStream();
+            _stream.ReadTimeout = 5000;
+            Read();
+            fcPacket_CheckCredentialsReq check = new fcPacket_CheckCredentialsReq();
+            check.account_no = (ulong)GameState.Instance.AccountOf(player).AccountNo;
+            check.credentials = GameState.Instance.AccountOf(player).Credentials;
+            Send(check.PacketToByte());
+            Read();
+            fcPacket_RegisterToStringGroupReq register = new fcPacket_RegisterToStringGroupReq();
+            register.world_no = player.WorldNo;
+            register.group_type = (int)fcE_COMMUNITY_GROUP_TYPE.STRING_GROUP_UNICAST;
+            register.account_no = check.account_no;
+            fcNetManager.EncodeString(ref register.name, player.Name, 16);
+            fcNetManager.EncodeString(ref register.group, player.Name, 24);
+            Send(register.PacketToByte());
+            Read();
+        }
+
+        // Frames go out with the length in bytes 0-1 and key 0 (no XOR), as the game's client frames them.
+        void Send(byte[] frame)
+        {
+            frame[0] = (byte)(frame.Length & 0xff);
+            frame[1] = (byte)(frame.Length >> 8);
+            _stream.Write(frame, 0, frame.Length);
+        }
+
+        byte[] Read()
+        {
+            byte[] header = new byte[5];
+            for (int n = 0; n < 5; )
+                n += _stream.Read(header, n, 5 - n);
+            byte[] frame = new byte[header[0] | (header[1] << 8)];
+            Array.Copy(header, frame, 5);
+            for (int n = 5; n < frame.Length; )
+                n += _stream.Read(frame, n, frame.Length - n);
+            return frame;
+        }
+
+        public void Whisper(string receiver, string message)
+        {
+            fcPacket_UnicastStringReq req = new fcPacket_UnicastStringReq();
+            req.world_no = _player.WorldNo;
+            req.group_type = (int)fcE_COMMUNITY_GROUP_TYPE.STRING_GROUP_UNICAST;
+            req.sender_account_no = (ulong)GameState.Instance.AccountOf(_player).AccountNo;
+            req.sender_player_no = (ulong)_player.Uid;
+            req.cast_type = (byte)fcE_COMMUNITY_CAST_TYPE.CAST_CHAT;
+            fcNetManager.EncodeString(ref req.sender_name, _player.Name, 16);
+            fcNetManager.EncodeString(ref req.receiver_name, receiver, 16);
+            fcNetManager.EncodeString(ref req.message, message, 64);
+            Send(req.PacketToByte());
+        }
+
+        // The next whisper that reaches this link: its sender and text.
+        public string NextWhisper()
+        {
+            while (true)
+            {
+                fcPacket_UnicastStringAck ack = new fcPacket_UnicastStringAck();
+                ack.ByteToPacket(Read());
+                if (ack.type == (int)fcPacketType.Packet_UnicastStringAck)
+                    return fcNetManager.ConvertString(ack.sender_name) + ": " + fcNetManager.ConvertString(ack.message);
+            }
+        }
+
+        public void Dispose()
+        {
+            _client.Close();
+        }
+    }
+
+    [Fact]
+    public void WhispersGoBetweenTwoOnlinePlayers()
+    {
+        try
+        {
+            string me = Enter("Wh");
+            ConnectChat();
+            Player other = Other("K" + me, 2);
+            using (ChatLink link = new ChatLink(other))
+            {
+                Play.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
+                Play.Click(Chat + "/ChatUI/Tabs/Btn_Whisper");
+                Play.Type(Chat + "/ChatUI/ChatUI_Whisper/InputName", other.Name);
+                Host.Run(1.5f);
+                Play.Type(Chat + "/ChatUI/InputChat", "hi there");
+                Host.Run(0.5f);
+                Assert.Equal(me + ": hi there", link.NextWhisper());
+                Assert.Contains("hi there", Play.Screen(Chat + "/ChatUI/ChatView_Whisper"));
+
+                // The other player answers; the whisper tab shows it.
+                link.Whisper(me, "hello back");
+                Host.Run(0.5f);
+                Assert.Contains("hello back", Play.Screen(Chat + "/ChatUI/ChatView_Whisper"));
+            }
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+    [Fact]
+    public void PartyChatReachesTheRaidPartyInItsBattle()
+    {
+        try
+        {
+            string me = Enter("Pc");
+            Other("Q" + me, 1);
+            Other("R" + me, 1);
+            ConnectChat();
+
+            // The raid from the PVE menu, auto matching on: the server makes the party and its battle starts.
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_PVE");
+            string items = "UI_Root/Camera/UIM_Main/QuickMenu/Base/ScrollView/Items";
+            ClickRow(Row(Play.Until(items).transform, "Title_Label", fcGameText.Instance.GetText("GT_Mission_3002_Name")), "Slot");
+            Play.Click("UI_Root/Camera/UIM_Stage/UI_Confirm/PopupAni/OKButton");
+            Play.Until("UI_Root/Camera/UIM_Raid/Btn_Start");
+            Host.Run(0.6f);
+            Play.Click("UI_Root/Camera/UIM_Raid/AutoWindow/AutoToggle_On");
+            Play.Click("UI_Root/Camera/UIM_Raid/Btn_Start");
+            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+            Play.Until("BattleSceneObject");
+            Host.Run(1f);
+            Assert.NotEqual(0ul, fcPartyManager.Instance.p_party_info._no);
+
+            Play.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
+            Play.Click(Chat + "/ChatUI/Tabs/Btn_Party");
+            Play.Type(Chat + "/ChatUI/InputPartyChat", "go go");
+            Host.Run(0.5f);
+            Assert.Contains(me + "go go", Play.Screen(Chat + "/ChatUI/ChatView_Party"));
+        }
+        finally
+        {
+            Leave();
+        }
+    }
 }

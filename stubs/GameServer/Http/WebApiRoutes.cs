@@ -102,10 +102,10 @@ namespace GameServer
             Add("GET", @"/api/v1/angelstone/evaluations/(-?\d+)/keys/(-?\d+)/articles/(\d+)", c => Data(Obj("evaluations", new List<object>())));
             Add("DELETE", @"/api/v1/angelstone/evaluations/articles/(\d+)", c => Error(Refused, NotFound, "no such article"));
             Add("POST", @"/api/v1/angelstone/evaluations/articles/(\d+)/like", c => Error(Refused, NotFound, "no such article"));
-            Add("GET", @"/api/v1/angelstone/guild_logs/guilds/(-?\d+)", c => Data(Obj("guild_logs", new List<object>())));
-            Add("GET", @"/Board/Notice/CheckNewNotice/(-?\d+)", c => Data(Obj("NewNoticeNo", 0)));
+            Add("GET", @"/api/v1/angelstone/guild_logs/guilds/(-?\d+)", c => Data(Obj("guild_logs", State.GuildLogs(long.Parse(c.Seg(1)), 50))));
+            Add("GET", @"/Board/Notice/CheckNewNotice/(-?\d+)", c => Data(Obj("NewNoticeNo", State.NewestNoticeNo())));
             Add("GET", @"/InGame/NoticeList/(-?\d+)", c => Data(Obj("NoticeMessage", new List<object>())));
-            Add("GET", @"/Board/Notice/BoardList/(-?\d+)", c => new Reply { ContentType = "text/html", Body = "<html><body></body></html>" });
+            Add("GET", @"/Board/Notice/BoardList/(-?\d+)", c => new Reply { ContentType = "text/html", Body = State.NoticeBoardHtml() });
 
             // log: empty success
             Add("GET", @"/Entry", c => new Reply { Body = string.Empty });

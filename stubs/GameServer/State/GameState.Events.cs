@@ -1,4 +1,5 @@
-// Stand-in for the game servers' event calendar (Events.txt beside this file): the coming events the web API lists, as its JSON objects.
+// Stand-in for the game servers' event calendar (Events.txt beside this file): the coming events the web API lists, as its JSON objects;
+// the events active now; and the notice board (Notices.txt): the newest notice's number and the board page.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -48,6 +49,57 @@ namespace GameServer
 				events.Add(e);
 			}
 			return events;
+		}
+
+		// The events in their period now, as the game server runs them: number, composition type, reward type, value1, count.
+		public List<int[]> ActiveEvents()
+		{
+			List<int[]> events = new List<int[]>();
+			string file = Path.Combine(StateFolder(), "Events.txt");
+			if (!File.Exists(file))
+				return events;
+			DateTime now = DateTime.UtcNow;
+			foreach (string line in File.ReadAllLines(file))
+			{
+				string[] c = line.Split('\t');
+				if (line.StartsWith("#") || c.Length < 7)
+					continue;
+				DateTime start = now.Date.AddDays(int.Parse(c[1]));
+				if (start <= now && now < start.AddDays(int.Parse(c[2])))
+					events.Add(new int[] { int.Parse(c[0]), int.Parse(c[3]), int.Parse(c[4]), int.Parse(c[5]), int.Parse(c[6]) });
+			}
+			return events;
+		}
+
+		// The board's notices, newest first: number, title, text.
+		public List<string[]> Notices()
+		{
+			List<string[]> notices = new List<string[]>();
+			string file = Path.Combine(StateFolder(), "Notices.txt");
+			if (File.Exists(file))
+				foreach (string line in File.ReadAllLines(file))
+				{
+					string[] c = line.Split('\t');
+					if (!line.StartsWith("#") && c.Length >= 3)
+						notices.Insert(0, c);
+				}
+			return notices;
+		}
+
+		public int NewestNoticeNo()
+		{
+			List<string[]> notices = Notices();
+			return notices.Count > 0 ? int.Parse(notices[0][0]) : 0;
+		}
+
+		// The board page the game's web view shows: one entry per notice.
+		public string NoticeBoardHtml()
+		{
+			System.Text.StringBuilder html = new System.Text.StringBuilder("<html><body>");
+			foreach (string[] notice in Notices())
+				html.Append("<h2>").Append(System.Net.WebUtility.HtmlEncode(notice[1])).Append("</h2><p>")
+					.Append(System.Net.WebUtility.HtmlEncode(notice[2])).Append("</p>");
+			return html.Append("</body></html>").ToString();
 		}
 
 		private static string Time(DateTime time)

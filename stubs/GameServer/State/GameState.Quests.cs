@@ -1,4 +1,4 @@
-// Stand-in for the game servers' quest and reward tables: the quest sheet's reward group per step and the random group sheet's rewards (Assets/Data/Sheets/Quest.txt, RandomGroup.txt); the coupons it issued.
+// Stand-in for the game servers' quest and reward tables: the quest sheet's reward group per step, the attendance tables and the random group sheet's rewards (Assets/Data/Sheets/Quest.txt, Attendance.txt, RandomGroup.txt); the coupons it issued.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,6 +19,7 @@ namespace GameServer
 		private Dictionary<int, string[]> _quest_group_keys;
 		private Dictionary<int, GroupReward> _group_rewards;
 		private Dictionary<string, int> _coupons;
+		private List<Dictionary<string, string>> _attendance_rows;
 
 		// The reward group of an issued coupon (Coupons.txt beside this file: code, reward group), 0 when none was issued.
 		public int CouponGroupKey(string code)
@@ -83,6 +84,25 @@ namespace GameServer
 				}
 				GroupReward found;
 				return _group_rewards.TryGetValue(groupKey, out found) ? found : null;
+			}
+		}
+
+		// The first attendance table of a type (Nomal, PlayTime ...) and its steps: time → reward group; 0 when none.
+		public int AttendanceTable(string type, SortedDictionary<int, int> steps)
+		{
+			lock (Sync)
+			{
+				if (_attendance_rows == null)
+					_attendance_rows = ReadQuestSheet("Attendance.txt");
+				int table = 0;
+				foreach (Dictionary<string, string> row in _attendance_rows)
+				{
+					if (row["AttendanceType"].Trim() != type || (table != 0 && int.Parse(row["TableNumber"]) != table))
+						continue;
+					table = int.Parse(row["TableNumber"]);
+					steps[int.Parse(row["Time"])] = int.Parse(row["Gruopkey"]);
+				}
+				return table;
 			}
 		}
 

@@ -1,4 +1,5 @@
-// Stand-in for the game servers' shop table: the rows of the shop sheet the client also loads (Assets/Data/Sheets/Shop.txt).
+// Stand-in for the game servers' shop tables and the trade market: the rows of the sheets the client also loads
+// (Assets/Data/Sheets: Shop, RandomGroup, Item's types, OtherDataOne's numbers).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,6 +17,20 @@ namespace GameServer
 		public int BuyValue;
 		public int Param1;
 		public string Android;
+		public int ShopKey;
+		public int RandomGroupKey;
+		// Hours before a product with a time limit can be bought again (0: none).
+		public int Time;
+	}
+
+	// A row of the random group sheet: one thing a random draw of its group can give.
+	public class RandomGroupRow
+	{
+		public int Group;
+		public int Rate;
+		public string Type;
+		public int Value;
+		public int Count;
 	}
 
 	// An item put up for sale on the trade market.
@@ -106,6 +121,61 @@ namespace GameServer
 			}
 		}
 
+		// Every row of the shop sheet (the sheet is read once).
+		public List<ShopRow> ShopRows()
+		{
+			ShopRow(0);
+			lock (Sync)
+				return new List<ShopRow>(_shop_rows.Values);
+		}
+
+		private List<RandomGroupRow> _random_group_rows;
+
+		// The rows of one group of the random group sheet.
+		public List<RandomGroupRow> RandomGroup(int group)
+		{
+			lock (Sync)
+			{
+				if (_random_group_rows == null)
+				{
+					_random_group_rows = new List<RandomGroupRow>();
+					foreach (Dictionary<string, string> cells in ReadSheet(Path.Combine(FindAssets(), "Data", "Sheets", "RandomGroup.txt")))
+					{
+						RandomGroupRow row = new RandomGroupRow();
+						row.Group = int.Parse(cells["GroupKey"]);
+						row.Rate = int.Parse(cells["Rate"]);
+						row.Type = cells["RandomGroupType"].Trim();
+						row.Value = int.Parse(cells["ValueKey"]);
+						row.Count = int.Parse(cells["Count"]);
+						_random_group_rows.Add(row);
+					}
+				}
+				return _random_group_rows.FindAll(r => r.Group == group);
+			}
+		}
+
+		private Dictionary<string, Dictionary<string, string>> _other_data_rows;
+
+		// A number column (Int1, Float1, Float2) of the named row of the OtherDataOne sheet, as an
+		// int (0 when there is none).
+		public int OtherDataInt(string name, string column = "Int1")
+		{
+			lock (Sync)
+			{
+				if (_other_data_rows == null)
+				{
+					_other_data_rows = new Dictionary<string, Dictionary<string, string>>();
+					foreach (Dictionary<string, string> cells in ReadSheet(Path.Combine(FindAssets(), "Data", "Sheets", "OtherDataOne.txt")))
+						_other_data_rows[cells["Name"].Trim()] = cells;
+				}
+				Dictionary<string, string> row;
+				float value;
+				if (!_other_data_rows.TryGetValue(name, out row) || !float.TryParse(row[column], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value))
+					return 0;
+				return (int)value;
+			}
+		}
+
 		public ShopRow ShopRow(int key)
 		{
 			lock (Sync)
@@ -152,6 +222,9 @@ namespace GameServer
 				row.BuyValue = int.Parse(cells[names.IndexOf("BuyValue")]);
 				row.Param1 = int.Parse(cells[names.IndexOf("Param1")]);
 				row.Android = cells[names.IndexOf("Android")].Trim();
+				row.ShopKey = int.Parse(cells[names.IndexOf("ShopKey")]);
+				row.RandomGroupKey = int.Parse(cells[names.IndexOf("RandomGroupKey")]);
+				row.Time = int.Parse(cells[names.IndexOf("Time")]);
 				rows[row.Key] = row;
 			}
 			return rows;

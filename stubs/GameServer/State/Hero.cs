@@ -8,7 +8,7 @@ namespace GameServer
 		public ushort Level = 1;
 		public uint Exp;
 		public byte MaxInvenSlot = 30;
-		public uint CurrentDeckNo;
+		public uint CurrentDeckNo = 1;
 		public int RankingMatchDeckNo;
 		public readonly ulong CreateTime;
 

@@ -13,5 +13,18 @@ namespace GameServer
 		public readonly Dictionary<int, StageCharacter> BattleCharacters = new Dictionary<int, StageCharacter>();
 		// The missions this player has cleared.
 		public readonly HashSet<int> BattleCleared = new HashSet<int>();
+		// The skill stones the player owns, by skill key.
+		public readonly Dictionary<int, SkillInfo> SkillStones = new Dictionary<int, SkillInfo>();
+		// The battle's clock (null: not running) and whether the hero attacks by itself on it.
+		public System.Threading.Timer BattleTimer;
+		public bool BattleAutoTarget;
+		// The potions the hero has picked up in this battle.
+		public int BattlePotions;
+		// The hero's mana in this battle (100 at its start).
+		public int BattleMana;
+		// When each skill was last used in this battle, by skill key.
+		public readonly Dictionary<int, System.DateTime> BattleSkillUsed = new Dictionary<int, System.DateTime>();
+		// The skill decks, by deck type.
+		public readonly Dictionary<ushort, SkillDeckListInfo> SkillDecks = new Dictionary<ushort, SkillDeckListInfo>();
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the game servers' quest record of a player: per quest key, how often it was done and the last reward step taken; the coupons it used.
+// Stand-in for the game servers' quest record of a player: per quest key, how often it was done and the last reward step taken; the coupons it used; its attendances (days taken, taken today, per table type) and play time (since when, the last step taken).
 using System.Collections.Generic;
 
 namespace GameServer
@@ -9,10 +9,21 @@ namespace GameServer
 		public int RewardStep;
 	}
 
+	// One attendance of a player: the days taken, and whether today's was taken.
+	public class Attendance
+	{
+		public int Days;
+		public bool TakenToday;
+	}
+
 	public partial class Player
 	{
 		public readonly Dictionary<int, QuestProgress> Quests = new Dictionary<int, QuestProgress>();
 		public readonly HashSet<string> UsedCoupons = new HashSet<string>();
+		// By the attendance table's type (Nomal: monthly, New: new player).
+		public readonly Dictionary<string, Attendance> Attendances = new Dictionary<string, Attendance>();
+		public System.DateTime PlayingSince = System.DateTime.UtcNow;
+		public int PlayTimeTaken;
 
 		// What the player did that a quest counts (a mission cleared, a box opened ...).
 		public void CountQuest(int questKey, int amount)
@@ -24,6 +35,17 @@ namespace GameServer
 				Quests.Add(questKey, progress);
 			}
 			progress.Count += amount;
+		}
+
+		public Attendance AttendanceOf(string type)
+		{
+			Attendance attendance;
+			if (!Attendances.TryGetValue(type, out attendance))
+			{
+				attendance = new Attendance();
+				Attendances.Add(type, attendance);
+			}
+			return attendance;
 		}
 	}
 }

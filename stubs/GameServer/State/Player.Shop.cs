@@ -3,30 +3,22 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-	public class ShopItem
-	{
-		public long Uid;
-		public int Key;
-		public uint Count;
-		public long Hero;
-	}
-
 	public partial class Player
 	{
-		// Stackable items bought in the shop, by item key (kept in the warehouse: hero 0).
-		public readonly Dictionary<int, ShopItem> ShopItems = new Dictionary<int, ShopItem>();
-
 		// Shop keys bought with money (package purchase list).
 		public readonly List<int> ShopPackages = new List<int>();
 
-		// Items bought on the trade market (kept in the warehouse: hero 0).
-		public readonly List<ShopItem> TradeItems = new List<ShopItem>();
+		// Shop keys with a time limit (shop sheet Time, hours) and when they can be bought again.
+		public readonly Dictionary<int, System.DateTime> ShopPackageEnds = new Dictionary<int, System.DateTime>();
 
 		// Trade market history, newest last.
 		public readonly List<TradeRecord> TradeHistory = new List<TradeRecord>();
 
 		// Random shop refreshes bought today.
 		public int RandomShopRefreshes;
+
+		// The offers of the player's random shops, by shop key (drawn on the first list, again on a refresh).
+		public readonly Dictionary<int, RandomShopInfo> RandomShops = new Dictionary<int, RandomShopInfo>();
 
 		// Failed cash payments reported by the client.
 		public int FailedCashPurchases;

@@ -25,6 +25,8 @@ namespace GameServer
 		public readonly List<long> BuddyRequestsSent = new List<long>();
 		public readonly List<long> BuddyRequestsReceived = new List<long>();
 		public byte GuildGrade;
+		// When the player's game link last closed (players made in the state count from their making).
+		public System.DateTime LastLogout = System.DateTime.UtcNow;
 
 		// When this player last helped each buddy (player number → time), and the buddies whose help waits to be received.
 		public readonly Dictionary<long, System.DateTime> HelpSent = new Dictionary<long, System.DateTime>();

@@ -12,6 +12,104 @@ namespace GameServer
 			Handle(fcPacketType.Packet_NormalAttackTargetReq, NormalAttackTarget);
 			Handle(fcPacketType.Packet_UseSkillReq, UseSkill);
 			Handle(fcPacketType.Packet_FinishBattleReq, FinishBattle);
+			Handle(fcPacketType.Packet_UpdateDeckInfoReq, UpdateDeckInfo);
+			Handle(fcPacketType.Packet_AutoTargetReq, AutoTarget);
+			Handle(fcPacketType.Packet_ResurrectionReq, Resurrection);
+			Handle(fcPacketType.Packet_UsePotionReq, UsePotion);
+		}
+
+		// The operator commands of the battle (from AdminCommandReq): angel gives the played hero
+		// the skill stone value_int32 (AngelStoneUpdateAck; a second one raises its point); die
+		// brings the hero of the running battle down (its HP to 0: GameOver).
+		private static void BattleAdmin(Connection connection, Player player, fcE_ADMIN_COMMAND command, fcPacket_AdminCommandReq req)
+		{
+			if (command == fcE_ADMIN_COMMAND.die && player.BattleMission != 0 && player.BattleHp[1] > 0)
+			{
+				List<byte[]> packets = new List<byte[]>();
+				Hit(player, packets, 0, 1, player.BattleHp[1], 0);
+				packets.Add(RoomState(fcE_BATTLEROOM_STATE.GameOver));
+				StopBattleClock(player);
+				foreach (byte[] packet in packets)
+					connection.Send(packet);
+			}
+			if (command == fcE_ADMIN_COMMAND.angel && GameState.SheetRow("Skill", req.value_int32) != null)
+			{
+				SkillInfo skill;
+				if (player.SkillStones.TryGetValue(req.value_int32, out skill))
+					skill.point += 1;
+				else
+				{
+					skill = new SkillInfo { skill_key = req.value_int32, level = 1, grade = 1 };
+					player.SkillStones[skill.skill_key] = skill;
+				}
+				fcPacket_AngelStoneUpdateAck ack = new fcPacket_AngelStoneUpdateAck();
+				connection.Send(new AckWriter(ack, fcPacketType.Packet_AngelStoneUpdateAck).Put(ack.tmp1).Put(s => skill.Serialize(ref s)).Bytes());
+			}
+		}
+
+		// At entry, after the hero: its skill stones (AngelStoneListAck, up to 50) and skill decks
+		// (UpdateDeckInfoListAck, up to 10).
+		private static void SendSkillStonesAndDecks(Connection connection, Player player)
+		{
+			fcPacket_AngelStoneListAck stones = new fcPacket_AngelStoneListAck();
+			stones.start = true;
+			stones.end = true;
+			foreach (SkillInfo skill in player.SkillStones.Values)
+				if (stones.skill_info_count < stones.skill_info.Length)
+					stones.skill_info[stones.skill_info_count++] = skill;
+			AckWriter writer = new AckWriter(stones, fcPacketType.Packet_AngelStoneListAck).Put(stones.tmp1).Put(stones.start).Put(stones.end);
+			foreach (SkillInfo skill in stones.skill_info)
+			{
+				SkillInfo info = skill ?? new SkillInfo();
+				writer.Put(s => info.Serialize(ref s));
+			}
+			connection.Send(writer.Put(stones.skill_info_count).Bytes());
+
+			fcPacket_UpdateDeckInfoListAck decks = new fcPacket_UpdateDeckInfoListAck();
+			decks.owner_player_no = (ulong)player.Uid;
+			foreach (SkillDeckListInfo deck in player.SkillDecks.Values)
+				if (decks.info_count < decks.deck_info.Length)
+					decks.deck_info[decks.info_count++] = deck;
+			writer = new AckWriter(decks, fcPacketType.Packet_UpdateDeckInfoListAck).Put(decks.tmp1).Put(decks.owner_player_no);
+			foreach (SkillDeckListInfo deck in decks.deck_info)
+			{
+				SkillDeckListInfo info = deck ?? new SkillDeckListInfo();
+				writer.Put(s => info.Serialize(ref s));
+			}
+			connection.Send(writer.Put(decks.info_count).Bytes());
+		}
+
+		// UpdateDeckInfoReq (deck type, nine slots of skill key and slot number) → the deck is kept
+		// and UpdateDeckInfoAck carries it back.
+		private void UpdateDeckInfo(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_UpdateDeckInfoReq req = new fcPacket_UpdateDeckInfoReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.mission_type = reader.Get(req.mission_type);
+			fcPacket_UpdateDeckInfoAck ack = new fcPacket_UpdateDeckInfoAck();
+			ack.owner_player_no = (ulong)player.Uid;
+			ack.deck_info.type = req.mission_type;
+			for (int i = 0; i < 9; i++)
+			{
+				int key = reader.Get(0);
+				byte slot = reader.Get((byte)0);
+				if (key == 0)
+					continue;
+				ack.deck_info.info[ack.deck_info.count].skill_key = key;
+				ack.deck_info.info[ack.deck_info.count].slot = slot;
+				ack.deck_info.count++;
+			}
+			lock (GameState.Instance.Sync)
+			{
+				player.SkillDecks[req.mission_type] = ack.deck_info;
+			}
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_UpdateDeckInfoAck)
+				.Put(ack.tmp1).Put(ack.owner_player_no).Put(s => ack.deck_info.Serialize(ref s)).Bytes());
 		}
 
 		// StartBattleReq → StartBattleAck (the mission starts in sector 1), then the characters
@@ -39,6 +137,9 @@ namespace GameServer
 				player.BattleMission = req.mission_key;
 				player.BattleHp.Clear();
 				player.BattleCharacters.Clear();
+				player.BattlePotions = 0;
+				player.BattleMana = 100;
+				player.BattleSkillUsed.Clear();
 
 				Hero hero = player.Hero(player.HeroNo);
 				StageCharacter self = GameState.Character(hero != null ? hero.Key : 0);
@@ -105,7 +206,7 @@ namespace GameServer
 		}
 	
 		// BattleClientStateReq(LoadComplete) → BattleRunAck (the battle screen), then the room
-		// state GameStart and Run.
+		// state GameStart and Run; the battle's clock starts and the enemies walk up to the hero.
 		private void BattleClientState(Connection connection, byte[] frame)
 		{
 			fcPacket_BattleClientStateReq req = new fcPacket_BattleClientStateReq();
@@ -119,6 +220,14 @@ namespace GameServer
 			connection.Send(new AckWriter(run, fcPacketType.Packet_BattleRunAck).Put(run.tmp1).Bytes());
 			connection.Send(RoomState(fcE_BATTLEROOM_STATE.GameStart));
 			connection.Send(RoomState(fcE_BATTLEROOM_STATE.Run));
+			if (connection.Player != null)
+				lock (GameState.Instance.Sync)
+				{
+					StartBattleClock(connection, connection.Player);
+					foreach (int id in new List<int>(connection.Player.BattleCharacters.Keys))
+						if (id != 1 && WalkToHero(connection.Player, id) is byte[] walk)
+							connection.Send(walk);
+				}
 		}
 
 		// NormalAttackTargetReq → AttackListAck: the hero hits the first enemy still standing.
@@ -141,7 +250,11 @@ namespace GameServer
 			HeroAttack(connection, req.skill_key);
 		}
 
-		// The damage is the attacker's attack less the target's defense (at least 1); when the
+		// A skill takes its UseMana from the hero's mana (UpdateHpAndManaAck), puts the hero in its
+		// SkillAttack state (CharacterAIInfoAck) and starts its cooldown (SkillListInfoAck, time
+		// since use 0); it is not used without enough mana or within its Cooltime.
+		// The damage is the attacker's attack (for a skill of an owned stone: DamageRate % of it plus
+		// DamageValue and DamageValueLevel a level above 1) less the target's defense (at least 1); when the
 		// last enemy is down the mission is cleared: its rewards (the mission's gold and
 		// experience) go to the player and the room state turns GameClear.
 		private void HeroAttack(Connection connection, int skillKey)
@@ -152,7 +265,16 @@ namespace GameServer
 			List<byte[]> packets = new List<byte[]>();
 			lock (GameState.Instance.Sync)
 			{
-				if (player.BattleMission == 0)
+				HeroHit(player, packets, skillKey);
+			}
+			foreach (byte[] packet in packets)
+				connection.Send(packet);
+		}
+
+		private static void HeroHit(Player player, List<byte[]> packets, int skillKey)
+		{
+			{
+				if (player.BattleMission == 0 || player.BattleHp[1] == 0)
 					return;
 				int target = 0;
 				foreach (KeyValuePair<int, StageCharacter> c in player.BattleCharacters)
@@ -163,24 +285,30 @@ namespace GameServer
 					}
 				if (target == 0)
 					return;
-				int damage = System.Math.Max(1, player.BattleCharacters[1].Attack - player.BattleCharacters[target].Defense);
-				int hp = System.Math.Max(0, player.BattleHp[target] - damage);
-				player.BattleHp[target] = hp;
-
-				fcPacket_AttackListAck list = new fcPacket_AttackListAck();
-				AttackInfoData hit = new AttackInfoData();
-				hit.attacker_uid = 1;
-				hit.target_uid = (ushort)target;
-				hit.target_hp = hp;
-				hit.damage = damage;
-				hit.skill_key = skillKey;
-				AckWriter writer = new AckWriter(list, fcPacketType.Packet_AttackListAck).Put(list.tmp1);
-				for (int i = 0; i < 5; i++)
+				int attack = player.BattleCharacters[1].Attack;
+				Dictionary<string, string> skill = skillKey != 0 ? GameState.SheetRow("Skill", skillKey) : null;
+				SkillInfo stone;
+				if (skill != null && player.SkillStones.TryGetValue(skillKey, out stone))
+					attack = attack * int.Parse(skill["DamageRate"]) / 100 + int.Parse(skill["DamageValue"]) + int.Parse(skill["DamageValueLevel"]) * (stone.level - 1);
+				int damage = System.Math.Max(1, attack - player.BattleCharacters[target].Defense);
+				if (skill != null)
 				{
-					AttackInfoData a = i == 0 ? hit : new AttackInfoData();
-					writer.Put(s => a.Serialize(ref s));
+					int mana = int.Parse(skill["UseMana"]);
+					System.DateTime used;
+					if (player.BattleMana < mana || (player.BattleSkillUsed.TryGetValue(skillKey, out used)
+						&& (System.DateTime.UtcNow - used).TotalSeconds < float.Parse(skill["Cooltime"], System.Globalization.CultureInfo.InvariantCulture)))
+						return;
+					player.BattleMana -= mana;
+					player.BattleSkillUsed[skillKey] = System.DateTime.UtcNow;
+					packets.Add(HpInfo(false, player.BattleMana, 0, 100));
+					packets.Add(AIInfo(player, 1, fcE_AI_STATE.SkillAttack, target, skillKey, 0f));
+					fcPacket_SkillListInfoAck cool = new fcPacket_SkillListInfoAck();
+					cool.skill_key_list[0] = skillKey;
+					cool.skill_time_list[0] = 0f;
+					packets.Add(new AckWriter(cool, fcPacketType.Packet_SkillListInfoAck)
+						.Put(cool.tmp1).Put(cool.skill_key_list).Put(cool.skill_time_list).Put((byte)1).Bytes());
 				}
-				packets.Add(writer.Put((byte)1).Bytes());
+				Hit(player, packets, 1, target, damage, skillKey);
 
 				bool cleared = true;
 				foreach (KeyValuePair<int, int> c in player.BattleHp)
@@ -211,10 +339,225 @@ namespace GameServer
 						.Put(expAck.player_skill_exp).Bytes());
 					packets.Add(AdditoryInfoAck(player));
 					packets.Add(RoomState(fcE_BATTLEROOM_STATE.GameClear));
+					StopBattleClock(player);
 				}
+			}
+		}
+
+		// The battle's clock, every half second while it runs: each enemy still standing hits the
+		// hero (its attack less the hero's defense, at least 1); with auto target on, the hero hits
+		// the first enemy still standing. The hero's HP at 0 ends the battle in GameOver.
+		private static void StartBattleClock(Connection connection, Player player)
+		{
+			StopBattleClock(player);
+			player.BattleTimer = new System.Threading.Timer(_ => BattleTick(connection, player), null, 500, 500);
+		}
+
+		// A client that goes away leaves its battle: the clock stops.
+		protected override void OnClose(Connection connection)
+		{
+			if (connection.Player != null)
+				lock (GameState.Instance.Sync)
+				{
+					StopBattleClock(connection.Player);
+					Connection online;
+					if (Online.TryGetValue(connection.Player.Uid, out online) && online == connection)
+					{
+						Online.Remove(connection.Player.Uid);
+						connection.Player.LastLogout = System.DateTime.UtcNow;
+					}
+				}
+		}
+
+		private static void StopBattleClock(Player player)
+		{
+			if (player.BattleTimer != null)
+				player.BattleTimer.Dispose();
+			player.BattleTimer = null;
+		}
+
+		private static void BattleTick(Connection connection, Player player)
+		{
+			List<byte[]> packets = new List<byte[]>();
+			lock (GameState.Instance.Sync)
+			{
+				if (player.BattleTimer == null || player.BattleMission == 0)
+					return;
+				StageCharacter hero = player.BattleCharacters[1];
+				foreach (KeyValuePair<int, StageCharacter> c in player.BattleCharacters)
+					if (c.Key != 1 && player.BattleHp[c.Key] > 0 && player.BattleHp[1] > 0)
+						Hit(player, packets, c.Key, 1, System.Math.Max(1, c.Value.Attack - hero.Defense), 0);
+				if (player.BattleHp[1] == 0)
+				{
+					packets.Add(RoomState(fcE_BATTLEROOM_STATE.GameOver));
+					StopBattleClock(player);
+				}
+				else if (player.BattleAutoTarget)
+					HeroHit(player, packets, 0);
 			}
 			foreach (byte[] packet in packets)
 				connection.Send(packet);
+		}
+
+		// AutoTargetReq (no ack): the hero attacks by itself on the battle's clock while it is on.
+		private void AutoTarget(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_AutoTargetReq req = new fcPacket_AutoTargetReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.is_atuto_target = reader.Get(req.is_atuto_target);
+			lock (GameState.Instance.Sync)
+			{
+				player.BattleAutoTarget = req.is_atuto_target;
+			}
+		}
+
+		// ResurrectionReq → the cost (OtherDataOne ResurrectionCost) in carat is taken, the hero
+		// stands again with its full HP at the sector's spawn (ResurrectionAck, UpdateHpAndManaAck,
+		// GetPlayerAdditoryInfoAck), the room runs again and so does its clock.
+		private void Resurrection(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			List<byte[]> packets = new List<byte[]>();
+			lock (GameState.Instance.Sync)
+			{
+				if (player.BattleMission == 0 || player.BattleHp[1] > 0)
+					return;
+				if (!ShopPay(player, "Carat", int.Parse(GameState.SheetRow("OtherDataOne", 2001)["Int1"])))
+					return;
+				packets.Add(AdditoryInfoAck(player));
+				StageCharacter hero = player.BattleCharacters[1];
+				player.BattleHp[1] = hero.Hp;
+				fcPacket_ResurrectionAck ack = new fcPacket_ResurrectionAck();
+				ack.hero_uid = 1;
+				ack.pos_x = hero.X;
+				ack.pos_z = hero.Z;
+				packets.Add(new AckWriter(ack, fcPacketType.Packet_ResurrectionAck).Put(ack.tmp1).Put(ack.hero_uid).Put(ack.pos_x).Put(ack.pos_z).Bytes());
+				packets.Add(HpInfo(true, hero.Hp, 0, hero.Hp));
+				packets.Add(RoomState(fcE_BATTLEROOM_STATE.Run));
+				StartBattleClock(connection, player);
+			}
+			foreach (byte[] packet in packets)
+				connection.Send(packet);
+		}
+
+		// One hit: AttackListAck with the target's HP after it, and the target's Dead state
+		// (CharacterAIInfoAck, the killer in ai_param1) when that is 0.
+		private static void Hit(Player player, List<byte[]> packets, int attacker, int target, int damage, int skillKey)
+		{
+			int hp = System.Math.Max(0, player.BattleHp[target] - damage);
+			player.BattleHp[target] = hp;
+			fcPacket_AttackListAck list = new fcPacket_AttackListAck();
+			AttackInfoData hit = new AttackInfoData();
+			hit.attacker_uid = (ushort)attacker;
+			hit.target_uid = (ushort)target;
+			hit.target_hp = hp;
+			hit.damage = damage;
+			hit.skill_key = skillKey;
+			AckWriter writer = new AckWriter(list, fcPacketType.Packet_AttackListAck).Put(list.tmp1);
+			for (int i = 0; i < 5; i++)
+			{
+				AttackInfoData a = i == 0 ? hit : new AttackInfoData();
+				writer.Put(s => a.Serialize(ref s));
+			}
+			packets.Add(writer.Put((byte)1).Bytes());
+			if (hp == 0)
+				packets.Add(AIInfo(player, target, fcE_AI_STATE.Dead, 0, 0, attacker));
+			if (hp == 0 && target != 1)
+			{
+				player.BattlePotions++;
+				packets.Add(PotionInfo(player, fcE_SET_POTION_TYPE.GET, player.BattleCharacters[target]));
+			}
+		}
+
+		// SetPotionInfoAck: the hero's potion count, with what happened (GET: dropped where the
+		// character stands, USE: drunk).
+		private static byte[] PotionInfo(Player player, fcE_SET_POTION_TYPE type, StageCharacter at)
+		{
+			fcPacket_SetPotionInfoAck ack = new fcPacket_SetPotionInfoAck();
+			ack.battle_uid = 1;
+			ack.potion_count = player.BattlePotions;
+			ack.pos_x = at.X;
+			ack.pos_z = at.Z;
+			ack.set_type = (byte)type;
+			return new AckWriter(ack, fcPacketType.Packet_SetPotionInfoAck)
+				.Put(ack.tmp1).Put(ack.battle_uid).Put(ack.potion_count).Put(ack.pos_x).Put(ack.pos_z).Put(ack.set_type).Bytes();
+		}
+
+		// UsePotionReq → the hero drinks one potion: StartPotionRecoveryRate % of its HP comes
+		// back (UpdateHpAndManaAck, up to its full HP) and the count falls (SetPotionInfoAck USE).
+		private void UsePotion(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			List<byte[]> packets = new List<byte[]>();
+			lock (GameState.Instance.Sync)
+			{
+				if (player.BattleMission == 0 || player.BattlePotions == 0 || player.BattleHp[1] == 0)
+					return;
+				StageCharacter hero = player.BattleCharacters[1];
+				int heal = hero.Hp * int.Parse(GameState.SheetRow("OtherDataOne", 2002)["Int1"]) / 100;
+				int hp = System.Math.Min(hero.Hp, player.BattleHp[1] + heal);
+				player.BattlePotions--;
+				packets.Add(HpInfo(true, hp, hp - player.BattleHp[1], hero.Hp));
+				player.BattleHp[1] = hp;
+				packets.Add(PotionInfo(player, fcE_SET_POTION_TYPE.USE, hero));
+			}
+			foreach (byte[] packet in packets)
+				connection.Send(packet);
+		}
+
+		// UpdateHpAndManaAck: the hero's HP or mana (with what came back) and its full value.
+		private static byte[] HpInfo(bool isHp, int value, int plus, int max)
+		{
+			fcPacket_UpdateHpAndManaAck ack = new fcPacket_UpdateHpAndManaAck();
+			HpAndManaInfoData info = new HpAndManaInfoData();
+			info.target_uid = 1;
+			info.is_hp = isHp;
+			info.value = value;
+			info.plus_value = plus;
+			info.max_value = max;
+			AckWriter writer = new AckWriter(ack, fcPacketType.Packet_UpdateHpAndManaAck).Put(ack.tmp1);
+			for (int i = 0; i < 5; i++)
+			{
+				HpAndManaInfoData d = i == 0 ? info : new HpAndManaInfoData();
+				writer.Put(s => d.Serialize(ref s));
+			}
+			return writer.Put((byte)1).Bytes();
+		}
+
+		// CharacterAIInfoAck: one character's AI state (with its target and skill) at its place.
+		private static byte[] AIInfo(Player player, int uid, fcE_AI_STATE state, int target, int skillKey, float param1)
+		{
+			fcPacket_CharacterAIInfoAck ack = new fcPacket_CharacterAIInfoAck();
+			CharacterAIInfoData info = new CharacterAIInfoData();
+			StageCharacter ch = player.BattleCharacters[uid];
+			info.state = (byte)state;
+			info.battle_uid = (short)uid;
+			info.target_uid = (short)target;
+			info.skill_key = skillKey;
+			info.pos_x = ch.X;
+			info.pos_z = ch.Z;
+			if (target != 0)
+			{
+				info.target_pos_x = player.BattleCharacters[target].X;
+				info.target_pos_z = player.BattleCharacters[target].Z;
+			}
+			info.ai_param1 = param1;
+			AckWriter writer = new AckWriter(ack, fcPacketType.Packet_CharacterAIInfoAck).Put(ack.tmp1);
+			for (int i = 0; i < 5; i++)
+			{
+				CharacterAIInfoData a = i == 0 ? info : new CharacterAIInfoData();
+				writer.Put(s => a.Serialize(ref s));
+			}
+			return writer.Put((byte)1).Bytes();
 		}
 
 		// FinishBattleReq → FinishBattleAck: the battle is over, the client returns to the main scene.
@@ -229,6 +572,7 @@ namespace GameServer
 				Dictionary<string, string> mission = player.BattleMission != 0 ? GameState.SheetRow("Mission", player.BattleMission) : null;
 				ack.mission_type = mission != null ? (byte)fcDataType.GetMissionType(mission["MissionType"]) : (byte)0;
 				player.BattleMission = 0;
+				StopBattleClock(player);
 			}
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_FinishBattleAck)
 				.Put(ack.tmp1).Put(ack.result).Put(ack.mission_type).Bytes());

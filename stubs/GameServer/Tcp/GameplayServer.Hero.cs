@@ -88,6 +88,7 @@ namespace GameServer
 						info.hero_key = (uint)hero.Key;
 						info.level = hero.Level;
 						info.name = Text.Chars(player.Name, info.name.Length);
+						info.wait_time = player.HeroDeleteWait(hero.Uid);
 					}
 					ack.hero_list[i] = info;
 				}

@@ -22,6 +22,9 @@ namespace GameServer
 			Handle(fcPacketType.Packet_MoveItemPositionReq, MoveItemPosition);
 			Handle(fcPacketType.Packet_ReinforceReq, Reinforce);
 			HandlePlayerSkills();
+			HandleHeroes();
+			HandleUseItem();
+			HandleDecks();
 		}
 
 		private void CreateHeroWithItems(Connection connection, byte[] frame)
@@ -45,6 +48,9 @@ namespace GameServer
 					Item stones = new Item(GameState.Instance.NewUid(), ItemTable.ReinforceStone, hero.Uid);
 					stones.StackCount = ItemTable.StartingStones;
 					player.Items.Add(stones);
+					// The first hero leads: the client learns its leader from this answer.
+					if (before == 0)
+						connection.Send(LeaderAck(hero));
 				}
 			}
 			SendItemList(connection);
@@ -55,6 +61,7 @@ namespace GameServer
 		// first chunk, end on the last.
 		private void SendItemList(Connection connection)
 		{
+			SendItemDecks(connection);
 			Player player = connection.Player;
 			if (player == null || player.HeroNo == 0)
 				return;
@@ -97,8 +104,8 @@ namespace GameServer
 			return new AckWriter(ack, fcPacketType.Packet_RemoveItemAck).Put(ack.tmp1).Put(ack.item_no).Put(ack.move_count).Put(ack.reason).Bytes();
 		}
 
-		// EquipOnReq → the item in that slot (if any) goes back to the inventory (EquipOffAck), then
-		// EquipOnAck with the item and its slot.
+		// EquipOnReq → the item of the same kind (equipment, artifact) in that slot (if any) goes back
+		// to the inventory (EquipOffAck), then EquipOnAck with the item and its slot.
 		private void EquipOn(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -119,7 +126,7 @@ namespace GameServer
 					return;
 				foreach (Item worn in player.ItemsOf(player.HeroNo))
 				{
-					if (worn != item && worn.HeroNo == player.HeroNo && worn.Position == req.slot)
+					if (worn != item && worn.HeroNo == player.HeroNo && worn.Position == req.slot && GameState.Instance.ItemType(worn.Key) == GameState.Instance.ItemType(item.Key))
 					{
 						worn.Position = 0;
 						connection.Send(EquipOffAck(worn));

@@ -8,14 +8,618 @@ namespace GameServer
 	{
 		// World boss map keys start at 3000; a boss's slot in the acks is its key - 3000 + 1.
 		private const int WorldBossFirstKey = 3000;
+		private const int RaidPartySize = 3;
+		// The ranking match rows of OtherDataOne: the wait between matches, the carat that ends it.
+		private const int RankingMatchWaitTimeKey = 3000;
+		private const int RankingMatchRemoveWaitTimeCostKey = 3001;
+		// The guild match's wait (minutes) between the pairing and the match (OtherDataOne).
+		private const int GuildMatchWaitTimeKey = 3002;
+		// The guild match maps of OtherDataList (GuildMatchMap rows: map number, levels, guild point).
+		private const int GuildMatchMapFirstKey = 3008;
+		private const int GuildMatchMapCount = 1;
+		// The deathmatch mission of the data (Mission sheet, sub mission type DeathMatch): two
+		// parties of three.
+		private const int DeathMatchMapKey = 3003;
+		private const int DeathMatchPartySize = 3;
 
 		private void HandleParty()
 		{
 			Handle(fcPacketType.Packet_GetRankingMatchInfoReq, GetRankingMatchInfo);
 			Handle(fcPacketType.Packet_RefreshRankingMatchInfoReq, GetRankingMatchInfo);
 			Handle(fcPacketType.Packet_GetRankingMatchHistoryReq, GetRankingMatchHistory);
+			Handle(fcPacketType.Packet_StartRankingMatchReq, StartRankingMatch);
+			Handle(fcPacketType.Packet_RemoveRankingMatchCooltimeReq, RemoveRankingMatchCooltime);
 			Handle(fcPacketType.Packet_GetWorldBossInfoReq, GetWorldBossInfo);
 			Handle(fcPacketType.Packet_RequestWorldBossRewardReq, RequestWorldBossReward);
+			Handle(fcPacketType.Packet_CreateRaidPartyReq, CreateRaidParty);
+			Handle(fcPacketType.Packet_FindRaidPartyPlayersReq, FindRaidPartyPlayers);
+			Handle(fcPacketType.Packet_CancelFindingRaidPartyPlayersReq, CancelFindingRaidPartyPlayers);
+			Handle(fcPacketType.Packet_StartRaidBattleReq, StartRaidBattle);
+			Handle(fcPacketType.Packet_RemoveRaidPartyPlayerReq, RemoveRaidPartyPlayer);
+			Handle(fcPacketType.Packet_CreateDeathMatchPartyReq, CreateDeathMatchParty);
+			Handle(fcPacketType.Packet_FindDeathMatchPartyReq, FindDeathMatchParty);
+			Handle(fcPacketType.Packet_CancelFindingDeathMatchPartyReq, CancelFindingDeathMatchParty);
+			Handle(fcPacketType.Packet_GetGuildWarInfoReq, GetGuildWarInfo);
+			Handle(fcPacketType.Packet_RequestGuildWarReq, RequestGuildWar);
+			Handle(fcPacketType.Packet_CancelGuildWarReq, CancelGuildWar);
+			Handle(fcPacketType.Packet_GetGuildWarMembersReq, GetGuildWarMembers);
+		}
+
+		// The party requests that carry only the party number after the header fields.
+		private static ulong PartyNo(byte[] frame)
+		{
+			fcPacket_GetRaidPartyPlayersReq req = new fcPacket_GetRaidPartyPlayersReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			return reader.Get(req.party_no);
+		}
+
+		private static Party PartyByNo(ulong no)
+		{
+			lock (GameState.Instance.Sync)
+			{
+				return GameState.Instance.Parties.Find(p => p.No == no);
+			}
+		}
+
+		// The game link of a player that is signed in, or null.
+		private Connection LinkOf(Player player)
+		{
+			return Connections().Find(c => c.Player == player);
+		}
+
+		private void SendToParty(Party party, byte[] bytes)
+		{
+			foreach (Player member in party.Members.ToArray())
+			{
+				Connection link = LinkOf(member);
+				if (link != null)
+					link.Send(bytes);
+			}
+		}
+
+		private RaidPartyPlayerInfo MemberInfo(Party party, Player member)
+		{
+			RaidPartyPlayerInfo info = new RaidPartyPlayerInfo();
+			info.account_no = (ulong)GameState.Instance.AccountOf(member).AccountNo;
+			info.player_no = (ulong)member.Uid;
+			info.gameplay_no = _world_no;
+			info.is_master = party.Members[0] == member;
+			info.connected = LinkOf(member) != null;
+			Hero hero = member.Hero(member.HeroNo);
+			if (hero != null)
+			{
+				info.hero_key = hero.Key;
+				info.hero_level = hero.Level;
+			}
+			return info;
+		}
+
+		// CreateRaidPartyReq → CreateRaidPartyAck: a new party on the map with the player as its
+		// master (result 0), or the party the player is in already (result 1).
+		private void CreateRaidParty(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_CreateRaidPartyReq req = new fcPacket_CreateRaidPartyReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			RaidPartyPlayerInfo info = req.party_player_info;
+			info.account_no = reader.Get(info.account_no);
+			info.player_no = reader.Get(info.player_no);
+			info.gameplay_no = reader.Get(info.gameplay_no);
+			info.is_master = reader.Get(info.is_master);
+			info.ready = reader.Get(info.ready);
+			info.battle = reader.Get(info.battle);
+			info.connected = reader.Get(info.connected);
+			info.hero_key = reader.Get(info.hero_key);
+			info.hero_level = reader.Get(info.hero_level);
+			req.content_map_key = reader.Get(req.content_map_key);
+
+			fcPacket_CreateRaidPartyAck ack = new fcPacket_CreateRaidPartyAck();
+			lock (GameState.Instance.Sync)
+			{
+				Party party = GameState.Instance.PartyOf(player);
+				if (party == null)
+				{
+					party = new Party((ulong)GameState.Instance.NewUid(), req.content_map_key);
+					party.Members.Add(player);
+					GameState.Instance.Parties.Add(party);
+					ack.result = (byte)fcPacket_CreateRaidPartyAck.result_type.success;
+				}
+				else
+				{
+					ack.result = (byte)fcPacket_CreateRaidPartyAck.result_type.failed_to_create_party;
+				}
+				ack.party_no = party.No;
+			}
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_CreateRaidPartyAck).Put(ack.tmp1).Put(ack.result).Put(ack.party_no).Bytes());
+		}
+
+		// FindRaidPartyPlayersReq → FindRaidPartyPlayersAck (no_gameplay_server without the party)
+		// and NotifyFindingRaidPartyPlayersAck; then players of the world who wait (Waiting) join
+		// (AddRaidPartyPlayerAck to the members) until the party is full, and a full party starts
+		// its battle.
+		private void FindRaidPartyPlayers(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			Party party = PartyByNo(PartyNo(frame));
+			fcPacket_FindRaidPartyPlayersAck ack = new fcPacket_FindRaidPartyPlayersAck();
+			ack.result = (byte)(party != null && party.Members.Contains(player)
+				? fcPacket_FindRaidPartyPlayersAck.result_type.success : fcPacket_FindRaidPartyPlayersAck.result_type.no_gameplay_server);
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_FindRaidPartyPlayersAck).Put(ack.tmp1).Put(ack.result).Bytes());
+			if (ack.result != 0)
+				return;
+			// The client reads this notice with the start-raid ack's fields.
+			fcPacket_StartRaidBattleAck notice = new fcPacket_StartRaidBattleAck();
+			SendToParty(party, new AckWriter(notice, fcPacketType.Packet_NotifyFindingRaidPartyPlayersAck).Put(notice.tmp1).Put(notice.result).Bytes());
+
+			foreach (Player other in Waiting(RaidPartySize - party.Members.Count))
+			{
+				fcPacket_AddRaidPartyPlayerAck add = new fcPacket_AddRaidPartyPlayerAck();
+				lock (GameState.Instance.Sync)
+				{
+					party.Members.Add(other);
+					add.party_no = party.No;
+					add.party_player_info = MemberInfo(party, other);
+				}
+				SendToParty(party, new AckWriter(add, fcPacketType.Packet_AddRaidPartyPlayerAck).Put(add.tmp1).Put(add.party_no)
+					.Put(s => add.party_player_info.Serialize(ref s)).Bytes());
+			}
+			if (party.Members.Count >= RaidPartySize)
+				StartPartyBattle(party.MapKey, party.Members, new List<Player>());
+		}
+
+		// Up to count players of the world who wait for a match: not signed in, with a hero, and in
+		// no party of a signed-in player (the latest made first); each leaves the party it was in.
+		private List<Player> Waiting(int count)
+		{
+			List<Player> found = new List<Player>();
+			List<Player> players = GameState.Instance.PlayersInWorld(_world_no);
+			players.Reverse();
+			foreach (Player other in players)
+			{
+				if (found.Count >= count)
+					break;
+				Party busy = GameState.Instance.PartyOf(other);
+				if (other.Hero(other.HeroNo) == null || LinkOf(other) != null || (busy != null && busy.Members.Exists(m => LinkOf(m) != null)))
+					continue;
+				lock (GameState.Instance.Sync)
+				{
+					if (busy != null)
+						busy.Members.Remove(other);
+				}
+				found.Add(other);
+			}
+			return found;
+		}
+
+		// CancelFindingRaidPartyPlayersReq → CancelFindingRaidPartyPlayersAck.
+		private void CancelFindingRaidPartyPlayers(Connection connection, byte[] frame)
+		{
+			fcPacket_CancelFindingRaidPartyPlayersAck ack = new fcPacket_CancelFindingRaidPartyPlayersAck();
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_CancelFindingRaidPartyPlayersAck).Put(ack.tmp1).Bytes());
+		}
+
+		// StartRaidBattleReq → StartRaidBattleAck: the master starts the party's battle (result 0);
+		// no_gameplay_server for a player who is not the master of the party.
+		private void StartRaidBattle(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			Party party = PartyByNo(PartyNo(frame));
+			fcPacket_StartRaidBattleAck ack = new fcPacket_StartRaidBattleAck();
+			ack.result = (byte)(party != null && party.Members[0] == player
+				? fcPacket_StartRaidBattleAck.result_type.success : fcPacket_StartRaidBattleAck.result_type.no_gameplay_server);
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_StartRaidBattleAck).Put(ack.tmp1).Put(ack.result).Bytes());
+			if (ack.result == 0)
+				StartPartyBattle(party.MapKey, party.Members, new List<Player>());
+		}
+
+		// Each member signed in starts the stage battle of the map (the answer to StartBattleReq),
+		// then gets the other members' heroes beside its own (team 1) and the opponents' heroes
+		// against it (team 2, fought as the map's enemies are) in CharacterListAck.
+		private void StartPartyBattle(int mapKey, List<Player> team, List<Player> opponents)
+		{
+			fcPacket_StartBattleReq start = new fcPacket_StartBattleReq();
+			start.mission_key = mapKey;
+			foreach (Player member in team.ToArray())
+			{
+				Connection link = LinkOf(member);
+				if (link == null)
+					continue;
+				StartBattle(link, start.PacketToByte());
+				List<CharacterBattleInfo> heroes = new List<CharacterBattleInfo>();
+				lock (GameState.Instance.Sync)
+				{
+					int id = 10;
+					foreach (Player other in team)
+					{
+						if (other != member)
+							heroes.Add(HeroInBattle(member, other, ++id, 1));
+					}
+					foreach (Player other in opponents)
+						heroes.Add(HeroInBattle(member, other, ++id, 2));
+				}
+				for (int first = 0; first < heroes.Count; first += 5)
+				{
+					fcPacket_CharacterListAck list = new fcPacket_CharacterListAck();
+					AckWriter writer = new AckWriter(list, fcPacketType.Packet_CharacterListAck).Put(list.tmp1);
+					for (int i = 0; i < 5; i++)
+					{
+						CharacterBattleInfo c = first + i < heroes.Count ? heroes[first + i] : new CharacterBattleInfo();
+						writer.Put(s => c.Serialize(ref s));
+					}
+					list.info_count = (byte)Math.Min(5, heroes.Count - first);
+					link.Send(writer.Put(list.info_count).Bytes());
+				}
+			}
+		}
+
+		// Another player's hero in the viewer's battle: allies stand beside the spawn, opponents
+		// across from it and are kept with the viewer's enemies.
+		private static CharacterBattleInfo HeroInBattle(Player viewer, Player owner, int battleId, byte team)
+		{
+			Hero hero = owner.Hero(owner.HeroNo);
+			StageCharacter ch = GameState.Character(hero.Key);
+			float[] spawn = GameState.SectorSpawn(viewer.BattleMission, 1);
+			ch.X = spawn[0] + (battleId - 10) * 2f;
+			ch.Z = team == 1 ? spawn[1] : spawn[1] + 10f;
+			CharacterBattleInfo info = BattleInfo(battleId, ch, team);
+			info.player_no = (ulong)owner.Uid;
+			info.hero_no = (ulong)owner.HeroNo;
+			info.level = hero.Level;
+			info.name = Text.Chars(owner.Name, info.name.Length);
+			viewer.BattleHp[battleId] = info.hp;
+			if (team == 2)
+				viewer.BattleCharacters[battleId] = ch;
+			return info;
+		}
+
+		// CreateDeathMatchPartyReq → CreateDeathMatchPartyAck: a deathmatch party with the player as
+		// its master (result 0), or the party the player is in already (result 1).
+		private void CreateDeathMatchParty(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_CreateDeathMatchPartyAck ack = new fcPacket_CreateDeathMatchPartyAck();
+			lock (GameState.Instance.Sync)
+			{
+				Party party = GameState.Instance.PartyOf(player);
+				if (party == null)
+				{
+					party = new Party((ulong)GameState.Instance.NewUid(), DeathMatchMapKey);
+					party.Members.Add(player);
+					GameState.Instance.Parties.Add(party);
+					ack.result = (byte)fcPacket_CreateDeathMatchPartyAck.result_type.success;
+				}
+				else
+				{
+					ack.result = (byte)fcPacket_CreateDeathMatchPartyAck.result_type.failed_to_create_party;
+				}
+				ack.party_no = party.No;
+			}
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_CreateDeathMatchPartyAck).Put(ack.tmp1).Put(ack.result).Put(ack.party_no).Bytes());
+		}
+
+		// FindDeathMatchPartyReq → FindDeathMatchPartyAck and NotifyFindingDeathMatchPartyAck; the
+		// players of the world who wait fill the party to three and make the opposing party of
+		// three; then DeathMatchCharacterListAck (the six, the player's party first) and the battle.
+		private void FindDeathMatchParty(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			Party party = PartyByNo(PartyNo(frame));
+			if (party == null || !party.Members.Contains(player))
+				return;
+			fcPacket_FindDeathMatchPartyAck ack = new fcPacket_FindDeathMatchPartyAck();
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_FindDeathMatchPartyAck).Put(ack.tmp1).Put(ack.result).Bytes());
+			fcPacket_NotifyFindingDeathMatchPartyAck notice = new fcPacket_NotifyFindingDeathMatchPartyAck();
+			SendToParty(party, new AckWriter(notice, fcPacketType.Packet_NotifyFindingDeathMatchPartyAck).Put(notice.tmp1).Bytes());
+
+			List<Player> found = Waiting(2 * DeathMatchPartySize - party.Members.Count);
+			if (found.Count < 2 * DeathMatchPartySize - party.Members.Count)
+				return;
+			Party rivals = new Party((ulong)GameState.Instance.NewUid(), DeathMatchMapKey);
+			fcPacket_DeathMatchCharacterListAck list = new fcPacket_DeathMatchCharacterListAck();
+			lock (GameState.Instance.Sync)
+			{
+				foreach (Player other in found)
+					(party.Members.Count < DeathMatchPartySize ? party : rivals).Members.Add(other);
+				GameState.Instance.Parties.Add(rivals);
+				List<Player> seats = new List<Player>(party.Members);
+				seats.AddRange(rivals.Members);
+				for (int i = 0; i < seats.Count && i < list.players.Length; ++i)
+				{
+					Player seat = seats[i];
+					Hero hero = seat.Hero(seat.HeroNo);
+					DeathMatchPlayer info = list.players[i];
+					info.party_no = i < DeathMatchPartySize ? party.No : rivals.No;
+					info.player_no = (ulong)seat.Uid;
+					info.player_level = (short)seat.Level;
+					info.name = Text.Chars(seat.Name, info.name.Length);
+					info.level = (short)hero.Level;
+					info.hero_key = hero.Key;
+					info.hero_no = (ulong)hero.Uid;
+				}
+			}
+			AckWriter writer = new AckWriter(list, fcPacketType.Packet_DeathMatchCharacterListAck).Put(list.tmp1);
+			foreach (DeathMatchPlayer info in list.players)
+				writer.Put(s => info.Serialize(ref s));
+			SendToParty(party, writer.Bytes());
+			StartPartyBattle(DeathMatchMapKey, party.Members, rivals.Members);
+		}
+
+		// CancelFindingDeathMatchPartyReq → CancelFindingDeathMatchPartyAck.
+		private void CancelFindingDeathMatchParty(Connection connection, byte[] frame)
+		{
+			fcPacket_CancelFindingDeathMatchPartyAck ack = new fcPacket_CancelFindingDeathMatchPartyAck();
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_CancelFindingDeathMatchPartyAck).Put(ack.tmp1).Bytes());
+		}
+
+		// The guild of the player, or null.
+		private static Guild GuildOf(Player player)
+		{
+			return player.GuildNo > 0 ? GameState.Instance.Guild(player.GuildNo) : null;
+		}
+
+		// GetGuildWarInfoReq → the guild's guild match state: GetGuildWarInfoBattleAck (the match
+		// has started: the opponent and the time since), GetGuildWarInfoMatchedAck (its request
+		// paired with another guild's request for the same map: the opponent and the time left
+		// before the match, GuildMatchWaitTime minutes after the pairing),
+		// GetGuildWarInfoQueuedAck (the map and time asked for, no opponent yet) or
+		// GetGuildWarInfoNoneAck (no request).
+		private void GetGuildWarInfo(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			Guild guild = GuildOf(player);
+			KeyValuePair<int, int> request = new KeyValuePair<int, int>();
+			bool queued = false;
+			GuildWarMatch match = null;
+			lock (GameState.Instance.Sync)
+			{
+				if (guild != null)
+					queued = GameState.Instance.GuildWarRequests.TryGetValue(guild.No, out request);
+				if (queued && !GameState.Instance.GuildWarMatches.TryGetValue(guild.No, out match))
+				{
+					foreach (KeyValuePair<long, KeyValuePair<int, int>> other in GameState.Instance.GuildWarRequests)
+					{
+						if (other.Key == guild.No || other.Value.Key != request.Key || GameState.Instance.GuildWarMatches.ContainsKey(other.Key))
+							continue;
+						ulong no = (ulong)GameState.Instance.NewUid();
+						long start = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + OtherDataOneInt(GuildMatchWaitTimeKey) * 60;
+						match = new GuildWarMatch { No = no, Opponent = other.Key, Start = start };
+						GameState.Instance.GuildWarMatches[guild.No] = match;
+						GameState.Instance.GuildWarMatches[other.Key] = new GuildWarMatch { No = no, Opponent = guild.No, Start = start };
+						break;
+					}
+				}
+			}
+			if (match != null && match.Start <= DateTimeOffset.UtcNow.ToUnixTimeSeconds())
+			{
+				fcPacket_GetGuildWarInfoBattleAck ack = new fcPacket_GetGuildWarInfoBattleAck();
+				lock (GameState.Instance.Sync)
+				{
+					ack.continent_key = request.Key;
+					ack.time_key = request.Value;
+					ack.past_time_seconds = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - match.Start;
+					Opponent(ack.opponent, match);
+					ack.battle_info[0].guild_no = guild.No;
+					ack.battle_info[1].guild_no = match.Opponent;
+				}
+				AckWriter writer = new AckWriter(ack, fcPacketType.Packet_GetGuildWarInfoBattleAck).Put(ack.tmp1).Put(ack.continent_key).Put(ack.time_key)
+					.Put(ack.past_time_seconds).Put(s => ack.opponent.Serialize(ref s));
+				foreach (GuildWarBattleInfo battle in ack.battle_info)
+					writer.Put(s => battle.Serialize(ref s));
+				connection.Send(writer.Bytes());
+			}
+			else if (match != null)
+			{
+				fcPacket_GetGuildWarInfoMatchedAck ack = new fcPacket_GetGuildWarInfoMatchedAck();
+				lock (GameState.Instance.Sync)
+				{
+					ack.continent_key = request.Key;
+					ack.time_key = request.Value;
+					ack.remain_time_seconds = match.Start - DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+					ack.match_no = match.No;
+					Opponent(ack.opponent, match);
+					ack.buff_info[0].guild_no = guild.No;
+					ack.buff_info[1].guild_no = match.Opponent;
+				}
+				AckWriter writer = new AckWriter(ack, fcPacketType.Packet_GetGuildWarInfoMatchedAck).Put(ack.tmp1).Put(ack.continent_key).Put(ack.time_key)
+					.Put(ack.remain_time_seconds).Put(ack.match_no).Put(s => ack.opponent.Serialize(ref s));
+				foreach (GuildWarBuffInfo buff in ack.buff_info)
+					writer.Put(s => buff.Serialize(ref s));
+				connection.Send(writer.Bytes());
+			}
+			else if (queued)
+			{
+				fcPacket_GetGuildWarInfoQueuedAck ack = new fcPacket_GetGuildWarInfoQueuedAck();
+				ack.continent_key = request.Key;
+				ack.time_key = request.Value;
+				connection.Send(new AckWriter(ack, fcPacketType.Packet_GetGuildWarInfoQueuedAck).Put(ack.tmp1).Put(ack.continent_key).Put(ack.time_key).Bytes());
+			}
+			else
+			{
+				fcPacket_GetGuildWarInfoNoneAck ack = new fcPacket_GetGuildWarInfoNoneAck();
+				connection.Send(new AckWriter(ack, fcPacketType.Packet_GetGuildWarInfoNoneAck).Put(ack.tmp1).Bytes());
+			}
+		}
+
+		// The other guild of the match as the guild match acks carry it.
+		private static void Opponent(GuildWarOpponent info, GuildWarMatch match)
+		{
+			Guild opponent = GameState.Instance.Guild(match.Opponent);
+			info.guild_no = opponent.No;
+			info.guild_nation_code = opponent.NationCode;
+			info.guild_name = Text.Chars(opponent.Name, info.guild_name.Length);
+			for (int i = 0; i < opponent.Symbol.Length && i < info.guild_symbol.symbol.Length; ++i)
+				info.guild_symbol.symbol[i] = opponent.Symbol[i];
+		}
+
+		// RequestGuildWarReq → RequestGuildWarAck: the guild's request for the map and time, paid
+		// with the map's guild point (result 0 with the guild's points left), or result 1 without a
+		// guild, a known map or enough points, or with a request already held.
+		private void RequestGuildWar(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_RequestGuildWarReq req = new fcPacket_RequestGuildWarReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.guild_no = reader.Get(req.guild_no);
+			req.continent_key = reader.Get(req.continent_key);
+			req.time_key = reader.Get(req.time_key);
+			Guild guild = GuildOf(player);
+			int cost = GuildMatchMapPoint(req.continent_key);
+			fcPacket_RequestGuildWarAck ack = new fcPacket_RequestGuildWarAck();
+			lock (GameState.Instance.Sync)
+			{
+				if (guild == null || cost < 0 || guild.Point < cost || GameState.Instance.GuildWarRequests.ContainsKey(guild.No))
+				{
+					ack.result = 1;
+				}
+				else
+				{
+					guild.Point -= cost;
+					GameState.Instance.GuildWarRequests[guild.No] = new KeyValuePair<int, int>(req.continent_key, req.time_key);
+					ack.guild_no = guild.No;
+					ack.content_key = req.continent_key;
+					ack.time_key = req.time_key;
+				}
+				ack.result_guild_point = guild != null ? guild.Point : 0;
+			}
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_RequestGuildWarAck).Put(ack.tmp1).Put(ack.result).Put(ack.guild_no)
+				.Put(ack.content_key).Put(ack.time_key).Put(ack.result_guild_point).Bytes());
+		}
+
+		// CancelGuildWarReq → CancelGuildWarAck: the guild's request is dropped and its guild point
+		// given back (result 0), or result 1 without one or once it is matched.
+		private void CancelGuildWar(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			Guild guild = GuildOf(player);
+			fcPacket_CancelGuildWarAck ack = new fcPacket_CancelGuildWarAck();
+			lock (GameState.Instance.Sync)
+			{
+				KeyValuePair<int, int> request;
+				if (guild == null || !GameState.Instance.GuildWarRequests.TryGetValue(guild.No, out request) || GameState.Instance.GuildWarMatches.ContainsKey(guild.No))
+				{
+					ack.result = 1;
+				}
+				else
+				{
+					GameState.Instance.GuildWarRequests.Remove(guild.No);
+					guild.Point += Math.Max(0, GuildMatchMapPoint(request.Key));
+					ack.guild_no = guild.No;
+				}
+				ack.result_guild_point = guild != null ? guild.Point : 0;
+			}
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_CancelGuildWarAck).Put(ack.tmp1).Put(ack.result).Put(ack.guild_no)
+				.Put(ack.result_guild_point).Bytes());
+		}
+
+		// GetGuildWarMembersReq → GetGuildWarMembersAck in pages of five: the guild's members.
+		private void GetGuildWarMembers(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			Guild guild = GuildOf(player);
+			List<Player> members = new List<Player>();
+			if (guild != null)
+			{
+				foreach (long no in guild.Members.ToArray())
+				{
+					Player member = GameState.Instance.PlayerByNo(no);
+					if (member != null)
+						members.Add(member);
+				}
+			}
+			int page = 0;
+			do
+			{
+				fcPacket_GetGuildWarMembersAck ack = new fcPacket_GetGuildWarMembersAck();
+				ack.start = page == 0;
+				lock (GameState.Instance.Sync)
+				{
+					for (int i = 0; i < ack.members.Length && page + i < members.Count; ++i)
+					{
+						Player member = members[page + i];
+						Hero hero = member.Hero(member.LeaderHeroNo) ?? member.Hero(member.HeroNo);
+						GuildWarMember info = ack.members[i];
+						info.player_no = (ulong)member.Uid;
+						info.player_name = Text.Chars(member.Name, info.player_name.Length);
+						info.player_level = (short)member.Level;
+						info.player_nation_code = member.NationCode;
+						info.player_frame_no = member.FrameNo;
+						if (hero != null)
+						{
+							info.player_leader_hero_no = (ulong)hero.Uid;
+							info.player_leader_hero_key = (short)hero.Key;
+							info.player_leader_hero_level = (short)hero.Level;
+						}
+						ack.member_count = i + 1;
+					}
+				}
+				page += ack.members.Length;
+				ack.end = page >= members.Count;
+				AckWriter writer = new AckWriter(ack, fcPacketType.Packet_GetGuildWarMembersAck).Put(ack.tmp1).Put(ack.start).Put(ack.end).Put(ack.member_count);
+				foreach (GuildWarMember info in ack.members)
+					writer.Put(s => info.Serialize(ref s));
+				connection.Send(writer.Bytes());
+			}
+			while (page < members.Count);
+		}
+
+		// The guild point a guild match map takes (its GuildMatchMap row), -1 for an unknown map.
+		private static int GuildMatchMapPoint(int map)
+		{
+			for (int key = GuildMatchMapFirstKey; key < GuildMatchMapFirstKey + GuildMatchMapCount; ++key)
+			{
+				Dictionary<string, string> row = GameState.SheetRow("OtherDataList", key);
+				if (row != null && row["Type"] == "GuildMatchMap" && row["Param1"] == map.ToString())
+					return string.IsNullOrEmpty(row["Param4"]) ? 0 : int.Parse(row["Param4"]);
+			}
+			return -1;
+		}
+
+		// RemoveRaidPartyPlayerReq → RemoveRaidPartyPlayerAck to the player and the members; a
+		// party with no member signed in is gone.
+		private void RemoveRaidPartyPlayer(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			Party party = PartyByNo(PartyNo(frame));
+			if (party == null || !party.Members.Contains(player))
+				return;
+			fcPacket_RemoveRaidPartyPlayerAck ack = new fcPacket_RemoveRaidPartyPlayerAck();
+			ack.party_no = party.No;
+			ack.remove_player_no = (ulong)player.Uid;
+			byte[] bytes = new AckWriter(ack, fcPacketType.Packet_RemoveRaidPartyPlayerAck)
+				.Put(ack.party_no).Put(ack.tmp1).Put(ack.remove_player_no).Put(ack.reason).Bytes();
+			SendToParty(party, bytes);
+			lock (GameState.Instance.Sync)
+			{
+				party.Members.Remove(player);
+				if (party.Members.Find(m => LinkOf(m) != null) == null)
+					GameState.Instance.Parties.Remove(party);
+			}
 		}
 
 		// GetRankingMatchInfoReq / RefreshRankingMatchInfoReq → GetRankingMatchInfoAck in pages of
@@ -71,6 +675,79 @@ namespace GameServer
 				}
 				while (page < players.Count);
 			}
+		}
+
+		// StartRankingMatchReq (mission, the opponent's rank) → RankingMatchCharacterListAck (the
+		// player and the opponent), then the battle of the mission against the opponent's hero; the
+		// next match waits RankingMatchWaitTime seconds (OtherDataOne).
+		private void StartRankingMatch(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_StartRankingMatchReq req = new fcPacket_StartRankingMatchReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.mission_key = reader.Get(req.mission_key);
+			req.rank = reader.Get(req.rank);
+			List<Player> ranked = GameState.Instance.PlayersInWorld(_world_no);
+			Player rival = req.rank >= 1 && req.rank <= ranked.Count ? ranked[req.rank - 1] : null;
+			if (rival == null || rival == player || rival.Hero(rival.HeroNo) == null || player.Hero(player.HeroNo) == null)
+				return;
+			fcPacket_RankingMatchCharacterListAck list = new fcPacket_RankingMatchCharacterListAck();
+			lock (GameState.Instance.Sync)
+			{
+				player.RankingMatchCooltimeEnd = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + OtherDataOneInt(RankingMatchWaitTimeKey);
+				Player[] both = { player, rival };
+				for (int i = 0; i < both.Length; ++i)
+				{
+					list.players[i].hero_key = both[i].Hero(both[i].HeroNo).Key;
+					list.players[i].name = Text.Chars(both[i].Name, list.players[i].name.Length);
+				}
+			}
+			AckWriter writer = new AckWriter(list, fcPacketType.Packet_RankingMatchCharacterListAck).Put(list.tmp1);
+			foreach (RankingMatchPlayer info in list.players)
+				writer.Put(s => info.Serialize(ref s));
+			connection.Send(writer.Bytes());
+			StartPartyBattle(req.mission_key, new List<Player> { player }, new List<Player> { rival });
+		}
+
+		// Seconds left before the player's next ranking match (0 when it may start).
+		private static int RankingMatchWait(Player player)
+		{
+			return (int)Math.Max(0, player.RankingMatchCooltimeEnd - DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+		}
+
+		// RemoveRankingMatchCooltimeReq → RemoveRankingMatchCooltimeAck: for
+		// RankingMatchRemoveWaitTimeCost carat (OtherDataOne) the wait is over (result 0, then the
+		// player's currency and wait), or result 1 with too little carat.
+		private void RemoveRankingMatchCooltime(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_RemoveRankingMatchCooltimeAck ack = new fcPacket_RemoveRankingMatchCooltimeAck();
+			lock (GameState.Instance.Sync)
+			{
+				if (ShopPay(player, "Carat", OtherDataOneInt(RankingMatchRemoveWaitTimeCostKey)))
+					player.RankingMatchCooltimeEnd = 0;
+				else
+					ack.result = 1;
+			}
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_RemoveRankingMatchCooltimeAck).Put(ack.tmp1).Put(ack.result).Bytes());
+			if (ack.result == 0)
+			{
+				connection.Send(AdditoryInfoAck(player));
+				connection.Send(ExpandableInfoAck(player));
+			}
+		}
+
+		// The Int1 of an OtherDataOne row.
+		private static int OtherDataOneInt(int key)
+		{
+			Dictionary<string, string> row = GameState.SheetRow("OtherDataOne", key);
+			return row != null ? int.Parse(row["Int1"]) : 0;
 		}
 
 		// GetRankingMatchHistoryReq → GetRankingMatchHistoryAck in pages of ten: the player's

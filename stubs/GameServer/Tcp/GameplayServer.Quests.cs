@@ -11,6 +11,142 @@ namespace GameServer
 			Handle(fcPacketType.Packet_RewardQuestReq, RewardQuest);
 			Handle(fcPacketType.Packet_UseCouponReq, UseCoupon);
 			Handle(fcPacketType.Packet_AdminCommandReq, AdminCommand);
+			Handle(fcPacketType.Packet_AttendanceReceiveReq, AttendanceReceive);
+			Handle(fcPacketType.Packet_UpdatePlayerTimeAttendReq, (c, f) => { if (c.Player != null) c.Send(PlayTimeAttendAck(c.Player)); });
+		}
+
+		// The first reward of a random group (gold or carat) goes to the player's reward currency.
+		private static void GiveGroupReward(Player player, int groupKey)
+		{
+			GroupReward reward = GameState.Instance.GroupRewardOne(groupKey);
+			if (reward != null && reward.Type == "Gold")
+				player.GoldReward += reward.Count;
+			else if (reward != null && reward.Type == "Carat")
+				player.CaratReward += reward.Count;
+		}
+
+		// What the game server pushes at entry for these jobs: the attendance, the events active now.
+		private static void SendQuestsEntryInfo(Connection connection, Player player)
+		{
+			connection.Send(AttendanceAck(player, "Nomal"));
+			SortedDictionary<int, int> days = new SortedDictionary<int, int>();
+			Attendance first = player.AttendanceOf("New");
+			if (GameState.Instance.AttendanceTable("New", days) != 0 && (first.Days < days.Count || first.TakenToday))
+				connection.Send(AttendanceAck(player, "New"));
+			List<int[]> events = GameState.Instance.ActiveEvents();
+			int sent = 0;
+			do
+			{
+				fcPacket_GetActiveEventsAck ack = new fcPacket_GetActiveEventsAck();
+				ack.start = sent == 0;
+				ack.event_composition_count = System.Math.Min(ack.event_compositions.Length, events.Count - sent);
+				ack.end = sent + ack.event_composition_count >= events.Count;
+				for (int i = 0; i < ack.event_composition_count; i++)
+				{
+					int[] e = events[sent + i];
+					ack.event_compositions[i].no = e[0];
+					ack.event_compositions[i].type = (short)e[1];
+					ack.event_compositions[i].rewards[0].type = (short)e[2];
+					ack.event_compositions[i].rewards[0].values[0] = e[3];
+					ack.event_compositions[i].rewards[0].count = e[4];
+				}
+				AckWriter writer = new AckWriter(ack, fcPacketType.Packet_GetActiveEventsAck)
+					.Put(ack.tmp1).Put(ack.start).Put(ack.end).Put(ack.event_composition_count);
+				foreach (EventComposition composition in ack.event_compositions)
+					writer.Put(st => composition.Serialize(ref st));
+				connection.Send(writer.Bytes());
+				sent += ack.event_composition_count;
+			}
+			while (sent < events.Count);
+		}
+
+		// EventDataInfoAck: an attendance table of the type (monthly, new player), today's day (the days
+		// taken, one more until today's is taken) and whether today's was taken; at entry and after each taking.
+		private static byte[] AttendanceAck(Player player, string type)
+		{
+			Attendance attendance = player.AttendanceOf(type);
+			fcPacket_EventDataInfoAck ack = new fcPacket_EventDataInfoAck();
+			ack.attendance_key = (short)GameState.Instance.AttendanceTable(type, new SortedDictionary<int, int>());
+			ack.attendance_count = (byte)(attendance.Days + (attendance.TakenToday ? 0 : 1));
+			ack.today_received = (byte)(attendance.TakenToday ? 1 : 0);
+			return new AckWriter(ack, fcPacketType.Packet_EventDataInfoAck)
+				.Put(ack.tmp1).Put(ack.attendance_key).Put(ack.attendance_count).Put(ack.today_received).Bytes();
+		}
+
+		// UpdatePlayerTimeAttendAck: the play-time table, the step taken last, the step to take next
+		// (the last step once all are taken) and the seconds of play still needed for it.
+		private static byte[] PlayTimeAttendAck(Player player)
+		{
+			SortedDictionary<int, int> steps = new SortedDictionary<int, int>();
+			fcPacket_UpdatePlayerTimeAttendAck ack = new fcPacket_UpdatePlayerTimeAttendAck();
+			lock (GameState.Instance.Sync)
+			{
+				ack.attendance_key = (short)GameState.Instance.AttendanceTable("PlayTime", steps);
+				int next = player.PlayTimeTaken;
+				foreach (int time in steps.Keys)
+					if (time > player.PlayTimeTaken)
+					{
+						next = time;
+						break;
+					}
+				ack.received_count = (byte)player.PlayTimeTaken;
+				ack.receive_count = (byte)next;
+				double played = (System.DateTime.UtcNow - player.PlayingSince).TotalSeconds;
+				ack.connect_time = next == player.PlayTimeTaken ? 0 : (int)System.Math.Max(0, next * 60 - played);
+			}
+			return new AckWriter(ack, fcPacketType.Packet_UpdatePlayerTimeAttendAck)
+				.Put(ack.tmp1).Put(ack.attendance_key).Put(ack.received_count).Put(ack.receive_count).Put(ack.connect_time).Bytes();
+		}
+
+		// AttendanceReceiveReq: monthly or new player → today's day is taken once (its reward group's first reward);
+		// play time → the next step once played long enough. The new currency and state follow.
+		private void AttendanceReceive(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_AttendanceReceiveReq req = new fcPacket_AttendanceReceiveReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.attend_type = reader.Get(req.attend_type);
+
+			SortedDictionary<int, int> steps = new SortedDictionary<int, int>();
+			lock (GameState.Instance.Sync)
+			{
+				if (req.attend_type == (byte)fcE_ATTENDANCE_STATE_TYPE.Nomal || req.attend_type == (byte)fcE_ATTENDANCE_STATE_TYPE.New)
+				{
+					string type = ((fcE_ATTENDANCE_STATE_TYPE)req.attend_type).ToString();
+					Attendance attendance = player.AttendanceOf(type);
+					GameState.Instance.AttendanceTable(type, steps);
+					int group;
+					if (!attendance.TakenToday && steps.TryGetValue(attendance.Days + 1, out group))
+					{
+						attendance.Days++;
+						attendance.TakenToday = true;
+						GiveGroupReward(player, group);
+						connection.Send(AdditoryInfoAck(player));
+					}
+					connection.Send(AttendanceAck(player, type));
+				}
+				else if (req.attend_type == (byte)fcE_ATTENDANCE_STATE_TYPE.PlayTime)
+				{
+					GameState.Instance.AttendanceTable("PlayTime", steps);
+					double minutes = (System.DateTime.UtcNow - player.PlayingSince).TotalMinutes;
+					foreach (KeyValuePair<int, int> step in steps)
+						if (step.Key > player.PlayTimeTaken)
+						{
+							if (minutes >= step.Key)
+							{
+								player.PlayTimeTaken = step.Key;
+								GiveGroupReward(player, step.Value);
+								connection.Send(AdditoryInfoAck(player));
+							}
+							break;
+						}
+					connection.Send(PlayTimeAttendAck(player));
+				}
+			}
 		}
 
 		// GetQuestListReq → GetQuestListAck pages of at most 10 quests (start on the first, end on the last).
@@ -73,11 +209,7 @@ namespace GameServer
 				if (!player.Quests.TryGetValue(req.quest_key, out progress) || progress.RewardStep != req.reward_step)
 					return;
 				progress.RewardStep++;
-				GroupReward reward = GameState.Instance.GroupRewardOne(GameState.Instance.QuestGroupKey(req.quest_key, progress.RewardStep));
-				if (reward != null && reward.Type == "Gold")
-					player.GoldReward += reward.Count;
-				else if (reward != null && reward.Type == "Carat")
-					player.CaratReward += reward.Count;
+				GiveGroupReward(player, GameState.Instance.QuestGroupKey(req.quest_key, progress.RewardStep));
 				ack.quest_key = req.quest_key;
 				ack.reward_step = progress.RewardStep;
 				connection.Send(AdditoryInfoAck(player));
@@ -111,11 +243,7 @@ namespace GameServer
 				else
 				{
 					player.UsedCoupons.Add(code);
-					GroupReward reward = GameState.Instance.GroupRewardOne(groupKey);
-					if (reward != null && reward.Type == "Gold")
-						player.GoldReward += reward.Count;
-					else if (reward != null && reward.Type == "Carat")
-						player.CaratReward += reward.Count;
+					GiveGroupReward(player, groupKey);
 					connection.Send(AdditoryInfoAck(player));
 				}
 			}
@@ -149,7 +277,10 @@ namespace GameServer
 				else if (command == fcE_ADMIN_COMMAND.plevel)
 					player.Level = (ushort)req.value_int16;
 				else
+				{
+					BattleAdmin(connection, player, command, req);
 					return;
+				}
 				connection.Send(AdditoryInfoAck(player));
 			}
 		}

@@ -15,6 +15,8 @@ namespace GameServer
 			Handle(fcPacketType.Packet_FailPurchaseCashItemReq, FailPurchaseCashItem);
 			Handle(fcPacketType.Packet_ConsumeAnySdkCashItemReq, ConsumeAnySdkCashItem);
 			Handle(fcPacketType.Packet_RandomShopListReq, RandomShopList);
+			Handle(fcPacketType.Packet_RandomShopPurchaseReq, RandomShopPurchase);
+			Handle(fcPacketType.Packet_RandomShopRefreshReq, RandomShopRefresh);
 			Handle(fcPacketType.Packet_GetTradeListReq, GetTradeList);
 			Handle(fcPacketType.Packet_GetTradeItemReq, GetTradeItem);
 			Handle(fcPacketType.Packet_BuyTradeItemReq, BuyTradeItem);
@@ -22,6 +24,7 @@ namespace GameServer
 			Handle(fcPacketType.Packet_GetTradeSellListReq, GetTradeSellList);
 			Handle(fcPacketType.Packet_CancelTradeReq, CancelTrade);
 			Handle(fcPacketType.Packet_GetTradeHistoryReq, GetTradeHistory);
+			Handle(fcPacketType.Packet_GetRecivedPlayerInfoReq, GetRecivedPlayerInfo);
 		}
 
 		// Sends a player's currency (GetPlayerAdditoryInfoAck) to its connection after the state was
@@ -45,8 +48,13 @@ namespace GameServer
 
 		// PurchaseShopItemReq → the price (shop row × count) is taken from the player's gold or carat,
 		// then GetPlayerAdditoryInfoAck with the new currency and what was bought: AddItemAck
-		// (reason ADD_ITEM_PURCHASE) for an item, the carat itself for carat. Too little currency
-		// buys nothing: only the unchanged currency is sent back.
+		// (reason ADD_ITEM_PURCHASE) for an item (for a gamble, one drawn from its random group; for a
+		// multi gamble, Param1 > 0, ten, with ItemPurchaseMultiAck), the
+		// carat itself for carat, AddItemAck (ADD_PURCHASE)
+		// for each item of a package's group; a package or a product with a time limit joins the
+		// package list (UpdatePackagePurchaseAck with the seconds left). Too little
+		// currency or a product whose time is not up buys nothing: only the unchanged currency is
+		// sent back.
 		private void PurchaseShopItem(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -63,7 +71,9 @@ namespace GameServer
 			ShopRow row = GameState.Instance.ShopRow(req.product_type);
 			lock (GameState.Instance.Sync)
 			{
-				if (row == null || req.purchase_count <= 0 || !ShopPay(player, row.BuyType, row.BuyValue * req.purchase_count))
+				System.DateTime end;
+				if (row == null || req.purchase_count <= 0 || (player.ShopPackageEnds.TryGetValue(row.Key, out end) && end > System.DateTime.UtcNow)
+					|| !ShopPay(player, row.BuyType, row.BuyValue * req.purchase_count))
 				{
 					connection.Send(AdditoryInfoAck(player));
 					return;
@@ -74,9 +84,102 @@ namespace GameServer
 				else if (row.SellType == "Carat_Purchase")
 					player.CaratPurchase += amount;
 				connection.Send(AdditoryInfoAck(player));
-				if (row.SellType == "Item")
+				if (row.SellType == "Item" && row.RandomGroupKey > 0 && row.Param1 > 0)
+				{
+					// A multi gamble: ten draws from the row's random group, then ItemPurchaseMultiAck
+					// with what each gave.
+					fcPacket_ItemPurchaseMultiAck multi = new fcPacket_ItemPurchaseMultiAck();
+					for (int i = 0; i < multi.item_key.Length; ++i)
+					{
+						RandomGroupRow drawn = ShopDraw(row.RandomGroupKey);
+						if (drawn == null || drawn.Type != "Item")
+							continue;
+						connection.Send(ShopAddItemAck(ShopGiveItem(player, drawn.Value, (uint)drawn.Count), (byte)fcE_CHANGE_ITEM_REASON.ADD_MULTI_ITEM_PURCHASE));
+						multi.item_key[multi.info_count] = drawn.Value;
+						multi.item_cnt[multi.info_count] = (uint)drawn.Count;
+						multi.info_count++;
+					}
+					connection.Send(new AckWriter(multi, fcPacketType.Packet_ItemPurchaseMultiAck)
+						.Put(multi.tmp1).Put(multi.item_key).Put(multi.item_cnt).Put(multi.info_count).Bytes());
+				}
+				else if (row.SellType == "Item" && row.RandomGroupKey > 0)
+				{
+					// A gamble: one draw from the row's random group for each bought.
+					for (int i = 0; i < req.purchase_count; ++i)
+					{
+						RandomGroupRow drawn = ShopDraw(row.RandomGroupKey);
+						if (drawn != null && drawn.Type == "Item")
+							connection.Send(ShopAddItemAck(ShopGiveItem(player, drawn.Value, (uint)drawn.Count), (byte)fcE_CHANGE_ITEM_REASON.ADD_ITEM_PURCHASE));
+					}
+				}
+				else if (row.SellType == "Item")
 					connection.Send(ShopAddItemAck(ShopGiveItem(player, row.Param1, (uint)amount), (byte)fcE_CHANGE_ITEM_REASON.ADD_ITEM_PURCHASE));
+				if (row.SellType == "Package")
+				{
+					foreach (RandomGroupRow content in GameState.Instance.RandomGroup(row.RandomGroupKey))
+					{
+						if (content.Type == "Item")
+							connection.Send(ShopAddItemAck(ShopGiveItem(player, content.Value, (uint)(content.Count * req.purchase_count)), (byte)fcE_CHANGE_ITEM_REASON.ADD_PURCHASE));
+					}
+					if (!player.ShopPackages.Contains(row.Key))
+						player.ShopPackages.Add(row.Key);
+				}
+				if (row.Time > 0)
+					player.ShopPackageEnds[row.Key] = System.DateTime.UtcNow.AddHours(row.Time);
+				if (row.Time > 0 || row.SellType == "Package")
+					connection.Send(PackageAck(row.Key, row.Time * 3600));
 			}
+		}
+
+		private static byte[] PackageAck(int key, int remain)
+		{
+			fcPacket_UpdatePackagePurchaseAck package = new fcPacket_UpdatePackagePurchaseAck();
+			package.package_purchase_info.product_type = key;
+			package.package_purchase_info.remain_time = remain;
+			return new AckWriter(package, fcPacketType.Packet_UpdatePackagePurchaseAck)
+				.Put(package.tmp1).Put(s => package.package_purchase_info.Serialize(ref s)).Bytes();
+		}
+
+		// PackagePurchaseListAck, pushed to a player entering the world (from GetPlayerBasicInfo): the
+		// products bought with money (no time left) and those whose time limit is still running
+		// (seconds left), 20 a chunk.
+		private static void SendPackagePurchaseList(Connection connection, Player player)
+		{
+			List<PackagePurchaseInfo> list = new List<PackagePurchaseInfo>();
+			foreach (int key in player.ShopPackages)
+			{
+				PackagePurchaseInfo info = new PackagePurchaseInfo();
+				info.product_type = key;
+				list.Add(info);
+			}
+			foreach (KeyValuePair<int, System.DateTime> timed in player.ShopPackageEnds)
+			{
+				int remain = (int)System.Math.Ceiling((timed.Value - System.DateTime.UtcNow).TotalSeconds);
+				if (remain <= 0)
+					continue;
+				PackagePurchaseInfo info = new PackagePurchaseInfo();
+				info.product_type = timed.Key;
+				info.remain_time = remain;
+				list.Add(info);
+			}
+			int index = 0;
+			do
+			{
+				fcPacket_PackagePurchaseListAck ack = new fcPacket_PackagePurchaseListAck();
+				int count = System.Math.Min(list.Count - index, ack.package_purchase_info.Length);
+				ack.start = index == 0;
+				ack.end = index + count >= list.Count;
+				ack.package_purchase_cnt = (byte)count;
+				AckWriter writer = new AckWriter(ack, fcPacketType.Packet_PackagePurchaseListAck).Put(ack.tmp1).Put(ack.start).Put(ack.end);
+				for (int i = 0; i < ack.package_purchase_info.Length; ++i)
+				{
+					PackagePurchaseInfo info = i < count ? list[index + i] : new PackagePurchaseInfo();
+					writer.Put(s => info.Serialize(ref s));
+				}
+				index += count;
+				connection.Send(writer.Put(ack.package_purchase_cnt).Bytes());
+			}
+			while (index < list.Count);
 		}
 
 		// Takes cost from the currency named by the shop row's BuyType; reward gold/carat is spent
@@ -112,37 +215,32 @@ namespace GameServer
 		}
 
 		// Adds count of a stackable item to the player's warehouse stack (a new stack gets its own number).
-		private static ShopItem ShopGiveItem(Player player, int key, uint count)
+		private static Item ShopGiveItem(Player player, int key, uint count)
 		{
-			ShopItem item;
-			if (!player.ShopItems.TryGetValue(key, out item))
+			Item item = player.Items.Find(i => i.Key == key && i.HeroNo == 0);
+			if (item == null)
 			{
-				item = new ShopItem();
-				item.Uid = GameState.Instance.NewUid();
-				item.Key = key;
-				player.ShopItems.Add(key, item);
+				item = new Item(GameState.Instance.NewUid(), key, 0);
+				item.StackCount = 0;
+				player.Items.Add(item);
 			}
-			item.Count += count;
+			item.StackCount += count;
 			return item;
 		}
 
 		// AddItemAck with the whole stack as it is now (the client counts the difference); hero 0 is
 		// the warehouse, else the item is in that hero's inventory.
-		private static byte[] ShopAddItemAck(ShopItem item, byte reason, long heroNo = 0)
+		private static byte[] ShopAddItemAck(Item item, byte reason)
 		{
 			fcPacket_AddItemAck ack = new fcPacket_AddItemAck();
-			ack.item = new ItemProperty();
-			ack.item.no = (ulong)item.Uid;
-			ack.item.key = item.Key;
-			ack.item.stack_count = item.Count;
-			ack.item.hero_no = (ulong)heroNo;
+			ack.item = item.Property();
 			ack.reason = reason;
 			return new AckWriter(ack, fcPacketType.Packet_AddItemAck)
 				.Put(ack.tmp1).Put(s => ack.item.Serialize(ref s)).Put(ack.reason).Bytes();
 		}
 
-		// RandomShopListReq → RandomShopListAck for that random shop: the server holds no random
-		// offers, so every slot is empty; the player's refresh count.
+		// RandomShopListReq → RandomShopListAck for that random shop: the player's offers (drawn on
+		// the first list) and the player's refresh count.
 		private void RandomShopList(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -153,13 +251,144 @@ namespace GameServer
 			req.tmp1 = reader.Get(req.tmp1);
 			req.tmp2 = reader.Get(req.tmp2);
 			req.shop_type = reader.Get(req.shop_type);
-
-			fcPacket_RandomShopListAck ack = new fcPacket_RandomShopListAck();
-			ack.shop_type = req.shop_type;
 			lock (GameState.Instance.Sync)
-				ack.shop_refresh_count = player.RandomShopRefreshes;
-			connection.Send(new AckWriter(ack, fcPacketType.Packet_RandomShopListAck)
-				.Put(ack.tmp1).Put(ack.shop_type).Put(s => ack.random_shop_info.Serialize(ref s)).Put(ack.shop_refresh_count).Bytes());
+				connection.Send(RandomShopListAck(player, req.shop_type));
+		}
+
+		private static byte[] RandomShopListAck(Player player, ushort shopType)
+		{
+			fcPacket_RandomShopListAck ack = new fcPacket_RandomShopListAck();
+			ack.shop_type = shopType;
+			if (!player.RandomShops.TryGetValue(shopType, out ack.random_shop_info))
+			{
+				ack.random_shop_info = DrawRandomShop(shopType);
+				player.RandomShops[shopType] = ack.random_shop_info;
+			}
+			ack.shop_refresh_count = player.RandomShopRefreshes;
+			return new AckWriter(ack, fcPacketType.Packet_RandomShopListAck)
+				.Put(ack.tmp1).Put(ack.shop_type).Put(s => ack.random_shop_info.Serialize(ref s)).Put(ack.shop_refresh_count).Bytes();
+		}
+
+		// One offer per slot row of the shop (sell type AngelStoneGroup, this shop key): a draw from
+		// the row's random group by rate, at the row's carat price, in the slot its Param1 names.
+		private static RandomShopInfo DrawRandomShop(int shopType)
+		{
+			RandomShopInfo info = new RandomShopInfo();
+			int slot = 0;
+			foreach (ShopRow row in GameState.Instance.ShopRows())
+			{
+				if (row.SellType != "AngelStoneGroup" || row.ShopKey != shopType || row.RandomGroupKey <= 0 || slot >= info.random_shop_info_detail.Length)
+					continue;
+				RandomGroupRow drawn = ShopDraw(row.RandomGroupKey);
+				if (drawn == null)
+					continue;
+				RandomShopInfoDetail detail = info.random_shop_info_detail[slot++];
+				detail.type = (ushort)(drawn.Type == "Gold" ? fcE_REWARD_TYPE.Gold : drawn.Type == "Carat" ? fcE_REWARD_TYPE.CaratReward : fcE_REWARD_TYPE.Item);
+				detail.value = drawn.Value;
+				detail.count = drawn.Count;
+				detail.buy_type = (ushort)fcE_RANDOMSHOP_BUY_TYPE.Carat;
+				detail.buy_value = row.BuyValue;
+				detail.index = (ushort)row.Param1;
+				detail.is_sell = true;
+			}
+			return info;
+		}
+
+		private static readonly System.Random _shop_random = new System.Random();
+
+		// One row of a random group, drawn by its rate (null for an empty group).
+		private static RandomGroupRow ShopDraw(int group)
+		{
+			List<RandomGroupRow> rows = GameState.Instance.RandomGroup(group);
+			int total = 0;
+			foreach (RandomGroupRow entry in rows)
+				total += entry.Rate;
+			if (total <= 0)
+				return null;
+			int roll = _shop_random.Next(total);
+			foreach (RandomGroupRow entry in rows)
+			{
+				roll -= entry.Rate;
+				if (roll < 0)
+					return entry;
+			}
+			return rows[rows.Count - 1];
+		}
+
+		// RandomShopPurchaseReq → the offer in that slot, if still for sale, is paid in carat and
+		// given: GetPlayerAdditoryInfoAck, AddItemAck (ADD_RANDOM_SHOP) for an item, then
+		// RandomShopPurchaseAck with the slot. Too little carat or a sold slot: only the unchanged
+		// currency.
+		private void RandomShopPurchase(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_RandomShopPurchaseReq req = new fcPacket_RandomShopPurchaseReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.shop_type = reader.Get(req.shop_type);
+			req.index = reader.Get(req.index);
+			req.purchase_type = reader.Get(req.purchase_type);
+			req.value = reader.Get(req.value);
+			req.buy_value = reader.Get(req.buy_value);
+
+			lock (GameState.Instance.Sync)
+			{
+				RandomShopInfo info;
+				RandomShopInfoDetail offer = null;
+				if (player.RandomShops.TryGetValue(req.shop_type, out info))
+					offer = System.Array.Find(info.random_shop_info_detail, d => d.is_sell && d.index == req.index);
+				if (offer == null || !ShopPay(player, "Carat", offer.buy_value))
+				{
+					connection.Send(AdditoryInfoAck(player));
+					return;
+				}
+				offer.is_sell = false;
+				if (offer.type == (ushort)fcE_REWARD_TYPE.Gold)
+					player.GoldReward += offer.count;
+				else if (offer.type == (ushort)fcE_REWARD_TYPE.CaratReward)
+					player.CaratReward += offer.count;
+				connection.Send(AdditoryInfoAck(player));
+				if (offer.type == (ushort)fcE_REWARD_TYPE.Item)
+					connection.Send(ShopAddItemAck(ShopGiveItem(player, offer.value, (uint)offer.count), (byte)fcE_CHANGE_ITEM_REASON.ADD_RANDOM_SHOP));
+				fcPacket_RandomShopPurchaseAck ack = new fcPacket_RandomShopPurchaseAck();
+				ack.shop_type = req.shop_type;
+				ack.index = req.index;
+				connection.Send(new AckWriter(ack, fcPacketType.Packet_RandomShopPurchaseAck)
+					.Put(ack.tmp1).Put(ack.shop_type).Put(ack.index).Bytes());
+			}
+		}
+
+		// RandomShopRefreshReq → the refresh cost (OtherDataOne RandomShopResetCost) in carat, new
+		// offers, one more refresh: GetPlayerAdditoryInfoAck, RandomShopRefreshAck and the new
+		// RandomShopListAck. Too little carat: only the unchanged currency.
+		private void RandomShopRefresh(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_RandomShopRefreshReq req = new fcPacket_RandomShopRefreshReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.shop_type = reader.Get(req.shop_type);
+
+			lock (GameState.Instance.Sync)
+			{
+				if (!ShopPay(player, "Carat", GameState.Instance.OtherDataInt("RandomShopResetCost")))
+				{
+					connection.Send(AdditoryInfoAck(player));
+					return;
+				}
+				player.RandomShopRefreshes++;
+				player.RandomShops[req.shop_type] = DrawRandomShop(req.shop_type);
+				connection.Send(AdditoryInfoAck(player));
+				fcPacket_RandomShopRefreshAck ack = new fcPacket_RandomShopRefreshAck();
+				connection.Send(new AckWriter(ack, fcPacketType.Packet_RandomShopRefreshAck).Put(ack.tmp1).Bytes());
+				connection.Send(RandomShopListAck(player, req.shop_type));
+			}
 		}
 
 		// PurchaseCashItemReq → a pending order with a new payload, PurchaseCashItemAck (result 0)
@@ -221,9 +450,10 @@ namespace GameServer
 			}
 		}
 
-		// ConsumeAnySdkCashItemReq (paid) → the pending order's product is charged: carat for a
-		// carat product, GetPlayerAdditoryInfoAck, UpdatePackagePurchaseAck (the product joins the
-		// player's package purchase list, no time left), then ConsumePurchaseCashItemAck success; an
+		// ConsumeAnySdkCashItemReq (paid) → the pending order's product is charged to its receiver
+		// (the buyer, or the player it is a gift for): carat for a carat product, the product joins
+		// the receiver's package purchase list; to the buyer's own: GetPlayerAdditoryInfoAck,
+		// UpdatePackagePurchaseAck (no time left); then ConsumePurchaseCashItemAck success. An
 		// unknown or used payload answers used_payload.
 		private void ConsumeAnySdkCashItem(Connection connection, byte[] frame)
 		{
@@ -256,22 +486,64 @@ namespace GameServer
 				else
 				{
 					GameState.Instance.CashOrders.Remove(req.payload);
+					Player receiver = GameState.Instance.PlayerByNo(order.Key) ?? player;
 					if (row.SellType == "Carat_Purchase")
-						player.CaratPurchase += row.SellValue;
+						receiver.CaratPurchase += row.SellValue;
 					else if (row.SellType == "Carat_Reward")
-						player.CaratReward += row.SellValue;
-					if (!player.ShopPackages.Contains(row.Key))
-						player.ShopPackages.Add(row.Key);
-					connection.Send(AdditoryInfoAck(player));
-					fcPacket_UpdatePackagePurchaseAck package = new fcPacket_UpdatePackagePurchaseAck();
-					package.package_purchase_info.product_type = row.Key;
-					connection.Send(new AckWriter(package, fcPacketType.Packet_UpdatePackagePurchaseAck)
-						.Put(package.tmp1).Put(s => package.package_purchase_info.Serialize(ref s)).Bytes());
+						receiver.CaratReward += row.SellValue;
+					if (!receiver.ShopPackages.Contains(row.Key))
+						receiver.ShopPackages.Add(row.Key);
+					if (receiver == player)
+					{
+						connection.Send(AdditoryInfoAck(player));
+						connection.Send(PackageAck(row.Key, 0));
+					}
 					ack.result = (byte)fcPacket_ConsumePurchaseCashItemAck.result_type.success;
 				}
 			}
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_ConsumePurchaseCashItemAck)
 				.Put(ack.tmp1).Put(ack.result).Put(ack.world_no).Put(ack.store_type).Put(ack.product_type).Bytes());
+		}
+
+		// GetRecivedPlayerInfoReq (the name XOR-35 by the game's EncodeString) → GetRecivedPlayerInfoAck
+		// with the named player of this world, its level and its playing hero, to buy a gift for;
+		// reason 1 when there is none.
+		private void GetRecivedPlayerInfo(Connection connection, byte[] frame)
+		{
+			if (connection.Player == null)
+				return;
+			fcPacket_GetRecivedPlayerInfoReq req = new fcPacket_GetRecivedPlayerInfoReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.received_player_name = reader.Get(req.received_player_name);
+
+			fcPacket_GetRecivedPlayerInfoAck ack = new fcPacket_GetRecivedPlayerInfoAck();
+			lock (GameState.Instance.Sync)
+			{
+				Player found = GameState.Instance.PlayerByName(Text.Decoded(req.received_player_name));
+				if (found == null || found.WorldNo != _world_no)
+				{
+					ack.reason = 1;
+				}
+				else
+				{
+					ack.server_name = Text.Chars(GameState.Instance.World(_world_no).WorldName, ack.server_name.Length);
+					ack.received_player_no = (ulong)found.Uid;
+					ack.received_player_name = Text.Chars(found.Name, ack.received_player_name.Length);
+					ack.received_player_level = found.Level;
+					Hero hero = found.Hero(found.HeroNo);
+					if (hero != null)
+					{
+						ack.received_hero_no = (ulong)hero.Uid;
+						ack.received_hero_level = hero.Level;
+						ack.received_hero_key = (uint)hero.Key;
+					}
+				}
+			}
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_GetRecivedPlayerInfoAck)
+				.Put(ack.tmp1).Put(ack.reason).Put(ack.server_name).Put(ack.received_player_no).Put(ack.received_player_name)
+				.Put(ack.received_player_level).Put(ack.received_hero_no).Put(ack.received_hero_level).Put(ack.received_hero_key).Bytes());
 		}
 
 		// GetTradeListReq → GetTradeListAck: the open sales whose item is of the category (item type),
@@ -354,7 +626,8 @@ namespace GameServer
 				.Put(ack.tmp1).Put(s => ack.trade_item.Serialize(ref s)).Bytes());
 		}
 
-		// BuyTradeItemReq → the price in purchased (red) carat goes from the buyer to the seller, the
+		// BuyTradeItemReq → the price in purchased (red) carat goes from the buyer to the seller, less
+		// the market's fee (OtherDataOne TradeMarketBaseInfo Float1 percent, as the game shows it), the
 		// item to the buyer (AddItemAck, reason ADD_TRADE_RESULT), both get a history line, then
 		// BuyTradeItemAck 0; a sale no longer open answers 1 (sold out), too little carat 2.
 		private void BuyTradeItem(Connection connection, byte[] frame)
@@ -388,7 +661,8 @@ namespace GameServer
 					Player seller = GameState.Instance.PlayerByName(trade.SellerName);
 					if (seller != null)
 					{
-						seller.CaratPurchase += trade.Price;
+						int percent = GameState.Instance.OtherDataInt("TradeMarketBaseInfo", "Float1");
+						seller.CaratPurchase += trade.Price - (int)(trade.Price * percent * 0.01f + 0.05f);
 						TradeRecord sold = new TradeRecord();
 						sold.Type = 2;
 						sold.Opponent = player.Name;
@@ -404,22 +678,20 @@ namespace GameServer
 					player.TradeHistory.Add(bought);
 
 					// Equipment goes to the playing hero's inventory.
-					ShopItem item = new ShopItem();
-					item.Hero = player.HeroNo;
-					item.Uid = (long)trade.ItemNo;
-					item.Key = trade.ItemKey;
-					item.Count = 1;
-					player.TradeItems.Add(item);
+					Item item = new Item((long)trade.ItemNo, trade.ItemKey, player.HeroNo);
+					item.Reinforce = trade.Reinforce;
+					player.Items.Add(item);
 					connection.Send(AdditoryInfoAck(player));
-					connection.Send(ShopAddItemAck(item, (byte)fcE_CHANGE_ITEM_REASON.ADD_TRADE_RESULT, item.Hero));
+					connection.Send(ShopAddItemAck(item, (byte)fcE_CHANGE_ITEM_REASON.ADD_TRADE_RESULT));
 				}
 			}
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_BuyTradeItemAck).Put(ack.tmp1).Put(ack.result).Bytes());
 		}
 
-		// SellTradeItemReq → the item (one the player got from the market) leaves the player
-		// (RemoveItemAck, REMOVE_TRADE_SELL) and is put up for sale at the price: SellTradeItemAck 0;
-		// an item the player does not have answers 1.
+		// SellTradeItemReq → the register charge (OtherDataOne TradeMarketBaseInfo Float2) is taken in
+		// gold, the item (one of the player's items) leaves the player (RemoveItemAck,
+		// REMOVE_TRADE_SELL) and is put up for sale at the price: GetPlayerAdditoryInfoAck,
+		// SellTradeItemAck 0; an item the player does not have or too little gold answers 1.
 		private void SellTradeItem(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -435,22 +707,24 @@ namespace GameServer
 			fcPacket_SellTradeItemAck ack = new fcPacket_SellTradeItemAck();
 			lock (GameState.Instance.Sync)
 			{
-				ShopItem item = player.TradeItems.Find(i => (ulong)i.Uid == req.item_no);
-				if (item == null)
+				Item item = player.Item((long)req.item_no);
+				if (item == null || !ShopPay(player, "Gold", GameState.Instance.OtherDataInt("TradeMarketBaseInfo", "Float2")))
 				{
 					ack.result = 1;
 				}
 				else
 				{
-					player.TradeItems.Remove(item);
+					player.Items.Remove(item);
 					TradeEntry trade = new TradeEntry();
 					trade.TradeNo = GameState.Instance.NewTradeNo();
 					trade.SellerNo = player.Uid;
 					trade.SellerName = player.Name;
 					trade.ItemNo = req.item_no;
 					trade.ItemKey = item.Key;
+					trade.Reinforce = item.Reinforce;
 					trade.Price = req.price;
 					GameState.Instance.Trades.Add(trade);
+					connection.Send(AdditoryInfoAck(player));
 					fcPacket_RemoveItemAck removed = new fcPacket_RemoveItemAck();
 					removed.item_no = req.item_no;
 					removed.reason = (byte)fcE_CHANGE_ITEM_REASON.REMOVE_TRADE_SELL;
@@ -520,13 +794,12 @@ namespace GameServer
 				else
 				{
 					GameState.Instance.Trades.Remove(trade);
-					ShopItem item = new ShopItem();
-					item.Hero = player.HeroNo;
-					item.Uid = (long)trade.ItemNo;
-					item.Key = trade.ItemKey;
-					item.Count = 1;
-					player.TradeItems.Add(item);
-					connection.Send(ShopAddItemAck(item, (byte)fcE_CHANGE_ITEM_REASON.ADD_TRADE_CANCEL, item.Hero));
+					Item item = new Item((long)trade.ItemNo, trade.ItemKey, player.HeroNo);
+					item.Reinforce = trade.Reinforce;
+					// It was on sale, so it comes back tradable.
+					item.State = 1;
+					player.Items.Add(item);
+					connection.Send(ShopAddItemAck(item, (byte)fcE_CHANGE_ITEM_REASON.ADD_TRADE_CANCEL));
 				}
 			}
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_CancelTradeAck).Put(ack.tmp1).Put(ack.result).Bytes());

@@ -32,10 +32,13 @@ namespace GameServer
 			Handle(fcPacketType.Packet_CancelBuddyRequestReq, CancelBuddyRequest);
 			Handle(fcPacketType.Packet_DeleteBuddyReq, DeleteBuddy);
 			Handle(fcPacketType.Packet_HelpBuddyReq, HelpBuddy);
+			Handle(fcPacketType.Packet_ReceiveBuddyHelpReq, ReceiveBuddyHelp);
 			Handle(fcPacketType.Packet_GetRankingListReq, GetRankingList);
 			Handle(fcPacketType.Packet_GetGuildListReq, GetGuildList);
 			Handle(fcPacketType.Packet_CreateGuildReq, CreateGuild);
 			Handle(fcPacketType.Packet_SearchGuildReq, SearchGuild);
+			HandleGuild();
+			HandleOtherPlayer();
 		}
 
 		// Players whose game link is open, by player number (a link is known from its first social request).
@@ -163,17 +166,72 @@ namespace GameServer
 				{
 					if (no != 0 && (ulong)buddy.Uid != no)
 						continue;
-					DateTime sent;
-					if (player.HelpSent.TryGetValue(buddy.Uid, out sent) && (DateTime.UtcNow - sent).TotalSeconds < HelpCooldownSeconds)
-						continue;
-					player.HelpSent[buddy.Uid] = DateTime.UtcNow;
-					if (!buddy.HelpWaiting.Contains(player.Uid))
-						buddy.HelpWaiting.Add(player.Uid);
-					++helped;
+					if (Help(player, buddy))
+						++helped;
 				}
 				ack.result = helped > 0 ? (byte)0 : (byte)1;
 			}
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_HelpBuddyAck).Put(ack.tmp1).Put(ack.result).Put(ack.buddy_player_no).Bytes());
+		}
+
+		// One buddy's help to another: false within the cooldown; else the receiver may take it.
+		public static bool Help(Player player, Player buddy)
+		{
+			lock (GameState.Instance.Sync)
+			{
+				DateTime sent;
+				if (player.HelpSent.TryGetValue(buddy.Uid, out sent) && (DateTime.UtcNow - sent).TotalSeconds < HelpCooldownSeconds)
+					return false;
+				player.HelpSent[buddy.Uid] = DateTime.UtcNow;
+				if (!buddy.HelpWaiting.Contains(player.Uid))
+					buddy.HelpWaiting.Add(player.Uid);
+				return true;
+			}
+		}
+
+		// The friend points item (its GamePointType BuddyPoint row in the other-data list).
+		private const int BuddyPointItem = 5001;
+
+		// ReceiveBuddyHelpReq (a buddy, or all) → AddItemAck with the player's friend points, then
+		// ReceiveBuddyHelpAck: each waiting help is worth FriendHelpPoint (result 1 when none waits).
+		private void ReceiveBuddyHelp(Connection connection, byte[] frame)
+		{
+			Player player = Social(connection);
+			if (player == null)
+				return;
+			fcPacket_ReceiveBuddyHelpReq req = new fcPacket_ReceiveBuddyHelpReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.buddy_player_no = reader.Get(req.buddy_player_no);
+			req.is_all = reader.Get(req.is_all);
+
+			fcPacket_ReceiveBuddyHelpAck ack = new fcPacket_ReceiveBuddyHelpAck();
+			ack.buddy_player_no = req.buddy_player_no;
+			ack.is_all = req.is_all;
+			lock (GameState.Instance.Sync)
+			{
+				int taken = player.HelpWaiting.RemoveAll(no => req.is_all != 0 || (ulong)no == req.buddy_player_no);
+				ack.result = taken > 0 ? (byte)0 : (byte)1;
+				if (taken > 0)
+				{
+					Item points = player.Items.Find(i => i.Key == BuddyPointItem);
+					if (points == null)
+					{
+						points = new Item(GameState.Instance.NewUid(), BuddyPointItem, 0);
+						points.StackCount = 0;
+						player.Items.Add(points);
+					}
+					points.StackCount += (uint)(taken * GameState.Instance.SocialOtherData("FriendHelpPoint"));
+					ack.result_point = points.StackCount;
+					fcPacket_AddItemAck add = new fcPacket_AddItemAck();
+					add.item = points.Property();
+					add.reason = (byte)fcE_CHANGE_ITEM_REASON.ADD_BUDDY_POINT;
+					connection.Send(new AckWriter(add, fcPacketType.Packet_AddItemAck).Put(add.tmp1).Put(s => add.item.Serialize(ref s)).Put(add.reason).Bytes());
+				}
+			}
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_ReceiveBuddyHelpAck)
+				.Put(ack.tmp1).Put(ack.result).Put(ack.buddy_player_no).Put(ack.is_all).Put(ack.result_point).Bytes());
 		}
 
 		private static List<Player> Players(List<long> numbers)
@@ -592,6 +650,7 @@ namespace GameServer
 						guild.Symbol[i] = req.symbol[i];
 					GameState.Instance.Guilds.Add(guild);
 					player.GuildNo = guild.No;
+					player.GuildGrade = GradeMaster;
 					ack.result = (byte)fcPacket_CreateGuildAck.result_type.succsss;
 					ack.guild_no = guild.No;
 				}

@@ -27,6 +27,8 @@ namespace GameServer
 			HandleShop();
 			HandleSocial();
 			HandleQuests();
+			HandleSmithing();
+			HandleStages();
 		}
 
 		protected override void OnConnect(Connection connection)
@@ -170,9 +172,15 @@ namespace GameServer
 				connection.Send(BasicInfoAck(player));
 				connection.Send(AdditoryInfoAck(player));
 				connection.Send(ExpandableInfoAck(player));
+				SendQuestsEntryInfo(connection, player);
 				Hero hero = player.Hero(player.HeroNo);
 				if (hero != null)
+				{
 					connection.Send(AddHeroAck(player, hero, AddHeroSelect));
+					SendSkillStonesAndDecks(connection, player);
+				}
+				SendStageInfo(connection, player);
+				SendPackagePurchaseList(connection, player);
 				fcPacket_PlayerInfoFinishAck finish = new fcPacket_PlayerInfoFinishAck();
 				connection.Send(new AckWriter(finish, fcPacketType.Packet_PlayerInfoFinishAck).Put(finish.tmp1).Bytes());
 			}
@@ -220,6 +228,7 @@ namespace GameServer
 			ack.max_hero_slot = player.MaxHeroSlot;
 			ack.last_received_stamina = player.LastReceivedStamina;
 			ack.frame_no = player.FrameNo;
+			ack.ranking_match_time = (ulong)RankingMatchWait(player);
 			return new AckWriter(ack, fcPacketType.Packet_GetPlayerExpandableInfoAck)
 				.Put(ack.tmp1).Put(ack.max_hero_slot).Put(ack.last_received_stamina).Put(ack.endless_dungeon_step)
 				.Put(ack.endless_dungeon_clear_time).Put(ack.frame_no).Put(ack.ranking_match_time).Bytes();

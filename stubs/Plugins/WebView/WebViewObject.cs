@@ -1,4 +1,4 @@
-// Stand-in for the web view plug-in's WebViewObject component: shows nothing, holds what it is given.
+// Stand-in for the web view plug-in's WebViewObject component: draws nothing, holds what it is given and the page it loaded.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,7 +11,11 @@ public class WebViewObject : MonoBehaviour
     Action<string> _callback;
     readonly List<string> _scripts = new List<string>();
 
+    static readonly System.Net.Http.HttpClient Http = new System.Net.Http.HttpClient();
+
     public string Url { get; private set; }
+    // The text of the page at Url (empty when it could not be loaded).
+    public string Content { get; private set; }
     public bool OpenLink { get; private set; }
     public bool Visible { get; private set; }
     public bool OneDayVisible { get; private set; }
@@ -37,6 +41,8 @@ public class WebViewObject : MonoBehaviour
     {
         Url = url;
         OpenLink = openLink;
+        try { Content = Http.GetStringAsync(url).Result; }
+        catch (Exception) { Content = string.Empty; }
     }
 
     public void EvaluateJS(string js)

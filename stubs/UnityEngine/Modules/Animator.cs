@@ -1,12 +1,18 @@
-// Stand-in for UnityEngine.Animator and AnimatorStateInfo: keeps parameters and the state last played; states have no clips, so each has length 0 and counts as finished.
+// Stand-in for UnityEngine.Animator and AnimatorStateInfo: keeps parameters and the state last played; states have no clips, so each has length 0 and counts as finished; a view may give it its state machine (transitions).
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public sealed class Animator : Behaviour
     {
-        readonly Dictionary<string, object> _params = new Dictionary<string, object>();
+        readonly Dictionary<int, object> _params = new Dictionary<int, object>();
         string _state = "";
+
+        // The controller's state machine as a view gives it: "From>To" (the state is done: no clips),
+        // "From>To?flag" / "From>To?!flag" (a bool parameter set / clear); the first From is the entry.
+        // One transition at most a frame, taken when the state is read.
+        public string[] transitions;
+        int _stepFrame = -1;
 
         Animator() { }
 
@@ -27,18 +33,37 @@ namespace UnityEngine
 
         public void SetTime(double time) { }
 
-        public void SetBool(string name, bool value) { _params[name] = value; }
-        public void SetBool(int id, bool value) { _params[id.ToString()] = value; }
-        public void SetFloat(string name, float value) { _params[name] = value; }
-        public bool GetBool(int id) { return GetBool(id.ToString()); }
-        public bool GetBool(string name) { object v; return _params.TryGetValue(name, out v) && v is bool && (bool)v; }
-        public float GetFloat(string name) { object v; return _params.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
+        // Parameters are kept by the hash of their name, as StringToHash gives it to the callers.
+        public void SetBool(string name, bool value) { SetBool(StringToHash(name), value); }
+        public void SetBool(int id, bool value) { _params[id] = value; }
+        public void SetFloat(string name, float value) { _params[StringToHash(name)] = value; }
+        public bool GetBool(int id) { object v; return _params.TryGetValue(id, out v) && v is bool && (bool)v; }
+        public bool GetBool(string name) { return GetBool(StringToHash(name)); }
+        public float GetFloat(string name) { object v; return _params.TryGetValue(StringToHash(name), out v) && v is float ? (float)v : 0f; }
 
         public bool IsInTransition(int layerIndex) { return false; }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
+            if (transitions != null && _stepFrame != Time.frameCount)
+            {
+                _stepFrame = Time.frameCount;
+                if (_state.Length == 0 && transitions.Length > 0) _state = transitions[0].Split('>')[0];
+                else Step();
+            }
             return new AnimatorStateInfo(_state, 0f, 1f);
+        }
+
+        void Step()
+        {
+            foreach (string t in transitions)
+            {
+                string[] parts = t.Split('>', '?');
+                if (parts[0] != _state) continue;
+                if (parts.Length > 2 && GetBool(parts[2].TrimStart('!')) == parts[2].StartsWith("!")) continue;
+                _state = parts[1];
+                return;
+            }
         }
     }
 

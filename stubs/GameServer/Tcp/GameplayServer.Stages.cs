@@ -1,0 +1,340 @@
+// Stand-in for the game server's answers to the requests of the jobs: stage skips, the training zone and stamina.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+	public partial class GameplayServer
+	{
+		private void HandleStages()
+		{
+			Handle(fcPacketType.Packet_GetLatestActivityReq, (c, f) => { if (c.Player != null) c.Send(LatestActivityListAck(c.Player)); });
+			Handle(fcPacketType.Packet_SkipMissionReq, SkipMission);
+			Handle(fcPacketType.Packet_PurchaseSkipCntReq, PurchaseSkipCount);
+			// The battle's start (GameplayServer.Battle.cs), then for a training zone its host and teams.
+			Handle(fcPacketType.Packet_StartBattleReq, (c, f) => { StartBattle(c, f); StartTrainingZone(c); });
+			Handle(fcPacketType.Packet_SetTrainingzoneHeroInfoReq, SetTrainingzoneHeroInfo);
+			Handle(fcPacketType.Packet_AddMonsterTrainingzoneReq, AddMonsterTrainingzone);
+		}
+
+		// At entry: the player's stamina of every type (GetLatestActivityListAck) and battle records
+		// (GetPlayerBattleRecordAck, 60 a page). Called with the state locked.
+		private static void SendStageInfo(Connection connection, Player player)
+		{
+			connection.Send(LatestActivityListAck(player));
+			List<BattleRecordInfo> records = new List<BattleRecordInfo>();
+			foreach (KeyValuePair<int, StageRecord> r in Records(player))
+				records.Add(new BattleRecordInfo { mission_key = r.Key, grade = r.Value.Grade, play_count = r.Value.PlayCount, init_count = r.Value.InitCount });
+			int index = 0;
+			do
+			{
+				fcPacket_GetPlayerBattleRecordAck ack = new fcPacket_GetPlayerBattleRecordAck();
+				int count = Math.Min(records.Count - index, ack.record_info.Length);
+				AckWriter writer = new AckWriter(ack, fcPacketType.Packet_GetPlayerBattleRecordAck).Put(ack.tmp1);
+				for (int i = 0; i < ack.record_info.Length; i++)
+				{
+					BattleRecordInfo info = i < count ? records[index + i] : new BattleRecordInfo();
+					writer.Put(s => info.Serialize(ref s));
+				}
+				ack.start = index == 0;
+				index += count;
+				ack.end = index >= records.Count;
+				connection.Send(writer.Put((byte)count).Put(ack.refresh_day).Put(ack.start).Put(ack.end).Bytes());
+			}
+			while (index < records.Count);
+		}
+
+		// The player's records: its own, and the missions cleared in battle (with the grade S the
+		// battle's clear gives) that have none yet.
+		private static Dictionary<int, StageRecord> Records(Player player)
+		{
+			foreach (int mission in player.BattleCleared)
+				if (!player.StageRecords.ContainsKey(mission))
+					player.StageRecords[mission] = new StageRecord
+					{
+						Grade = (byte)fcE_MISSION_CLEAR_GRADE.S,
+						PlayCount = int.Parse(GameState.SheetRow("Mission", mission)["MaxClearCount"]),
+					};
+			return player.StageRecords;
+		}
+
+		private static byte[] LatestActivityListAck(Player player)
+		{
+			fcPacket_GetLatestActivityListAck ack = new fcPacket_GetLatestActivityListAck();
+			AckWriter writer = new AckWriter(ack, fcPacketType.Packet_GetLatestActivityListAck).Put(ack.tmp1);
+			lock (GameState.Instance.Sync)
+			{
+				for (int i = 0; i < ack.info.Length; i++)
+				{
+					ActivityInfo info = i + 1 < (int)fcE_STAMINA_TYPE.Count ? Activity(player, (fcE_STAMINA_TYPE)(i + 1)) : new ActivityInfo();
+					writer.Put(s => info.Serialize(ref s));
+				}
+			}
+			return writer.Put((byte)((int)fcE_STAMINA_TYPE.Count - 1)).Bytes();
+		}
+
+		private static byte[] LatestActivityAck(Player player, fcE_STAMINA_TYPE type)
+		{
+			fcPacket_GetLatestActivityAck ack = new fcPacket_GetLatestActivityAck();
+			ActivityInfo info = Activity(player, type);
+			return new AckWriter(ack, fcPacketType.Packet_GetLatestActivityAck).Put(ack.tmp1).Put(s => info.Serialize(ref s)).Bytes();
+		}
+
+		// A stamina type as the client gets it: the value now and the seconds to the next point.
+		private static ActivityInfo Activity(Player player, fcE_STAMINA_TYPE type)
+		{
+			int t = (int)type;
+			int[] info = GameState.StaminaInfo(type);
+			DateTime now = DateTime.Now;
+			if (player.StaminaTime[t] == default(DateTime))
+			{
+				// A new player starts full.
+				player.Stamina[t] = info[0];
+				player.StaminaTime[t] = now;
+			}
+			// One point every recovery time up to the maximum; the clock restarts when full.
+			if (info[1] > 0 && player.Stamina[t] < info[0])
+			{
+				int gained = (int)((now - player.StaminaTime[t]).TotalSeconds / info[1]);
+				player.Stamina[t] = Math.Min(info[0], player.Stamina[t] + gained);
+				player.StaminaTime[t] = player.StaminaTime[t].AddSeconds(gained * info[1]);
+			}
+			if (player.Stamina[t] >= info[0])
+				player.StaminaTime[t] = now;
+			return new ActivityInfo
+			{
+				activity_type = t,
+				activity = player.Stamina[t],
+				activity_purchase_count = player.StaminaPurchases[t],
+				next_activity_update_second = info[1] > 0 ? info[1] - (int)(now - player.StaminaTime[t]).TotalSeconds : 0,
+			};
+		}
+
+		// SkipMissionReq (one run; skip_count 0 for a single skip, else the run's number in a
+		// series of skips, which the client asks for one by one) → the run costs a skip ticket (or,
+		// without one, the PurchaseSkipCost in carats) and the mission's stamina, and brings its gold
+		// and experience: the ticket's RemoveItemAck, the stamina (GetLatestActivityAck), the plays
+		// left, BattleRewardListAck (SKIP, with the run's number) and BattleRewardExpAck, the
+		// player's currency and UpdatePlayerLevelAndExpAck, which lets the result show.
+		private void SkipMission(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_SkipMissionReq req = new fcPacket_SkipMissionReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.mission_key = reader.Get(req.mission_key);
+			req.skip_count = reader.Get(req.skip_count);
+
+			List<byte[]> packets = new List<byte[]>();
+			lock (GameState.Instance.Sync)
+			{
+				Dictionary<string, string> mission = GameState.SheetRow("Mission", req.mission_key);
+				StageRecord record;
+				if (mission == null || !Records(player).TryGetValue(req.mission_key, out record))
+					return;
+				fcE_STAMINA_TYPE staminaType = fcDataType.GetStaminaType(mission["StaminaType"]);
+				int staminaCost = int.Parse(mission["StaminaValue"]);
+				bool counted = int.Parse(mission["ClearCountGroupKey"]) > 0;
+				int ticketKey = int.Parse(GameState.StagesSetting("GamePointType", "Skip")["Param2"]);
+				Item ticket = player.Items.Find(i => i.Key == ticketKey);
+				int caratCost = ticket == null ? int.Parse(GameState.StagesValue("PurchaseSkipCost")) : 0;
+				if (Activity(player, staminaType).activity < staminaCost || (counted && record.PlayCount <= 0)
+					|| player.CaratReward + player.CaratPurchase < caratCost)
+					return;
+
+				if (ticket != null)
+				{
+					ticket.StackCount -= 1;
+					if (ticket.StackCount == 0)
+						player.Items.Remove(ticket);
+					packets.Add(RemoveItemAck(ticket, 1, fcE_CHANGE_ITEM_REASON.REMOVE_USE));
+				}
+				int fromReward = Math.Min(player.CaratReward, caratCost);
+				player.CaratReward -= fromReward;
+				player.CaratPurchase -= caratCost - fromReward;
+				if (staminaCost > 0)
+				{
+					player.Stamina[(int)staminaType] -= staminaCost;
+					packets.Add(LatestActivityAck(player, staminaType));
+				}
+				if (counted)
+				{
+					record.PlayCount -= 1;
+					fcPacket_UpdatePlayerBattleRecordPlayCountAck plays = new fcPacket_UpdatePlayerBattleRecordPlayCountAck();
+					plays.mission_key[0] = req.mission_key;
+					packets.Add(new AckWriter(plays, fcPacketType.Packet_UpdatePlayerBattleRecordPlayCountAck)
+						.Put(plays.tmp1).Put(plays.mission_key).Put((byte)1).Put(record.PlayCount).Bytes());
+				}
+
+				int gold = int.Parse(mission["RewardGold"]);
+				int exp = int.Parse(mission["Exp"]);
+				player.GoldReward += gold;
+				player.Exp += (uint)exp;
+
+				fcPacket_BattleRewardListAck rewards = new fcPacket_BattleRewardListAck();
+				rewards.reward_type = (byte)BATTLE_REWARD_TYPE.SKIP;
+				rewards.clear_grade = record.Grade;
+				rewards.total_gold = gold;
+				rewards.skip_count = req.skip_count;
+				packets.Add(new AckWriter(rewards, fcPacketType.Packet_BattleRewardListAck)
+					.Put(rewards.tmp1).Put(rewards.reward_type).Put(rewards.clear_grade).Put(rewards.total_gold)
+					.Put(rewards.mission_add_gold).Put(rewards.grade_gold).Put(rewards.event_gold).Put(rewards.guild_skill_gold)
+					.Put(rewards.reward_type_list).Put(rewards.reward_value_list).Put(rewards.reward_count_list)
+					.Put(rewards.info_count).Put(rewards.normal_play_time).Put(rewards.skip_count).Bytes());
+				fcPacket_BattleRewardExpAck expAck = new fcPacket_BattleRewardExpAck();
+				expAck.mission_add_exp = exp;
+				packets.Add(new AckWriter(expAck, fcPacketType.Packet_BattleRewardExpAck)
+					.Put(expAck.tmp1).Put(expAck.mission_add_exp).Put(expAck.event_exp).Put(expAck.guild_skill_exp)
+					.Put(expAck.player_skill_exp).Bytes());
+				packets.Add(AdditoryInfoAck(player));
+				fcPacket_UpdatePlayerLevelAndExpAck level = new fcPacket_UpdatePlayerLevelAndExpAck();
+				packets.Add(new AckWriter(level, fcPacketType.Packet_UpdatePlayerLevelAndExpAck)
+					.Put(level.tmp1).Put(player.Level).Put(player.Exp).Bytes());
+			}
+			foreach (byte[] packet in packets)
+				connection.Send(packet);
+		}
+
+		// PurchaseSkipCntReq → the tickets for PurchaseSkipCost carats each: AddItemAck with the
+		// whole stack (ADD_PURCHASE) and the player's carats (GetPlayerAdditoryInfoAck).
+		private void PurchaseSkipCount(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_PurchaseSkipCntReq req = new fcPacket_PurchaseSkipCntReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.expand_skip_cnt = reader.Get(req.expand_skip_cnt);
+
+			List<byte[]> packets = new List<byte[]>();
+			lock (GameState.Instance.Sync)
+			{
+				int cost = req.expand_skip_cnt * int.Parse(GameState.StagesValue("PurchaseSkipCost"));
+				if (player.CaratReward + player.CaratPurchase < cost)
+					return;
+				int fromReward = Math.Min(player.CaratReward, cost);
+				player.CaratReward -= fromReward;
+				player.CaratPurchase -= cost - fromReward;
+				int ticketKey = int.Parse(GameState.StagesSetting("GamePointType", "Skip")["Param2"]);
+				Item ticket = player.Items.Find(i => i.Key == ticketKey);
+				if (ticket == null)
+				{
+					ticket = new Item(GameState.Instance.NewUid(), ticketKey, 0) { StackCount = 0 };
+					player.Items.Add(ticket);
+				}
+				ticket.StackCount += req.expand_skip_cnt;
+
+				fcPacket_AddItemAck ack = new fcPacket_AddItemAck();
+				ack.item = ticket.Property();
+				ack.reason = (byte)fcE_CHANGE_ITEM_REASON.ADD_PURCHASE;
+				packets.Add(new AckWriter(ack, fcPacketType.Packet_AddItemAck)
+					.Put(ack.tmp1).Put(s => ack.item.Serialize(ref s)).Put(ack.reason).Bytes());
+				packets.Add(AdditoryInfoAck(player));
+			}
+			foreach (byte[] packet in packets)
+				connection.Send(packet);
+		}
+
+		// A training zone's session: the player who starts it is its host (SetTrainingzoneHostUidAck
+		// with the hero's battle id 1) and the hero stands in the red team (SetTrainingzoneHeroInfoAck).
+		private void StartTrainingZone(Connection connection)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			lock (GameState.Instance.Sync)
+			{
+				Dictionary<string, string> mission = player.BattleMission != 0 ? GameState.SheetRow("Mission", player.BattleMission) : null;
+				if (mission == null || mission["MissionType"] != "TrainingZone")
+					return;
+			}
+			fcPacket_SetTrainingzoneHostUidAck host = new fcPacket_SetTrainingzoneHostUidAck();
+			host.host_uid = 1;
+			connection.Send(new AckWriter(host, fcPacketType.Packet_SetTrainingzoneHostUidAck).Put(host.tmp1).Put(host.host_uid).Bytes());
+			TrainingzoneHeroInfoData red = new TrainingzoneHeroInfoData();
+			red.battle_uid = 1;
+			red.team_id = 10; // fcE_TrainingZoneTeam_Type.Red
+			connection.Send(TrainingzoneHeroInfoAck(new[] { red }, true, true));
+		}
+
+		private static byte[] TrainingzoneHeroInfoAck(TrainingzoneHeroInfoData[] list, bool start, bool end)
+		{
+			fcPacket_SetTrainingzoneHeroInfoAck ack = new fcPacket_SetTrainingzoneHeroInfoAck();
+			AckWriter writer = new AckWriter(ack, fcPacketType.Packet_SetTrainingzoneHeroInfoAck).Put(ack.tmp1);
+			for (int i = 0; i < ack.info_list.Length; i++)
+			{
+				TrainingzoneHeroInfoData info = i < list.Length ? list[i] : new TrainingzoneHeroInfoData();
+				writer.Put(s => info.Serialize(ref s));
+			}
+			return writer.Put((byte)list.Length).Put(start).Put(end).Bytes();
+		}
+
+		// SetTrainingzoneHeroInfoReq (the host's teams, ten heroes a packet) → the same teams in
+		// SetTrainingzoneHeroInfoAck to the session.
+		private void SetTrainingzoneHeroInfo(Connection connection, byte[] frame)
+		{
+			fcPacket_SetTrainingzoneHeroInfoReq req = new fcPacket_SetTrainingzoneHeroInfoReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			for (int i = 0; i < req.info_list.Length; i++)
+			{
+				req.info_list[i] = new TrainingzoneHeroInfoData();
+				req.info_list[i].battle_uid = reader.Get(req.info_list[i].battle_uid);
+				req.info_list[i].team_id = reader.Get(req.info_list[i].team_id);
+			}
+			req.info_count = reader.Get(req.info_count);
+			req.kill_count = reader.Get(req.kill_count);
+			req.is_start = reader.Get(req.is_start);
+			req.is_end = reader.Get(req.is_end);
+			TrainingzoneHeroInfoData[] list = new TrainingzoneHeroInfoData[Math.Min((int)req.info_count, req.info_list.Length)];
+			Array.Copy(req.info_list, list, list.Length);
+			connection.Send(TrainingzoneHeroInfoAck(list, req.is_start, req.is_end));
+		}
+
+		// AddMonsterTrainingzoneReq → the monster (its Character row) joins the battle in the
+		// monsters' team (fcE_TrainingZoneTeam_Type.Monster, 1) at the sector's spawn: CharacterListAck.
+		private void AddMonsterTrainingzone(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_AddMonsterTrainingzoneReq req = new fcPacket_AddMonsterTrainingzoneReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.monster_key = reader.Get(req.monster_key);
+
+			CharacterBattleInfo info;
+			lock (GameState.Instance.Sync)
+			{
+				if (player.BattleMission == 0)
+					return;
+				StageCharacter monster = GameState.Character(req.monster_key);
+				float[] spawn = GameState.SectorSpawn(player.BattleMission, 1);
+				monster.X = spawn[0];
+				monster.Z = spawn[1] + 5f;
+				monster.DirZ = -1f;
+				int id = 100;
+				foreach (int key in player.BattleCharacters.Keys)
+					id = Math.Max(id, key);
+				info = BattleInfo(++id, monster, 1);
+				player.BattleCharacters[id] = monster;
+				player.BattleHp[id] = info.hp;
+			}
+			fcPacket_CharacterListAck list = new fcPacket_CharacterListAck();
+			AckWriter writer = new AckWriter(list, fcPacketType.Packet_CharacterListAck).Put(list.tmp1);
+			for (int i = 0; i < 5; i++)
+			{
+				CharacterBattleInfo c = i == 0 ? info : new CharacterBattleInfo();
+				writer.Put(s => c.Serialize(ref s));
+			}
+			connection.Send(writer.Put((byte)1).Bytes());
+		}
+	}
+}

@@ -1,0 +1,719 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// Jobs of issue 12 at the smithy (equipment: dismantle, making, alchemy, option exchange;
+// artifacts: level-up, rank-up, combination, transcendence, dismantle; costumes: reinforce,
+// rank-up, look and option exchange) and the skill stones (learn, level-up, engrave, spare deck),
+// run from the main menu through the Player's commands. A new hero (a knight) starts with a Short
+// Sword (1001), a Leather Cap (1002), Leather Armour (1003), an Iron Helm (1004), a Knight Blade
+// (1006) and five Reinforce Stones (1005) in its inventory; what a job needs beyond that the
+// server grants first, as an operator or a present does (GameplayServer.SmithGrant, SkillStoneGrant,
+// HeroLevelGrant; gold through NotifyCurrency).
+public class SmithingJobTests
+{
+    const string Smithing = "UI_Root/Camera/UIM_HeroInfo_Scene_Smithing/";
+    const string Menu = Smithing + "UIM_HeroInfo_View_Menu/";
+    const string Center = Smithing + "UIM_HeroInfo_View_Base/Control_Pos/Center_View/";
+    const string Cells = Center + "UIM_HeroInfo_View_Inven/ScrollView_Inven/";
+    const string Result = Smithing + "UIM_HeroInfo_View_SmithingResult/";
+
+    static void RunUntil(Func<bool> done, string what)
+    {
+        for (float t = 0f; t < 30f; t += EngineHost.FrameStep)
+        {
+            if (done())
+                return;
+            Host.Run(EngineHost.FrameStep);
+        }
+        throw new Exception("not reached: " + what + "\n" + Play.Screen());
+    }
+
+    static fcItemInfo Owned(int key)
+    {
+        return fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(key);
+    }
+
+    // The smithy's inventory cell that shows the item of this key.
+    static string Cell(int key)
+    {
+        Play.Until(Cells + "UIM_ItemSlot0");
+        for (int i = 0; i < 30; ++i)
+        {
+            GameObject cell = Commands.Find(Cells + "UIM_ItemSlot" + i);
+            if (cell == null || !cell.activeInHierarchy)
+                continue;
+            fcItemInfo item = cell.GetComponent<fcUIM_ItemSlot>().p_item_info;
+            if (item != null && item.p_key == key)
+                return Cells + "UIM_ItemSlot" + i;
+        }
+        throw new Exception("no smithy cell for item " + key + "\n" + Play.Screen(Cells.TrimEnd('/')));
+    }
+
+    // Each test signs in with its own account; the game keeps the device's sign-in across launches
+    // in one process, so a test signs out through the game's SDK class at the end.
+    static void Start(string account)
+    {
+        Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", account);
+        Play.Start();
+    }
+
+    static void Stop()
+    {
+        fcJalvetixSDK.Logout_JalvetixSDK();
+        GameRun.Stop();
+        Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", null);
+    }
+
+    // From the main menu to the smithy's menu.
+    static void OpenSmithy(string nickname)
+    {
+        Play.ToMainMenu(nickname);
+        Play.Click("UI_Root/Camera/UIM_Main/Btn_Hero");
+        RunUntil(() => fcPlayerInfo.Instance.p_inven_item_manamger.p_item_list.Count == 6, "the starting items");
+        Play.Click("UI_Root/Camera/UIM_HeroInfo_Scene_Equip/UIM_HeroInfo_View_Base/Btn_Smithing");
+        Play.Until(Menu + "Tab_Equip/Btn_Dismantle");
+    }
+
+    [Fact]
+    public void DismantleTheKnightBladeForReinforceStones()
+    {
+        Start("smithj1");
+        try
+        {
+            OpenSmithy("SmithJ1");
+            Play.Click(Menu + "Tab_Equip/Btn_Dismantle");
+            string view = Center + "UIM_HeroInfo_View_Smithing_Dismantle/";
+
+            // The smithy lists the hero's class equipment: the rare button picks the Knight Blade,
+            // which the game's preview shows as two stones (its grade's DecomposeRewardReinforce row).
+            Play.Click(view + "Btn_Rare");
+            RunUntil(() => Play.Screen(view + "Label_MeterialCount_0").Contains("\"2\""), "two stones previewed");
+
+            Play.Click(view + "Btn_Process");
+            RunUntil(() => Owned(1006) == null, "the blade dismantled");
+            RunUntil(() => Owned(1005)._stack_count == 7u, "seven stones");
+            string shown = "Label \"" + fcGameText.Instance.GetText("GT_ITEM_NAME_1005") + " x2\"";
+            RunUntil(() => Play.Screen(Result + "MessageUI").Contains(shown), "the result shown");
+            Play.Click(Result + "MessageUI/Btn_OK");
+            RunUntil(() => Commands.Find(Result + "MessageUI") == null || !Commands.Find(Result + "MessageUI").activeInHierarchy, "the result closed");
+            Assert.Equal(5, fcPlayerInfo.Instance.p_inven_item_manamger.p_item_list.Count);
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    static GameServer.Player Server(string nickname)
+    {
+        return GameServer.GameState.Instance.PlayerByName(nickname);
+    }
+
+    static void Grant(string nickname, int key, uint count, byte reinforce = 0)
+    {
+        uint before = Owned(key) == null ? 0u : Owned(key)._stack_count;
+        GameServer.GameplayServer.SmithGrant(Server(nickname), key, count, reinforce);
+        RunUntil(() => Owned(key) != null && Owned(key)._stack_count == before + count || before == 0 && Owned(key) != null, "item " + key + " granted");
+    }
+
+    static string Message(string key)
+    {
+        string text = fcGameText.Instance.GetText(key);
+        RunUntil(() => Play.Screen(Play.MessageBox + "Message").Contains(text), "message " + key);
+        return text;
+    }
+
+    [Fact]
+    public void MakeAVeteranBladeRefusedWithoutEnoughStonesThenMade()
+    {
+        Start("smithj2");
+        try
+        {
+            OpenSmithy("SmithJ2");
+            // An Apprentice Blade at the highest reinforce (+10) and 100 gold from the server.
+            Grant("SmithJ2", 1500, 1, 10);
+            lock (GameServer.GameState.Instance.Sync)
+                Server("SmithJ2").GoldReward += 100;
+            GameServer.GameplayServer.NotifyCurrency(Server("SmithJ2"));
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == 100, "100 gold");
+
+            Play.Click(Menu + "Tab_Equip/Btn_Combination");
+            string view = Center + "UIM_HeroInfo_View_Smithing_Combination/";
+            Play.Click(Cell(1500));
+            Play.Click(Smithing + "UIM_Popup_ItemInfo/Btn_Action_Long");
+            RunUntil(() => fcUIManager.Instance.p_smithing_ui.p_smithing_view_combination.p_item_taget_uid != 0, "the Apprentice Blade chosen");
+            // The making takes six stones (five owned) and 100 gold.
+            Assert.Contains("Label_MeterialCount \"5/6\"", Play.Screen(view + "Icon_0"));
+            Assert.Contains("Label_Price \"100\"", Play.Screen(view.TrimEnd('/')));
+
+            // One stone short: the game refuses with its own message.
+            Play.Click(view + "Btn_Process");
+            Message("GT_ITEM_ERROR_NEED_MATERIAL");
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+            Assert.NotNull(Owned(1500));
+
+            // A sixth stone: the blade becomes a Veteran Blade for the stones and the gold.
+            Grant("SmithJ2", 1005, 1);
+            Play.Click(view + "Btn_Process");
+            RunUntil(() => Owned(1501) != null && Owned(1500) == null, "the Veteran Blade made");
+            RunUntil(() => Owned(1005) == null && fcPlayerInfo.Instance.p_base_info.m_gold == 0, "stones and gold paid");
+            string made = fcGameText.Instance.GetText("GT_ITEM_NAME_1501");
+            RunUntil(() => Play.Screen(Smithing + "UIM_HeroInfo_View_SmithingResult").Contains(made), "the result shown");
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    static void GiveGold(string nickname, int gold)
+    {
+        lock (GameServer.GameState.Instance.Sync)
+            Server(nickname).GoldReward += gold;
+        GameServer.GameplayServer.NotifyCurrency(Server(nickname));
+        RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == gold, gold + " gold");
+    }
+
+    [Fact]
+    public void RefineAsManyStonesAsTheStockAllows()
+    {
+        Start("smithj3");
+        try
+        {
+            OpenSmithy("SmithJ3");
+            GiveGold("SmithJ3", 20);
+            Play.Click(Menu + "Tab_Equip/Btn_Alchemy");
+            string view = Center + "UIM_HeroInfo_View_Smithing_Alchemy/";
+
+            // The recipe list: two Reinforce Stones and 10 gold make a Refined Stone.
+            string recipe = view + "ScrollView/UIM_AlchemySlot0/";
+            Play.Until(recipe + "Taget_Slot");
+            Assert.Contains("Count \"5\\n/2\"", Play.Screen(recipe + "Material_Slot_0"));
+            Play.Click(recipe + "Taget_Slot");
+            Assert.Contains("Label_Price \"10\"", Play.Screen(view.TrimEnd('/')));
+
+            // As many as five stones allow: two, for four stones and 20 gold.
+            Play.Click(view + "Count/Btn_Max");
+            RunUntil(() => Play.Screen(view + "Label_Price").Contains("\"20\""), "two to make");
+            Assert.Contains("Count \"4\"", Play.Screen(view + "Item_0"));
+
+            Play.Click(view + "Btn_Process");
+            RunUntil(() => Owned(1502) != null && Owned(1502)._stack_count == 2u, "two Refined Stones");
+            Assert.Equal(1u, Owned(1005)._stack_count);
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == 0, "20 gold paid");
+            string shown = "Label \"" + fcGameText.Instance.GetText("GT_ITEM_NAME_1502") + " x2\"";
+            RunUntil(() => Play.Screen(Result + "MessageUI").Contains(shown), "the result shown");
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    const string Stones = "UI_Root/Camera/UIM_HeroInfo_Scene_SkillStone/";
+    const string StoneList = Stones + "UIM_HeroInfo_View_Base/Control_Pos/Center_View/UIM_HeroInfo_View_SkillList/";
+    const string StonePopup = Stones + "UIM_HeroInfo_View_SkillList_DescPopup/";
+
+    static fcSkill Stone(int key)
+    {
+        return fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.FindSkill(key);
+    }
+
+    [Fact]
+    public void LearnASkillStoneThenLevelItUpOnceTheHeroIsAhead()
+    {
+        Start("smithj4");
+        try
+        {
+            OpenSmithy("SmithJ4");
+            // Three points of the Knight's skill stone 2001 and 50 gold from the server.
+            GameServer.GameplayServer.SkillStoneGrant(Server("SmithJ4"), 2001, 3);
+            RunUntil(() => Stone(2001) != null && Stone(2001).p_skill_point == 3, "three points of stone 2001");
+            GiveGold("SmithJ4", 50);
+
+            Play.Click(Smithing + "UIM_HeroInfo_View_Base/Btn_Skill");
+            Play.Click(StoneList + "ScrollView_SkillList/ScrollView_SkillList_New/Grid/Skill0");
+            Play.Until(StonePopup + "Btn_GradeUP");
+
+            // Learning (grade 1) takes two points and 50 gold (the grade's cost row).
+            Play.Click(StonePopup + "Btn_GradeUP");
+            RunUntil(() => Play.Screen(Play.MessageBox + "Message").Contains("50"), "the cost asked");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            RunUntil(() => Stone(2001).p_skill_grade == 1, "stone 2001 learnt");
+            Assert.Equal(1, Stone(2001).p_skill_point);
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == 0, "50 gold paid");
+
+            // Level 2 would pass the level-1 hero: the game refuses with its own message.
+            Play.Click(StonePopup + "Btn_LevelUP");
+            Message("GT_Hero_Info_View_Skill_Limit_Level");
+            Assert.Equal(1, Stone(2001).p_skill_level);
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+
+            // A level-2 hero: level 2 for the CharacterLevel row's 20 gold.
+            GameServer.GameplayServer.HeroLevelGrant(Server("SmithJ4"), 2);
+            RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_level == 2, "a level-2 hero");
+            GiveGold("SmithJ4", 20);
+            Play.Click(StonePopup + "Btn_LevelUP");
+            RunUntil(() => Stone(2001).p_skill_level == 2, "stone 2001 at level 2");
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == 0, "20 gold paid");
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void EngraveALearntSkillStoneRefusedWithoutItsMaterialThenDone()
+    {
+        Start("smithj5");
+        try
+        {
+            OpenSmithy("SmithJ5");
+            GameServer.GameplayServer.SkillStoneGrant(Server("SmithJ5"), 2001, 2);
+            RunUntil(() => Stone(2001) != null, "stone 2001");
+            GiveGold("SmithJ5", 80);
+            Play.Click(Smithing + "UIM_HeroInfo_View_Base/Btn_Skill");
+            Play.Click(StoneList + "ScrollView_SkillList/ScrollView_SkillList_New/Grid/Skill0");
+            Play.Click(StonePopup + "Btn_GradeUP");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            RunUntil(() => Stone(2001).p_skill_grade == 1, "stone 2001 learnt");
+
+            // Engraving (reinforce) takes one Engraving Stone and 30 gold; none owned: refused.
+            Play.Click(StonePopup + "Btn_Reinforce");
+            Play.Click(StonePopup + "SkillReinforceInfo/Btn_OK");
+            Message("GT_ITEM_ERROR_NEED_MATERIAL");
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+
+            Grant("SmithJ5", 1503, 1);
+            Play.Click(StonePopup + "Btn_Reinforce");
+            Play.Click(StonePopup + "SkillReinforceInfo/Btn_OK");
+            RunUntil(() => Stone(2001).p_reinforce_level == 1, "stone 2001 engraved +1");
+            RunUntil(() => Owned(1503) == null && fcPlayerInfo.Instance.p_base_info.m_gold == 0, "the stone and 30 gold paid");
+            Play.Until(StonePopup + "UIM_HeroInfo_View_SkillSmithingResult/Center_Result");
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    // The smithy's inventory cell that shows the item of this number.
+    static string CellOf(long uid)
+    {
+        Play.Until(Cells + "UIM_ItemSlot0");
+        for (int i = 0; i < 30; ++i)
+        {
+            GameObject cell = Commands.Find(Cells + "UIM_ItemSlot" + i);
+            fcItemInfo item = cell == null || !cell.activeInHierarchy ? null : cell.GetComponent<fcUIM_ItemSlot>().p_item_info;
+            if (item != null && item.p_uid == (ulong)uid)
+                return Cells + "UIM_ItemSlot" + i;
+        }
+        throw new Exception("no smithy cell for item number " + uid + "\n" + Play.Screen(Cells.TrimEnd('/')));
+    }
+
+    static fcItemOption OptionOf(long uid)
+    {
+        fcItemInfo item = fcPlayerInfo.Instance.FindItem((ulong)uid);
+        return item == null || item.p_option_count == 0 ? null : item.p_options[0];
+    }
+
+    static fcItemInfo Material(string view)
+    {
+        return Commands.Find(view + "Icon_Meterial").GetComponentInChildren<fcUIM_ItemSlot>().p_item_info;
+    }
+
+    [Fact]
+    public void ExchangeTheOptionsOfTwoVeteranBlades()
+    {
+        Start("smithj6");
+        try
+        {
+            OpenSmithy("SmithJ6");
+            // Two Veteran Blades: one with Attack +5, one with Critical chance +8; 100 gold.
+            long attack = GameServer.GameplayServer.SmithGrant(Server("SmithJ6"), 1501, 1, 0, 1500, 5f).Uid;
+            long critical = GameServer.GameplayServer.SmithGrant(Server("SmithJ6"), 1501, 1, 0, 1501, 8f).Uid;
+            RunUntil(() => OptionOf(attack) != null && OptionOf(critical) != null, "two blades with options");
+            GiveGold("SmithJ6", 100);
+
+            Play.Click(Menu + "Tab_Equip/Btn_ReOption");
+            string view = Center + "UIM_HeroInfo_View_Smithing_ExchangeOption/";
+            Play.Click(CellOf(attack));
+            Play.Click(Smithing + "UIM_Popup_ItemInfo/Btn_Action_Long");
+            RunUntil(() => fcUIManager.Instance.p_smithing_ui.HasSmithingItemUID((ulong)attack), "the Attack blade chosen");
+            Assert.Contains("Label_Price \"100\"", Play.Screen(view.TrimEnd('/')));
+            Play.Click(CellOf(critical));
+            RunUntil(() => Material(view) != null && Material(view).p_uid == (ulong)critical, "the Critical blade as material");
+
+            Play.Click(view + "Btn_Process");
+            RunUntil(() => OptionOf(attack).p_key == 1501 && OptionOf(critical).p_key == 1500, "the options exchanged");
+            Assert.Equal(8f, OptionOf(attack).p_value);
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == 0, "100 gold paid");
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void FeedTwoClayFiguresToTheMoonRelicForALevel()
+    {
+        Start("smithj7");
+        try
+        {
+            OpenSmithy("SmithJ7");
+            // A Moon Relic (grade B artifact), two Clay Figures (grade C) and 40 gold.
+            long relic = GameServer.GameplayServer.SmithGrant(Server("SmithJ7"), 1504, 1).Uid;
+            GameServer.GameplayServer.SmithGrant(Server("SmithJ7"), 1505, 1);
+            GameServer.GameplayServer.SmithGrant(Server("SmithJ7"), 1505, 1);
+            RunUntil(() => fcPlayerInfo.Instance.p_inven_item_manamger.p_item_list.Count == 9, "the three artifacts");
+            GiveGold("SmithJ7", 40);
+
+            Play.Click(Menu + "Btn_Tab_02");
+            Play.Click(Menu + "Tab_Artifact/Btn_Reinforce_Artifact");
+            string view = Center + "UIM_HeroInfo_View_Smithing_Artifact_Reinforce/";
+            Play.Click(CellOf(relic));
+            Play.Click(Smithing + "UIM_Popup_ItemInfo/Btn_Action_Long");
+            RunUntil(() => fcUIManager.Instance.p_smithing_ui.p_smithing_view_artifact_reinforce.p_item_taget_uid == (ulong)relic, "the Moon Relic chosen");
+
+            // The common button feeds both figures: 60 experience each, 20 gold each.
+            Play.Click(view + "Btn_Common");
+            RunUntil(() => Play.Screen(view + "Btn_Process").Contains("Label_Price \"40\""), "40 gold asked");
+            Play.Click(view + "Btn_Process");
+            RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)relic).p_reinforce_level == 1, "the Moon Relic at level 1");
+            Assert.Equal(20u, fcPlayerInfo.Instance.FindItem((ulong)relic).p_artifact_exp);
+            Assert.Null(Owned(1505));
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == 0, "40 gold paid");
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void RankUpAFullSunRelicWithAStarRelic()
+    {
+        Start("smithj8");
+        try
+        {
+            OpenSmithy("SmithJ8");
+            // A Sun Relic at its highest level (+5) and a Star Relic (one grade above) as material.
+            long sun = GameServer.GameplayServer.SmithGrant(Server("SmithJ8"), 1506, 1, 5).Uid;
+            long star = GameServer.GameplayServer.SmithGrant(Server("SmithJ8"), 1507, 1).Uid;
+            RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)sun) != null && fcPlayerInfo.Instance.FindItem((ulong)star) != null, "the two relics");
+
+            Play.Click(Menu + "Btn_Tab_02");
+            Play.Click(Menu + "Tab_Artifact/Btn_Rankup_Artifact");
+            string view = Center + "UIM_HeroInfo_View_Smithing_Artifact_RankUp/";
+            Play.Click(CellOf(sun));
+            Play.Click(Smithing + "UIM_Popup_ItemInfo/Btn_Action_Long");
+            RunUntil(() => fcUIManager.Instance.p_smithing_ui.HasSmithingItemUID((ulong)sun), "the Sun Relic chosen");
+            Play.Click(CellOf(star));
+            RunUntil(() => fcUIManager.Instance.p_smithing_ui.HasSmithingItemUID((ulong)star), "the Star Relic as material");
+
+            // Both go; the Sun Relic's next rank, a Star Relic, comes in their place.
+            Play.Click(view + "Btn_Process");
+            RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)sun) == null && fcPlayerInfo.Instance.FindItem((ulong)star) == null, "both relics taken");
+            RunUntil(() => Owned(1507) != null, "a new Star Relic");
+            Assert.Null(Owned(1506));
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void TranscendAStarRelicWithAnother()
+    {
+        Start("smithj9");
+        try
+        {
+            OpenSmithy("SmithJ9");
+            // Two Star Relics (grade A) and 50 gold: the first step of transcendence.
+            long star = GameServer.GameplayServer.SmithGrant(Server("SmithJ9"), 1507, 1).Uid;
+            long other = GameServer.GameplayServer.SmithGrant(Server("SmithJ9"), 1507, 1).Uid;
+            RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)other) != null, "the two relics");
+            GiveGold("SmithJ9", 50);
+
+            Play.Click(Menu + "Btn_Tab_02");
+            Play.Click(Menu + "Tab_Artifact/Btn_Trans_Artifact");
+            string view = Center + "UIM_HeroInfo_View_Smithing_Artifact_Transcendence/";
+            Play.Click(CellOf(star));
+            Play.Click(Smithing + "UIM_Popup_ItemInfo/Btn_Action_Long");
+            RunUntil(() => fcUIManager.Instance.p_smithing_ui.HasSmithingItemUID((ulong)star), "the first relic chosen");
+            Play.Click(CellOf(other));
+
+            Play.Click(view + "Btn_Process");
+            RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)star).p_transcendence_level == 1, "transcended once");
+            RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)other) == null && fcPlayerInfo.Instance.p_base_info.m_gold == 0, "the material and 50 gold taken");
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void ReinforceARoyalKnightGarbWithAnother()
+    {
+        Start("smithj10");
+        try
+        {
+            OpenSmithy("SmithJ10");
+            // Two Royal Knight Garbs (one the material) and 60 gold (the level's AvatarReinforceInfo
+            // row: always succeeds).
+            long garb = GameServer.GameplayServer.SmithGrant(Server("SmithJ10"), 1508, 1).Uid;
+            long tunic = GameServer.GameplayServer.SmithGrant(Server("SmithJ10"), 1508, 1).Uid;
+            RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)tunic) != null, "the two costumes");
+            GiveGold("SmithJ10", 60);
+
+            Play.Click(Menu + "Btn_Tab_03");
+            Play.Click(Menu + "Tab_Avatar/Btn_Reinforce_Avatar");
+            string view = Center + "UIM_HeroInfo_View_Smithing_Avatar_Reinforce/";
+            Play.Click(CellOf(garb));
+            Play.Click(Smithing + "UIM_Popup_ItemInfo/Btn_Action_Long");
+            RunUntil(() => fcUIManager.Instance.p_smithing_ui.HasSmithingItemUID((ulong)garb), "the garb chosen");
+            RunUntil(() => Play.Screen(view + "Label_Price").Contains("\"60\""), "60 gold asked");
+            Play.Click(CellOf(tunic));
+            RunUntil(() => fcUIManager.Instance.p_smithing_ui.HasSmithingItemUID((ulong)tunic), "the second garb as material");
+
+            Play.Click(view + "Btn_Process");
+            RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)garb).p_reinforce_level == 1, "the garb at +1");
+            RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)tunic) == null && fcPlayerInfo.Instance.p_base_info.m_gold == 0, "the second garb and 60 gold taken");
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void RankUpSixKnightCoatsIntoAMantle()
+    {
+        Start("smithj11");
+        try
+        {
+            OpenSmithy("SmithJ11");
+            // Six Knight Coats (grade B costumes) and 80 gold (AvatarUpgradeCost of grade B).
+            long[] coats = new long[6];
+            for (int i = 0; i < coats.Length; ++i)
+                coats[i] = GameServer.GameplayServer.SmithGrant(Server("SmithJ11"), 1510, 1).Uid;
+            RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)coats[5]) != null, "six coats");
+            GiveGold("SmithJ11", 80);
+
+            Play.Click(Menu + "Btn_Tab_03");
+            Play.Click(Menu + "Tab_Avatar/Btn_RankUp_Avatar");
+            string view = Center + "UIM_HeroInfo_View_Smithing_Avatar_RankUp/";
+            Play.Click(CellOf(coats[0]));
+            Play.Click(Smithing + "UIM_Popup_ItemInfo/Btn_Action_Long");
+            RunUntil(() => fcUIManager.Instance.p_smithing_ui.HasSmithingItemUID((ulong)coats[0]), "the first coat chosen");
+            for (int i = 1; i < coats.Length; ++i)
+                Play.Click(CellOf(coats[i]));
+            RunUntil(() => Play.Screen(view + "Label_Price").Contains("\"80\""), "five materials, 80 gold asked");
+
+            Play.Click(view + "Btn_Process");
+            RunUntil(() => Owned(1511) != null, "a Knight Mantle");
+            RunUntil(() => Owned(1510) == null && fcPlayerInfo.Instance.p_base_info.m_gold == 0, "the coats and 80 gold taken");
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    static int KeyOf(long uid)
+    {
+        return fcPlayerInfo.Instance.FindItem((ulong)uid).p_key;
+    }
+
+    [Fact]
+    public void ExchangeTheLooksOfAMantleAndACloak()
+    {
+        Start("smithj12");
+        try
+        {
+            OpenSmithy("SmithJ12");
+            long mantle = GameServer.GameplayServer.SmithGrant(Server("SmithJ12"), 1511, 1).Uid;
+            long cloak = GameServer.GameplayServer.SmithGrant(Server("SmithJ12"), 1512, 1).Uid;
+            RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)cloak) != null, "the two costumes");
+            GiveGold("SmithJ12", 90);
+
+            Play.Click(Menu + "Btn_Tab_03");
+            Play.Click(Menu + "Tab_Avatar/Btn_Transfer_Shape_Avatar");
+            string view = Center + "UIM_HeroInfo_View_Smithing_Avatar_TransferShape/";
+            Play.Click(CellOf(mantle));
+            Play.Click(Smithing + "UIM_Popup_ItemInfo/Btn_Action_Long");
+            RunUntil(() => fcUIManager.Instance.p_smithing_ui.HasSmithingItemUID((ulong)mantle), "the mantle chosen");
+            Play.Click(CellOf(cloak));
+
+            // 90 gold (AvatatTransferCost of grade A): the two take each other's look.
+            Play.Click(view + "Btn_Process");
+            RunUntil(() => KeyOf(mantle) == 1512 && KeyOf(cloak) == 1511, "the looks exchanged");
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == 0, "90 gold paid");
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void ExchangeTheOptionsOfTwoMantles()
+    {
+        Start("smithj13");
+        try
+        {
+            OpenSmithy("SmithJ13");
+            long attack = GameServer.GameplayServer.SmithGrant(Server("SmithJ13"), 1511, 1, 0, 1500, 5f).Uid;
+            long critical = GameServer.GameplayServer.SmithGrant(Server("SmithJ13"), 1511, 1, 0, 1501, 8f).Uid;
+            RunUntil(() => OptionOf(attack) != null && OptionOf(critical) != null, "two mantles with options");
+            GiveGold("SmithJ13", 70);
+
+            Play.Click(Menu + "Btn_Tab_03");
+            Play.Click(Menu + "Tab_Avatar/Btn_Transfer_Option_Avatar");
+            string view = Center + "UIM_HeroInfo_View_Smithing_Avatar_TransferOption/";
+            Play.Click(CellOf(attack));
+            Play.Click(Smithing + "UIM_Popup_ItemInfo/Btn_Action_Long");
+            RunUntil(() => fcUIManager.Instance.p_smithing_ui.HasSmithingItemUID((ulong)attack), "the Attack mantle chosen");
+            Play.Click(CellOf(critical));
+
+            // 70 gold (AvatatTransferCost of grade A): the two take each other's options.
+            Play.Click(view + "Btn_Process");
+            RunUntil(() => OptionOf(attack).p_key == 1501 && OptionOf(critical).p_key == 1500, "the options exchanged");
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == 0, "70 gold paid");
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    // The skill screen's spare decks: the first spare deck is filled on the game's skill select
+    // and kept by the server (UpdateDeckInfoReq).
+    [Fact]
+    public void SaveALearntSkillStoneIntoTheFirstSpareDeck()
+    {
+        Start("smithj14");
+        try
+        {
+            OpenSmithy("SmithJ14");
+            GameServer.GameplayServer.SkillStoneGrant(Server("SmithJ14"), 2001, 2);
+            RunUntil(() => Stone(2001) != null, "stone 2001");
+            GiveGold("SmithJ14", 50);
+            Play.Click(Smithing + "UIM_HeroInfo_View_Base/Btn_Skill");
+            Play.Click(StoneList + "ScrollView_SkillList/ScrollView_SkillList_New/Grid/Skill0");
+            Play.Click(StonePopup + "Btn_GradeUP");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            RunUntil(() => Stone(2001).p_skill_grade == 1, "stone 2001 learnt");
+
+            // From the open stone's popup: the spare decks, the first one's save opens the skill select.
+            string spare = "UI_Global/Camera/UIG_SpareSkill/SpareSkillWindow/SpareSkill_ScrollView/Grid/SpareSkillItem/";
+            Play.Click(StoneList + "Btn_Spare");
+            Play.Click(spare + "Btn_Choice");
+            string select = "UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/";
+            Play.Click(select + "SkillList_Grid/SkillItem1");
+            Play.Click(select + "Skill_0");
+            Play.Click(select + "Btn_OK");
+            RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.GetSkillDeckList(fcE_DECK_TYPE.Spare_01) != null
+                && fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.GetSkillDeckList(fcE_DECK_TYPE.Spare_01).Exists(slot => slot._skill_key == 2001), "2001 in the first spare deck");
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void DismantleTwoStarRelicsForAncientDocuments()
+    {
+        Start("smithj15");
+        try
+        {
+            OpenSmithy("SmithJ15");
+            // Two Star Relics, one at +2: 3 + 2 documents and 3 (the ArtifactDismantleResult row).
+            long first = GameServer.GameplayServer.SmithGrant(Server("SmithJ15"), 1507, 1, 2).Uid;
+            long second = GameServer.GameplayServer.SmithGrant(Server("SmithJ15"), 1507, 1).Uid;
+            RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)second) != null, "the two relics");
+
+            Play.Click(Menu + "Btn_Tab_02");
+            Play.Click(Menu + "Tab_Artifact/Btn_Dismantle_Artifact");
+            string view = Center + "UIM_HeroInfo_View_Smithing_Artifact_Dismantle/";
+            // The reinforced one is asked about first (the game's own question), then taken.
+            Play.Click(CellOf(first));
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            Play.Click(CellOf(second));
+            RunUntil(() => Play.Screen(view + "Label_MeterialCount_0").Contains("\"8\""), "eight documents previewed");
+
+            Play.Click(view + "Btn_Process");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)first) == null && fcPlayerInfo.Instance.FindItem((ulong)second) == null, "both relics dismantled");
+            RunUntil(() => Owned(1513) != null && Owned(1513)._stack_count == 8u, "eight Ancient Documents");
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void CombineTwoBronzeIdolsIntoAMoonRelic()
+    {
+        Start("smithj16");
+        try
+        {
+            OpenSmithy("SmithJ16");
+            long first = GameServer.GameplayServer.SmithGrant(Server("SmithJ16"), 1514, 1).Uid;
+            long second = GameServer.GameplayServer.SmithGrant(Server("SmithJ16"), 1514, 1).Uid;
+            RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)second) != null, "the two idols");
+
+            Play.Click(Menu + "Btn_Tab_02");
+            Play.Click(Menu + "Tab_Artifact/Btn_Combination_Artifact");
+            string view = Center + "UIM_HeroInfo_View_Smithing_Artifact_RankUp/";
+            Play.Click(CellOf(first));
+            Play.Click(Smithing + "UIM_Popup_ItemInfo/Btn_Action_Long");
+            RunUntil(() => fcUIManager.Instance.p_smithing_ui.HasSmithingItemUID((ulong)first), "the first idol chosen");
+            Play.Click(CellOf(second));
+            RunUntil(() => fcUIManager.Instance.p_smithing_ui.HasSmithingItemUID((ulong)second), "the second idol as material");
+
+            // The idol's combination item (its ItemCombineGroupKey) comes in place of both.
+            Play.Click(view + "Btn_Process");
+            RunUntil(() => Owned(1504) != null, "a Moon Relic");
+            Assert.Null(Owned(1514));
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void AutoDismantleEveryCommonPiece()
+    {
+        Start("smithj17");
+        try
+        {
+            OpenSmithy("SmithJ17");
+            Play.Click(Menu + "Tab_Equip/Btn_Dismantle");
+            string view = Center + "UIM_HeroInfo_View_Smithing_Dismantle/";
+
+            // Common grade, then the auto dismantle's question: the sword, the cap and the armour
+            // (unlocked, not reinforced) go for a stone each.
+            Play.Click(view + "Toggle_CommonAutoDismantle");
+            Play.Click(view + "Btn_AutoDismantle");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            RunUntil(() => Owned(1001) == null && Owned(1002) == null && Owned(1003) == null, "the common pieces dismantled");
+            RunUntil(() => Owned(1005)._stack_count == 8u, "eight stones");
+            Assert.NotNull(Owned(1004));
+            string shown = "Label \"" + fcGameText.Instance.GetText("GT_ITEM_NAME_1005") + " x3\"";
+            RunUntil(() => Play.Screen(Result + "MessageUI").Contains(shown), "the result shown");
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+}

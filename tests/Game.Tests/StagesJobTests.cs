@@ -1,0 +1,264 @@
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+// Jobs of issue 13 around the stages: stamina, skipping a cleared mission, the training zone.
+public class StagesJobTests
+{
+    const string Main = "UI_Root/Camera/UIM_Main/";
+    const string Stage = "UI_Root/Camera/UIM_Stage/";
+    const string Skip = Stage + "UI_Confirm/PopupAni/Skip/";
+
+    // A button of the game's sends its click after a short delay (fcUIEventButton).
+    static void Click(string path)
+    {
+        Play.Click(path);
+        Host.Run(0.3f);
+    }
+
+    // A run of this test's own account (STANDIN_ACCOUNT) from the start to the main menu.
+    static void Begin(string nickname)
+    {
+        System.Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", "j13b-" + System.Guid.NewGuid().ToString("N"));
+        Play.Start();
+        Play.ToMainMenu(nickname);
+    }
+
+    static void End()
+    {
+        fcSingleton<fcNetManager>.Instance.NetClose();
+        fcSingleton<fcNetManager>.Instance.NetClose_chat();
+        fcJalvetixSDK.Logout_JalvetixSDK();
+        GameRun.Stop();
+        System.Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", null);
+    }
+
+    // Back into the same player through the server change, as a returning player logs in.
+    static void Reenter()
+    {
+        Click(Main + "CharacterInfo/Btn_PlayerInfo");
+        Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_ServerChange");
+        Play.Click("UI_Root/Camera/UIS_ServerSelect/Btn_Enter");
+        Play.Until(Main + "StartButton");
+        Host.Run(0.5f);
+    }
+
+    // The game server sends the stamina of each type at entry: a new player has the full normal
+    // stamina of the data (60), which the title bar shows.
+    [Fact]
+    public void ANewPlayerEntersWithFullStamina()
+    {
+        try
+        {
+            Begin("Stamina1");
+            Host.Run(0.5f);
+            Assert.Equal(60, fcSingleton<fcPlayerInfo>.Instance.p_base_info._stamina[(int)fcE_STAMINA_TYPE.Normal]);
+            Assert.Contains("Label_Stamina \"60/60\"", Play.Screen("UI_Global/Camera/UIM_TitleBar"));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    // What the player did elsewhere: mission 2001 cleared with grade S, and skip tickets.
+    static GameServer.Player Cleared(string name, uint tickets)
+    {
+        GameServer.Player player = GameState.Instance.PlayerByName(name);
+        lock (GameState.Instance.Sync)
+        {
+            player.StageRecords[2001] = new StageRecord { Grade = (byte)fcE_MISSION_CLEAR_GRADE.S, PlayCount = 10 };
+            if (tickets > 0)
+                player.Items.Add(new Item(GameState.Instance.NewUid(), 2501, 0) { StackCount = tickets });
+        }
+        return player;
+    }
+
+    static void ToMission()
+    {
+        Play.Click(Main + "StartButton");
+        Play.Click(Stage + "SV_WorldMap/WorldMap/Stage1/Enter_Stage1");
+        Play.Click(Stage + "UI_Mission/UI/SV_Mission/Grid/MissionItem");
+        Play.Until(Skip + "Btn_SkipTicket");
+    }
+
+    // The records and tickets come at entry; the skip of the cleared mission uses a ticket and
+    // brings the mission's gold, and the result screen shows it.
+    [Fact]
+    public void AClearedMissionIsSkippedWithATicket()
+    {
+        try
+        {
+            Begin("Skip1");
+            GameServer.Player player = Cleared("Skip1", 3);
+            Reenter();
+            Assert.Equal(fcE_MISSION_CLEAR_GRADE.S, fcSingleton<fcBattleRecordManager>.Instance.GetMissionGrade(2001));
+            Assert.Equal(3, fcSingleton<fcPlayerInfo>.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.Skip));
+
+            ToMission();
+            Assert.Contains("CountLabel \"3\"", Play.Screen(Skip.TrimEnd('/')));
+            Click(Skip + "Btn_SkipTicket");
+            Play.Until(Stage + "Center/UIB_RewardUI/UI/ClearButton");
+            Host.Run(1f);
+
+            Assert.Equal(500, fcSingleton<fcPlayerInfo>.Instance.p_drop_gold);
+            Assert.Equal(500, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
+            Assert.Equal(2, fcSingleton<fcPlayerInfo>.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.Skip));
+            lock (GameState.Instance.Sync)
+                Assert.Equal(2u, player.Items.Find(i => i.Key == 2501).StackCount);
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    // The series skip runs as many skips as the tickets allow (at most 10), one request each;
+    // the result lists each run and adds up the gold.
+    [Fact]
+    public void AClearedMissionIsSkippedOnceForEachTicket()
+    {
+        try
+        {
+            Begin("Skip3");
+            GameServer.Player player = Cleared("Skip3", 3);
+            Reenter();
+
+            ToMission();
+            Assert.Contains("Label \"" + fcGameText.Instance.GetText("GT_Skip_Mission_10").Replace("{0}", "3") + "\"", Play.Screen(Skip + "Btn_Skip10Ticket"));
+            Click(Skip + "Btn_Skip10Ticket");
+            const string result = Stage + "Center/UIM_SkipResult/";
+            Play.Until(result + "Btn_Close", 30f);
+            Host.Run(0.5f);
+
+            Assert.Equal(3, Commands.Find(result + "ScrollView/Grid").transform.childCount);
+            Assert.Contains("Value_Gold \"1,500\"", Play.Screen(result.TrimEnd('/')));
+            Assert.Equal(1500, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
+            Assert.Equal(0, fcSingleton<fcPlayerInfo>.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.Skip));
+            lock (GameState.Instance.Sync)
+                Assert.Null(player.Items.Find(i => i.Key == 2501));
+            Click(result + "Btn_Close");
+            Assert.False(Commands.Find(result.TrimEnd('/')).activeSelf);
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    // The skip's ticket popup buys tickets with carats (PurchaseSkipCost 10 each).
+    [Fact]
+    public void SkipTicketsAreBoughtWithCarats()
+    {
+        try
+        {
+            Begin("Skip4");
+            GameServer.Player player = Cleared("Skip4", 0);
+            lock (GameState.Instance.Sync)
+                player.CaratReward = 50;
+            Reenter();
+
+            ToMission();
+            Click(Skip + "SkipInfo");
+            const string popup = Stage + "Center/UIM_BuySkipPopup/UI/";
+            Play.Until(popup + "BTN_Ok");
+            Assert.Contains("Count_Label \"10\"", Play.Screen(popup + "Table"));
+            Click(popup + "Btn_Up");
+            Assert.Contains("Count_Label \"20\"", Play.Screen(popup + "Table"));
+            Click(popup + "BTN_Ok");
+            Host.Run(1f);
+
+            Assert.Equal(2, fcSingleton<fcPlayerInfo>.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.Skip));
+            Assert.Equal(30, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_carat);
+            Assert.Contains("CountLabel \"2\"", Play.Screen(Skip.TrimEnd('/')));
+            lock (GameState.Instance.Sync)
+                Assert.Equal(30, player.CaratReward);
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    // Without a ticket the game's own check offers to pay in carats; with too few carats the
+    // purchase popup refuses (and offers the carat shop), and nothing is sent.
+    [Fact]
+    public void ASkipWithoutTicketsIsRefused()
+    {
+        try
+        {
+            Begin("Skip2");
+            GameServer.Player player = Cleared("Skip2", 0);
+            Reenter();
+
+            ToMission();
+            Click(Skip + "Btn_SkipTicket");
+            const string purchase = "UI_Global/Camera/UIG_Purchase/PurchaseWindow/BG/";
+            Play.Until(purchase + "Btn_Ok");
+            Assert.Contains("Contents_Label \"" + fcGameText.Instance.GetText("GT_Not_Enough_Skip") + "\"", Play.Screen(purchase.TrimEnd('/')));
+            Click(purchase + "Btn_Ok");
+            Play.Until(Play.MessageBox + "Buttons");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Shop_Message"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Host.Run(1f);
+            Assert.Equal(0, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
+            lock (GameState.Instance.Sync)
+                Assert.Equal(0, player.GoldReward);
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    // The PVP list's training zone: its screen and confirm start the session (StartBattleReq →
+    // the battle scene); the server makes the player the host in the red team, the host's
+    // settings add a monster (AddMonsterTrainingzoneReq) and apply the teams (SetTrainingzoneHeroInfoReq).
+    [Fact]
+    public void TheTrainingZoneSessionStartsWithThePlayerAsHost()
+    {
+        const string Battle = "UI_Root/Camera/UIB_Battle_Common/";
+        try
+        {
+            Begin("Train1");
+            Play.Click(Main + "StartButton");
+            Play.Click(Stage + "SV_WorldMap/WorldMap/PVP");
+            string grid = Stage + "UI_Mission/UI/SV_Mission/Grid";
+            Play.Until(grid + "/MissionItem");
+            GameObject item = null;
+            foreach (Transform child in Commands.Find(grid).transform)
+                if (child.GetComponent<fcUIM_Mission_Item>().p_info.mi._key == 2500)
+                    item = child.gameObject;
+            UICamera.SimulateClick(item);
+            Host.Run(0.3f);
+            Assert.Contains("PVPTitle \"" + fcGameText.Instance.GetText("GT_Mission_2500_Name") + "\"", Play.Screen(Stage + "UIM_Stage_TrainingZone"));
+            Play.Click(Stage + "UI_Confirm/PopupAni/OKButton");
+            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+            Play.Until("BattleSceneObject");
+            Assert.Equal(2500, (int)fcBattleManager.Instance._mission_data._key);
+
+            Play.Until(Battle + "UIB_BattleUI_Right/BTN_Invite");
+            Assert.True(fcSingleton<fcTrainingzoneManager>.Instance.p_is_host);
+            Assert.Equal(10, fcPlayerInfo.Instance.m_PlayerHero.p_team_id);
+
+            // The settings list the host; the monster popup's next entry adds that monster.
+            Click(Battle + "UIB_BattleUI_Right/BTN_Invite");
+            string settings = Battle + "UIB_PracticeModeSetting/";
+            Play.Until(settings + "ScrollView/Grid/PracticeModePlayerInfo_Item");
+            Assert.Contains("Name_Label \"Lv.1 ", Play.Screen(settings + "ScrollView"));
+            Click(settings + "BTN_AIInvite/BTN_AIInvite");
+            Host.Run(1f);
+            Assert.Equal(2, fcBattleManager.Instance.p_character_list.Count);
+
+            // Apply: the host goes to the blue team.
+            Click(Battle + "UIB_BattleUI_Right/BTN_Invite");
+            Click(settings + "ScrollView/Grid/PracticeModePlayerInfo_Item/TeamSettingMenu1/Btn_Select");
+            Click(settings + "BTN_OK");
+            Host.Run(1f);
+            Assert.Equal(11, fcPlayerInfo.Instance.m_PlayerHero.p_team_id);
+        }
+        finally
+        {
+            End();
+        }
+    }
+}
