@@ -17,7 +17,7 @@ public class ItemsJobTests
     const string EquipPopup = EquipView + "UIM_Popup_ItemInfo/";
     const string HelmetSlot = EquipView + "Slot_Helmet/Slot/UIM_ItemSlot";
 
-    static void RunUntil(Func<bool> done, string what)
+    internal static void RunUntil(Func<bool> done, string what)
     {
         for (float t = 0f; t < 30f; t += EngineHost.FrameStep)
         {
@@ -50,7 +50,7 @@ public class ItemsJobTests
     }
 
     // Each test signs in with its own account (the servers' stand-in keeps its state in-process).
-    static void Start(string account)
+    internal static void Start(string account)
     {
         Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", account);
         Play.Start();
@@ -58,7 +58,7 @@ public class ItemsJobTests
 
     // The game keeps the device's activity (signed in) across launches in one process: sign out
     // through the game's SDK class so the next launch signs in anew.
-    static void Stop()
+    internal static void Stop()
     {
         fcJalvetixSDK.Logout_JalvetixSDK();
         GameRun.Stop();

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static ItemsJobTests;
 
 // Jobs of issue 12 at the smithy (equipment: dismantle, making, alchemy, option exchange;
 // artifacts: level-up, rank-up, combination, transcendence, dismantle; costumes: reinforce,
@@ -17,17 +18,6 @@ public class SmithingJobTests
     const string Center = Smithing + "UIM_HeroInfo_View_Base/Control_Pos/Center_View/";
     const string Cells = Center + "UIM_HeroInfo_View_Inven/ScrollView_Inven/";
     const string Result = Smithing + "UIM_HeroInfo_View_SmithingResult/";
-
-    static void RunUntil(Func<bool> done, string what)
-    {
-        for (float t = 0f; t < 30f; t += EngineHost.FrameStep)
-        {
-            if (done())
-                return;
-            Host.Run(EngineHost.FrameStep);
-        }
-        throw new Exception("not reached: " + what + "\n" + Play.Screen());
-    }
 
     static fcItemInfo Owned(int key)
     {
@@ -48,21 +38,6 @@ public class SmithingJobTests
                 return Cells + "UIM_ItemSlot" + i;
         }
         throw new Exception("no smithy cell for item " + key + "\n" + Play.Screen(Cells.TrimEnd('/')));
-    }
-
-    // Each test signs in with its own account; the game keeps the device's sign-in across launches
-    // in one process, so a test signs out through the game's SDK class at the end.
-    static void Start(string account)
-    {
-        Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", account);
-        Play.Start();
-    }
-
-    static void Stop()
-    {
-        fcJalvetixSDK.Logout_JalvetixSDK();
-        GameRun.Stop();
-        Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", null);
     }
 
     // From the main menu to the smithy's menu.
