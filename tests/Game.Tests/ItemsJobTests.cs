@@ -36,17 +36,23 @@ public class ItemsJobTests
     // The inventory cell that shows the item of this key.
     static string InvenCell(int key)
     {
-        Play.Until(Cells + "UIM_ItemSlot0");
+        return InvenCell(Cells, key);
+    }
+
+    // The cell of the inventory grid (the path of its cells) that shows the item of this key.
+    internal static string InvenCell(string cells, int key)
+    {
+        Play.Until(cells + "UIM_ItemSlot0");
         for (int i = 0; i < 30; ++i)
         {
-            GameObject cell = Commands.Find(Cells + "UIM_ItemSlot" + i);
+            GameObject cell = Commands.Find(cells + "UIM_ItemSlot" + i);
             if (cell == null || !cell.activeInHierarchy)
                 continue;
             fcItemInfo item = cell.GetComponent<fcUIM_ItemSlot>().p_item_info;
             if (item != null && item.p_key == key)
-                return Cells + "UIM_ItemSlot" + i;
+                return cells + "UIM_ItemSlot" + i;
         }
-        throw new Exception("no cell for item " + key + "\n" + Play.Screen(Inven.TrimEnd('/')));
+        throw new Exception("no cell for item " + key + "\n" + Play.Screen(cells.TrimEnd('/')));
     }
 
     // Each test signs in with its own account (the servers' stand-in keeps its state in-process).

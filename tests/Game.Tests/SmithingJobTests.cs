@@ -27,17 +27,7 @@ public class SmithingJobTests
     // The smithy's inventory cell that shows the item of this key.
     static string Cell(int key)
     {
-        Play.Until(Cells + "UIM_ItemSlot0");
-        for (int i = 0; i < 30; ++i)
-        {
-            GameObject cell = Commands.Find(Cells + "UIM_ItemSlot" + i);
-            if (cell == null || !cell.activeInHierarchy)
-                continue;
-            fcItemInfo item = cell.GetComponent<fcUIM_ItemSlot>().p_item_info;
-            if (item != null && item.p_key == key)
-                return Cells + "UIM_ItemSlot" + i;
-        }
-        throw new Exception("no smithy cell for item " + key + "\n" + Play.Screen(Cells.TrimEnd('/')));
+        return InvenCell(Cells, key);
     }
 
     // From the main menu to the smithy's menu.

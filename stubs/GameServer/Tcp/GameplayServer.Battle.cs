@@ -7,7 +7,8 @@ namespace GameServer
 	{
 		private void HandleBattle()
 		{
-			Handle(fcPacketType.Packet_StartBattleReq, StartBattle);
+			// The battle's start, then for a training zone its host and teams (GameplayServer.Stages.cs).
+			Handle(fcPacketType.Packet_StartBattleReq, (c, f) => { StartBattle(c, f); StartTrainingZone(c); });
 			Handle(fcPacketType.Packet_BattleClientStateReq, BattleClientState);
 			Handle(fcPacketType.Packet_NormalAttackTargetReq, NormalAttackTarget);
 			Handle(fcPacketType.Packet_UseSkillReq, UseSkill);
@@ -327,16 +328,7 @@ namespace GameServer
 					rewards.clear_grade = (byte)fcE_MISSION_CLEAR_GRADE.S;
 					rewards.total_gold = gold;
 					rewards.mission_add_gold = 0;
-					packets.Add(new AckWriter(rewards, fcPacketType.Packet_BattleRewardListAck)
-						.Put(rewards.tmp1).Put(rewards.reward_type).Put(rewards.clear_grade).Put(rewards.total_gold)
-						.Put(rewards.mission_add_gold).Put(rewards.grade_gold).Put(rewards.event_gold).Put(rewards.guild_skill_gold)
-						.Put(rewards.reward_type_list).Put(rewards.reward_value_list).Put(rewards.reward_count_list)
-						.Put(rewards.info_count).Put(rewards.normal_play_time).Put(rewards.skip_count).Bytes());
-					fcPacket_BattleRewardExpAck expAck = new fcPacket_BattleRewardExpAck();
-					expAck.mission_add_exp = exp;
-					packets.Add(new AckWriter(expAck, fcPacketType.Packet_BattleRewardExpAck)
-						.Put(expAck.tmp1).Put(expAck.mission_add_exp).Put(expAck.event_exp).Put(expAck.guild_skill_exp)
-						.Put(expAck.player_skill_exp).Bytes());
+					AddRewards(packets, rewards, exp);
 					packets.Add(AdditoryInfoAck(player));
 					packets.Add(RoomState(fcE_BATTLEROOM_STATE.GameClear));
 					StopBattleClock(player);
@@ -367,6 +359,21 @@ namespace GameServer
 						connection.Player.LastLogout = System.DateTime.UtcNow;
 					}
 				}
+		}
+
+		// BattleRewardListAck and BattleRewardExpAck of a mission's rewards (a clear or a skip).
+		private static void AddRewards(List<byte[]> packets, fcPacket_BattleRewardListAck rewards, int exp)
+		{
+			packets.Add(new AckWriter(rewards, fcPacketType.Packet_BattleRewardListAck)
+				.Put(rewards.tmp1).Put(rewards.reward_type).Put(rewards.clear_grade).Put(rewards.total_gold)
+				.Put(rewards.mission_add_gold).Put(rewards.grade_gold).Put(rewards.event_gold).Put(rewards.guild_skill_gold)
+				.Put(rewards.reward_type_list).Put(rewards.reward_value_list).Put(rewards.reward_count_list)
+				.Put(rewards.info_count).Put(rewards.normal_play_time).Put(rewards.skip_count).Bytes());
+			fcPacket_BattleRewardExpAck expAck = new fcPacket_BattleRewardExpAck();
+			expAck.mission_add_exp = exp;
+			packets.Add(new AckWriter(expAck, fcPacketType.Packet_BattleRewardExpAck)
+				.Put(expAck.tmp1).Put(expAck.mission_add_exp).Put(expAck.event_exp).Put(expAck.guild_skill_exp)
+				.Put(expAck.player_skill_exp).Bytes());
 		}
 
 		private static void StopBattleClock(Player player)

@@ -122,21 +122,26 @@ namespace GameServer
 			fcPacket_CreateRaidPartyAck ack = new fcPacket_CreateRaidPartyAck();
 			lock (GameState.Instance.Sync)
 			{
-				Party party = GameState.Instance.PartyOf(player);
-				if (party == null)
-				{
-					party = new Party((ulong)GameState.Instance.NewUid(), req.content_map_key);
-					party.Members.Add(player);
-					GameState.Instance.Parties.Add(party);
-					ack.result = (byte)fcPacket_CreateRaidPartyAck.result_type.success;
-				}
-				else
-				{
-					ack.result = (byte)fcPacket_CreateRaidPartyAck.result_type.failed_to_create_party;
-				}
+				bool made;
+				Party party = PartyOrNew(player, req.content_map_key, out made);
+				ack.result = made ? (byte)fcPacket_CreateRaidPartyAck.result_type.success : (byte)fcPacket_CreateRaidPartyAck.result_type.failed_to_create_party;
 				ack.party_no = party.No;
 			}
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_CreateRaidPartyAck).Put(ack.tmp1).Put(ack.result).Put(ack.party_no).Bytes());
+		}
+
+		// The player's party; a player in none leads a new one of its own on the map.
+		private static Party PartyOrNew(Player player, int mapKey, out bool made)
+		{
+			Party party = GameState.Instance.PartyOf(player);
+			made = party == null;
+			if (made)
+			{
+				party = new Party((ulong)GameState.Instance.NewUid(), mapKey);
+				party.Members.Add(player);
+				GameState.Instance.Parties.Add(party);
+			}
+			return party;
 		}
 
 		// FindRaidPartyPlayersReq → FindRaidPartyPlayersAck (no_gameplay_server without the party)
@@ -292,18 +297,9 @@ namespace GameServer
 			fcPacket_CreateDeathMatchPartyAck ack = new fcPacket_CreateDeathMatchPartyAck();
 			lock (GameState.Instance.Sync)
 			{
-				Party party = GameState.Instance.PartyOf(player);
-				if (party == null)
-				{
-					party = new Party((ulong)GameState.Instance.NewUid(), DeathMatchMapKey);
-					party.Members.Add(player);
-					GameState.Instance.Parties.Add(party);
-					ack.result = (byte)fcPacket_CreateDeathMatchPartyAck.result_type.success;
-				}
-				else
-				{
-					ack.result = (byte)fcPacket_CreateDeathMatchPartyAck.result_type.failed_to_create_party;
-				}
+				bool made;
+				Party party = PartyOrNew(player, DeathMatchMapKey, out made);
+				ack.result = made ? (byte)fcPacket_CreateDeathMatchPartyAck.result_type.success : (byte)fcPacket_CreateDeathMatchPartyAck.result_type.failed_to_create_party;
 				ack.party_no = party.No;
 			}
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_CreateDeathMatchPartyAck).Put(ack.tmp1).Put(ack.result).Put(ack.party_no).Bytes());

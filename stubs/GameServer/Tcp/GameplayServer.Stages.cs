@@ -11,8 +11,6 @@ namespace GameServer
 			Handle(fcPacketType.Packet_GetLatestActivityReq, (c, f) => { if (c.Player != null) c.Send(LatestActivityListAck(c.Player)); });
 			Handle(fcPacketType.Packet_SkipMissionReq, SkipMission);
 			Handle(fcPacketType.Packet_PurchaseSkipCntReq, PurchaseSkipCount);
-			// The battle's start (GameplayServer.Battle.cs), then for a training zone its host and teams.
-			Handle(fcPacketType.Packet_StartBattleReq, (c, f) => { StartBattle(c, f); StartTrainingZone(c); });
 			Handle(fcPacketType.Packet_SetTrainingzoneHeroInfoReq, SetTrainingzoneHeroInfo);
 			Handle(fcPacketType.Packet_AddMonsterTrainingzoneReq, AddMonsterTrainingzone);
 		}
@@ -179,16 +177,7 @@ namespace GameServer
 				rewards.clear_grade = record.Grade;
 				rewards.total_gold = gold;
 				rewards.skip_count = req.skip_count;
-				packets.Add(new AckWriter(rewards, fcPacketType.Packet_BattleRewardListAck)
-					.Put(rewards.tmp1).Put(rewards.reward_type).Put(rewards.clear_grade).Put(rewards.total_gold)
-					.Put(rewards.mission_add_gold).Put(rewards.grade_gold).Put(rewards.event_gold).Put(rewards.guild_skill_gold)
-					.Put(rewards.reward_type_list).Put(rewards.reward_value_list).Put(rewards.reward_count_list)
-					.Put(rewards.info_count).Put(rewards.normal_play_time).Put(rewards.skip_count).Bytes());
-				fcPacket_BattleRewardExpAck expAck = new fcPacket_BattleRewardExpAck();
-				expAck.mission_add_exp = exp;
-				packets.Add(new AckWriter(expAck, fcPacketType.Packet_BattleRewardExpAck)
-					.Put(expAck.tmp1).Put(expAck.mission_add_exp).Put(expAck.event_exp).Put(expAck.guild_skill_exp)
-					.Put(expAck.player_skill_exp).Bytes());
+				AddRewards(packets, rewards, exp);
 				packets.Add(AdditoryInfoAck(player));
 				fcPacket_UpdatePlayerLevelAndExpAck level = new fcPacket_UpdatePlayerLevelAndExpAck();
 				packets.Add(new AckWriter(level, fcPacketType.Packet_UpdatePlayerLevelAndExpAck)
