@@ -244,13 +244,19 @@ public class fcPartyManager : fcSingleton<fcPartyManager>
 	}
 
 	/// <summary>
-	/// True when any slot of the party scene is in the given state.
+	/// True when any slot of the party scene is in the given state; for Ready, when a member (not
+	/// the master) is not ready yet.
 	/// </summary>
 	public bool GetStateCheck(fcE_Party_Player_State state)
 	{
 		foreach (fcUIM_Party_PlayerList_Item item in _Items())
 		{
-			if (item.p_state == state)
+			if (state == fcE_Party_Player_State.Ready)
+			{
+				if (item.p_member_info != null && item.p_member_info.player_info != null && !item.p_member_info.player_info.is_master && item.p_state != state)
+					return true;
+			}
+			else if (item.p_state == state)
 				return true;
 		}
 		return false;

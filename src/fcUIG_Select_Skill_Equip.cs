@@ -6,7 +6,8 @@ using UnityEngine;
 /// Skill deck screen of fcUIG_Select_Skill: the hero's skills as a list (SkillItem1, SkillItem2,
 /// ...) and the deck's nine slots (Skill_0 to Skill_8). A clicked skill is selected; a clicked slot
 /// then takes it (a skill sits in one slot only); a clicked slot without a selection is emptied.
-/// OK sends a changed deck to the server, whose answer closes the screen (OnCloseCallback), and
+/// OK sends a changed deck to the server (the ranking match's defence deck always, by its own
+/// request with the item deck), whose answer closes the screen (OnCloseCallback), and
 /// the caller's callback then goes on; Close leaves without saving.
 /// </summary>
 public class fcUIG_Select_Skill_Equip : MonoBehaviour
@@ -200,7 +201,9 @@ public class fcUIG_Select_Skill_Equip : MonoBehaviour
 			if (p_select_item_deck != hero.p_cur_deck_type)
 				fcSingleton<fcNetManager>.Instance.m_packetHandler_Item.Packet_UpdateItemDeckReq(hero.p_Uid, p_select_item_deck);
 
-			if (_changed)
+			if (_deck_type == fcE_DECK_TYPE.RankingMatchDefense)
+				fcSingleton<fcNetManager>.Instance.m_packetHandler_RankingMatch.Packet_UpdateRankingMatchDeckInfoReq(_skill_deck, (int)p_select_item_deck);
+			else if (_changed)
 				fcSingleton<fcNetManager>.Instance.m_PacketHandler_System.Packet_UpdateDeckInfoReq(_skill_deck, _deck_type);
 			else
 				OnCloseCallback();

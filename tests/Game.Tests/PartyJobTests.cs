@@ -11,7 +11,7 @@ public class PartyJobTests
 
     // A fresh account of its own (the stand-in's state lives as long as the test process) with a
     // player named nickname at the main menu, and the other players of the world made beforehand.
-    static void ToMainMenu(string nickname, params string[] others)
+    internal static void ToMainMenu(string nickname, params string[] others)
     {
         foreach (string other in others)
         {
@@ -31,28 +31,28 @@ public class PartyJobTests
         Play.ToMainMenu(nickname);
     }
 
-    static void Stop()
+    internal static void Stop()
     {
         GameRun.Stop();
         Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", null);
         com.unity3d.player.UnityPlayer.currentActivity.Logout_JalvetixSDK();
     }
 
-    static void RunUntil(Func<bool> condition)
+    internal static void RunUntil(Func<bool> condition)
     {
         for (int i = 0; i < 5000 && !condition(); i++)
             Host.Run(EngineHost.FrameStep);
         Assert.True(condition());
     }
 
-    static string Nick(string prefix)
+    internal static string Nick(string prefix)
     {
         return prefix + new System.Random().Next(1000, 9999);
     }
 
     // The main menu's PVP or PVE button, then the quick menu tile of the mission (found by the
     // title the tile shows).
-    static void OpenTile(string button, string missionNameKey)
+    internal static void OpenTile(string button, string missionNameKey)
     {
         Play.Click("UI_Root/Camera/UIM_Main/" + button);
         string items = "UI_Root/Camera/UIM_Main/QuickMenu/Base/ScrollView/Items";
@@ -191,6 +191,101 @@ public class PartyJobTests
 
     const string Raid = "UI_Root/Camera/UIM_Raid/";
 
+    // The chat socket opens once the first tutorial is done: the game reports it, then connects
+    // as its login does for such a player.
+    static void ConnectChat()
+    {
+        fcNetManager.Instance.m_PacketHandler_System.Packet_TutorialCompleteReq(1);
+        RunUntil(() => fcPlayerInfo.Instance.p_connect_chat);
+        fcNetManager.Instance.m_packetHandler_Community.ConnectChat();
+        RunUntil(() => fcNetManager.Instance._net_client_chat.p_IsConnected);
+        Host.Run(1f);
+    }
+
+    // The lobby's invite window: the player's name, invite.
+    static void Invite(string name)
+    {
+        Play.Click(Raid + "Btn_PartyInvite");
+        string window = Raid + "UIM_Raid_FriendWindow/BG/";
+        Play.Type(window + "Input", name);
+        Play.Click(window + "Btn_Invite");
+    }
+
+    // A player of the world whose device the stand-in plays, invited into the raid lobby's party:
+    // its game accepts, the party is made and it joins.
+    static Player InvitePlayed(string name, bool pressesReady)
+    {
+        Player member = GameState.Instance.PlayerByName(name);
+        lock (GameState.Instance.Sync)
+        {
+            member.Played = true;
+            member.PressesReady = pressesReady;
+        }
+        ConnectChat();
+        ToRaidLobby();
+        Invite(name);
+        RunUntil(() => fcPartyManager.Instance.p_party_info.p_member_info.ContainsKey((ulong)member.Uid));
+        Host.Run(0.5f);
+        Assert.Contains(name + "\"", Play.Screen(Raid + "PlayerList"));
+        return member;
+    }
+
+    [Fact]
+    public void RaidPartyOfTwoStartsItsBattleOnceTheInvitedMemberIsReady()
+    {
+        string friend = Nick("Rf");
+        ToMainMenu(Nick("Rm"), friend);
+        try
+        {
+            // The invited player joins and presses Ready: the game shows the member ready.
+            Player member = InvitePlayed(friend, true);
+            Assert.NotEqual(0ul, fcPartyManager.Instance.p_party_info._no);
+            RunUntil(() => fcPartyManager.Instance.p_party_info.p_member_info[(ulong)member.Uid].player_info.ready);
+            Assert.Matches("\\bReady\\s+Name_Label \"Lv\\.1 " + friend + "\"", Play.Screen(Raid + "PlayerList"));
+
+            // Start, the skill deck; the party is not full (auto matching off): the game asks,
+            // OK, and the party's raid battle starts with both heroes.
+            Play.Click(Raid + "AutoWindow/AutoToggle_Off");
+            Play.Click(Raid + "Btn_Start");
+            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+            Play.Until(Play.MessageBox + "Buttons/OKButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Raid_Hard_Mission_Message"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            Play.Until("BattleSceneObject");
+            Assert.Equal(3002, (int)fcBattleManager.Instance._mission_data._key);
+            // The player's hero, the member's hero beside it and the map's goblin.
+            RunUntil(() => fcBattleManager.Instance.p_character_list.Count == 3);
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void RaidStartBeforeTheMemberIsReadyIsRefused()
+    {
+        string friend = Nick("Rn");
+        ToMainMenu(Nick("Rs"), friend);
+        try
+        {
+            // The invited player joins but does not press Ready.
+            Player member = InvitePlayed(friend, false);
+            Assert.False(fcPartyManager.Instance.p_party_info.p_member_info[(ulong)member.Uid].player_info.ready);
+            // Its slot shows it getting ready; start, the skill deck: the game's own check refuses.
+            Assert.Matches("\\bReading\\s+Reading_Label\\s+Name_Label \"Lv\\.1 " + friend + "\"", Play.Screen(Raid + "PlayerList"));
+            Play.Click(Raid + "Btn_Start");
+            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Raid_System_Message_11"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Assert.Null(Commands.Find("BattleSceneObject"));
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
     [Fact]
     public void RaidPartyIsMadeFilledWithWaitingPlayersOfTheWorldAndStartsItsBattle()
     {
@@ -267,20 +362,11 @@ public class PartyJobTests
         ToMainMenu(Nick("Rv"), rival);
         try
         {
-            // The chat socket opens once the first tutorial is done: the game reports it, then
-            // connects as its login does for such a player.
-            fcNetManager.Instance.m_PacketHandler_System.Packet_TutorialCompleteReq(1);
-            RunUntil(() => fcPlayerInfo.Instance.p_connect_chat);
-            fcNetManager.Instance.m_packetHandler_Community.ConnectChat();
-            RunUntil(() => fcNetManager.Instance._net_client_chat.p_IsConnected);
-            Host.Run(1f);
+            ConnectChat();
             ToRaidLobby();
             // The invite window, the other player's name, invite: the chat server finds no link
             // of that player and the game frees the slot with its message.
-            Play.Click(Raid + "Btn_PartyInvite");
-            string window = Raid + "UIM_Raid_FriendWindow/BG/";
-            Play.Type(window + "Input", rival);
-            Play.Click(window + "Btn_Invite");
+            Invite(rival);
             Play.Until(Play.MessageBox + "Buttons/CenterButton");
             Assert.Contains(fcGameText.Instance.GetText("GT_Raid_System_Message_1"), Play.Screen(Play.MessageBox.TrimEnd('/')));
             Assert.Single(fcPartyManager.Instance.p_party_info.p_member_info);
@@ -314,6 +400,10 @@ public class PartyJobTests
             Assert.Equal(fcPlayerInfo.Instance.p_base_info.m_player_no, seats[0].player_no);
             Assert.Equal(fcPartyManager.Instance.p_party_info._no, seats[2].party_no);
             Assert.NotEqual(seats[0].party_no, seats[3].party_no);
+            // The two partners found joined the player's party (the game keeps the members who
+            // were added).
+            Assert.True(fcPartyManager.Instance.p_party_info.p_member_info.ContainsKey(seats[1].player_no));
+            Assert.True(fcPartyManager.Instance.p_party_info.p_member_info.ContainsKey(seats[2].player_no));
             // The battle: the player's hero, its two partners and the three opponents.
             Play.Until("UI_Root/Camera/UIB_Battle_Common/UIB_BattleUI_Right/NormalAttack");
             Host.Run(0.5f);
@@ -325,11 +415,11 @@ public class PartyJobTests
         }
     }
 
-    const string RankingMatch = Stage + "UIM_Stage_RankingMatch/Ani/";
+    internal const string RankingMatch = Stage + "UIM_Stage_RankingMatch/Ani/";
 
     // The ranking match screen with its opponents from the server; the path of the slot that
     // shows the named player.
-    static string RankingMatchSlotOf(string name)
+    internal static string RankingMatchSlotOf(string name)
     {
         OpenTile("Btn_PVP", "GT_Mission_3001_Name");
         Play.Until(RankingMatch + "MyInfo");
@@ -415,7 +505,7 @@ public class PartyJobTests
     }
 
     // The player's guild, made in the guild list's create window (its master); back to the menu.
-    static long CreateGuild(string me)
+    internal static long CreateGuild(string me)
     {
         string guildList = "UI_Root/Camera/UIM_Guild_GuildList";
         Play.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
@@ -435,7 +525,7 @@ public class PartyJobTests
     const string GuildMatchMap = Stage + "UIM_Stage_GuildMatch/RequestGame/ScrollView/Grid/UIM_GuildMatch_Map_Item/";
 
     // The guild match's request of map 1 through its window.
-    static void RequestGuildMatch()
+    internal static void RequestGuildMatch()
     {
         Play.Click(GuildMatchMap + "Stage_Request_Btn");
         Play.Click(Stage + "UIM_Stage_GuildMatch/RequestGame/EnterWindow/BG/Request_Btn");

@@ -410,6 +410,43 @@ public class QuestsJobTests
     }
 
     [Fact]
+    public void TheFlagListOpensAndThePickedFlagBecomesThePlayersFlag()
+    {
+        try
+        {
+            Begin("Flag2");
+            const string window = Main + "FlagChange/Base/";
+            Click(Main + "CharacterInfo/Btn_PlayerInfo");
+            Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_PlayerFlagChange");
+            Click(window + "Btn_More");
+            Play.Until(window + "Tween/ScrollView/Grid/UIM_FlagItem");
+            Transform grid = Commands.Find(window + "Tween/ScrollView/Grid").transform;
+            Assert.Equal(3, grid.childCount);
+            Assert.Contains("Name_Label \"" + fcGameText.Instance.GetText("GT_Flag_6002") + "\"", Play.Screen(window + "Tween/ScrollView/Grid"));
+
+            // The picked flag is previewed and the list closes; Change asks the server, which keeps it.
+            UICamera.SimulateClick(grid.GetChild(1).Find("BG").gameObject);
+            Host.Run(1.5f);
+            Assert.False(Commands.Find(window + "Tween").activeSelf);
+            Assert.Contains("Country_Contents_Label \"" + fcGameText.Instance.GetText("GT_Flag_6002") + "\"", Play.Screen(window.TrimEnd('/')));
+            Click(window + "Btn_Change");
+            Click("UI_Global/Camera/UIG_Purchase/PurchaseWindow/BG/Btn_Ok");
+            for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance._user_country != 6002; i++)
+                Host.Run(EngineHost.FrameStep);
+            Assert.Equal(6002, fcSingleton<fcPlayerInfo>.Instance._user_country);
+            Assert.Equal(6002u, GameServer.GameState.Instance.PlayerByName("Flag2").NationCode);
+            // Opened again, the window shows the player's new flag.
+            Host.Run(1f);
+            Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_PlayerFlagChange");
+            Assert.Contains("Country_Contents_Label \"" + fcGameText.Instance.GetText("GT_Flag_6002") + "\"", Play.Screen(window.TrimEnd('/')));
+        }
+        finally
+        {
+            End();
+        }
+    }
+
+    [Fact]
     public void TheFrameWindowListsTheOwnedFramesAndThePickedOneIsKept()
     {
         try

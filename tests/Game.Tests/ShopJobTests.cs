@@ -296,7 +296,7 @@ public class ShopJobTests
     }
 
     // Enters the world again through the game's own server change (the player's info is sent anew).
-    static void ReEnter()
+    internal static void ReEnter()
     {
         Play.Click("UI_Root/Camera/UIM_Main/CharacterInfo/Btn_PlayerInfo");
         Play.Click("UI_Root/Camera/UIM_Main/Tween_PlayerInfo/PlayerInfo/Btn_ServerChange");

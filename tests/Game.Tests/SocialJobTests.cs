@@ -112,7 +112,8 @@ public class SocialJobTests
             Play.Click(Friend + "/Friend_Notify/Tab_RecommendFriend");
             Play.Until(Friend + "/Friend_Notify/RecommendFriend_ScrollView/Grid/UIM_Friend_Player_Item");
             Host.Run(0.5f);
-            Assert.Contains("Name_Label \"Lv.30 Cyra\"", Play.Screen(Friend + "/Friend_Notify/RecommendFriend_ScrollView"));
+            // Borin asked already: he is not recommended.
+            Assert.DoesNotContain("Borin", Play.Screen(Friend + "/Friend_Notify/RecommendFriend_ScrollView"));
             Play.Type(Friend + "/Friend_Notify/Search_Input", "Cyra");
             Play.Click(Friend + "/Friend_Notify/Btn_Search");
             Host.Run(0.5f);
@@ -1018,6 +1019,192 @@ public class SocialJobTests
             Play.Type(Chat + "/ChatUI/InputPartyChat", "go go");
             Host.Run(0.5f);
             Assert.Contains(me + "go go", Play.Screen(Chat + "/ChatUI/ChatView_Party"));
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+
+    const string Notify = Friend + "/Friend_Notify";
+    const string Recommended = Notify + "/RecommendFriend_ScrollView/Grid";
+
+    // The friend screen's request part, on its recommend tab, with the server's list shown.
+    static void OpenRecommend()
+    {
+        Play.Click("UI_Root/Camera/UIM_Main/Btn_FriendInfo");
+        Play.Until(Friend + "/Friend_GameFriend");
+        Play.Click(Friend + "/Notify");
+        Play.Until(Recommended + "/UIM_Friend_Player_Item");
+        Host.Run(0.5f);
+    }
+
+    // The texts of the shown rows' names, in order.
+    static string Names(string grid)
+    {
+        string names = "";
+        Transform rows = Play.Until(grid).transform;
+        for (int i = 0; i < rows.childCount; ++i)
+        {
+            if (rows.GetChild(i).gameObject.activeInHierarchy)
+                names += rows.GetChild(i).Find("Name_Label").GetComponent<UILabel>().text + ";";
+        }
+        return names;
+    }
+
+    // A friend request from the recommended player's row; the game confirms it.
+    static void AskRecommended(string name)
+    {
+        ClickRow(Recommended, "Name_Label", name, "RecommendFriend/Btn_FriendRequest");
+        Play.Until(Play.MessageBox + "Buttons/CenterButton");
+        Assert.Contains(name + fcGameText.Instance.GetText("GT_Friend_RequestContents"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+        Play.Click(Play.MessageBox + "Buttons/CenterButton");
+        RunUntil(() => !Commands.Find(Play.MessageBox + "Buttons/CenterButton").activeInHierarchy);
+    }
+
+    [Fact]
+    public void FriendsSearchByNameShowsTheTwoPlayersFound()
+    {
+        try
+        {
+            string me = Enter("Fs");
+            Other("X" + me, 1);
+            Other("Y" + me, 2);
+            OpenRecommend();
+            // Both names contain the player's own, which the search leaves out.
+            Play.Type(Notify + "/Search_Input", me);
+            Play.Click(Notify + "/Btn_Search");
+            RunUntil(() => Names(Recommended) == "Lv.1 X" + me + ";Lv.1 Y" + me + ";");
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+
+    [Fact]
+    public void FriendsSearchForOneselfFindsNoOneAndTheGameSaysSo()
+    {
+        try
+        {
+            string me = Enter("Fo");
+            OpenRecommend();
+            Play.Type(Notify + "/Search_Input", me);
+            Play.Click(Notify + "/Btn_Search");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Friend_Seach_Error"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+
+    [Fact]
+    public void FriendsRecommendTheTwoNewestPlayersAndBothAreAskedFromTheirRows()
+    {
+        try
+        {
+            string me = Enter("Fm");
+            Player x = Other("X" + me, 1);
+            Player y = Other("Y" + me, 2);
+            OpenRecommend();
+            // The most recently active players come first: the two just made, the newer first.
+            Assert.StartsWith("Lv.1 Y" + me + ";Lv.1 X" + me + ";", Names(Recommended));
+            AskRecommended(x.Name);
+            AskRecommended(y.Name);
+            Assert.DoesNotContain(me, Names(Recommended));
+            long mine = GameState.Instance.PlayerByName(me).Uid;
+            Assert.Contains(mine, x.BuddyRequestsReceived);
+            Assert.Contains(mine, y.BuddyRequestsReceived);
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+
+    [Fact]
+    public void FriendsCancelOneOfTwoSentRequests()
+    {
+        try
+        {
+            string me = Enter("Fc");
+            Player mine = GameState.Instance.PlayerByName(me);
+            Player x = Other("X" + me, 1);
+            Player y = Other("Y" + me, 2);
+            OpenRecommend();
+            AskRecommended(x.Name);
+            AskRecommended(y.Name);
+
+            // The sent-requests tab lists both; cancelling X's leaves Y's.
+            Play.Click(Notify + "/Tab_RequestList");
+            string sent = Notify + "/RequestList_ScrollView/Grid";
+            Play.Until(sent + "/UIM_Friend_Player_Item");
+            Host.Run(0.5f);
+            Assert.Contains("X" + me, Names(sent));
+            Assert.Contains("Y" + me, Names(sent));
+            ClickRow(sent, "Name_Label", x.Name, "BG");
+            Play.Click(Friend + "/UIM_Friend_Popup/Btn_Cancel");
+            RunUntil(() => !Names(sent).Contains("X" + me));
+            Assert.Contains("Y" + me, Names(sent));
+            Assert.Equal(new[] { y.Uid }, mine.BuddyRequestsSent.ToArray());
+            Assert.Empty(x.BuddyRequestsReceived);
+            Assert.Single(fcPlayerInfo.Instance.p_request_friend_list);
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+
+    // Another Knight of the world whose normal deck holds these skills.
+    static void KnightDeck(string name, params int[] skills)
+    {
+        SkillDeckListInfo deck = new SkillDeckListInfo();
+        deck.type = (ushort)fcE_DECK_TYPE.Normal;
+        foreach (int key in skills)
+        {
+            deck.info[deck.count].skill_key = key;
+            deck.info[deck.count].slot = deck.count;
+            deck.count++;
+        }
+        Other(name, 1).SkillDecks[deck.type] = deck;
+    }
+
+    [Fact]
+    public void SkillBoardRanksTheSkillsOfTheWorldsKnightDecks()
+    {
+        try
+        {
+            string me = Enter("Sb");
+            KnightDeck("A" + me, 5001, 5002);
+            KnightDeck("B" + me, 5001, 5002);
+            KnightDeck("C" + me, 5001, 5002);
+            KnightDeck("D" + me, 5001);
+
+            // The skill select before a stage's mission; its recommend button opens the board.
+            string stage = "UI_Root/Camera/UIM_Stage/";
+            Play.Click("UI_Root/Camera/UIM_Main/StartButton");
+            Play.Click(stage + "SV_WorldMap/WorldMap/Stage1/Enter_Stage1");
+            Play.Click(stage + "UI_Mission/UI/SV_Mission/Grid/MissionItem");
+            Play.Click(stage + "UI_Confirm/PopupAni/OKButton");
+            string select = "UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/";
+            Play.Click(select + "Btn_Recommend");
+            string board = select + "UIG_Select_Skill_Recommend";
+            Play.Until(board + "/SkillList/Grid/RecommendSkillItem");
+            Host.Run(0.2f);
+            Assert.Contains("Title \"" + fcGameText.Instance.GetText("GT_Recommend_Skill_Title") + "\"", Play.Screen(board));
+            Transform rows = Play.Until(board + "/SkillList/Grid").transform;
+            string[] expected = { "GT_Skill_Name_5001", "GT_Skill_Name_5002" };
+            for (int i = 0; i < expected.Length; ++i)
+            {
+                Transform item = rows.GetChild(i);
+                Assert.Equal(fcGameText.Instance.GetText("GT_DeathMatch_Rank").Replace("{n}", (i + 1).ToString()), item.Find("Rank_Label").GetComponent<UILabel>().text);
+                Assert.Equal(fcGameText.Instance.GetText(expected[i]), item.Find("SkillItemPos/SkillItem/SkillName").GetComponent<UILabel>().text);
+            }
+            Play.Click(board + "/BTN_Close");
+            RunUntil(() => !Commands.Find(board).activeSelf);
         }
         finally
         {

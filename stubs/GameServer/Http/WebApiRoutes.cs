@@ -104,7 +104,7 @@ namespace GameServer
             Add("POST", @"/api/v1/angelstone/evaluations/articles/(\d+)/like", c => Error(Refused, NotFound, "no such article"));
             Add("GET", @"/api/v1/angelstone/guild_logs/guilds/(-?\d+)", c => Data(Obj("guild_logs", State.GuildLogs(long.Parse(c.Seg(1)), 50))));
             Add("GET", @"/Board/Notice/CheckNewNotice/(-?\d+)", c => Data(Obj("NewNoticeNo", State.NewestNoticeNo())));
-            Add("GET", @"/InGame/NoticeList/(-?\d+)", c => Data(Obj("NoticeMessage", new List<object>())));
+            Add("GET", @"/InGame/NoticeList/(-?\d+)", c => Data(Obj("NoticeMessage", State.OperatorTexts("TopNotices.txt"))));
             Add("GET", @"/Board/Notice/BoardList/(-?\d+)", c => new Reply { ContentType = "text/html", Body = State.NoticeBoardHtml() });
 
             // log: empty success

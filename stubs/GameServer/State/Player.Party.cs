@@ -1,4 +1,4 @@
-// Stand-in for a player record of the game servers: ranking match and world boss records.
+// Stand-in for a player record of the game servers: ranking match and world boss records, a played device.
 namespace GameServer
 {
 	public partial class Player
@@ -12,5 +12,11 @@ namespace GameServer
 		public readonly System.Collections.Generic.Dictionary<int, uint> WorldBossPoints = new System.Collections.Generic.Dictionary<int, uint>();
 		public readonly System.Collections.Generic.Dictionary<int, ushort> WorldBossSteps = new System.Collections.Generic.Dictionary<int, ushort>();
 		public bool WorldBossRewarded;
+
+		// Signed in on a device the stand-in plays: its game answers party invitations (accepts
+		// them unless in a party already, joins the party it is asked to), and its user presses
+		// Ready once in a party when PressesReady.
+		public bool Played;
+		public bool PressesReady = true;
 	}
 }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace GameServer
 {
-	public class ChatServer : Listener
+	public partial class ChatServer : Listener
 	{
 		private const int StringGroupUnicast = (int)fcE_COMMUNITY_GROUP_TYPE.STRING_GROUP_UNICAST;
 
@@ -24,6 +24,7 @@ namespace GameServer
 			Handle(fcPacketType.Packet_UnicastStringReq, UnicastString);
 			Handle(fcPacketType.Packet_UnicastScalarReq, UnicastScalar);
 			Handle(fcPacketType.Packet_UnicastBinary16Req, UnicastBinary16);
+			HandleParty();
 		}
 
 		protected override void OnConnect(Connection connection)

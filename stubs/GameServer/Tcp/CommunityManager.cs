@@ -2,7 +2,7 @@
 // chat server (PORT+4).
 namespace GameServer
 {
-	public class CommunityManager : Listener
+	public partial class CommunityManager : Listener
 	{
 		private readonly string _host;
 		private readonly int _chat_port;

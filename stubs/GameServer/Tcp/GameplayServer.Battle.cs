@@ -28,8 +28,11 @@ namespace GameServer
 			{
 				List<byte[]> packets = new List<byte[]>();
 				Hit(player, packets, 0, 1, player.BattleHp[1], 0);
-				packets.Add(RoomState(fcE_BATTLEROOM_STATE.GameOver));
-				StopBattleClock(player);
+				if (!RankingMatchOver(player, packets, false))
+				{
+					packets.Add(RoomState(fcE_BATTLEROOM_STATE.GameOver));
+					StopBattleClock(player);
+				}
 				foreach (byte[] packet in packets)
 					connection.Send(packet);
 			}
@@ -310,12 +313,13 @@ namespace GameServer
 						.Put(cool.tmp1).Put(cool.skill_key_list).Put(cool.skill_time_list).Put((byte)1).Bytes());
 				}
 				Hit(player, packets, 1, target, damage, skillKey);
+				GuildWarKill(player, packets, target);
 
 				bool cleared = true;
 				foreach (KeyValuePair<int, int> c in player.BattleHp)
 					if (c.Key != 1 && c.Value > 0)
 						cleared = false;
-				if (cleared)
+				if (cleared && !RankingMatchOver(player, packets, true))
 				{
 					Dictionary<string, string> mission = GameState.SheetRow("Mission", player.BattleMission);
 					int gold = int.Parse(mission["RewardGold"]);
@@ -394,12 +398,12 @@ namespace GameServer
 				foreach (KeyValuePair<int, StageCharacter> c in player.BattleCharacters)
 					if (c.Key != 1 && player.BattleHp[c.Key] > 0 && player.BattleHp[1] > 0)
 						Hit(player, packets, c.Key, 1, System.Math.Max(1, c.Value.Attack - hero.Defense), 0);
-				if (player.BattleHp[1] == 0)
+				if (player.BattleHp[1] == 0 && !RankingMatchOver(player, packets, false))
 				{
 					packets.Add(RoomState(fcE_BATTLEROOM_STATE.GameOver));
 					StopBattleClock(player);
 				}
-				else if (player.BattleAutoTarget)
+				else if (player.BattleAutoTarget || RankingMatchBattle(player))
 					HeroHit(player, packets, 0);
 			}
 			foreach (byte[] packet in packets)

@@ -22,8 +22,12 @@ namespace GameServer
 		private const int DeathMatchMapKey = 3003;
 		private const int DeathMatchPartySize = 3;
 
+		// The game server the devices of the played accounts (Player.Played) talk to.
+		internal static GameplayServer Current;
+
 		private void HandleParty()
 		{
+			Current = this;
 			Handle(fcPacketType.Packet_GetRankingMatchInfoReq, GetRankingMatchInfo);
 			Handle(fcPacketType.Packet_RefreshRankingMatchInfoReq, GetRankingMatchInfo);
 			Handle(fcPacketType.Packet_GetRankingMatchHistoryReq, GetRankingMatchHistory);
@@ -86,7 +90,7 @@ namespace GameServer
 			info.player_no = (ulong)member.Uid;
 			info.gameplay_no = _world_no;
 			info.is_master = party.Members[0] == member;
-			info.connected = LinkOf(member) != null;
+			info.connected = LinkOf(member) != null || member.Played;
 			Hero hero = member.Hero(member.HeroNo);
 			if (hero != null)
 			{
@@ -165,17 +169,7 @@ namespace GameServer
 			SendToParty(party, new AckWriter(notice, fcPacketType.Packet_NotifyFindingRaidPartyPlayersAck).Put(notice.tmp1).Put(notice.result).Bytes());
 
 			foreach (Player other in Waiting(RaidPartySize - party.Members.Count))
-			{
-				fcPacket_AddRaidPartyPlayerAck add = new fcPacket_AddRaidPartyPlayerAck();
-				lock (GameState.Instance.Sync)
-				{
-					party.Members.Add(other);
-					add.party_no = party.No;
-					add.party_player_info = MemberInfo(party, other);
-				}
-				SendToParty(party, new AckWriter(add, fcPacketType.Packet_AddRaidPartyPlayerAck).Put(add.tmp1).Put(add.party_no)
-					.Put(s => add.party_player_info.Serialize(ref s)).Bytes());
-			}
+				AddRaidPartyPlayer(party, other);
 			if (party.Members.Count >= RaidPartySize)
 				StartPartyBattle(party.MapKey, party.Members, new List<Player>());
 		}
@@ -202,6 +196,22 @@ namespace GameServer
 				found.Add(other);
 			}
 			return found;
+		}
+
+		// A played account's device joins the party it was asked to (the AddRaidPartyPlayerReq its
+		// game sends): AddRaidPartyPlayerAck to the members; then its user presses Ready when it
+		// does (Player.PressesReady): NotifyPartyPlayerReadyAck to the members.
+		internal void PlayedJoin(Player player, ulong partyNo)
+		{
+			Party party = PartyByNo(partyNo);
+			if (party == null || party.Members.Contains(player))
+				return;
+			AddRaidPartyPlayer(party, player);
+			if (!player.PressesReady)
+				return;
+			fcPacket_NotifyPartyPlayerReadyAck notice = new fcPacket_NotifyPartyPlayerReadyAck();
+			SendToParty(party, new AckWriter(notice, fcPacketType.Packet_NotifyPartyPlayerReadyAck).Put(notice.tmp1)
+				.Put((ulong)player.Uid).Put(true).Bytes());
 		}
 
 		// CancelFindingRaidPartyPlayersReq → CancelFindingRaidPartyPlayersAck.
@@ -306,8 +316,9 @@ namespace GameServer
 		}
 
 		// FindDeathMatchPartyReq → FindDeathMatchPartyAck and NotifyFindingDeathMatchPartyAck; the
-		// players of the world who wait fill the party to three and make the opposing party of
-		// three; then DeathMatchCharacterListAck (the six, the player's party first) and the battle.
+		// players of the world who wait fill the party to three (AddDeathMatchPartyPlayerAck for
+		// each) and make the opposing party of three; then DeathMatchCharacterListAck (the six, the
+		// player's party first) and the battle.
 		private void FindDeathMatchParty(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -346,6 +357,28 @@ namespace GameServer
 					info.hero_key = hero.Key;
 					info.hero_no = (ulong)hero.Uid;
 				}
+			}
+			// The partners found have joined the player's party.
+			foreach (Player other in found)
+			{
+				if (!party.Members.Contains(other))
+					continue;
+				fcPacket_AddDeathMatchPartyPlayerAck add = new fcPacket_AddDeathMatchPartyPlayerAck();
+				lock (GameState.Instance.Sync)
+				{
+					add.party_no = party.No;
+					DeathMatchPartyPlayerInfo info = add.party_player_info;
+					info.account_no = (ulong)GameState.Instance.AccountOf(other).AccountNo;
+					info.player_no = (ulong)other.Uid;
+					info.gameplay_no = _world_no;
+					info.name = Text.Chars(other.Name, info.name.Length);
+					info.player_level = (short)other.Level;
+					info.level = other.Hero(other.HeroNo).Level;
+					info.hero_key = other.Hero(other.HeroNo).Key;
+					info.elo = other.DeathMatchRating;
+				}
+				SendToParty(party, new AckWriter(add, fcPacketType.Packet_AddDeathMatchPartyPlayerAck).Put(add.tmp1).Put(add.party_no)
+					.Put(s => add.party_player_info.Serialize(ref s)).Bytes());
 			}
 			AckWriter writer = new AckWriter(list, fcPacketType.Packet_DeathMatchCharacterListAck).Put(list.tmp1);
 			foreach (DeathMatchPlayer info in list.players)
@@ -412,12 +445,14 @@ namespace GameServer
 					Opponent(ack.opponent, match);
 					ack.battle_info[0].guild_no = guild.No;
 					ack.battle_info[1].guild_no = match.Opponent;
+					GuildWarBattle(ack.battle_info, match);
 				}
 				AckWriter writer = new AckWriter(ack, fcPacketType.Packet_GetGuildWarInfoBattleAck).Put(ack.tmp1).Put(ack.continent_key).Put(ack.time_key)
 					.Put(ack.past_time_seconds).Put(s => ack.opponent.Serialize(ref s));
 				foreach (GuildWarBattleInfo battle in ack.battle_info)
 					writer.Put(s => battle.Serialize(ref s));
 				connection.Send(writer.Bytes());
+				SendGuildWarBattleMembers(connection, guild.No, match);
 			}
 			else if (match != null)
 			{
@@ -555,20 +590,7 @@ namespace GameServer
 				{
 					for (int i = 0; i < ack.members.Length && page + i < members.Count; ++i)
 					{
-						Player member = members[page + i];
-						Hero hero = member.Hero(member.LeaderHeroNo) ?? member.Hero(member.HeroNo);
-						GuildWarMember info = ack.members[i];
-						info.player_no = (ulong)member.Uid;
-						info.player_name = Text.Chars(member.Name, info.player_name.Length);
-						info.player_level = (short)member.Level;
-						info.player_nation_code = member.NationCode;
-						info.player_frame_no = member.FrameNo;
-						if (hero != null)
-						{
-							info.player_leader_hero_no = (ulong)hero.Uid;
-							info.player_leader_hero_key = (short)hero.Key;
-							info.player_leader_hero_level = (short)hero.Level;
-						}
+						ack.members[i] = GuildWarMemberOf(members[page + i]);
 						ack.member_count = i + 1;
 					}
 				}
@@ -620,14 +642,13 @@ namespace GameServer
 
 		// GetRankingMatchInfoReq / RefreshRankingMatchInfoReq → GetRankingMatchInfoAck in pages of
 		// four: the player's own entry and the opponents it may challenge, the four ranked just
-		// above it (those below when there are fewer above). The players of the world are ranked in
-		// the order they were made.
+		// above it (those below when there are fewer above), by GameState.RankingMatchRanks.
 		private void GetRankingMatchInfo(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
 			if (player == null)
 				return;
-			List<Player> ranked = GameState.Instance.PlayersInWorld(_world_no);
+			List<Player> ranked = GameState.Instance.RankingMatchRanks(_world_no);
 			int mine = ranked.IndexOf(player);
 			List<int> shown = new List<int>();
 			for (int i = Math.Max(0, mine - 4); i < ranked.Count && shown.Count < 5; ++i)
@@ -687,7 +708,7 @@ namespace GameServer
 			req.tmp2 = reader.Get(req.tmp2);
 			req.mission_key = reader.Get(req.mission_key);
 			req.rank = reader.Get(req.rank);
-			List<Player> ranked = GameState.Instance.PlayersInWorld(_world_no);
+			List<Player> ranked = GameState.Instance.RankingMatchRanks(_world_no);
 			Player rival = req.rank >= 1 && req.rank <= ranked.Count ? ranked[req.rank - 1] : null;
 			if (rival == null || rival == player || rival.Hero(rival.HeroNo) == null || player.Hero(player.HeroNo) == null)
 				return;
@@ -695,6 +716,8 @@ namespace GameServer
 			lock (GameState.Instance.Sync)
 			{
 				player.RankingMatchCooltimeEnd = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + OtherDataOneInt(RankingMatchWaitTimeKey);
+				player.RankingMatchRival = rival;
+				player.RankingMatchKey = req.mission_key;
 				Player[] both = { player, rival };
 				for (int i = 0; i < both.Length; ++i)
 				{
@@ -762,7 +785,7 @@ namespace GameServer
 					ack.start = page == 0;
 					for (int i = 0; i < ack.history.Length && page + i < player.RankingMatchHistory.Count; ++i)
 					{
-						ack.history[i] = player.RankingMatchHistory[page + i];
+						ack.history[i] = RankingMatchHistoryEntry(player, page + i);
 						ack.history_count = i + 1;
 					}
 					page += ack.history.Length;

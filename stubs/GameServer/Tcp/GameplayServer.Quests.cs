@@ -158,6 +158,7 @@ namespace GameServer
 			List<QuestInfo> quests = new List<QuestInfo>();
 			lock (GameState.Instance.Sync)
 			{
+				CountRewardQuests(player);
 				foreach (KeyValuePair<int, QuestProgress> quest in player.Quests)
 				{
 					QuestInfo info = new QuestInfo();
@@ -187,7 +188,7 @@ namespace GameServer
 			while (sent < quests.Count);
 		}
 
-		// RewardQuestReq → the next step's reward (the first of its random group: gold or carat),
+		// RewardQuestReq → the next step's reward (the first of its random group: gold, carat or an item (AddItemAck)),
 		// GetPlayerAdditoryInfoAck with the new currency, then RewardQuestAck with the step now taken.
 		private void RewardQuest(Connection connection, byte[] frame)
 		{
@@ -210,6 +211,7 @@ namespace GameServer
 					return;
 				progress.RewardStep++;
 				GiveGroupReward(player, GameState.Instance.QuestGroupKey(req.quest_key, progress.RewardStep));
+				GiveGroupItem(connection, player, GameState.Instance.QuestGroupKey(req.quest_key, progress.RewardStep));
 				ack.quest_key = req.quest_key;
 				ack.reward_step = progress.RewardStep;
 				connection.Send(AdditoryInfoAck(player));
@@ -276,6 +278,8 @@ namespace GameServer
 					player.CaratReward += req.value_int32;
 				else if (command == fcE_ADMIN_COMMAND.plevel)
 					player.Level = (ushort)req.value_int16;
+				else if (command == fcE_ADMIN_COMMAND.present)
+					AdminPresent(player, req);
 				else
 				{
 					BattleAdmin(connection, player, command, req);

@@ -453,7 +453,7 @@ namespace GameServer
 		// ConsumeAnySdkCashItemReq (paid) → the pending order's product is charged to its receiver
 		// (the buyer, or the player it is a gift for): carat for a carat product, the product joins
 		// the receiver's package purchase list; to the buyer's own: GetPlayerAdditoryInfoAck,
-		// UpdatePackagePurchaseAck (no time left); then ConsumePurchaseCashItemAck success. An
+		// UpdatePackagePurchaseAck (the row's time left, kept by the client while above 0); then ConsumePurchaseCashItemAck success. An
 		// unknown or used payload answers used_payload.
 		private void ConsumeAnySdkCashItem(Connection connection, byte[] frame)
 		{
@@ -493,10 +493,13 @@ namespace GameServer
 						receiver.CaratReward += row.SellValue;
 					if (!receiver.ShopPackages.Contains(row.Key))
 						receiver.ShopPackages.Add(row.Key);
+					CountPurchaseQuests(receiver, row);
+					if (row.Time > 0)
+						receiver.ShopPackageEnds[row.Key] = System.DateTime.UtcNow.AddHours(row.Time);
 					if (receiver == player)
 					{
 						connection.Send(AdditoryInfoAck(player));
-						connection.Send(PackageAck(row.Key, 0));
+						connection.Send(PackageAck(row.Key, row.Time * 3600));
 					}
 					ack.result = (byte)fcPacket_ConsumePurchaseCashItemAck.result_type.success;
 				}

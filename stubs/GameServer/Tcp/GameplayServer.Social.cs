@@ -34,6 +34,7 @@ namespace GameServer
 			Handle(fcPacketType.Packet_HelpBuddyReq, HelpBuddy);
 			Handle(fcPacketType.Packet_ReceiveBuddyHelpReq, ReceiveBuddyHelp);
 			Handle(fcPacketType.Packet_GetRankingListReq, GetRankingList);
+			Handle(fcPacketType.Packet_GetPlayerSkillRankListReq, GetPlayerSkillRankList);
 			Handle(fcPacketType.Packet_GetGuildListReq, GetGuildList);
 			Handle(fcPacketType.Packet_CreateGuildReq, CreateGuild);
 			Handle(fcPacketType.Packet_SearchGuildReq, SearchGuild);
@@ -323,7 +324,8 @@ namespace GameServer
 		}
 
 		// RecommendBuddyListReq → RecommendBuddyListAck: players of the world who are neither this
-		// player, its buddies nor already asked (up to 30).
+		// player, its buddies nor already asked, the most recently active first (online ones, then
+		// by their last sign-out; up to 30).
 		private void RecommendBuddyList(Connection connection, byte[] frame)
 		{
 			Player player = Social(connection);
@@ -333,13 +335,11 @@ namespace GameServer
 			lock (GameState.Instance.Sync)
 			{
 				GameState.Instance.Residents(_world_no);
-				List<Player> list = new List<Player>();
-				foreach (Player other in GameState.Instance.PlayersOf(_world_no))
-				{
-					if (other != player && !player.Buddies.Contains(other.Uid) && !player.BuddyRequestsSent.Contains(other.Uid)
-						&& !player.BuddyRequestsReceived.Contains(other.Uid) && list.Count < ack.buddy_info.Length)
-						list.Add(other);
-				}
+				List<Player> list = GameState.Instance.PlayersOf(_world_no).FindAll(other => other != player && !player.Buddies.Contains(other.Uid)
+					&& !player.BuddyRequestsSent.Contains(other.Uid) && !player.BuddyRequestsReceived.Contains(other.Uid));
+				list.Sort((x, y) => IsOnline(x) != IsOnline(y) ? IsOnline(y).CompareTo(IsOnline(x))
+					: x.LastLogout != y.LastLogout ? y.LastLogout.CompareTo(x.LastLogout) : y.Uid.CompareTo(x.Uid));
+				list = list.GetRange(0, Math.Min(list.Count, ack.buddy_info.Length));
 				for (int i = 0; i < ack.buddy_info.Length; ++i)
 					ack.buddy_info[i] = i < list.Count ? Recommend(list[i]) : new RecommendBuddyInfo();
 				ack.buddy_count = (byte)list.Count;
@@ -713,6 +713,67 @@ namespace GameServer
 			foreach (RankingInfo info in ack.rankings)
 				writer.Put(s => info.Serialize(ref s));
 			connection.Send(writer.Bytes());
+		}
+
+		// GetPlayerSkillRankListReq (hero type, deck type) → GetPlayerSkillRankListAck: the skills in
+		// the decks of that type of the world's players whose hero is of that type, by how many decks
+		// hold each (ties by key), with each one's share of all those uses in percent; the first ten.
+		private void GetPlayerSkillRankList(Connection connection, byte[] frame)
+		{
+			Player player = Social(connection);
+			if (player == null)
+				return;
+			fcPacket_GetPlayerSkillRankListReq req = new fcPacket_GetPlayerSkillRankListReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.hero_key = reader.Get(req.hero_key);
+			req.skill_key = reader.Get(req.skill_key);
+
+			fcPacket_GetPlayerSkillRankListAck ack = new fcPacket_GetPlayerSkillRankListAck();
+			ack.skill_key = (short)req.skill_key;
+			ack.start = true;
+			ack.end = true;
+			string heroType = ((fcE_CHARACTER_TYPE)req.hero_key).ToString();
+			Dictionary<int, int> uses = new Dictionary<int, int>();
+			int total = 0;
+			lock (GameState.Instance.Sync)
+			{
+				foreach (Player other in GameState.Instance.PlayersOf(_world_no))
+				{
+					Hero hero = other.Hero(other.HeroNo);
+					Dictionary<string, string> character = hero != null ? GameState.SheetRow("Character", hero.Key) : null;
+					SkillDeckListInfo deck;
+					if (character == null || character["CharacterType"] != heroType || !other.SkillDecks.TryGetValue(req.skill_key, out deck))
+						continue;
+					for (int i = 0; i < deck.count; ++i)
+					{
+						int count;
+						uses.TryGetValue(deck.info[i].skill_key, out count);
+						uses[deck.info[i].skill_key] = count + 1;
+						++total;
+					}
+				}
+			}
+			List<KeyValuePair<int, int>> board = new List<KeyValuePair<int, int>>(uses);
+			board.Sort((x, y) => x.Value != y.Value ? y.Value.CompareTo(x.Value) : x.Key.CompareTo(y.Key));
+			for (int i = 0; i < ack.rank_list.Length; ++i)
+			{
+				PlayerSkillRankInfo info = new PlayerSkillRankInfo();
+				if (i < board.Count)
+				{
+					info._skill_rank = i + 1;
+					info._skill_key = (short)board[i].Key;
+					info._skill_count = board[i].Value;
+					info._skill_percent = board[i].Value * 100f / total;
+					ack.rank_count = (byte)(i + 1);
+				}
+				ack.rank_list[i] = info;
+			}
+			AckWriter writer = new AckWriter(ack, fcPacketType.Packet_GetPlayerSkillRankListAck).Put(ack.tmp1).Put(ack.skill_key);
+			foreach (PlayerSkillRankInfo info in ack.rank_list)
+				writer.Put(s => info.Serialize(ref s));
+			connection.Send(writer.Put(ack.rank_count).Put(ack.start).Put(ack.end).Bytes());
 		}
 
 		// ---- mail (presents) ----

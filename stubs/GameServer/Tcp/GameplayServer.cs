@@ -29,6 +29,11 @@ namespace GameServer
 			HandleQuests();
 			HandleSmithing();
 			HandleStages();
+			HandleRanking();
+			HandleGuildWar();
+			HandleNotices();
+			HandleAccount();
+			HandleRewards();
 		}
 
 		protected override void OnConnect(Connection connection)
@@ -181,6 +186,7 @@ namespace GameServer
 				}
 				SendStageInfo(connection, player);
 				SendPackagePurchaseList(connection, player);
+				SendAnnouncements(connection);
 				fcPacket_PlayerInfoFinishAck finish = new fcPacket_PlayerInfoFinishAck();
 				connection.Send(new AckWriter(finish, fcPacketType.Packet_PlayerInfoFinishAck).Put(finish.tmp1).Bytes());
 			}

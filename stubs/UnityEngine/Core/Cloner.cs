@@ -131,7 +131,7 @@ namespace UnityEngine
                 bool all = component && t.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo f in t.GetFields(Fields))
                 {
-                    if (!Serialized(f, all)) continue;
+                    if (!Serialized(f, all) || (!all && !SerializedType(f.FieldType))) continue;
                     f.SetValue(dst, CopyValue(f.GetValue(src), map, depth));
                 }
             }
@@ -168,6 +168,15 @@ namespace UnityEngine
                 return n;
             }
             return v;
+        }
+
+        // A script field of a type the engine does not serialize (a Dictionary, a plain class) keeps the
+        // copy's own value from its initializer.
+        static bool SerializedType(Type t)
+        {
+            if (t.IsValueType || t == typeof(string) || t.IsArray || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return true;
+            return t.IsDefined(typeof(SerializableAttribute), false) && !IsSystem(t);
         }
 
         static bool IsSystem(Type t)

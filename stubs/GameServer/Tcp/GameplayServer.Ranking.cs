@@ -1,0 +1,123 @@
+// Stand-in for the game server's answers to ranking match results, history and the defence deck.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+	public partial class GameplayServer
+	{
+		private void HandleRanking()
+		{
+			Handle(fcPacketType.Packet_UpdateRankingMatchDeckInfoReq, UpdateRankingMatchDeckInfo);
+		}
+
+		// A ranking match is fought by the server for both heroes (the game gives the player no
+		// attack button there): each hits the other on the battle's clock.
+		private static bool RankingMatchBattle(Player player)
+		{
+			return player.RankingMatchRival != null && player.BattleMission == player.RankingMatchKey;
+		}
+
+		// The end of a ranking match (one hero is down): the team scores with the winning team
+		// (NotifyUpdateTeamScoreAck), the ranks before and after (RankingMatchResultAck: a winner
+		// ranked below the loser takes its place), a record for each of the two players, and the
+		// player's currency and wait before the next match. False when the battle is no ranking match.
+		private static bool RankingMatchOver(Player player, List<byte[]> packets, bool won)
+		{
+			if (!RankingMatchBattle(player))
+				return false;
+			Player rival = player.RankingMatchRival;
+			player.RankingMatchRival = null;
+			StopBattleClock(player);
+			List<Player> before = GameState.Instance.RankingMatchRanks(player.WorldNo);
+			GameState.Instance.RankingMatchWon(player.WorldNo, won ? player : rival, won ? rival : player);
+			List<Player> after = GameState.Instance.RankingMatchRanks(player.WorldNo);
+
+			fcPacket_NotifyUpdateTeamScoreAck score = new fcPacket_NotifyUpdateTeamScoreAck();
+			score.team_score[won ? 0 : 1] = 1;
+			score.win_team_id = won ? 1 : 2;
+			score.is_process_score = true;
+			packets.Add(new AckWriter(score, fcPacketType.Packet_NotifyUpdateTeamScoreAck).Put(score.tmp1)
+				.Put(score.team_score[0]).Put(score.team_score[1]).Put(score.win_team_id).Put(score.is_process_score).Bytes());
+
+			fcPacket_RankingMatchResultAck result = new fcPacket_RankingMatchResultAck();
+			result.win = won;
+			result.before_player_rank = before.IndexOf(player) + 1;
+			result.after_player_rank = after.IndexOf(player) + 1;
+			result.before_opponent_rank = before.IndexOf(rival) + 1;
+			result.after_opponent_rank = after.IndexOf(rival) + 1;
+			packets.Add(new AckWriter(result, fcPacketType.Packet_RankingMatchResultAck).Put(result.tmp1).Put(result.win)
+				.Put(result.before_player_rank).Put(result.after_player_rank).Put(result.before_opponent_rank).Put(result.after_opponent_rank).Bytes());
+
+			RecordRankingMatch(player, rival, won, result.before_player_rank, result.after_player_rank);
+			RecordRankingMatch(rival, player, !won, result.before_opponent_rank, result.after_opponent_rank);
+			packets.Add(AdditoryInfoAck(player));
+			packets.Add(ExpandableInfoAck(player));
+			return true;
+		}
+
+		// A record of the owner's match against the opponent, the latest first.
+		private static void RecordRankingMatch(Player owner, Player opponent, bool won, int beforeRank, int afterRank)
+		{
+			RankingMatchHistoryInfo info = new RankingMatchHistoryInfo();
+			info._opponent_player_no = (ulong)opponent.Uid;
+			info._result = won ? 1 : 0;
+			info._before_rank = beforeRank;
+			info._after_rank = afterRank;
+			info._opponent_player_name = Text.Chars(opponent.Name, info._opponent_player_name.Length);
+			info._opponent_player_level = (short)opponent.Level;
+			info._opponent_nation_code = (uint)opponent.NationCode;
+			info._opponent_guild_no = opponent.GuildNo;
+			info._opponent_frame = opponent.FrameNo;
+			Hero hero = opponent.Hero(opponent.HeroNo);
+			info._opponent_hero_no = (ulong)hero.Uid;
+			info._opponent_hero_key = (short)hero.Key;
+			info._opponent_hero_level = (short)hero.Level;
+			owner.RankingMatchHistory.Insert(0, info);
+			owner.RankingMatchHistoryTimes.Insert(0, DateTime.UtcNow);
+		}
+
+		// The player's record at index, with the minutes since it was played.
+		private static RankingMatchHistoryInfo RankingMatchHistoryEntry(Player player, int index)
+		{
+			RankingMatchHistoryInfo info = player.RankingMatchHistory[index];
+			info._update_time_minutes = (int)(DateTime.UtcNow - player.RankingMatchHistoryTimes[index]).TotalMinutes;
+			return info;
+		}
+
+		// UpdateRankingMatchDeckInfoReq (nine slots of skill key and slot number, the item deck) →
+		// the skills are kept as the player's defence deck: UpdateRankingMatchDeckInfoAck, then
+		// UpdateDeckInfoAck with the deck (type RankingMatchDefense).
+		private void UpdateRankingMatchDeckInfo(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_UpdateRankingMatchDeckInfoReq req = new fcPacket_UpdateRankingMatchDeckInfoReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			fcPacket_UpdateDeckInfoAck ack = new fcPacket_UpdateDeckInfoAck();
+			ack.owner_player_no = (ulong)player.Uid;
+			ack.deck_info.type = (ushort)fcE_DECK_TYPE.RankingMatchDefense;
+			foreach (SkillStoneDeckInfo slot in req.deck_info)
+			{
+				slot.skill_key = reader.Get(slot.skill_key);
+				slot.slot = reader.Get(slot.slot);
+				if (slot.skill_key != 0)
+					ack.deck_info.info[ack.deck_info.count++] = slot;
+			}
+			req.item_deck_type = reader.Get(req.item_deck_type);
+			lock (GameState.Instance.Sync)
+			{
+				player.SkillDecks[ack.deck_info.type] = ack.deck_info;
+			}
+			fcPacket_UpdateRankingMatchDeckInfoAck saved = new fcPacket_UpdateRankingMatchDeckInfoAck();
+			saved.ranking_match_deck_no = req.item_deck_type;
+			connection.Send(new AckWriter(saved, fcPacketType.Packet_UpdateRankingMatchDeckInfoAck)
+				.Put(saved.tmp1).Put(saved.result).Put(saved.ranking_match_deck_no).Bytes());
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_UpdateDeckInfoAck)
+				.Put(ack.tmp1).Put(ack.owner_player_no).Put(s => ack.deck_info.Serialize(ref s)).Bytes());
+		}
+	}
+}

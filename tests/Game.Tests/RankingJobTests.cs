@@ -1,0 +1,189 @@
+using System;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+// Jobs of issue 14, ranking match: the match's result, its history and the defence deck, from the
+// ranking match screen through the game's own screens against the servers' stand-in.
+public class RankingJobTests
+{
+    const string Result = "UI_Root/Camera/UIB_Battle_Common/UIB_DeathMatch_Result/";
+
+    // The other player's hero becomes a new one of the given key (its character's stats fight).
+    static void GiveHero(string name, int key)
+    {
+        Player player = GameState.Instance.PlayerByName(name);
+        lock (GameState.Instance.Sync)
+        {
+            Hero hero = new Hero(GameState.Instance.NewUid(), key, 0);
+            player.Heroes.Add(hero);
+            player.HeroNo = hero.Uid;
+            player.LeaderHeroNo = hero.Uid;
+        }
+    }
+
+    // Battle on the opponent's row (its slot's path) and the skill deck's OK: the ranking match starts.
+    static void Fight(string slot)
+    {
+        Play.Click(slot + "Btn_Battle");
+        Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+        Play.Until("BattleSceneObject");
+        PartyJobTests.RunUntil(() => fcBattleManager.Instance.p_character_list.Count == 2);
+    }
+
+    // The operator command @die brings the player's hero down: the match is lost, the result
+    // screen; OK ends the battle and the title bar's home leads back to the main menu.
+    static void LoseAndGoHome()
+    {
+        Assert.False(fcSingleton<fcGameAdmin>.Instance.ProcessAdmin("@die"));
+        Play.Until(Result + "Lose");
+        Play.Click(Result + "Btn_Ok");
+        Play.Until("MainSceneObject");
+        Play.Until("UI_Root/Camera/UIM_Stage/SV_WorldMap");
+        Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+        Play.Until("UI_Root/Camera/UIM_Main/StartButton");
+    }
+
+    [Fact]
+    public void RankingMatchWonTakesTheOpponentsRankShownOnTheResultScreen()
+    {
+        string me = PartyJobTests.Nick("Kw"), rival = PartyJobTests.Nick("Kr");
+        PartyJobTests.ToMainMenu(me, rival);
+        try
+        {
+            // The opponent (ranked just above) fights with a wizard, the player's knight beats it.
+            GiveHero(rival, 3);
+            int mine = GameState.Instance.RankingMatchRanks(1).IndexOf(GameState.Instance.PlayerByName(me)) + 1;
+            Fight(PartyJobTests.RankingMatchSlotOf(rival));
+            // The server fights both heroes; the result screen: won, the player's new rank (the
+            // opponent's) and the climb of one on the player's row.
+            Play.Until(Result + "Win", 120f);
+            string result = Play.Screen(Result.TrimEnd('/'));
+            string rank = fcGameText.Instance.GetNumberComma(mine - 1);
+            Assert.Contains("Rating_Label \"" + rank + "\"", result);
+            string row = Play.Screen(Result + "MyTeam_Grid");
+            Assert.Contains(me + "\"", row);
+            Assert.Contains("Up", row);
+            Assert.Contains("Rank_Label \"1\"", row);
+            Assert.Contains("KillCount \"" + rank + "\"", row);
+            Assert.Contains("Down", Play.Screen(Result + "EnemyTeam_Grid"));
+
+            // OK ends the battle (back to the stage map); home, and the ranking match screen shows
+            // the player at its new rank; the opponent is ranked below it.
+            Play.Click(Result + "Btn_Ok");
+            Play.Until("MainSceneObject");
+            Play.Until("UI_Root/Camera/UIM_Stage/SV_WorldMap");
+            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+            Play.Until("UI_Root/Camera/UIM_Main/StartButton");
+            System.Collections.Generic.List<Player> ranks = GameState.Instance.RankingMatchRanks(1);
+            Assert.Equal(mine, ranks.IndexOf(GameState.Instance.PlayerByName(rival)) + 1);
+            // An opponent the screen lists: the player now just above (the opponent when none is).
+            PartyJobTests.RankingMatchSlotOf(mine >= 3 ? ranks[mine - 3].Name : rival);
+            Assert.Contains("MyRanking_Label \"" + fcGameText.Instance.GetText("GT_Th").Replace("{Value}", rank) + "\"", Play.Screen(PartyJobTests.RankingMatch + "MyInfo"));
+        }
+        finally
+        {
+            PartyJobTests.Stop();
+        }
+    }
+
+    [Fact]
+    public void RankingMatchHistoryShowsTheTwoMatchesPlayed()
+    {
+        string me = PartyJobTests.Nick("Hm"), first = PartyJobTests.Nick("Ha"), second = PartyJobTests.Nick("Hb");
+        PartyJobTests.ToMainMenu(me, first, second);
+        try
+        {
+            // 50 carat for the server to end the wait after the first match (its cost).
+            lock (GameState.Instance.Sync)
+                GameState.Instance.PlayerByName(me).CaratReward = 50;
+            Fight(PartyJobTests.RankingMatchSlotOf(first));
+            LoseAndGoHome();
+            // The wait follows the match; refresh offers to end it for carat; OK.
+            string slot = PartyJobTests.RankingMatchSlotOf(second);
+            Assert.True(Commands.Find(PartyJobTests.RankingMatch + "CoolTimeBG").activeInHierarchy);
+            Play.Click(PartyJobTests.RankingMatch + "Btn_Reflesh");
+            Play.Click("UI_Global/Camera/UIG_Purchase/PurchaseWindow/BG/Btn_Ok");
+            PartyJobTests.RunUntil(() => !Commands.Find(PartyJobTests.RankingMatch + "CoolTimeBG").activeInHierarchy);
+            Fight(slot);
+            LoseAndGoHome();
+
+            // The history window: the two matches from the server, the latest first, both lost.
+            PartyJobTests.RankingMatchSlotOf(second);
+            Play.Click(PartyJobTests.RankingMatch + "Btn_BattleHistory");
+            string grid = PartyJobTests.RankingMatch + "BattleHistoryWindow/BG/ScrollView/Grid";
+            PartyJobTests.RunUntil(() => Commands.Find(grid).transform.childCount == 2);
+            string list = Play.Screen(grid);
+            Assert.InRange(list.IndexOf(second + "\""), 0, list.IndexOf(first + "\""));
+            Assert.DoesNotContain("Win", Play.Screen(grid));
+            Assert.Contains("Time_Label \"" + fcGameText.Instance.GetText("GT_Old_Time").Replace("{Time}", fcGameText.Instance.GetOnePartTimeString(0)) + "\"", Play.Screen(grid));
+        }
+        finally
+        {
+            PartyJobTests.Stop();
+        }
+    }
+
+    [Fact]
+    public void DefenceDeckIsSavedAndShownWhenOpenedAgain()
+    {
+        string me = PartyJobTests.Nick("Dd"), rival = PartyJobTests.Nick("Dr");
+        PartyJobTests.ToMainMenu(me, rival);
+        try
+        {
+            // The skill stone of the operator command @angel, then the defence deck's window from
+            // the ranking match screen: the stone into the first slot, OK.
+            Assert.False(fcSingleton<fcGameAdmin>.Instance.ProcessAdmin("@angel 2001"));
+            PartyJobTests.RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.FindSkill(2001) != null);
+            PartyJobTests.RankingMatchSlotOf(rival);
+            Play.Click(PartyJobTests.RankingMatch + "Btn_SaveDeck");
+            string select = "UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/";
+            Play.Click(select + "SkillList_Grid/SkillItem1");
+            Play.Click(select + "Skill_0");
+            Play.Click(select + "Btn_OK");
+
+            // The server keeps it as the defence deck and sends it back: the game's message.
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Deck_Save_Success"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            SkillDeckListInfo kept = GameState.Instance.PlayerByName(me).SkillDecks[(ushort)fcE_DECK_TYPE.RankingMatchDefense];
+            Assert.Equal(1, kept.count);
+            Assert.Equal(2001, kept.info[0].skill_key);
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+
+            // Opened again, the window shows the saved deck: the stone marked as in the deck.
+            Play.Click(PartyJobTests.RankingMatch + "Btn_SaveDeck");
+            Play.Until(select + "SkillList_Grid/SkillItem1");
+            Assert.Equal(2001, fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.GetSkillDeckList(fcE_DECK_TYPE.RankingMatchDefense)[0]._skill_key);
+            Assert.True(Commands.Find(select + "SkillList_Grid/SkillItem1/Select").activeInHierarchy);
+        }
+        finally
+        {
+            PartyJobTests.Stop();
+        }
+    }
+
+    [Fact]
+    public void WaitAfterAMatchIsNotEndedWithoutTheCaratItCosts()
+    {
+        string me = PartyJobTests.Nick("Wm"), rival = PartyJobTests.Nick("Wr");
+        PartyJobTests.ToMainMenu(me, rival);
+        try
+        {
+            Fight(PartyJobTests.RankingMatchSlotOf(rival));
+            LoseAndGoHome();
+            // The wait; refresh offers to end it for carat; the player has none: the game's own
+            // message, and the server's wait stays.
+            PartyJobTests.RankingMatchSlotOf(rival);
+            Play.Click(PartyJobTests.RankingMatch + "Btn_Reflesh");
+            Play.Click("UI_Global/Camera/UIG_Purchase/PurchaseWindow/BG/Btn_Ok");
+            Play.Until(Play.MessageBox + "Buttons/OKButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Shop_Message"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Assert.True(GameState.Instance.PlayerByName(me).RankingMatchCooltimeEnd > DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+            Assert.True(Commands.Find(PartyJobTests.RankingMatch + "CoolTimeBG").activeInHierarchy);
+        }
+        finally
+        {
+            PartyJobTests.Stop();
+        }
+    }
+}
