@@ -102,9 +102,11 @@ public class GuildWarJobTests
                 Host.Run(0.3f);
             }
             Assert.Equal(1, fcUIManager.Instance.p_battle_ui.p_guildmatch_hero_kill);
-            // The game shows a side's kills in the red label for team 10, else in the blue one.
-            string mine = fcPlayerInfo.Instance.m_PlayerHero.p_team_id == 10 ? "RedGuildKill_Label" : "BlueGuildKill_Label";
-            Assert.Equal("1", Commands.Find(Battle + mine).GetComponent<UILabel>().text);
+            // The two guilds are teams 10 and 11 (the player's guild, made first, is 10): the game
+            // shows the player's side's kills in the red label and the other's in the blue one.
+            Assert.Equal(10, fcPlayerInfo.Instance.m_PlayerHero.p_team_id);
+            Assert.Equal("1", Commands.Find(Battle + "RedGuildKill_Label").GetComponent<UILabel>().text);
+            Assert.Equal("0", Commands.Find(Battle + "BlueGuildKill_Label").GetComponent<UILabel>().text);
             Assert.Equal(1, GameState.Instance.GuildWarKills[guildNo]);
         }
         finally

@@ -191,17 +191,6 @@ public class PartyJobTests
 
     const string Raid = "UI_Root/Camera/UIM_Raid/";
 
-    // The chat socket opens once the first tutorial is done: the game reports it, then connects
-    // as its login does for such a player.
-    static void ConnectChat()
-    {
-        fcNetManager.Instance.m_PacketHandler_System.Packet_TutorialCompleteReq(1);
-        RunUntil(() => fcPlayerInfo.Instance.p_connect_chat);
-        fcNetManager.Instance.m_packetHandler_Community.ConnectChat();
-        RunUntil(() => fcNetManager.Instance._net_client_chat.p_IsConnected);
-        Host.Run(1f);
-    }
-
     // The lobby's invite window: the player's name, invite.
     static void Invite(string name)
     {
@@ -221,7 +210,7 @@ public class PartyJobTests
             member.Played = true;
             member.PressesReady = pressesReady;
         }
-        ConnectChat();
+        SocialJobTests.ConnectChat();
         ToRaidLobby();
         Invite(name);
         RunUntil(() => fcPartyManager.Instance.p_party_info.p_member_info.ContainsKey((ulong)member.Uid));
@@ -362,7 +351,7 @@ public class PartyJobTests
         ToMainMenu(Nick("Rv"), rival);
         try
         {
-            ConnectChat();
+            SocialJobTests.ConnectChat();
             ToRaidLobby();
             // The invite window, the other player's name, invite: the chat server finds no link
             // of that player and the game frees the slot with its message.
@@ -408,6 +397,101 @@ public class PartyJobTests
             Play.Until("UI_Root/Camera/UIB_Battle_Common/UIB_BattleUI_Right/NormalAttack");
             Host.Run(0.5f);
             Assert.Equal(6, fcBattleManager.Instance.p_character_list.Count);
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    const string TopMessageBox = "UI_Global/Camera/UIG_TopMessageBox/UI/";
+
+    // Players of the world whose devices the stand-in plays.
+    static void Played(params string[] names)
+    {
+        lock (GameState.Instance.Sync)
+        {
+            foreach (string name in names)
+                GameState.Instance.PlayerByName(name).Played = true;
+        }
+    }
+
+    [Fact]
+    public void DeathmatchInvitationIsAcceptedTheMemberIsReadyAnotherJoinsAndTheMasterStartsTheMatch()
+    {
+        string me = Nick("Dv"), master = Nick("Dm"), second = Nick("Dn");
+        ToMainMenu(me, master, second, Nick("D6"), Nick("D7"), Nick("D8"));
+        try
+        {
+            Played(master, second);
+            SocialJobTests.ConnectChat();
+            Player host = GameState.Instance.PlayerByName(master);
+
+            // A played player invites the player into its deathmatch party: the game's popup; OK.
+            ChatServer.Current.PlayedDeathMatchInvite(master, me);
+            Play.Until(TopMessageBox + "OKButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Party_System_Message_3").Replace("{Name}", master), Play.Screen(TopMessageBox.TrimEnd('/')));
+            Play.Click(TopMessageBox + "OKButton");
+
+            // The master's game makes its party and asks the player to join: the deathmatch lobby
+            // with the two members, the inviter as master.
+            Play.Until(Raid + "Btn_Start");
+            RunUntil(() => fcPartyManager.Instance.p_party_info.p_member_info.Count == 2);
+            Host.Run(0.5f);
+            fcPartyInfo party = fcPartyManager.Instance.p_party_info;
+            Assert.Equal(GameState.Instance.PartyOf(host).No, party._no);
+            Assert.Equal(3003, party._mission._key);
+            Assert.True(party.p_member_info[(ulong)host.Uid].player_info.is_master);
+            Assert.False(party.p_my_party_info.player_info.is_master);
+            Assert.Contains(master + "\"", Play.Screen(Raid + "PlayerList"));
+
+            // Ready, the deathmatch deck: the server takes the player's ready state.
+            Play.Click(Raid + "Btn_Start");
+            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+            RunUntil(() => fcPartyManager.Instance.is_ready);
+            Assert.Contains(GameState.Instance.PlayerByName(me), GameState.Instance.PartyOf(host).Ready);
+
+            // The master invites a second played player: it accepts, joins and is ready; the party
+            // is full and all are ready, so the master starts: the match of the two parties.
+            ChatServer.Current.PlayedDeathMatchInvite(master, second);
+            Play.Until("BattleSceneObject");
+            Assert.Equal(3003, (int)fcBattleManager.Instance._mission_data._key);
+            Assert.Equal(3, fcPartyManager.Instance.p_party_info.p_member_info.Count);
+            Assert.True(fcPartyManager.Instance.p_party_info.p_member_info.ContainsKey((ulong)GameState.Instance.PlayerByName(second).Uid));
+            Assert.Equal(6, fcPartyManager.Instance.p_death_match_loading_info.Count);
+            Play.Until("UI_Root/Camera/UIB_Battle_Common/UIB_BattleUI_Right/NormalAttack");
+            Host.Run(0.5f);
+            Assert.Equal(6, fcBattleManager.Instance.p_character_list.Count);
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void DeathmatchInvitationToAPlayerInAPartyIsAnsweredBusyWithoutAPopup()
+    {
+        string me = Nick("Db"), friend = Nick("Df"), master = Nick("Dh");
+        ToMainMenu(me, friend, master);
+        try
+        {
+            // The player is in a raid party with a played friend.
+            InvitePlayed(friend, true);
+            ulong raid = fcPartyManager.Instance.p_party_info._no;
+            Played(master);
+            Player host = GameState.Instance.PlayerByName(master);
+
+            // Another played player invites it into its deathmatch party: the game answers busy at
+            // once (no popup); the inviter's invitation is dropped and it makes no party.
+            ChatServer.Current.PlayedDeathMatchInvite(master, me);
+            RunUntil(() => !host.Invited.Contains(me));
+            Host.Run(0.5f);
+            GameObject popup = Commands.Find(TopMessageBox + "OKButton");
+            Assert.True(popup == null || !popup.activeInHierarchy);
+            Assert.Null(GameState.Instance.PartyOf(host));
+            Assert.Equal(raid, fcPartyManager.Instance.p_party_info._no);
+            Assert.Equal(3002, fcPartyManager.Instance.p_party_info._mission._key);
         }
         finally
         {

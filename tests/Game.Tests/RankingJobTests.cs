@@ -186,4 +186,44 @@ public class RankingJobTests
             PartyJobTests.Stop();
         }
     }
+    [Fact]
+    public void RankingRewardOfTheRankIsGivenOnceAndRefusedWhenTakenAgain()
+    {
+        string me = PartyJobTests.Nick("Rw"), rival = PartyJobTests.Nick("Rr");
+        PartyJobTests.ToMainMenu(me, rival);
+        try
+        {
+            // Get reward on the ranking match screen: the server gives the reward of the player's
+            // rank (its points into the ranking match shop's currency) and the game's reward box
+            // shows the points and the rank.
+            PartyJobTests.RankingMatchSlotOf(rival);
+            Assert.True(Commands.Find(PartyJobTests.RankingMatch + "Btn_GetReward/Is_GetReward").activeInHierarchy);
+            int rank = GameState.Instance.RankingMatchRanks(1).IndexOf(GameState.Instance.PlayerByName(me)) + 1;
+            Play.Click(PartyJobTests.RankingMatch + "Btn_GetReward");
+            string box = "UI_Global/Camera/UIG_Contents_GetRewardWindow/BG/";
+            Play.Until(box + "Reward/Reward1");
+            int points = fcPlayerInfo.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.BattleZonePoint);
+            Assert.True(points > 0);
+            string shown = Play.Screen(box.TrimEnd('/'));
+            Assert.Contains("Reward_Label1 \"" + fcGameText.Instance.GetNumberComma(points) + "\"", shown);
+            Assert.Contains("Rank_Label \"" + fcGameText.Instance.GetText("GT_Th").Replace("{Value}", fcGameText.Instance.GetNumberComma(rank)), shown);
+            Assert.False(Commands.Find(PartyJobTests.RankingMatch + "Btn_GetReward/Is_GetReward").activeInHierarchy);
+            Play.Click(box + "Btn_OK");
+
+            // Home and the ranking match screen again: the server says it was taken, and the
+            // button gives the game's own message; the points stay as they were.
+            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+            Play.Until("UI_Root/Camera/UIM_Main/StartButton");
+            PartyJobTests.RankingMatchSlotOf(rival);
+            Play.Click(PartyJobTests.RankingMatch + "Btn_GetReward");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Not_Get_Message"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Assert.True(GameState.Instance.PlayerByName(me).RankingMatchRewarded);
+            Assert.Equal(points, fcPlayerInfo.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.BattleZonePoint));
+        }
+        finally
+        {
+            PartyJobTests.Stop();
+        }
+    }
 }

@@ -599,7 +599,7 @@ public class SocialJobTests
     }
     // The chat socket opens once the first tutorial is done: the game reports it, then connects
     // as its login does for such a player.
-    static void ConnectChat()
+    internal static void ConnectChat()
     {
         fcNetManager.Instance.m_PacketHandler_System.Packet_TutorialCompleteReq(1);
         RunUntil(() => fcPlayerInfo.Instance.p_connect_chat);
@@ -1205,6 +1205,69 @@ public class SocialJobTests
             }
             Play.Click(board + "/BTN_Close");
             RunUntil(() => !Commands.Find(board).activeSelf);
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+
+    const string RewardWindow = Friend + "/Friend_GameFriend/UIM_Friend_RewardWindow";
+
+    [Fact]
+    public void FriendPointsBuyAFriendshipDrawShownInTheRewardWindow()
+    {
+        try
+        {
+            string me = Enter("Fd");
+            Player mine = GameState.Instance.PlayerByName(me);
+            Player friend = Other("D" + me, 2);
+            // A friend already, who helped this player and was helped back.
+            mine.Buddies.Add(friend.Uid);
+            friend.Buddies.Add(mine.Uid);
+            Assert.True(GameplayServer.Help(friend, mine) && GameplayServer.Help(mine, friend));
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_FriendInfo");
+            string friends = Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid";
+            Play.Until(friends + "/UIM_Friend_Player_Item");
+            Host.Run(0.2f);
+            ClickRow(friends, "Name_Label", "D" + me, "FriendList/Btn_Receive");
+            Host.Run(0.5f);
+            int cost = fcDataManager.Instance._other_data._friend_gamble_point;
+            Assert.Equal(cost, fcPlayerInfo.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.BuddyPoint));
+
+            // Enough points: the draw's button is not covered; the draw spends them for one prize of its group.
+            Play.Click(Friend + "/Friend_GameFriend/Btn_Reward");
+            Assert.False(Play.Until(RewardWindow + "/Ani/Reward/Btn_UsePoint").transform.parent.Find("Rock").gameObject.activeSelf);
+            Play.Click(RewardWindow + "/Ani/Reward/Btn_UsePoint");
+            Play.Until(RewardWindow + "/Ani/GetRewardWindow");
+            Host.Run(0.1f);
+            bool gold = mine.GoldReward > 0;
+            Assert.True(gold ? mine.CaratReward == 0 && fcPlayerInfo.Instance.p_base_info.m_gold == 300 : mine.CaratReward == 5);
+            string prize = Play.Screen(RewardWindow);
+            Assert.Contains("Value_Label \"" + fcGameText.Instance.GetText(gold ? "GT_Gold" : "GT_CaratReward") + "\\n" + (gold ? 300 : 5) + "\"", prize);
+            Assert.Contains("Point_Label \"0\"", prize);
+            Assert.Equal(0, fcPlayerInfo.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.BuddyPoint));
+            // No points left: the game covers the button again.
+            Assert.True(Commands.Find(RewardWindow + "/Ani/Reward/Rock").activeInHierarchy);
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+
+    [Fact]
+    public void AFriendshipDrawWithTooFewPointsIsCoveredAndRefused()
+    {
+        try
+        {
+            Enter("Fz");
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_FriendInfo");
+            Play.Until(Friend + "/Friend_GameFriend");
+            Play.Click(Friend + "/Friend_GameFriend/Btn_Reward");
+            Play.Until(RewardWindow + "/Ani/RewardWindow");
+            // The game's own check: without the points the draw button stays covered.
+            Assert.True(Commands.Find(RewardWindow + "/Ani/Reward/Rock").activeInHierarchy);
         }
         finally
         {

@@ -8,6 +8,8 @@ namespace GameServer
 		public readonly ulong No;
 		public readonly int MapKey;
 		public readonly List<Player> Members = new List<Player>();
+		// The members who pressed Ready (a deathmatch party's).
+		public readonly HashSet<Player> Ready = new HashSet<Player>();
 
 		public Party(ulong no, int mapKey)
 		{

@@ -18,5 +18,8 @@ namespace GameServer
 		// Ready once in a party when PressesReady.
 		public bool Played;
 		public bool PressesReady = true;
+		// The names a played player's game has invited into its deathmatch party and waits for
+		// the answer of.
+		public readonly System.Collections.Generic.List<string> Invited = new System.Collections.Generic.List<string>();
 	}
 }

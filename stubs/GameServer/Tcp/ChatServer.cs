@@ -22,9 +22,9 @@ namespace GameServer
 			Handle(fcPacketType.Packet_ScalarGroupcastStringReq, ScalarGroupcastString);
 			Handle(fcPacketType.Packet_ScalarGroupcastScalarReq, ScalarGroupcastScalar);
 			Handle(fcPacketType.Packet_UnicastStringReq, UnicastString);
-			Handle(fcPacketType.Packet_UnicastScalarReq, UnicastScalar);
-			Handle(fcPacketType.Packet_UnicastBinary16Req, UnicastBinary16);
-			HandleParty();
+			Handle(fcPacketType.Packet_UnicastScalarReq, (c, f) => { fcPacket_UnicastScalarReq req = ReadUnicastScalar(f); if (!PlayedScalar(c, req)) UnicastScalar(c, req); });
+			Handle(fcPacketType.Packet_UnicastBinary16Req, (c, f) => { fcPacket_UnicastBinary16Req req = ReadUnicastBinary16(f); if (!PlayedBinary16(c, req)) UnicastBinary16(c, req); });
+			Current = this;
 		}
 
 		protected override void OnConnect(Connection connection)
@@ -314,19 +314,8 @@ namespace GameServer
 
 		// UnicastScalarReq → UnicastScalarAck to the receiver, or back to the sender with
 		// not_connected_account.
-		private void UnicastScalar(Connection connection, byte[] frame)
+		private void UnicastScalar(Connection connection, fcPacket_UnicastScalarReq req)
 		{
-			fcPacket_UnicastScalarReq req = new fcPacket_UnicastScalarReq();
-			ReqReader reader = new ReqReader(req, frame);
-			req.game_id = reader.Get(req.game_id);
-			req.world_no = reader.Get(req.world_no);
-			req.group_type = reader.Get(req.group_type);
-			req.sender_account_no = reader.Get(req.sender_account_no);
-			req.sender_name = reader.Get(req.sender_name);
-			req.receiver_name = reader.Get(req.receiver_name);
-			req.cast_type = reader.Get(req.cast_type);
-			req.scalar = reader.Get(req.scalar);
-
 			string receiver_name = Text.Decoded(req.receiver_name);
 			Connection receiver = Receiver(req.world_no, receiver_name);
 			fcPacket_UnicastScalarAck ack = new fcPacket_UnicastScalarAck();
@@ -340,18 +329,12 @@ namespace GameServer
 			ack.receiver_name = Text.Chars(receiver_name, ack.receiver_name.Length);
 			ack.cast_type = req.cast_type;
 			ack.scalar = req.scalar;
-			byte[] bytes = new AckWriter(ack, fcPacketType.Packet_UnicastScalarAck)
-				.Put(ack.result).Put(ack.game_id).Put(ack.world_no).Put(ack.group_type).Put(ack.sender_account_no)
-				.Put(ack.sender_name).Put(ack.receiver_account_no).Put(ack.receiver_name).Put(ack.cast_type)
-				.Put(ack.scalar).Bytes();
-			(receiver ?? connection).Send(bytes);
+			(receiver ?? connection).Send(ScalarAckBytes(ack));
 		}
 
-		// UnicastBinary16Req → UnicastBinary16Ack to the receiver, or back to the sender with
-		// not_connected_account.
-		private void UnicastBinary16(Connection connection, byte[] frame)
+		private static fcPacket_UnicastScalarReq ReadUnicastScalar(byte[] frame)
 		{
-			fcPacket_UnicastBinary16Req req = new fcPacket_UnicastBinary16Req();
+			fcPacket_UnicastScalarReq req = new fcPacket_UnicastScalarReq();
 			ReqReader reader = new ReqReader(req, frame);
 			req.game_id = reader.Get(req.game_id);
 			req.world_no = reader.Get(req.world_no);
@@ -360,9 +343,22 @@ namespace GameServer
 			req.sender_name = reader.Get(req.sender_name);
 			req.receiver_name = reader.Get(req.receiver_name);
 			req.cast_type = reader.Get(req.cast_type);
-			req.binary_length = reader.Get(req.binary_length);
-			req.binary = reader.Get(req.binary);
+			req.scalar = reader.Get(req.scalar);
+			return req;
+		}
 
+		private static byte[] ScalarAckBytes(fcPacket_UnicastScalarAck ack)
+		{
+			return new AckWriter(ack, fcPacketType.Packet_UnicastScalarAck)
+				.Put(ack.result).Put(ack.game_id).Put(ack.world_no).Put(ack.group_type).Put(ack.sender_account_no)
+				.Put(ack.sender_name).Put(ack.receiver_account_no).Put(ack.receiver_name).Put(ack.cast_type)
+				.Put(ack.scalar).Bytes();
+		}
+
+		// UnicastBinary16Req → UnicastBinary16Ack to the receiver, or back to the sender with
+		// not_connected_account.
+		private void UnicastBinary16(Connection connection, fcPacket_UnicastBinary16Req req)
+		{
 			string receiver_name = Text.Decoded(req.receiver_name);
 			Connection receiver = Receiver(req.world_no, receiver_name);
 			fcPacket_UnicastBinary16Ack ack = new fcPacket_UnicastBinary16Ack();
@@ -378,11 +374,31 @@ namespace GameServer
 			ack.cast_type = req.cast_type;
 			ack.binary_length = req.binary_length;
 			ack.binary = req.binary;
-			byte[] bytes = new AckWriter(ack, fcPacketType.Packet_UnicastBinary16Ack)
+			(receiver ?? connection).Send(Binary16AckBytes(ack));
+		}
+
+		private static fcPacket_UnicastBinary16Req ReadUnicastBinary16(byte[] frame)
+		{
+			fcPacket_UnicastBinary16Req req = new fcPacket_UnicastBinary16Req();
+			ReqReader reader = new ReqReader(req, frame);
+			req.game_id = reader.Get(req.game_id);
+			req.world_no = reader.Get(req.world_no);
+			req.group_type = reader.Get(req.group_type);
+			req.sender_account_no = reader.Get(req.sender_account_no);
+			req.sender_name = reader.Get(req.sender_name);
+			req.receiver_name = reader.Get(req.receiver_name);
+			req.cast_type = reader.Get(req.cast_type);
+			req.binary_length = reader.Get(req.binary_length);
+			req.binary = reader.Get(req.binary);
+			return req;
+		}
+
+		private static byte[] Binary16AckBytes(fcPacket_UnicastBinary16Ack ack)
+		{
+			return new AckWriter(ack, fcPacketType.Packet_UnicastBinary16Ack)
 				.Put(ack.result).Put(ack.game_id).Put(ack.world_no).Put(ack.group_type).Put(ack.sender_account_no)
 				.Put(ack.sender_name).Put(ack.receiver_account_no).Put(ack.receiver_name).Put(ack.cast_type)
 				.Put(ack.binary_length).Put(ack.binary).Bytes();
-			(receiver ?? connection).Send(bytes);
 		}
 	}
 }

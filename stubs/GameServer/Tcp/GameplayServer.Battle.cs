@@ -150,7 +150,7 @@ namespace GameServer
 				float[] spawn = GameState.SectorSpawn(req.mission_key, ack.sector_index);
 				self.X = spawn[0];
 				self.Z = spawn[1];
-				CharacterBattleInfo info = BattleInfo(1, self, 1);
+				CharacterBattleInfo info = BattleInfo(1, self, GuildWarTeam(player, player, 1));
 				info.player_no = (ulong)player.Uid;
 				info.hero_no = (ulong)player.HeroNo;
 				info.level = hero != null ? hero.Level : (ushort)1;

@@ -126,6 +126,17 @@ namespace GameServer
 			packets.Add(new AckWriter(ack, fcPacketType.Packet_NotifyGuildWarKillPointAck).Put(ack.tmp1).Put(ack.guild_no).Put(ack.kill_point).Bytes());
 		}
 
+		// The team the game gives a hero in the viewer's battle: in a guild match the two guilds are
+		// teams 10 (red: the guild of the smaller number) and 11, else the team given.
+		private static byte GuildWarTeam(Player viewer, Player owner, byte team)
+		{
+			Dictionary<string, string> mission = GameState.SheetRow("Mission", viewer.BattleMission);
+			GuildWarMatch match;
+			if (mission == null || mission["MissionType"] != "GuildMatch" || !GameState.Instance.GuildWarMatches.TryGetValue(owner.GuildNo, out match))
+				return team;
+			return (byte)(owner.GuildNo < match.Opponent ? 10 : 11);
+		}
+
 		// The raid parties that ask for help and can take one more player.
 		private static List<Party> AskingHelp()
 		{

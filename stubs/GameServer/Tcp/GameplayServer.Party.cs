@@ -19,7 +19,7 @@ namespace GameServer
 		private const int GuildMatchMapCount = 1;
 		// The deathmatch mission of the data (Mission sheet, sub mission type DeathMatch): two
 		// parties of three.
-		private const int DeathMatchMapKey = 3003;
+		internal const int DeathMatchMapKey = 3003;
 		private const int DeathMatchPartySize = 3;
 
 		// The game server the devices of the played accounts (Player.Played) talk to.
@@ -43,6 +43,9 @@ namespace GameServer
 			Handle(fcPacketType.Packet_CreateDeathMatchPartyReq, CreateDeathMatchParty);
 			Handle(fcPacketType.Packet_FindDeathMatchPartyReq, FindDeathMatchParty);
 			Handle(fcPacketType.Packet_CancelFindingDeathMatchPartyReq, CancelFindingDeathMatchParty);
+			Handle(fcPacketType.Packet_AddDeathMatchPartyPlayerReq, (c, f) => { if (c.Player != null) JoinDeathMatchParty(c.Player, PartyNo(f)); });
+			Handle(fcPacketType.Packet_GetDeathMatchPartyPlayersReq, GetDeathMatchPartyPlayers);
+			Handle(fcPacketType.Packet_DeathMatchPartyPlayerReadyReq, DeathMatchPartyPlayerReady);
 			Handle(fcPacketType.Packet_GetGuildWarInfoReq, GetGuildWarInfo);
 			Handle(fcPacketType.Packet_RequestGuildWarReq, RequestGuildWar);
 			Handle(fcPacketType.Packet_CancelGuildWarReq, CancelGuildWar);
@@ -286,7 +289,7 @@ namespace GameServer
 			float[] spawn = GameState.SectorSpawn(viewer.BattleMission, 1);
 			ch.X = spawn[0] + (battleId - 10) * 2f;
 			ch.Z = team == 1 ? spawn[1] : spawn[1] + 10f;
-			CharacterBattleInfo info = BattleInfo(battleId, ch, team);
+			CharacterBattleInfo info = BattleInfo(battleId, ch, GuildWarTeam(viewer, owner, team));
 			info.player_no = (ulong)owner.Uid;
 			info.hero_no = (ulong)owner.HeroNo;
 			info.level = hero.Level;
@@ -315,10 +318,7 @@ namespace GameServer
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_CreateDeathMatchPartyAck).Put(ack.tmp1).Put(ack.result).Put(ack.party_no).Bytes());
 		}
 
-		// FindDeathMatchPartyReq → FindDeathMatchPartyAck and NotifyFindingDeathMatchPartyAck; the
-		// players of the world who wait fill the party to three (AddDeathMatchPartyPlayerAck for
-		// each) and make the opposing party of three; then DeathMatchCharacterListAck (the six, the
-		// player's party first) and the battle.
+		// FindDeathMatchPartyReq → FindDeathMatchPartyAck, then the party's match (MatchDeathMatch).
 		private void FindDeathMatchParty(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -329,6 +329,14 @@ namespace GameServer
 				return;
 			fcPacket_FindDeathMatchPartyAck ack = new fcPacket_FindDeathMatchPartyAck();
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_FindDeathMatchPartyAck).Put(ack.tmp1).Put(ack.result).Bytes());
+			MatchDeathMatch(party);
+		}
+
+		// NotifyFindingDeathMatchPartyAck; the players of the world who wait fill the party to three
+		// (AddDeathMatchPartyPlayerAck for each) and make the opposing party of three; then
+		// DeathMatchCharacterListAck (the six, the party first) and the battle.
+		private void MatchDeathMatch(Party party)
+		{
 			fcPacket_NotifyFindingDeathMatchPartyAck notice = new fcPacket_NotifyFindingDeathMatchPartyAck();
 			SendToParty(party, new AckWriter(notice, fcPacketType.Packet_NotifyFindingDeathMatchPartyAck).Put(notice.tmp1).Bytes());
 
@@ -361,24 +369,8 @@ namespace GameServer
 			// The partners found have joined the player's party.
 			foreach (Player other in found)
 			{
-				if (!party.Members.Contains(other))
-					continue;
-				fcPacket_AddDeathMatchPartyPlayerAck add = new fcPacket_AddDeathMatchPartyPlayerAck();
-				lock (GameState.Instance.Sync)
-				{
-					add.party_no = party.No;
-					DeathMatchPartyPlayerInfo info = add.party_player_info;
-					info.account_no = (ulong)GameState.Instance.AccountOf(other).AccountNo;
-					info.player_no = (ulong)other.Uid;
-					info.gameplay_no = _world_no;
-					info.name = Text.Chars(other.Name, info.name.Length);
-					info.player_level = (short)other.Level;
-					info.level = other.Hero(other.HeroNo).Level;
-					info.hero_key = other.Hero(other.HeroNo).Key;
-					info.elo = other.DeathMatchRating;
-				}
-				SendToParty(party, new AckWriter(add, fcPacketType.Packet_AddDeathMatchPartyPlayerAck).Put(add.tmp1).Put(add.party_no)
-					.Put(s => add.party_player_info.Serialize(ref s)).Bytes());
+				if (party.Members.Contains(other))
+					SendDeathMatchMemberAdded(party, other);
 			}
 			AckWriter writer = new AckWriter(list, fcPacketType.Packet_DeathMatchCharacterListAck).Put(list.tmp1);
 			foreach (DeathMatchPlayer info in list.players)
@@ -392,6 +384,125 @@ namespace GameServer
 		{
 			fcPacket_CancelFindingDeathMatchPartyAck ack = new fcPacket_CancelFindingDeathMatchPartyAck();
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_CancelFindingDeathMatchPartyAck).Put(ack.tmp1).Bytes());
+		}
+
+		// A member of a deathmatch party as the party acks carry it.
+		private DeathMatchPartyPlayerInfo DeathMatchMemberInfo(Party party, Player member)
+		{
+			DeathMatchPartyPlayerInfo info = new DeathMatchPartyPlayerInfo();
+			info.account_no = (ulong)GameState.Instance.AccountOf(member).AccountNo;
+			info.player_no = (ulong)member.Uid;
+			info.gameplay_no = _world_no;
+			info.is_master = party.Members[0] == member;
+			info.ready = party.Ready.Contains(member);
+			info.connected = LinkOf(member) != null || member.Played;
+			info.name = Text.Chars(member.Name, info.name.Length);
+			info.player_level = (short)member.Level;
+			info.level = member.Hero(member.HeroNo).Level;
+			info.hero_key = member.Hero(member.HeroNo).Key;
+			info.elo = member.DeathMatchRating;
+			return info;
+		}
+
+		// AddDeathMatchPartyPlayerAck to the members: the member who joined.
+		private void SendDeathMatchMemberAdded(Party party, Player member)
+		{
+			fcPacket_AddDeathMatchPartyPlayerAck add = new fcPacket_AddDeathMatchPartyPlayerAck();
+			lock (GameState.Instance.Sync)
+			{
+				add.party_no = party.No;
+				add.party_player_info = DeathMatchMemberInfo(party, member);
+			}
+			SendToParty(party, new AckWriter(add, fcPacketType.Packet_AddDeathMatchPartyPlayerAck).Put(add.tmp1).Put(add.party_no)
+				.Put(s => add.party_player_info.Serialize(ref s)).Bytes());
+		}
+
+		// The player joins the deathmatch party its master's game asked it to (AddDeathMatchPartyPlayerReq,
+		// or a played device's): AddDeathMatchPartyPlayerAck to the members when a seat is free; a
+		// played player's user then presses Ready when it does (Player.PressesReady).
+		internal void JoinDeathMatchParty(Player player, ulong partyNo)
+		{
+			Party party = PartyByNo(partyNo);
+			lock (GameState.Instance.Sync)
+			{
+				if (party == null || party.Members.Contains(player) || party.Members.Count >= DeathMatchPartySize)
+					return;
+				party.Members.Add(player);
+			}
+			SendDeathMatchMemberAdded(party, player);
+			if (player.Played && player.PressesReady)
+				SetDeathMatchReady(party, player, true);
+		}
+
+		// The played master's game makes its deathmatch party (CreateDeathMatchPartyReq), or has it already.
+		internal static Party PlayedDeathMatchParty(Player master)
+		{
+			lock (GameState.Instance.Sync)
+			{
+				bool made;
+				return PartyOrNew(master, DeathMatchMapKey, out made);
+			}
+		}
+
+		// GetDeathMatchPartyPlayersReq → GetDeathMatchPartyPlayersAck: the members, the master first.
+		private void GetDeathMatchPartyPlayers(Connection connection, byte[] frame)
+		{
+			Party party = PartyByNo(PartyNo(frame));
+			if (connection.Player == null || party == null)
+				return;
+			fcPacket_GetDeathMatchPartyPlayersAck ack = new fcPacket_GetDeathMatchPartyPlayersAck();
+			lock (GameState.Instance.Sync)
+			{
+				ack.party_info.party_no = party.No;
+				ack.party_info.party_player_count = party.Members.Count;
+				for (int i = 0; i < party.Members.Count; ++i)
+					ack.party_info.party_players[i] = DeathMatchMemberInfo(party, party.Members[i]);
+			}
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_GetDeathMatchPartyPlayersAck).Put(ack.tmp1)
+				.Put(s => ack.party_info.Serialize(ref s)).Bytes());
+		}
+
+		// DeathMatchPartyPlayerReadyReq → DeathMatchPartyPlayerReadyAck (the state asked for), and the
+		// member's new state to the party (SetDeathMatchReady).
+		private void DeathMatchPartyPlayerReady(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_DeathMatchPartyPlayerReadyReq req = new fcPacket_DeathMatchPartyPlayerReadyReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.party_no = reader.Get(req.party_no);
+			req.ready = reader.Get(req.ready);
+			Party party = PartyByNo(req.party_no);
+			if (party == null || !party.Members.Contains(player))
+				return;
+			fcPacket_DeathMatchPartyPlayerReadyAck ack = new fcPacket_DeathMatchPartyPlayerReadyAck();
+			ack.ready = req.ready;
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_DeathMatchPartyPlayerReadyAck).Put(ack.tmp1).Put(ack.ready).Bytes());
+			SetDeathMatchReady(party, player, req.ready);
+		}
+
+		// NotifyPartyPlayerReadyAck to the members; a played master's user presses Start once its
+		// party is full and every other member is ready: its game's FindDeathMatchPartyReq.
+		private void SetDeathMatchReady(Party party, Player member, bool ready)
+		{
+			bool start;
+			lock (GameState.Instance.Sync)
+			{
+				if (ready)
+					party.Ready.Add(member);
+				else
+					party.Ready.Remove(member);
+				start = party.Members[0].Played && party.Members.Count == DeathMatchPartySize
+					&& party.Members.TrueForAll(m => m == party.Members[0] || party.Ready.Contains(m));
+			}
+			fcPacket_NotifyPartyPlayerReadyAck notice = new fcPacket_NotifyPartyPlayerReadyAck();
+			SendToParty(party, new AckWriter(notice, fcPacketType.Packet_NotifyPartyPlayerReadyAck).Put(notice.tmp1)
+				.Put((ulong)member.Uid).Put(ready).Bytes());
+			if (start)
+				MatchDeathMatch(party);
 		}
 
 		// The guild of the player, or null.

@@ -9,6 +9,51 @@ namespace GameServer
 		private void HandleRanking()
 		{
 			Handle(fcPacketType.Packet_UpdateRankingMatchDeckInfoReq, UpdateRankingMatchDeckInfo);
+			Handle(fcPacketType.Packet_RankingMatchRewardReq, RankingMatchReward);
+		}
+
+		// RankingMatchRewardReq → the reward of the player's rank, once: the first
+		// RankingMatchRankingReward row (OtherDataList: Param1 the last rank it is for, Param2 the
+		// ranking match shop's points (BattleZonePoint), Param3/Param4 an item and its count, Param5
+		// carat) whose Param1 is not below the rank. Points and item: AddItemAck; carat:
+		// GetPlayerAdditoryInfoAck; then PlayerRewardAck with the reward, the rank and the players ranked.
+		private void RankingMatchReward(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			List<Player> ranked = GameState.Instance.RankingMatchRanks(_world_no);
+			fcPacket_PlayerRewardAck ack = new fcPacket_PlayerRewardAck();
+			ack.ranking_type = (int)fcE_RANKING_TYPE.RankingMatchTotal;
+			ack.ranking = ranked.IndexOf(player) + 1;
+			ack.total_join_count = ranked.Count;
+			ack.gamepoint_type = (int)fcE_ITEM_GAMEPOINT_TYPE.BattleZonePoint;
+			foreach (Dictionary<string, string> row in GameState.SmithingRows("OtherDataList"))
+			{
+				if (row["Type"].Trim() != "RankingMatchRankingReward" || int.Parse(row["Param1"]) < ack.ranking)
+					continue;
+				ack.point_count = int.Parse(row["Param2"]);
+				ack.item_key = int.Parse(row["Param3"]);
+				ack.item_count = int.Parse(row["Param4"]);
+				ack.carat = int.Parse(row["Param5"]);
+				break;
+			}
+			int pointKey = int.Parse(GameState.StagesSetting("GamePointType", "BattleZonePoint")["Param2"]);
+			lock (GameState.Instance.Sync)
+			{
+				if (player.RankingMatchRewarded)
+					return;
+				player.RankingMatchRewarded = true;
+				player.CaratReward += ack.carat;
+				if (ack.point_count > 0)
+					connection.Send(ShopAddItemAck(ShopGiveItem(player, pointKey, (uint)ack.point_count), (byte)fcE_CHANGE_ITEM_REASON.ADD_RANKING_MATCH));
+				if (ack.item_count > 0)
+					connection.Send(ShopAddItemAck(ShopGiveItem(player, ack.item_key, (uint)ack.item_count), (byte)fcE_CHANGE_ITEM_REASON.ADD_RANKING_MATCH));
+				connection.Send(AdditoryInfoAck(player));
+			}
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_PlayerRewardAck).Put(ack.tmp1).Put(ack.ranking_type).Put(ack.ranking)
+				.Put(ack.total_join_count).Put(ack.next_reward_time_seconds).Put(ack.gamepoint_type).Put(ack.point_count)
+				.Put(ack.item_key).Put(ack.item_count).Put(ack.carat).Bytes());
 		}
 
 		// A ranking match is fought by the server for both heroes (the game gives the player no

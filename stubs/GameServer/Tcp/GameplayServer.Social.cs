@@ -33,6 +33,7 @@ namespace GameServer
 			Handle(fcPacketType.Packet_DeleteBuddyReq, DeleteBuddy);
 			Handle(fcPacketType.Packet_HelpBuddyReq, HelpBuddy);
 			Handle(fcPacketType.Packet_ReceiveBuddyHelpReq, ReceiveBuddyHelp);
+			Handle(fcPacketType.Packet_BuddyRewardReq, BuddyReward);
 			Handle(fcPacketType.Packet_GetRankingListReq, GetRankingList);
 			Handle(fcPacketType.Packet_GetPlayerSkillRankListReq, GetPlayerSkillRankList);
 			Handle(fcPacketType.Packet_GetGuildListReq, GetGuildList);
@@ -233,6 +234,45 @@ namespace GameServer
 			}
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_ReceiveBuddyHelpAck)
 				.Put(ack.tmp1).Put(ack.result).Put(ack.buddy_player_no).Put(ack.is_all).Put(ack.result_point).Bytes());
+		}
+
+		// The random group (RandomGroup.txt) that the friend-point draw gives from.
+		private const int BuddyRewardGroup = 5001;
+
+		// BuddyRewardReq → FriendGamblePoint friend points are taken (RemoveItemAck), one draw of the
+		// friend-point group's gold or carats is given (additory info ack), then UseItemAck (reason
+		// ADD_BUDDY_REWARD) with the draw. With fewer points nothing is taken or sent.
+		private void BuddyReward(Connection connection, byte[] frame)
+		{
+			Player player = Social(connection);
+			if (player == null)
+				return;
+			lock (GameState.Instance.Sync)
+			{
+				int cost = GameState.Instance.SocialOtherData("FriendGamblePoint");
+				Item points = player.Items.Find(i => i.Key == BuddyPointItem);
+				if (points == null || points.StackCount < cost)
+					return;
+				points.StackCount -= (uint)cost;
+				if (points.StackCount == 0)
+					player.Items.Remove(points);
+				connection.Send(RemoveItemAck(points, cost, fcE_CHANGE_ITEM_REASON.REMOVE_USE_BUDDY_POINT));
+
+				RandomGroupRow drawn = ShopDraw(BuddyRewardGroup);
+				fcE_REWARD_TYPE type = fcDataType.ConvertRewardType(fcDataType.GetRandomGroupType(drawn.Type));
+				if (type == fcE_REWARD_TYPE.Gold)
+					player.GoldReward += drawn.Count;
+				else if (type == fcE_REWARD_TYPE.CaratReward)
+					player.CaratReward += drawn.Count;
+				connection.Send(AdditoryInfoAck(player));
+				fcPacket_UseItemAck ack = new fcPacket_UseItemAck();
+				ack.attach_type = (byte)type;
+				ack.attach_value = (uint)drawn.Value;
+				ack.attach_cnt = (uint)drawn.Count;
+				ack.reason = (int)fcE_CHANGE_ITEM_REASON.ADD_BUDDY_REWARD;
+				connection.Send(new AckWriter(ack, fcPacketType.Packet_UseItemAck)
+					.Put(ack.tmp1).Put(ack.attach_type).Put(ack.attach_value).Put(ack.attach_cnt).Put(ack.reason).Bytes());
+			}
 		}
 
 		private static List<Player> Players(List<long> numbers)

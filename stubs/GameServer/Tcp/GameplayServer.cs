@@ -32,7 +32,6 @@ namespace GameServer
 			HandleRanking();
 			HandleGuildWar();
 			HandleNotices();
-			HandleAccount();
 			HandleRewards();
 		}
 
