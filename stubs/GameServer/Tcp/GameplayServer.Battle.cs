@@ -158,7 +158,7 @@ namespace GameServer
 				characters.Add(info);
 
 				int id = 100;
-				foreach (StageCharacter enemy in GameState.SectorEnemies(req.mission_key, ack.sector_index))
+				foreach (StageCharacter enemy in BattleEnemies(player, req.mission_key, ack.sector_index))
 				{
 					characters.Add(BattleInfo(++id, enemy, 2));
 					player.BattleCharacters[id] = enemy;
@@ -582,6 +582,8 @@ namespace GameServer
 			{
 				Dictionary<string, string> mission = player.BattleMission != 0 ? GameState.SheetRow("Mission", player.BattleMission) : null;
 				ack.mission_type = mission != null ? (byte)fcDataType.GetMissionType(mission["MissionType"]) : (byte)0;
+				if (ack.mission_type == (byte)fcE_MISSION_TYPE.WorldBoss)
+					WorldBossRecord(player);
 				player.BattleMission = 0;
 				StopBattleClock(player);
 			}

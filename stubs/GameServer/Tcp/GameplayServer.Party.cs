@@ -954,11 +954,9 @@ namespace GameServer
 			for (int slot = 1; slot < ack.info._info.Length; ++slot)
 			{
 				int key = WorldBossFirstKey + slot - 1;
-				ushort step;
-				player.WorldBossSteps.TryGetValue(key, out step);
 				ack.info._info[slot].boss_map_key = (ushort)key;
 				ack.info._info[slot].point = Points(player, key);
-				ack.info._info[slot].max_step = step;
+				ack.info._info[slot].max_step = WorldBossStep(player, key);
 			}
 			ack.info.is_rewarded = player.WorldBossRewarded;
 			return new AckWriter(ack, fcPacketType.Packet_GetPlayerWorldBossInfoAck).Put(ack.tmp1)

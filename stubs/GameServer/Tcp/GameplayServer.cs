@@ -33,6 +33,7 @@ namespace GameServer
 			HandleGuildWar();
 			HandleNotices();
 			HandleRewards();
+			HandleWorldBoss();
 		}
 
 		protected override void OnConnect(Connection connection)

@@ -1,0 +1,106 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// Jobs of issue 14's world boss: its battle from the world boss screen, and the rank reward list.
+public class WorldBossJobTests
+{
+    const string Stage = "UI_Root/Camera/UIM_Stage/";
+    const string Part = Stage + "UIM_Stage_WorldBoss/UI_Left/Ani/";
+    const string Battle = "UI_Root/Camera/UIB_Battle_Common/";
+
+    static string Points(int value)
+    {
+        return fcGameText.Instance.GetText("GT_Point").Replace("{Value}", fcGameText.Instance.GetNumberComma(value));
+    }
+
+    static void OpenWorldBoss()
+    {
+        PartyJobTests.OpenTile("Btn_PVE", "GT_Mission_3000_Name");
+        Play.Until(Part + "Btn_Enter");
+        Host.Run(0.5f);
+    }
+
+    // Enter starts the battle with the boss of the player's step (step 1: 300 HP); the battle's
+    // point label counts the damage done, the boss brought down ends the battle in the game's
+    // world boss result, Finish leaves it for the world boss screen, which shows the server's record:
+    // 300 points and step 2.
+    [Fact]
+    public void TheWorldBossIsFoughtFromEnterAndItsPointsAreRecorded()
+    {
+        PartyJobTests.ToMainMenu(PartyJobTests.Nick("Wf"));
+        try
+        {
+            OpenWorldBoss();
+            Play.Click(Part + "Btn_Enter");
+            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+            Play.Until("BattleSceneObject");
+            Play.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
+            PartyJobTests.RunUntil(() => fcBattleManager.Instance.p_battle_room_state == fcE_BATTLEROOM_STATE.Run);
+            fcCharacter boss = fcBattleManager.Instance.GetCharacter(101);
+            Assert.True(boss.p_IsWorldBoss);
+            Assert.Equal(3850, boss.p_data_character._key);
+            Assert.Equal(1, fcBattleManager.Instance.p_worldboss_step);
+            Assert.Contains("Point_Label \"" + Points(0) + "\"", Play.Screen(Battle + "WorldbossUI"));
+
+            Play.Click(Battle + "UIB_BattleUI_Right/NormalAttack");
+            PartyJobTests.RunUntil(() => boss.p_hp < 300);
+            Assert.Contains("Point_Label \"" + Points(300 - boss.p_hp) + "\"", Play.Screen(Battle + "WorldbossUI"));
+            for (int i = 0; i < 20 && fcBattleManager.Instance.p_battle_room_state != fcE_BATTLEROOM_STATE.GameClear; i++)
+            {
+                Play.Click(Battle + "UIB_BattleUI_Right/NormalAttack");
+                Host.Run(0.5f);
+            }
+            Assert.Equal(fcE_BATTLEROOM_STATE.GameClear, fcBattleManager.Instance.p_battle_room_state);
+
+            string result = Battle + "UIB_Battle_Worldboss/";
+            Play.Until(result + "Btn_Finish");
+            Assert.Contains("NewPoint_Value_Label \"" + Points(300) + "\"", Play.Screen(result + "MyPoint"));
+            Play.Click(result + "Btn_Finish");
+            // The game takes the player back to the world boss screen, which asks the server again.
+            Play.Until("MainSceneObject");
+            Play.Until(Part + "Btn_Enter");
+            Host.Run(0.5f);
+            string screen = Play.Screen(Stage + "UIM_Stage_WorldBoss");
+            Assert.Contains("WorldBossPoint_Label \"" + Points(300) + "\"", screen);
+            Assert.Contains("Step_Label \"2\"", screen);
+        }
+        finally
+        {
+            PartyJobTests.Stop();
+        }
+    }
+
+    // The reward list button opens the game's rank reward window with the rows of the data the
+    // client reads (OtherDataList WorldBossRankingReward: rank, points, item, count, carat); Back
+    // closes it.
+    [Fact]
+    public void TheRewardListShowsTheRankRewardsOfTheData()
+    {
+        PartyJobTests.ToMainMenu(PartyJobTests.Nick("Wl"));
+        try
+        {
+            OpenWorldBoss();
+            Play.Click(Part + "Btn_RewardInfo");
+            string window = Part + "UIM_WorldBoss_RewardWindow/";
+            Play.Until(window + "BG/ScrollView/Grid/UIM_WorldBoss_RewardItem");
+            Host.Run(0.3f);
+            string grid = Play.Screen(window + "BG/ScrollView/Grid");
+            Assert.Equal(2, Commands.Find(window + "BG/ScrollView/Grid").transform.childCount);
+            Assert.Contains("Rank_Label \"1\"", grid);
+            Assert.Contains("Point_Label \"1,000\"", grid);
+            Assert.Contains("Reward_Label \"" + fcGameText.Instance.GetText("GT_ITEM_NAME_1001") + " x2\"", grid);
+            Assert.Contains("Carat_Label \"100\"", grid);
+            Assert.Contains("Rank_Label \"10\"", grid);
+            Assert.Contains("Reward_Label \"" + fcGameText.Instance.GetText("GT_ITEM_NAME_1002") + " x1\"", grid);
+
+            Play.Click(window + "BG/Btn_back");
+            Host.Run(1f);
+            Assert.False(Commands.Find(window.TrimEnd('/')).activeSelf);
+        }
+        finally
+        {
+            PartyJobTests.Stop();
+        }
+    }
+}
