@@ -16,9 +16,7 @@ public class BattleJobTests
     [Fact]
     public void AStageBattleIsFoughtToItsResultAndTheRewardReachesThePlayer()
     {
-        // Its own account (the servers' stand-in keeps its state in-process).
-        Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", "j13-battle");
-        Play.Start();
+        ItemsJobTests.Start("j13-battle");
         try
         {
             Play.ToMainMenu("J13Hero");
@@ -58,18 +56,14 @@ public class BattleJobTests
         }
         finally
         {
-            // Signs out through the game's SDK class so the next launch signs in anew.
-            fcJalvetixSDK.Logout_JalvetixSDK();
-            GameRun.Stop();
-            Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", null);
+            ItemsJobTests.Stop();
         }
     }
 
     // A new account of its own to the main menu.
     static void Begin(string nickname)
     {
-        Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", "j13-" + Guid.NewGuid().ToString("N"));
-        Play.Start();
+        ItemsJobTests.Start("j13-" + Guid.NewGuid().ToString("N"));
         Play.ToMainMenu(nickname);
     }
 
@@ -80,14 +74,6 @@ public class BattleJobTests
         Play.Click(Stage + "SV_WorldMap/WorldMap/Stage1/Enter_Stage1");
         Play.Click(Stage + "UI_Mission/UI/SV_Mission/Grid/MissionItem");
         Play.Click(Stage + "UI_Confirm/PopupAni/OKButton");
-    }
-
-    static void End()
-    {
-        fcSingleton<fcNetManager>.Instance.NetClose();
-        fcJalvetixSDK.Logout_JalvetixSDK();
-        GameRun.Stop();
-        Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", null);
     }
 
     static void RunUntil(Func<bool> done, float seconds = 10f)
@@ -163,7 +149,7 @@ public class BattleJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -209,7 +195,7 @@ public class BattleJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -261,7 +247,7 @@ public class BattleJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -294,7 +280,7 @@ public class BattleJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -331,7 +317,7 @@ public class BattleJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -389,7 +375,7 @@ public class BattleJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 }

@@ -62,10 +62,13 @@ public class ItemsJobTests
         Play.Start();
     }
 
+    // The game's sockets are closed before the servers stop, so none reports into the next launch.
     // The game keeps the device's activity (signed in) across launches in one process: sign out
     // through the game's SDK class so the next launch signs in anew.
     internal static void Stop()
     {
+        fcSingleton<fcNetManager>.Instance.NetClose();
+        fcSingleton<fcNetManager>.Instance.NetClose_chat();
         fcJalvetixSDK.Logout_JalvetixSDK();
         GameRun.Stop();
         Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", null);

@@ -13,19 +13,9 @@ public class NoticesJobTests
     static string Begin(string prefix)
     {
         string nickname = prefix + Guid.NewGuid().ToString("N").Substring(0, 4);
-        Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", "j16b-" + Guid.NewGuid().ToString("N"));
-        Play.Start();
+        ItemsJobTests.Start("j16b-" + Guid.NewGuid().ToString("N"));
         Play.ToMainMenu(nickname);
         return nickname;
-    }
-
-    static void End()
-    {
-        fcSingleton<fcNetManager>.Instance.NetClose();
-        fcSingleton<fcNetManager>.Instance.NetClose_chat();
-        fcJalvetixSDK.Logout_JalvetixSDK();
-        GameRun.Stop();
-        Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", null);
     }
 
     [Fact]
@@ -66,7 +56,7 @@ public class NoticesJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -88,7 +78,7 @@ public class NoticesJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -107,7 +97,7 @@ public class NoticesJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 }

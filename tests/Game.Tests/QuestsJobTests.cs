@@ -18,20 +18,8 @@ public class QuestsJobTests
     // A run of this test's own account (STANDIN_ACCOUNT) from the start to the main menu.
     static void Begin(string nickname)
     {
-        System.Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", "j17-" + System.Guid.NewGuid().ToString("N"));
-        Play.Start();
+        ItemsJobTests.Start("j17-" + System.Guid.NewGuid().ToString("N"));
         Play.ToMainMenu(nickname);
-    }
-
-    static void End()
-    {
-        // The game's sockets are closed before the servers stop, so none reports into the next launch;
-        // the device's sign-in (it lives for the process) is signed out.
-        fcSingleton<fcNetManager>.Instance.NetClose();
-        fcSingleton<fcNetManager>.Instance.NetClose_chat();
-        fcJalvetixSDK.Logout_JalvetixSDK();
-        GameRun.Stop();
-        System.Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", null);
     }
 
     [Fact]
@@ -68,7 +56,7 @@ public class QuestsJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
             minoNiaerviceType.LANGUAGE_TYPE = fcE_LANGUAGE_TYPE.CHN;
         }
     }
@@ -91,7 +79,7 @@ public class QuestsJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -131,7 +119,7 @@ public class QuestsJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -168,7 +156,7 @@ public class QuestsJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -194,7 +182,7 @@ public class QuestsJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -215,7 +203,7 @@ public class QuestsJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -235,7 +223,7 @@ public class QuestsJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -258,7 +246,7 @@ public class QuestsJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -309,7 +297,7 @@ public class QuestsJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -358,7 +346,7 @@ public class QuestsJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -381,7 +369,7 @@ public class QuestsJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -405,7 +393,7 @@ public class QuestsJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -442,7 +430,7 @@ public class QuestsJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -478,7 +466,7 @@ public class QuestsJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -524,7 +512,7 @@ public class QuestsJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -544,7 +532,7 @@ public class QuestsJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -576,7 +564,7 @@ public class QuestsJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -608,7 +596,7 @@ public class QuestsJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 }

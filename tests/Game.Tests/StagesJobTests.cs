@@ -19,18 +19,8 @@ public class StagesJobTests
     // A run of this test's own account (STANDIN_ACCOUNT) from the start to the main menu.
     static void Begin(string nickname)
     {
-        System.Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", "j13b-" + System.Guid.NewGuid().ToString("N"));
-        Play.Start();
+        ItemsJobTests.Start("j13b-" + System.Guid.NewGuid().ToString("N"));
         Play.ToMainMenu(nickname);
-    }
-
-    static void End()
-    {
-        fcSingleton<fcNetManager>.Instance.NetClose();
-        fcSingleton<fcNetManager>.Instance.NetClose_chat();
-        fcJalvetixSDK.Logout_JalvetixSDK();
-        GameRun.Stop();
-        System.Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", null);
     }
 
     // Back into the same player through the server change, as a returning player logs in.
@@ -57,7 +47,7 @@ public class StagesJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -109,7 +99,7 @@ public class StagesJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -142,7 +132,7 @@ public class StagesJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -176,7 +166,7 @@ public class StagesJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -206,7 +196,7 @@ public class StagesJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 
@@ -258,7 +248,7 @@ public class StagesJobTests
         }
         finally
         {
-            End();
+            ItemsJobTests.Stop();
         }
     }
 }

@@ -19,24 +19,6 @@ namespace GameServer
 
 	public partial class GameState
 	{
-		// The row of a sheet under Assets/Data/Sheets with the key given (null if none).
-		public static Dictionary<string, string> SheetRow(string sheet, int key)
-		{
-			string[] lines = File.ReadAllLines(Path.Combine(BattleAssets(), "Data", "Sheets", sheet + ".txt"));
-			string[] names = lines[0].Split('\t');
-			for (int i = 2; i < lines.Length; i++)
-			{
-				string[] cells = lines[i].Split('\t');
-				if (cells[0] != key.ToString())
-					continue;
-				Dictionary<string, string> row = new Dictionary<string, string>();
-				for (int c = 0; c < names.Length && c < cells.Length; c++)
-					row[names[c]] = cells[c];
-				return row;
-			}
-			return null;
-		}
-
 		// The enemies of a sector of the mission's map file (Assets/Bundles/*/<MissionRes>).
 		public static List<StageCharacter> SectorEnemies(int missionKey, int sectorIndex)
 		{
@@ -45,7 +27,7 @@ namespace GameServer
 			if (mission == null)
 				return list;
 			string map = null;
-			foreach (string file in Directory.GetFiles(Path.Combine(BattleAssets(), "Bundles"), mission["MissionRes"], SearchOption.AllDirectories))
+			foreach (string file in Directory.GetFiles(Path.Combine(FindAssets(), "Bundles"), mission["MissionRes"], SearchOption.AllDirectories))
 				map = file;
 			if (map == null)
 				return list;
@@ -81,7 +63,7 @@ namespace GameServer
 		{
 			Dictionary<string, string> mission = SheetRow("Mission", missionKey);
 			if (mission != null)
-				foreach (string file in Directory.GetFiles(Path.Combine(BattleAssets(), "Bundles"), mission["MissionRes"], SearchOption.AllDirectories))
+				foreach (string file in Directory.GetFiles(Path.Combine(FindAssets(), "Bundles"), mission["MissionRes"], SearchOption.AllDirectories))
 				{
 					XmlDocument doc = new XmlDocument();
 					doc.Load(file);
@@ -120,19 +102,6 @@ namespace GameServer
 			for (int i = 0; i < parts.Length && i < 3; i++)
 				values[i] = float.Parse(parts[i], CultureInfo.InvariantCulture);
 			return values;
-		}
-
-		// The Assets folder above the running program or this source file.
-		private static string BattleAssets([CallerFilePath] string source = "")
-		{
-			foreach (string start in new[] { AppContext.BaseDirectory, Path.GetDirectoryName(source) })
-				for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
-				{
-					string path = Path.Combine(dir.FullName, "Assets");
-					if (Directory.Exists(Path.Combine(path, "Data", "Sheets")))
-						return path;
-				}
-			return Path.Combine(Directory.GetCurrentDirectory(), "Assets");
 		}
 	}
 }

@@ -51,7 +51,7 @@ namespace GameServer
 				if (_quest_group_keys == null)
 				{
 					_quest_group_keys = new Dictionary<int, string[]>();
-					foreach (Dictionary<string, string> row in ReadQuestSheet("Quest.txt"))
+					foreach (Dictionary<string, string> row in SheetRows("Quest"))
 						_quest_group_keys[int.Parse(row["Key"])] = row["GroupKey"].Split(',');
 				}
 				string[] keys;
@@ -70,7 +70,7 @@ namespace GameServer
 				if (_group_rewards == null)
 				{
 					_group_rewards = new Dictionary<int, GroupReward>();
-					foreach (Dictionary<string, string> row in ReadQuestSheet("RandomGroup.txt"))
+					foreach (Dictionary<string, string> row in SheetRows("RandomGroup"))
 					{
 						int group = int.Parse(row["GroupKey"]);
 						if (_group_rewards.ContainsKey(group))
@@ -93,7 +93,7 @@ namespace GameServer
 			lock (Sync)
 			{
 				if (_attendance_rows == null)
-					_attendance_rows = ReadQuestSheet("Attendance.txt");
+					_attendance_rows = SheetRows("Attendance");
 				int table = 0;
 				foreach (Dictionary<string, string> row in _attendance_rows)
 				{
@@ -109,24 +109,6 @@ namespace GameServer
 		private static string StateFolder([CallerFilePath] string source = "")
 		{
 			return Path.GetDirectoryName(source);
-		}
-
-		// The sheets folder above the running program or this source file.
-		private static string QuestSheets([CallerFilePath] string source = "")
-		{
-			foreach (string start in new[] { AppContext.BaseDirectory, Path.GetDirectoryName(source) })
-				for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
-				{
-					string path = Path.Combine(dir.FullName, "Assets", "Data", "Sheets");
-					if (Directory.Exists(path))
-						return path;
-				}
-			return Path.Combine(Directory.GetCurrentDirectory(), "Assets", "Data", "Sheets");
-		}
-
-		private static List<Dictionary<string, string>> ReadQuestSheet(string name)
-		{
-			return ReadSheet(Path.Combine(QuestSheets(), name));
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace GameServer
 				if (_quest_types == null)
 				{
 					_quest_types = new List<KeyValuePair<string, int>>();
-					foreach (Dictionary<string, string> row in ReadQuestSheet("Quest.txt"))
+					foreach (Dictionary<string, string> row in SheetRows("Quest"))
 						_quest_types.Add(new KeyValuePair<string, int>(row["Type"].Trim(), int.Parse(row["Key"])));
 				}
 				List<int> keys = new List<int>();

@@ -44,29 +44,6 @@ namespace GameServer
 			}
 		}
 
-		private Dictionary<string, int> _social_other_data;
-
-		// An Int1 value of the other-data sheet by its name (0 for a name it has no row for):
-		// FriendHelpPoint, GuildMasterChangeTime ...
-		public int SocialOtherData(string name)
-		{
-			lock (Sync)
-			{
-				if (_social_other_data == null)
-				{
-					_social_other_data = new Dictionary<string, int>();
-					foreach (Dictionary<string, string> row in ReadSheet(System.IO.Path.Combine(FindAssets(), "Data", "Sheets", "OtherDataOne.txt")))
-					{
-						int value;
-						if (int.TryParse(row["Int1"], out value))
-							_social_other_data[row["Name"].Trim()] = value;
-					}
-				}
-				int found;
-				return _social_other_data.TryGetValue(name, out found) ? found : 0;
-			}
-		}
-
 		public Player PlayerByNo(long uid)
 		{
 			lock (Sync)

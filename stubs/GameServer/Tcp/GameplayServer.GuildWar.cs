@@ -58,7 +58,7 @@ namespace GameServer
 				int kills;
 				GameState.Instance.GuildWarKills.TryGetValue(info.guild_no, out kills);
 				info.kills = kills;
-				info.point = kills * int.Parse(GameState.StagesValue("GuildMatchGetPointPlayer"));
+				info.point = kills * GameState.Instance.OtherDataInt("GuildMatchGetPointPlayer");
 				info.player_count = (byte)InGuildWar(info.guild_no, match).Count;
 			}
 		}
@@ -103,7 +103,7 @@ namespace GameServer
 					GameState.Instance.GuildWarEntered[match.No] = entered = new List<Player>();
 				if (!entered.Contains(player))
 					entered.Add(player);
-				mission = int.Parse(GameState.StagesSetting("GuildMatchMapKey", GameState.Instance.GuildWarRequests[guild.No].Key.ToString())["Param2"]);
+				mission = int.Parse(GameState.OtherDataListRow("GuildMatchMapKey", GameState.Instance.GuildWarRequests[guild.No].Key.ToString())["Param2"]);
 				team = InGuildWar(guild.No, match);
 				opponents = InGuildWar(match.Opponent, match);
 			}

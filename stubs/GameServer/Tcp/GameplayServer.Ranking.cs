@@ -28,7 +28,7 @@ namespace GameServer
 			ack.ranking = ranked.IndexOf(player) + 1;
 			ack.total_join_count = ranked.Count;
 			ack.gamepoint_type = (int)fcE_ITEM_GAMEPOINT_TYPE.BattleZonePoint;
-			foreach (Dictionary<string, string> row in GameState.SmithingRows("OtherDataList"))
+			foreach (Dictionary<string, string> row in GameState.SheetRows("OtherDataList"))
 			{
 				if (row["Type"].Trim() != "RankingMatchRankingReward" || int.Parse(row["Param1"]) < ack.ranking)
 					continue;
@@ -38,7 +38,7 @@ namespace GameServer
 				ack.carat = int.Parse(row["Param5"]);
 				break;
 			}
-			int pointKey = int.Parse(GameState.StagesSetting("GamePointType", "BattleZonePoint")["Param2"]);
+			int pointKey = int.Parse(GameState.OtherDataListRow("GamePointType", "BattleZonePoint")["Param2"]);
 			lock (GameState.Instance.Sync)
 			{
 				if (player.RankingMatchRewarded)

@@ -80,7 +80,7 @@ namespace GameServer
 		private static Item SmithGive(Player player, int key, uint count)
 		{
 			Item stack = null;
-			Dictionary<string, string> data = GameState.SmithingItemRow(key);
+			Dictionary<string, string> data = GameState.SheetRow("Item", key);
 			foreach (Item owned in player.ItemsOf(player.HeroNo))
 			{
 				if (owned.Key == key && owned.HeroNo == player.HeroNo && data != null && data["StackCountMax"].Trim() != "1")
@@ -102,11 +102,11 @@ namespace GameServer
 		// + level × Param3 + transcendence × Param4).
 		private static KeyValuePair<int, int> DismantleReward(Player player, Item item)
 		{
-			Dictionary<string, string> data = GameState.SmithingItemRow(item.Key);
+			Dictionary<string, string> data = GameState.SheetRow("Item", item.Key);
 			string grade = data != null ? data["ItemGrade"].Trim() : null;
 			if (data != null && data["ItemType"].Trim() == "Artifact")
 			{
-				Dictionary<string, string> result = GameState.SmithingSetting("ArtifactDismantleResult", grade);
+				Dictionary<string, string> result = GameState.OtherDataListRow("ArtifactDismantleResult", grade);
 				if (result == null)
 					return new KeyValuePair<int, int>(0, 0);
 				byte step;
@@ -116,8 +116,8 @@ namespace GameServer
 			}
 			if (data == null || data["ItemType"].Trim() != "Equip")
 				return new KeyValuePair<int, int>(0, 0);
-			Dictionary<string, string> reward = GameState.SmithingSetting("DecomposeRewardReinforce", grade);
-			Dictionary<string, string> cost = GameState.SmithingSetting("ReinforceCost", grade);
+			Dictionary<string, string> reward = GameState.OtherDataListRow("DecomposeRewardReinforce", grade);
+			Dictionary<string, string> cost = GameState.OtherDataListRow("ReinforceCost", grade);
 			if (reward == null || cost == null)
 				return new KeyValuePair<int, int>(0, 0);
 			int count = int.Parse(reward["Param3"]) + (int)(int.Parse(cost["Param3"]) * item.Reinforce * GameState.SmithingValue("DecomposeRewardReinforceBonus"));
@@ -214,7 +214,7 @@ namespace GameServer
 		private static Dictionary<int, int> CombineRows(string groupKey)
 		{
 			Dictionary<int, int> rows = new Dictionary<int, int>();
-			foreach (Dictionary<string, string> row in GameState.SmithingRows("Combine"))
+			foreach (Dictionary<string, string> row in GameState.SheetRows("Combine"))
 			{
 				if (row["GroupKey"].Trim() == groupKey)
 					rows[int.Parse(row["ValueKey"])] = int.Parse(row["Count"]);
@@ -241,14 +241,14 @@ namespace GameServer
 			lock (GameState.Instance.Sync)
 			{
 				Item item = player.Item((long)req.material_item_no);
-				Dictionary<string, string> data = item != null ? GameState.SmithingItemRow(item.Key) : null;
-				Dictionary<string, string> group = data != null ? GameState.SmithingRow("CombineGroup", data["ItemCombineGroupKey"].Trim()) : null;
+				Dictionary<string, string> data = item != null ? GameState.SheetRow("Item", item.Key) : null;
+				Dictionary<string, string> group = data != null ? GameState.SheetRow("CombineGroup", int.Parse(data["ItemCombineGroupKey"])) : null;
 				if (group == null)
 					return;
 				Dictionary<int, int> materials = CombineRows(group["MaterialGroupKey"].Trim());
 				int gold = int.Parse(group["Gold"]);
 				int levels = (int)GameState.SmithingValue("MaxItemReinforce", "Int1") - item.Reinforce;
-				Dictionary<string, string> cost = GameState.SmithingSetting("ReinforceCost", data["ItemGrade"].Trim());
+				Dictionary<string, string> cost = GameState.OtherDataListRow("ReinforceCost", data["ItemGrade"].Trim());
 				if (levels > 0 && cost != null)
 				{
 					int stone = int.Parse(cost["Param2"]), sum;
@@ -259,7 +259,7 @@ namespace GameServer
 				int result = 0;
 				foreach (int key in CombineRows(group["ResultGroupKey"].Trim()).Keys)
 				{
-					Dictionary<string, string> made = GameState.SmithingItemRow(key);
+					Dictionary<string, string> made = GameState.SheetRow("Item", key);
 					if (made != null && made["CharacterType"] == data["CharacterType"])
 						result = key;
 				}
@@ -303,7 +303,7 @@ namespace GameServer
 
 			lock (GameState.Instance.Sync)
 			{
-				Dictionary<string, string> group = GameState.SmithingRow("CombineGroup", req.combination_key.ToString());
+				Dictionary<string, string> group = GameState.SheetRow("CombineGroup", (int)req.combination_key);
 				if (group == null || group["IsAlchemy"].Trim().ToLowerInvariant() != "true" || req.combination_count <= 0)
 					return;
 				Dictionary<int, int> materials = CombineRows(group["MaterialGroupKey"].Trim());
@@ -405,7 +405,7 @@ namespace GameServer
 				SkillInfo skill;
 				if (!player.SkillStones.TryGetValue(req.skill_key, out skill))
 					return;
-				Dictionary<string, string> cost = GameState.SmithingSetting("SkillstoneReinforceAndGradeUpgradeGoldCost", (skill.grade + 1).ToString());
+				Dictionary<string, string> cost = GameState.OtherDataListRow("SkillstoneReinforceAndGradeUpgradeGoldCost", (skill.grade + 1).ToString());
 				if (cost == null || skill.point < int.Parse(cost["Param2"]) || !SmithPay(player, int.Parse(cost["Param3"])))
 					return;
 				skill.point -= int.Parse(cost["Param2"]);
@@ -439,7 +439,7 @@ namespace GameServer
 				int gold = 0;
 				for (int level = skill.level + 1; level <= skill.level + req.add_level; ++level)
 				{
-					Dictionary<string, string> row = GameState.SmithingRow("CharacterLevel", level.ToString());
+					Dictionary<string, string> row = GameState.SheetRow("CharacterLevel", level);
 					if (row == null)
 						return;
 					gold += int.Parse(row["SkillUpgradeGold"]);
@@ -471,11 +471,11 @@ namespace GameServer
 			lock (GameState.Instance.Sync)
 			{
 				SkillInfo skill;
-				Dictionary<string, string> data = GameState.SmithingRow("Skill", req.skill_key.ToString());
+				Dictionary<string, string> data = GameState.SheetRow("Skill", (int)req.skill_key);
 				if (!player.SkillStones.TryGetValue(req.skill_key, out skill) || data == null)
 					return;
-				Dictionary<string, string> max = GameState.SmithingSetting("SkillReinforceMaxLevel", skill.grade.ToString());
-				Dictionary<string, string> need = GameState.SmithingSetting("SkillReinforceNeedMaterialInfo", skill.reinforce_level.ToString());
+				Dictionary<string, string> max = GameState.OtherDataListRow("SkillReinforceMaxLevel", skill.grade.ToString());
+				Dictionary<string, string> need = GameState.OtherDataListRow("SkillReinforceNeedMaterialInfo", skill.reinforce_level.ToString());
 				string[] columns = { "Int1", "Float1", "Float2" };
 				string[] counts = { "Param2", "Param3", "Param4" };
 				int type = System.Array.IndexOf(new[] { "Active", "Passive", "Ultimate" }, data["ItemSkillStoneType"].Trim());
@@ -511,8 +511,8 @@ namespace GameServer
 			{
 				Item main = player.Item((long)req.main_item_no);
 				Item material = player.Item((long)req.material_item_no);
-				Dictionary<string, string> data = main != null ? GameState.SmithingItemRow(main.Key) : null;
-				Dictionary<string, string> cost = data != null ? GameState.SmithingSetting("OptionChangeCost", data["ItemGrade"].Trim()) : null;
+				Dictionary<string, string> data = main != null ? GameState.SheetRow("Item", main.Key) : null;
+				Dictionary<string, string> cost = data != null ? GameState.OtherDataListRow("OptionChangeCost", data["ItemGrade"].Trim()) : null;
 				if (material == null || main == material || cost == null || !SmithPay(player, int.Parse(cost["Param2"])))
 					return;
 				ItemOption[] mainOptions, materialOptions;
@@ -550,8 +550,8 @@ namespace GameServer
 			lock (GameState.Instance.Sync)
 			{
 				Item item = player.Item((long)req.item_no);
-				Dictionary<string, string> data = item != null ? GameState.SmithingItemRow(item.Key) : null;
-				Dictionary<string, string> cost = data != null ? GameState.SmithingSetting("ArtifactReinforceCost", data["ItemGrade"].Trim()) : null;
+				Dictionary<string, string> data = item != null ? GameState.SheetRow("Item", item.Key) : null;
+				Dictionary<string, string> cost = data != null ? GameState.OtherDataListRow("ArtifactReinforceCost", data["ItemGrade"].Trim()) : null;
 				if (cost == null)
 					return;
 				List<Item> materials = new List<Item>();
@@ -561,8 +561,8 @@ namespace GameServer
 					Item material = no != 0 ? player.Item((long)no) : null;
 					if (material == null || material == item)
 						continue;
-					string grade = GameState.SmithingItemRow(material.Key)["ItemGrade"].Trim();
-					foreach (Dictionary<string, string> row in GameState.SmithingRows("OtherDataList"))
+					string grade = GameState.SheetRow("Item", material.Key)["ItemGrade"].Trim();
+					foreach (Dictionary<string, string> row in GameState.SheetRows("OtherDataList"))
 					{
 						if (row["Type"].Trim() == "ArtifactReinforceApplyExp" && row["Param1"].Trim() == data["ItemGrade"].Trim() && row["Param2"].Trim() == grade)
 							exp += int.Parse(row["Param3"]) + material.Reinforce * int.Parse(row["Param4"]);
@@ -614,8 +614,8 @@ namespace GameServer
 			{
 				Item item = player.Item((long)req.main_item_no);
 				Item material = player.Item((long)req.material_item_no);
-				Dictionary<string, string> data = item != null ? GameState.SmithingItemRow(item.Key) : null;
-				Dictionary<string, string> cost = data != null ? GameState.SmithingSetting("ArtifactReinforceCost", data["ItemGrade"].Trim()) : null;
+				Dictionary<string, string> data = item != null ? GameState.SheetRow("Item", item.Key) : null;
+				Dictionary<string, string> cost = data != null ? GameState.OtherDataListRow("ArtifactReinforceCost", data["ItemGrade"].Trim()) : null;
 				int result = data != null ? int.Parse(data["ChangeItemKey"]) : 0;
 				if (material == null || material == item || cost == null || result == 0 || item.Reinforce < int.Parse(cost["Param3"])
 					|| !SmithPay(player, string.IsNullOrEmpty(cost["Param4"].Trim()) ? 0 : int.Parse(cost["Param4"])))
@@ -655,11 +655,11 @@ namespace GameServer
 			{
 				Item item = player.Item((long)req.main_item_no);
 				Item material = player.Item((long)req.material_item_no);
-				Dictionary<string, string> data = item != null ? GameState.SmithingItemRow(item.Key) : null;
+				Dictionary<string, string> data = item != null ? GameState.SheetRow("Item", item.Key) : null;
 				byte step;
 				player.Transcendence.TryGetValue((long)req.main_item_no, out step);
 				Dictionary<string, string> cost = null;
-				foreach (Dictionary<string, string> row in GameState.SmithingRows("OtherDataList"))
+				foreach (Dictionary<string, string> row in GameState.SheetRows("OtherDataList"))
 				{
 					if (data != null && row["Type"].Trim() == "ArtifactTranscendence" && row["Param1"].Trim() == data["ItemGrade"].Trim() && row["Param2"].Trim() == (step + 1).ToString())
 						cost = row;
@@ -699,7 +699,7 @@ namespace GameServer
 			{
 				Item item = player.Item((long)req.main_item_no);
 				Item material = player.Item((long)req.material_item_no);
-				Dictionary<string, string> info = item != null ? GameState.SmithingSetting("AvatarReinforceInfo", (item.Reinforce + 1).ToString()) : null;
+				Dictionary<string, string> info = item != null ? GameState.OtherDataListRow("AvatarReinforceInfo", (item.Reinforce + 1).ToString()) : null;
 				if (material == null || material == item || info == null || !SmithPay(player, int.Parse(info["Param4"])))
 					return;
 				player.Items.Remove(material);
@@ -741,8 +741,8 @@ namespace GameServer
 			lock (GameState.Instance.Sync)
 			{
 				Item item = player.Item((long)req.main_item_no);
-				Dictionary<string, string> data = item != null ? GameState.SmithingItemRow(item.Key) : null;
-				Dictionary<string, string> cost = data != null ? GameState.SmithingSetting("AvatarUpgradeCost", data["ItemGrade"].Trim()) : null;
+				Dictionary<string, string> data = item != null ? GameState.SheetRow("Item", item.Key) : null;
+				Dictionary<string, string> cost = data != null ? GameState.OtherDataListRow("AvatarUpgradeCost", data["ItemGrade"].Trim()) : null;
 				List<Item> taken = new List<Item> { item };
 				foreach (ulong no in req.material_item_no)
 				{
@@ -752,7 +752,7 @@ namespace GameServer
 				}
 				int result = 0;
 				string next = cost != null ? ((fcE_ITEM_GRADE)((int)System.Enum.Parse(typeof(fcE_ITEM_GRADE), data["ItemGrade"].Trim()) + 1)).ToString() : null;
-				foreach (Dictionary<string, string> row in GameState.SmithingRows("Item"))
+				foreach (Dictionary<string, string> row in GameState.SheetRows("Item"))
 				{
 					if (result == 0 && next != null && row["ItemType"].Trim() == "Avatar" && row["ItemGrade"].Trim() == next
 						&& row["CharacterType"] == data["CharacterType"] && row["SubType"] == data["SubType"])
@@ -795,8 +795,8 @@ namespace GameServer
 			{
 				Item item = player.Item((long)req.main_item_no);
 				Item other = player.Item((long)req.material_item_no);
-				Dictionary<string, string> data = item != null ? GameState.SmithingItemRow(item.Key) : null;
-				Dictionary<string, string> cost = data != null ? GameState.SmithingSetting("AvatatTransferCost", data["ItemGrade"].Trim()) : null;
+				Dictionary<string, string> data = item != null ? GameState.SheetRow("Item", item.Key) : null;
+				Dictionary<string, string> cost = data != null ? GameState.OtherDataListRow("AvatatTransferCost", data["ItemGrade"].Trim()) : null;
 				if (other == null || other == item || cost == null || !SmithPay(player, int.Parse(cost[shape ? "Param3" : "Param2"])))
 					return;
 				if (shape)
@@ -853,9 +853,9 @@ namespace GameServer
 			{
 				Item first = player.Item((long)req.first_item_no);
 				Item second = player.Item((long)req.second_item_no);
-				Dictionary<string, string> data = first != null ? GameState.SmithingItemRow(first.Key) : null;
+				Dictionary<string, string> data = first != null ? GameState.SheetRow("Item", first.Key) : null;
 				int result = data != null ? int.Parse(data["ItemCombineGroupKey"]) : 0;
-				Dictionary<string, string> cost = data != null ? GameState.SmithingSetting("ArtifactReinforceCost", data["ItemGrade"].Trim()) : null;
+				Dictionary<string, string> cost = data != null ? GameState.OtherDataListRow("ArtifactReinforceCost", data["ItemGrade"].Trim()) : null;
 				int gold = cost != null && cost["Param4"].Trim().Length > 0 ? int.Parse(cost["Param4"]) : 0;
 				if (second == null || second == first || result == 0 || !SmithPay(player, gold))
 					return;

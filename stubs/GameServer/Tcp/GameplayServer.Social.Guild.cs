@@ -595,7 +595,7 @@ namespace GameServer
 				Player master = guild != null ? GameState.Instance.PlayerByNo(guild.MasterNo) : null;
 				if (master != null && master != player && !IsOnline(master))
 				{
-					int away = GameState.Instance.SocialOtherData(player.GuildGrade == GradeStaff ? "GuildMasterChangeTime" : "GuildMasterChangeTimeMember");
+					int away = GameState.Instance.OtherDataInt(player.GuildGrade == GradeStaff ? "GuildMasterChangeTime" : "GuildMasterChangeTimeMember");
 					if ((DateTime.UtcNow - master.LastLogout).TotalSeconds >= away)
 					{
 						guild.MasterNo = player.Uid;

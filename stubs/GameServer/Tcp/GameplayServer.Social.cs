@@ -224,7 +224,7 @@ namespace GameServer
 						points.StackCount = 0;
 						player.Items.Add(points);
 					}
-					points.StackCount += (uint)(taken * GameState.Instance.SocialOtherData("FriendHelpPoint"));
+					points.StackCount += (uint)(taken * GameState.Instance.OtherDataInt("FriendHelpPoint"));
 					ack.result_point = points.StackCount;
 					fcPacket_AddItemAck add = new fcPacket_AddItemAck();
 					add.item = points.Property();
@@ -249,7 +249,7 @@ namespace GameServer
 				return;
 			lock (GameState.Instance.Sync)
 			{
-				int cost = GameState.Instance.SocialOtherData("FriendGamblePoint");
+				int cost = GameState.Instance.OtherDataInt("FriendGamblePoint");
 				Item points = player.Items.Find(i => i.Key == BuddyPointItem);
 				if (points == null || points.StackCount < cost)
 					return;

@@ -136,9 +136,9 @@ namespace GameServer
 				fcE_STAMINA_TYPE staminaType = fcDataType.GetStaminaType(mission["StaminaType"]);
 				int staminaCost = int.Parse(mission["StaminaValue"]);
 				bool counted = int.Parse(mission["ClearCountGroupKey"]) > 0;
-				int ticketKey = int.Parse(GameState.StagesSetting("GamePointType", "Skip")["Param2"]);
+				int ticketKey = int.Parse(GameState.OtherDataListRow("GamePointType", "Skip")["Param2"]);
 				Item ticket = player.Items.Find(i => i.Key == ticketKey);
-				int caratCost = ticket == null ? int.Parse(GameState.StagesValue("PurchaseSkipCost")) : 0;
+				int caratCost = ticket == null ? GameState.Instance.OtherDataInt("PurchaseSkipCost") : 0;
 				if (Activity(player, staminaType).activity < staminaCost || (counted && record.PlayCount <= 0)
 					|| player.CaratReward + player.CaratPurchase < caratCost)
 					return;
@@ -203,13 +203,13 @@ namespace GameServer
 			List<byte[]> packets = new List<byte[]>();
 			lock (GameState.Instance.Sync)
 			{
-				int cost = req.expand_skip_cnt * int.Parse(GameState.StagesValue("PurchaseSkipCost"));
+				int cost = req.expand_skip_cnt * GameState.Instance.OtherDataInt("PurchaseSkipCost");
 				if (player.CaratReward + player.CaratPurchase < cost)
 					return;
 				int fromReward = Math.Min(player.CaratReward, cost);
 				player.CaratReward -= fromReward;
 				player.CaratPurchase -= cost - fromReward;
-				int ticketKey = int.Parse(GameState.StagesSetting("GamePointType", "Skip")["Param2"]);
+				int ticketKey = int.Parse(GameState.OtherDataListRow("GamePointType", "Skip")["Param2"]);
 				Item ticket = player.Items.Find(i => i.Key == ticketKey);
 				if (ticket == null)
 				{

@@ -13,7 +13,7 @@ namespace GameServer
 		// them: Param1 step, Param2 map key, Param4 the boss's character key).
 		private static Dictionary<string, string> WorldBossStepRow(int mapKey, int step)
 		{
-			foreach (Dictionary<string, string> row in GameState.SmithingRows("OtherDataList"))
+			foreach (Dictionary<string, string> row in GameState.SheetRows("OtherDataList"))
 				if (row["Type"].Trim() == "WorldBossStepInfo" && row["Param1"].Trim() == step.ToString() && row["Param2"].Trim() == mapKey.ToString())
 					return row;
 			return null;
