@@ -37,40 +37,35 @@ namespace GameServer
 		}
 	}
 
-	// The server's item table: each item's grade (fcE_ITEM_GRADE value) and the sale price per grade.
+	// The server's item table: the starting equipment, and the prices and costs of the sheets the
+	// client also loads (Item's grade, OtherDataList's EquipItemSalesPrice, SellItemPrice and
+	// ReinforceCost rows).
 	public static class ItemTable
 	{
-		public const int GradeC = 0;
-		public const int GradeB = 1;
-
-		public static readonly Dictionary<int, int> Grade = new Dictionary<int, int>
-		{
-			{ 1001, GradeC }, { 1002, GradeC }, { 1003, GradeC }, { 1004, GradeB }, { 1006, GradeB },
-		};
-
-		public static readonly Dictionary<int, int> SalePrice = new Dictionary<int, int>
-		{
-			{ GradeC, 100 }, { GradeB, 200 },
-		};
-
 		// The equipment a new hero starts with (in its inventory), and its reinforce stones.
 		public static readonly int[] Starting = { 1001, 1002, 1003, 1004, 1006 };
 		public const int ReinforceStone = 1005;
 		public const uint StartingStones = 5;
 
-		// Reinforcing costs stones and gold per grade (the game's ReinforceCost rows).
-		public static readonly Dictionary<int, int> ReinforceStones = new Dictionary<int, int> { { GradeC, 1 }, { GradeB, 2 } };
-		public static readonly Dictionary<int, int> ReinforceGold = new Dictionary<int, int> { { GradeC, 50 }, { GradeB, 100 } };
-
-		// The gold that resetting the player skill points costs (the game's SkillInitializationCash).
-		public const int PlayerSkillResetGold = 100;
-
-		public static int SaleOf(Item item)
+		// The OtherDataList row of this type for the item's grade (null if none).
+		public static Dictionary<string, string> GradeRow(string type, int itemKey)
 		{
-			int grade, price;
-			if (!Grade.TryGetValue(item.Key, out grade) || !SalePrice.TryGetValue(grade, out price))
+			Dictionary<string, string> item = GameState.SheetRow("Item", itemKey);
+			return item != null ? GameState.OtherDataListRow(type, item["ItemGrade"].Trim()) : null;
+		}
+
+		// The sale price of one piece: equipment, artifacts and costumes by grade, other items by key
+		// (0 for an item without a price), as the client prices it.
+		public static int SalePrice(int itemKey)
+		{
+			Dictionary<string, string> item = GameState.SheetRow("Item", itemKey);
+			if (item == null)
 				return 0;
-			return price * (int)item.StackCount;
+			string type = item["ItemType"].Trim();
+			Dictionary<string, string> row = type == "Equip" || type == "Artifact" || type == "Avatar"
+				? GameState.OtherDataListRow("EquipItemSalesPrice", item["ItemGrade"].Trim())
+				: GameState.OtherDataListRow("SellItemPrice", itemKey.ToString());
+			return row != null ? int.Parse(row["Param2"]) : 0;
 		}
 	}
 }

@@ -169,7 +169,7 @@ namespace GameServer
 		{
 			if (count == 0 || count > item.StackCount)
 				count = item.StackCount;
-			int gold = ItemTable.SaleOf(item) / (int)item.StackCount * (int)count;
+			int gold = ItemTable.SalePrice(item.Key) * (int)count;
 			item.StackCount -= count;
 			if (item.StackCount == 0)
 				player.Items.Remove(item);
@@ -310,24 +310,24 @@ namespace GameServer
 			lock (GameState.Instance.Sync)
 			{
 				Item item = player.Item((long)req.item_no);
-				int grade;
-				if (item == null || !ItemTable.Grade.TryGetValue(item.Key, out grade))
+				Dictionary<string, string> cost = item != null ? ItemTable.GradeRow("ReinforceCost", item.Key) : null;
+				if (cost == null)
 					return;
 				Item stones = null;
 				foreach (Item owned in player.ItemsOf(player.HeroNo))
 				{
-					if (owned.Key == ItemTable.ReinforceStone)
+					if (owned.Key == int.Parse(cost["Param2"]))
 						stones = owned;
 				}
 				int count = Math.Max(req.reinforce_count, 1);
-				int need = ItemTable.ReinforceStones[grade] * count;
+				int need = int.Parse(cost["Param3"]) * count;
 				if (stones == null || stones.StackCount < need)
 					return;
 				stones.StackCount -= (uint)need;
 				if (stones.StackCount == 0)
 					player.Items.Remove(stones);
 				connection.Send(RemoveItemAck(stones, need, fcE_CHANGE_ITEM_REASON.REMOVE_REINFORCE));
-				player.GoldReward -= ItemTable.ReinforceGold[grade] * count;
+				player.GoldReward -= int.Parse(cost["Param4"]) * count;
 				item.Reinforce += (byte)count;
 				fcPacket_ReinforceAck ack = new fcPacket_ReinforceAck();
 				ack.item_no = req.item_no;

@@ -81,7 +81,7 @@ namespace GameServer
 			lock (GameState.Instance.Sync)
 			{
 				player.PlayerSkills.Clear();
-				player.GoldReward -= ItemTable.PlayerSkillResetGold;
+				player.GoldReward -= GameState.Instance.OtherDataInt("SkillInitializationCash");
 				connection.Send(new AckWriter(ack, fcPacketType.Packet_ClearPlayerSkillPointAck).Put(ack.tmp1).Put(ack.result).Bytes());
 				connection.Send(AdditoryInfoAck(player));
 			}
