@@ -136,8 +136,8 @@ namespace GameServer
 			return info;
 		}
 
-		// Seconds between two helps to the same buddy (the game's FriendHelpRemainTime row: 24 hours).
-		private const int HelpCooldownSeconds = 24 * 3600;
+		// Seconds between two helps to the same buddy (the game's FriendHelpRemainTime row, in hours).
+		private static int HelpCooldownSeconds { get { return GameState.Instance.OtherDataInt("FriendHelpRemainTime") * 3600; } }
 
 		// A buddy as the viewer sees it: the time left before the viewer may help it again, and
 		// whether its help waits for the viewer.
