@@ -351,6 +351,7 @@ public class fcDataInfoShop : fcDataInfoBase
 	{
 		// Name
 		base.Load_Trans_String(dataSheet, "Name", ref this._name_key, ref this._shop_name, load_text);
+		this._name = this._shop_name;
 
 		// Contents
 		base.Load_Trans_String(dataSheet, "Contents", ref this._contents_key, ref this._shop_contents, load_text);

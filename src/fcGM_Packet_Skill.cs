@@ -68,9 +68,9 @@ public class fcGM_Packet_UpdateDeckInfoAck : fcGameMessage
             {
                 if (fcSingleton<fcUIManager>.Instance.p_spare_skill != null && fcSingleton<fcUIManager>.Instance.p_spare_skill.gameObject.activeSelf)
                 {
-                    // While the spare skill window is open, the deck is switched and a deck update
-                    // requested, and the stage and raid refresh below is skipped.
-                    fcSingleton<fcUIManager>.Instance.p_spare_skill.ChaneDeck(_deck_type, true);
+                    // While the spare skill window is open, the answered deck's change flag is
+                    // cleared and the next changed deck sent, and the stage and raid refresh below is skipped.
+                    fcSingleton<fcUIManager>.Instance.p_spare_skill.ChaneDeck(_deck_type, false);
                     fcSingleton<fcUIManager>.Instance.p_spare_skill.UpdateDeckReq();
                     return false;
                 }

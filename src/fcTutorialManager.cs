@@ -153,11 +153,15 @@ public class fcTutorialManager : fcSingleton<fcTutorialManager>
 	}
 
 	/// <summary>
-	/// The tutorial UI finished: the server is told and the UI removed.
+	/// The tutorial UI finished: the server is told and the UI removed; the tutorial does not start
+	/// again while the server's answer is on its way.
 	/// </summary>
 	public void EndTutorial(int key)
 	{
 		fcSingleton<fcNetManager>.Instance.m_PacketHandler_System.Packet_TutorialCompleteReq(key);
+		fcTutorial tutorial = GetTutorial(key);
+		if (tutorial != null)
+			tutorial.p_state = fcE_TUTORIAL_STATE.Success;
 		Remove(key);
 	}
 

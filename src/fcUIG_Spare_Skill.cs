@@ -140,8 +140,7 @@ public class fcUIG_Spare_Skill : fcUIGlobal
 
     /// <summary>
     /// Sends the first changed deck and stops there. A deck with no local list has its flag cleared
-    /// and the search restarts, so each call sends at most one request. The shown code never clears
-    /// a flag after a request is sent.
+    /// and the search restarts, so each call sends at most one request.
     /// </summary>
     public void UpdateDeckReq()
     {

@@ -36,7 +36,7 @@ public static class Commands
                     if (go == null) output.WriteLine("no object " + parts[1]);
                     else
                     {
-                        UICamera.SimulateClick(go);
+                        EngineHost.ReleaseMouse(() => UICamera.SimulateClick(go));
                         // A world object (a collider outside the UI) is touched on the screen.
                         if (go.GetComponent<Collider>() != null && go.GetComponentInParent<UIRect>() == null && Camera.main != null)
                             Touch(Camera.main.WorldToScreenPoint(go.transform.position));

@@ -118,7 +118,7 @@ public class BattleJobTests
             Assert.Same(skill, fcUIManager.Instance.p_battle_ui.p_battle_ui.GetSkill(1));
 
             RunUntil(() => fcBattleManager.Instance.p_battle_room_state == fcE_BATTLEROOM_STATE.Run);
-            Play.Click(Battle + "UIB_BattleUI_Right/Skill1");
+            Play.Click(Battle + "UIB_BattleUI_Right/SkillList/Skill1");
             RunUntil(() => Enemy(101).p_hp == 0);
             // 50 attack × 150 % + 100 less the goblin's 5 defense is more than its 150 HP.
             Assert.Equal(0, Enemy(101).p_hp);
@@ -134,7 +134,7 @@ public class BattleJobTests
             Assert.False(skill.IsUseSkillTime());
 
             // Within the cooldown the game makes the button a normal attack (45 damage).
-            Play.Click(Battle + "UIB_BattleUI_Right/Skill1");
+            Play.Click(Battle + "UIB_BattleUI_Right/SkillList/Skill1");
             RunUntil(() => Enemy(102).p_hp < 150);
             Assert.Equal(105, Enemy(102).p_hp);
             Assert.Equal(90, fcPlayerInfo.Instance.m_PlayerHero.p_mana);

@@ -141,13 +141,7 @@ public class SocialJobTests
         try
         {
             string me = Enter("Ch");
-            // The chat socket opens once the first tutorial is done: the game reports it, then
-            // connects as its login does for such a player.
-            fcNetManager.Instance.m_PacketHandler_System.Packet_TutorialCompleteReq(1);
-            RunUntil(() => fcPlayerInfo.Instance.p_connect_chat);
-            fcNetManager.Instance.m_packetHandler_Community.ConnectChat();
-            RunUntil(() => fcNetManager.Instance._net_client_chat.p_IsConnected);
-            Host.Run(1f);
+            ConnectChat();
 
             Play.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
             Play.Type(Chat + "/ChatUI/InputChat", "hello");
@@ -164,6 +158,48 @@ public class SocialJobTests
             view = Play.Screen(Chat + "/ChatUI/ChatView_All");
             Assert.Contains(fcGameText.Instance.GetText("GT_Chat_Delay_Msg"), view);
             Assert.DoesNotContain("again", view);
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+
+    // A new player's first battle is tutorial 1 (the tutorial map the server starts for the new
+    // hero): the chat stays closed until it is complete; once the server has it, the game
+    // connects the chat and a world line is shown.
+    [Fact]
+    public void ANewPlayerChatsOnlyAfterTutorialOne()
+    {
+        try
+        {
+            string nickname = "Tu" + Guid.NewGuid().ToString("N").Substring(0, 4);
+            Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", "j16-" + Guid.NewGuid().ToString("N"));
+            com.unity3d.player.UnityPlayer.currentActivity.Logout_JalvetixSDK();
+            Play.Start();
+            Play.Click("UI_Global/Camera/UIS_MessageBox/UI/Buttons/OKButton");
+            Play.Click("UI_Root/Camera/UIL_JalvetixLogin/View_Login/Btn_ChanceLogin");
+            Play.Click("UI_Root/Camera/UIS_ServerSelect/Btn_Enter");
+            Play.Click("UI_Root/Camera/UIS_ServerSelect/ChangeWindow/Base/ScrollView/Items/UIS_ServerItem/SelectBG");
+            Play.Click("UI_Root/Camera/UIS_ServerSelect/ChangeWindow/Base/Btn_SelectEnter");
+            Play.Type("UI_Root/Camera/UIM_NickName/InputNickName", nickname);
+            Play.Click("UI_Root/Camera/UIM_NickName/CreateButton");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            Play.Click("UI_Root/Camera/UIM_CreateHero/BTN_Create");
+            Play.Until(Play.Tutorial + "Step1");
+            Assert.Equal(fcE_MISSION_TYPE.Tutorial, fcBattleManager.Instance._mission_data._mission_type);
+            Assert.False(fcPlayerInfo.Instance.p_connect_chat);
+            Assert.False(fcNetManager.Instance._net_client_chat.p_IsConnected);
+
+            Play.Tutorial1();
+            Assert.Contains(1u, GameState.Instance.PlayerByName(nickname).Tutorials);
+            Assert.True(fcTutorialManager.Instance.IsComplete(1));
+            ConnectChat();
+
+            Play.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
+            Play.Type(Chat + "/ChatUI/InputChat", "hi all");
+            Host.Run(0.5f);
+            Assert.Contains(nickname + "hi all\"", Play.Screen(Chat + "/ChatUI/ChatView_All"));
         }
         finally
         {
@@ -597,13 +633,10 @@ public class SocialJobTests
             Leave();
         }
     }
-    // The chat socket opens once the first tutorial is done: the game reports it, then connects
-    // as its login does for such a player.
+    // The chat socket opens once tutorial 1 is complete (Play.ToMainMenu runs it): the game
+    // connects by itself on the main menu.
     internal static void ConnectChat()
     {
-        fcNetManager.Instance.m_PacketHandler_System.Packet_TutorialCompleteReq(1);
-        RunUntil(() => fcPlayerInfo.Instance.p_connect_chat);
-        fcNetManager.Instance.m_packetHandler_Community.ConnectChat();
         RunUntil(() => fcNetManager.Instance._net_client_chat.p_IsConnected);
         Host.Run(1f);
     }

@@ -49,7 +49,8 @@ static class Play
 
     public const string MessageBox = "UI_Global/Camera/UIG_MessageBox/UI/";
 
-    // A new account from the start to the main menu: download, login, world, nickname, hero.
+    // A new account from the start to the main menu: download, login, world, nickname, hero,
+    // tutorial 1.
     public static void ToMainMenu(string nickname = "Hero1")
     {
         Click("UI_Global/Camera/UIS_MessageBox/UI/Buttons/OKButton");
@@ -61,7 +62,51 @@ static class Play
         Click("UI_Root/Camera/UIM_NickName/CreateButton");
         Click(MessageBox + "Buttons/OKButton");
         Click("UI_Root/Camera/UIM_CreateHero/BTN_Create");
+        Tutorial1();
+    }
+
+    public const string TalkBox = "UI_Global/Camera/UIG_TalkBox/";
+    public const string Tutorial = "UI_Global/Camera/UIT_Battle/";
+
+    // The new hero's first battle, in the tutorial map: the move type, the three skills at their
+    // prompts, auto battle until the hero falls; then the main menu.
+    public static void Tutorial1()
+    {
+        Talk();
+        Click(Tutorial + "UI_Tutorial_Select_MoveType/Btn_VirtualPad");
+        Talk();
+        Click(Tutorial + "Step2/Skill1");
+        Talk();
+        Click(Tutorial + "Step3/Skill2");
+        Click(Tutorial + "Step3_Target");
+        Talk();
+        Click(Tutorial + "Step4/Skill3");
+        Talk();
+        Click(Tutorial + "Step4/BTN_Auto");
+        for (float t = 0f; t < 60f && !Shown("UI_Root/Camera/UIM_Main"); t += EngineHost.FrameStep)
+        {
+            if (Shown(TalkBox + "CollisionBG"))
+                Talk();
+            Host.Run(EngineHost.FrameStep);
+        }
         Until("UI_Root/Camera/UIM_Main");
+    }
+
+    // A touch on the talk box once its message shows; its button answers a moment later, when
+    // the box closes or shows the next message.
+    public static void Talk()
+    {
+        Until(TalkBox + "CollisionBG");
+        string message = Screen(TalkBox + "Message");
+        Click(TalkBox + "CollisionBG");
+        for (int i = 0; i < 100 && Shown(TalkBox + "CollisionBG") && Screen(TalkBox + "Message") == message; i++)
+            Host.Run(EngineHost.FrameStep);
+    }
+
+    static bool Shown(string path)
+    {
+        GameObject go = Commands.Find(path);
+        return go != null && go.activeInHierarchy;
     }
 }
 
@@ -109,7 +154,7 @@ public class StartTests
             Play.Click("UI_Root/Camera/UIM_NickName/CreateButton");
             Play.Click(Play.MessageBox + "Buttons/OKButton");
             Play.Click("UI_Root/Camera/UIM_CreateHero/BTN_Create");
-            Play.Until("UI_Root/Camera/UIM_Main");
+            Play.Tutorial1();
 
             string menu = Play.Screen("UI_Root/Camera/UIM_Main");
             Assert.Contains("PlayerName_Label \"Hero1\"", menu);

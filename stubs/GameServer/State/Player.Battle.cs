@@ -5,8 +5,9 @@ namespace GameServer
 {
 	public partial class Player
 	{
-		// The mission of the battle running now (0: none).
+		// The mission of the battle running now (0: none) and the sector of its map the battle is in.
 		public int BattleMission;
+		public int BattleSector;
 		// HP of each character of that battle, by battle id (1: the player's hero).
 		public readonly Dictionary<int, int> BattleHp = new Dictionary<int, int>();
 		// The characters of that battle, by battle id.
@@ -17,6 +18,8 @@ namespace GameServer
 		public readonly Dictionary<int, SkillInfo> SkillStones = new Dictionary<int, SkillInfo>();
 		// The battle's clock (null: not running) and whether the hero attacks by itself on it.
 		public System.Threading.Timer BattleTimer;
+		// The clock is held (SetBattleSpeedReq Stop) until the battle's speed is set again.
+		public bool BattleHeld;
 		public bool BattleAutoTarget;
 		// The potions the hero has picked up in this battle.
 		public int BattlePotions;

@@ -17,6 +17,35 @@ namespace GameServer
 			Handle(fcPacketType.Packet_AutoTargetReq, AutoTarget);
 			Handle(fcPacketType.Packet_ResurrectionReq, Resurrection);
 			Handle(fcPacketType.Packet_UsePotionReq, UsePotion);
+			Handle(fcPacketType.Packet_SetBattleSpeedReq, SetBattleSpeed);
+		}
+
+		// SetBattleSpeedReq (no ack): Stop holds the battle's clock (the game's menu, a tutorial's
+		// message); another speed lets a held clock run again.
+		private void SetBattleSpeed(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_SetBattleSpeedReq req = new fcPacket_SetBattleSpeedReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.speed_type = reader.Get(req.speed_type);
+			lock (GameState.Instance.Sync)
+			{
+				if (req.speed_type == (short)fcE_BATTLE_SPEED_TYPE.Stop && player.BattleTimer != null)
+				{
+					StopBattleClock(player);
+					player.BattleHeld = true;
+				}
+				else if (req.speed_type != (short)fcE_BATTLE_SPEED_TYPE.Stop && player.BattleHeld)
+				{
+					player.BattleHeld = false;
+					if (player.BattleMission != 0 && player.BattleHp[1] > 0)
+						StartBattleClock(connection, player);
+				}
+			}
 		}
 
 		// The operator commands of the battle (from AdminCommandReq): angel gives the played hero
@@ -121,8 +150,7 @@ namespace GameServer
 		// in CharacterListAck, then StartBattleInfoEndAck so the client loads the mission.
 		private void StartBattle(Connection connection, byte[] frame)
 		{
-			Player player = connection.Player;
-			if (player == null)
+			if (connection.Player == null)
 				return;
 			fcPacket_StartBattleReq req = new fcPacket_StartBattleReq();
 			ReqReader reader = new ReqReader(req, frame);
@@ -131,14 +159,22 @@ namespace GameServer
 			req.mission_key = reader.Get(req.mission_key);
 			req.is_restart = reader.Get(req.is_restart);
 			req.is_world_boss_practice = reader.Get(req.is_world_boss_practice);
+			StartMission(connection, req.mission_key);
+		}
 
+		// The mission's battle (asked for, or the tutorial map the server starts for a new hero).
+		private static void StartMission(Connection connection, int missionKey)
+		{
+			Player player = connection.Player;
 			fcPacket_StartBattleAck ack = new fcPacket_StartBattleAck();
 			List<CharacterBattleInfo> characters = new List<CharacterBattleInfo>();
 			lock (GameState.Instance.Sync)
 			{
-				ack.mission_key = req.mission_key;
+				ack.mission_key = missionKey;
 				ack.sector_index = 1;
-				player.BattleMission = req.mission_key;
+				player.BattleMission = missionKey;
+				player.BattleSector = 1;
+				player.BattleHeld = false;
 				player.BattleHp.Clear();
 				player.BattleCharacters.Clear();
 				player.BattlePotions = 0;
@@ -147,7 +183,7 @@ namespace GameServer
 
 				Hero hero = player.Hero(player.HeroNo);
 				StageCharacter self = GameState.Character(hero != null ? hero.Key : 0);
-				float[] spawn = GameState.SectorSpawn(req.mission_key, ack.sector_index);
+				float[] spawn = GameState.SectorSpawn(missionKey, ack.sector_index);
 				self.X = spawn[0];
 				self.Z = spawn[1];
 				CharacterBattleInfo info = BattleInfo(1, self, GuildWarTeam(player, player, 1));
@@ -158,7 +194,7 @@ namespace GameServer
 				characters.Add(info);
 
 				int id = 100;
-				foreach (StageCharacter enemy in BattleEnemies(player, req.mission_key, ack.sector_index))
+				foreach (StageCharacter enemy in BattleEnemies(player, missionKey, ack.sector_index))
 				{
 					characters.Add(BattleInfo(++id, enemy, 2));
 					player.BattleCharacters[id] = enemy;
@@ -167,11 +203,25 @@ namespace GameServer
 				foreach (CharacterBattleInfo c in characters)
 					player.BattleHp[c.battle_id] = c.hp;
 			}
-			connection.Send(new AckWriter(ack, fcPacketType.Packet_StartBattleAck)
-				.Put(ack.tmp1).Put(ack.result).Put(ack.mission_key).Put(ack.sector_index).Put(ack.prev_sector_index)
-				.Put(ack.is_sector_move).Put(ack.resurrection_count).Put(ack.is_continue_play).Put(ack.team_group_no).Bytes());
+			connection.Send(StartBattleAck(ack));
+			foreach (byte[] list in CharacterListAcks(characters))
+				connection.Send(list);
 
-			// Five characters a packet, as the ack carries them.
+			fcPacket_StartBattleInfoEndAck end = new fcPacket_StartBattleInfoEndAck();
+			connection.Send(new AckWriter(end, fcPacketType.Packet_StartBattleInfoEndAck).Put(end.tmp1).Bytes());
+		}
+
+		private static byte[] StartBattleAck(fcPacket_StartBattleAck ack)
+		{
+			return new AckWriter(ack, fcPacketType.Packet_StartBattleAck)
+				.Put(ack.tmp1).Put(ack.result).Put(ack.mission_key).Put(ack.sector_index).Put(ack.prev_sector_index)
+				.Put(ack.is_sector_move).Put(ack.resurrection_count).Put(ack.is_continue_play).Put(ack.team_group_no).Bytes();
+		}
+
+		// Five characters a packet, as the ack carries them.
+		private static List<byte[]> CharacterListAcks(List<CharacterBattleInfo> characters)
+		{
+			List<byte[]> packets = new List<byte[]>();
 			for (int start = 0; start < characters.Count; start += 5)
 			{
 				fcPacket_CharacterListAck list = new fcPacket_CharacterListAck();
@@ -182,11 +232,40 @@ namespace GameServer
 					writer.Put(s => c.Serialize(ref s));
 				}
 				list.info_count = (byte)System.Math.Min(5, characters.Count - start);
-				connection.Send(writer.Put(list.info_count).Bytes());
+				packets.Add(writer.Put(list.info_count).Bytes());
 			}
+			return packets;
+		}
 
-			fcPacket_StartBattleInfoEndAck end = new fcPacket_StartBattleInfoEndAck();
-			connection.Send(new AckWriter(end, fcPacketType.Packet_StartBattleInfoEndAck).Put(end.tmp1).Bytes());
+		// A map of several sectors: once a sector's enemies are down the battle moves on to the
+		// next (StartBattleAck as a sector move) and that sector's enemies come (CharacterListAck)
+		// and walk up to the hero; the mission is cleared after the last sector.
+		private static bool NextSector(Player player, List<byte[]> packets)
+		{
+			List<StageCharacter> enemies = GameState.SectorEnemies(player.BattleMission, player.BattleSector + 1);
+			if (enemies.Count == 0)
+				return false;
+			fcPacket_StartBattleAck ack = new fcPacket_StartBattleAck();
+			ack.mission_key = player.BattleMission;
+			ack.prev_sector_index = (ushort)player.BattleSector;
+			ack.sector_index = (ushort)++player.BattleSector;
+			ack.is_sector_move = true;
+			packets.Add(StartBattleAck(ack));
+			int id = 100;
+			foreach (int used in player.BattleCharacters.Keys)
+				id = System.Math.Max(id, used);
+			List<CharacterBattleInfo> characters = new List<CharacterBattleInfo>();
+			foreach (StageCharacter enemy in enemies)
+			{
+				characters.Add(BattleInfo(++id, enemy, 2));
+				player.BattleCharacters[id] = enemy;
+				player.BattleHp[id] = enemy.Hp;
+			}
+			packets.AddRange(CharacterListAcks(characters));
+			foreach (CharacterBattleInfo c in characters)
+				if (WalkToHero(player, c.battle_id) is byte[] walk)
+					packets.Add(walk);
+			return true;
 		}
 
 		private static CharacterBattleInfo BattleInfo(int battleId, StageCharacter ch, byte team)
@@ -319,6 +398,8 @@ namespace GameServer
 				foreach (KeyValuePair<int, int> c in player.BattleHp)
 					if (c.Key != 1 && c.Value > 0)
 						cleared = false;
+				if (cleared && NextSector(player, packets))
+					return;
 				if (cleared && !RankingMatchOver(player, packets, true))
 				{
 					Dictionary<string, string> mission = GameState.SheetRow("Mission", player.BattleMission);

@@ -55,6 +55,16 @@ namespace GameServer
 			}
 			SendItemList(connection);
 			SendPlayerSkills(connection);
+			// A new player's first hero starts in the tutorial map (OtherDataOne TutorialMapKey),
+			// where tutorial 1 runs.
+			bool tutorial;
+			lock (GameState.Instance.Sync)
+			{
+				tutorial = before == 0 && player.Heroes.Count > 0 && !player.Tutorials.Contains(1u);
+			}
+			int map = GameState.Instance.OtherDataInt("TutorialMapKey");
+			if (tutorial && GameState.SheetRow("Mission", map) != null)
+				StartMission(connection, map);
 		}
 
 		// ItemListAck in chunks of 20: the played hero's items and the warehouse's; start on the

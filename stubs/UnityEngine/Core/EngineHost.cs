@@ -42,6 +42,16 @@ namespace UnityEngine
             Input.s_buttons[0] = leftButton;
         }
 
+        // A touch that ends on a widget: while the click is sent the left button reads as released
+        // in this frame (Input.GetMouseButtonUp(0)), as it does when NGUI sends a click.
+        public static void ReleaseMouse(System.Action click)
+        {
+            Input.s_buttons[0] = false;
+            Input.s_prevButtons[0] = true;
+            try { click(); }
+            finally { Input.s_prevButtons[0] = false; }
+        }
+
         public static void SetKey(KeyCode key, bool down)
         {
             if (down) Input.s_keys.Add(key);

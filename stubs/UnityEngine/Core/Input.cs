@@ -7,7 +7,7 @@ namespace UnityEngine
     {
         internal static Vector3 s_mouse;
         internal static readonly bool[] s_buttons = new bool[3];
-        static readonly bool[] s_prevButtons = new bool[3];
+        internal static readonly bool[] s_prevButtons = new bool[3];
         internal static readonly HashSet<KeyCode> s_keys = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> s_prevKeys = new HashSet<KeyCode>();
 
