@@ -585,6 +585,11 @@ public class SmithingJobTests
             Play.Click(select + "Btn_OK");
             RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.GetSkillDeckList(fcE_DECK_TYPE.Spare_01) != null
                 && fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.GetSkillDeckList(fcE_DECK_TYPE.Spare_01).Exists(slot => slot._skill_key == 2001), "2001 in the first spare deck");
+
+            // The deck's reply clears that deck's change: nothing is left to send and the spare
+            // decks' window closes; the server keeps the deck.
+            RunUntil(() => !Commands.Find("UI_Global/Camera/UIG_SpareSkill").activeSelf, "the spare decks' window closed");
+            Assert.Equal(2001, Server("SmithJ14").SkillDecks[(ushort)fcE_DECK_TYPE.Spare_01].info[0].skill_key);
         }
         finally
         {

@@ -51,6 +51,62 @@ public class StagesJobTests
         }
     }
 
+    // A normal mission of stage 1's list, from the stage screen through its battle (normal
+    // attacks until the stage's goblins are down) to the result's OK.
+    static void PlayListedMission(int key)
+    {
+        const string Battle = "UI_Root/Camera/UIB_Battle_Common/";
+        Play.Until(Stage + "UI_Mission/UI/SV_Mission/Grid/MissionItem");
+        foreach (fcUIM_Mission_Item item in Commands.Find(Stage + "UI_Mission/UI/SV_Mission/Grid").GetComponentsInChildren<fcUIM_Mission_Item>())
+            if (item.p_info.mi._key == key)
+                UICamera.SimulateClick(item.gameObject);
+        Host.Run(0.3f);
+        Assert.Equal(key, fcPlayerInfo.Instance.p_select_mission_data._key);
+        Click(Stage + "UI_Confirm/PopupAni/OKButton");
+        Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+        Play.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
+        for (int i = 0; i < 60 && fcBattleManager.Instance.p_battle_room_state != fcE_BATTLEROOM_STATE.GameClear; i++)
+        {
+            Play.Click(Battle + "UIB_BattleUI_Right/NormalAttack");
+            Host.Run(0.5f);
+        }
+        Play.Until(Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Ok", 120f);
+        // The result screen ignores a press within a second (real time) of the last one.
+        System.Threading.Thread.Sleep(1100);
+        Host.Run(5f);
+        Play.Click(Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Ok");
+        Play.Until("MainSceneObject");
+    }
+
+    // Stage 1 lists two normal missions; the second (2002, three goblins) opens once the first
+    // is cleared and is played to its gold.
+    [Fact]
+    public void TheSecondNormalMissionOpensOnceTheFirstIsClearedAndIsPlayed()
+    {
+        try
+        {
+            Begin("Second1");
+            Click(Main + "StartButton");
+            Click(Stage + "SV_WorldMap/WorldMap/Stage1/Enter_Stage1");
+            Play.Until(Stage + "UI_Mission/UI/SV_Mission/Grid/MissionItem");
+            Transform grid = Commands.Find(Stage + "UI_Mission/UI/SV_Mission/Grid").transform;
+            Assert.Equal(2, grid.childCount);
+            Assert.Equal(2002, grid.GetChild(1).GetComponent<fcUIM_Mission_Item>().p_info.mi._key);
+            Assert.False(grid.GetChild(1).Find("Normal").gameObject.activeSelf);
+
+            PlayListedMission(2001);
+            PlayListedMission(2002);
+            Assert.Equal(2002, (int)fcBattleManager.Instance._mission_data._key);
+            Host.Run(2f);
+            Assert.Equal(1200, fcPlayerInfo.Instance.p_base_info.m_gold);
+            Assert.True(fcBattleRecordManager.Instance.IsMissionClear(2002));
+        }
+        finally
+        {
+            ItemsJobTests.Stop();
+        }
+    }
+
     // What the player did elsewhere: mission 2001 cleared with grade S, and skip tickets.
     static GameServer.Player Cleared(string name, uint tickets)
     {

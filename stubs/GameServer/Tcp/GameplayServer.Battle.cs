@@ -408,6 +408,12 @@ namespace GameServer
 					player.GoldReward += gold;
 					player.Exp += (uint)exp;
 					player.BattleCleared.Add(player.BattleMission);
+					// The clear is the mission's record now (the missions it opens follow it).
+					fcPacket_UpdatePlayerBattleRecordGradeAck record = new fcPacket_UpdatePlayerBattleRecordGradeAck();
+					record.mission_key = player.BattleMission;
+					record.grade = (byte)fcE_MISSION_CLEAR_GRADE.S;
+					packets.Add(new AckWriter(record, fcPacketType.Packet_UpdatePlayerBattleRecordGradeAck)
+						.Put(record.tmp1).Put(record.mission_key).Put(record.grade).Bytes());
 
 					fcPacket_BattleRewardListAck rewards = new fcPacket_BattleRewardListAck();
 					rewards.clear_grade = (byte)fcE_MISSION_CLEAR_GRADE.S;
