@@ -440,11 +440,24 @@ public class QuestsJobTests
         try
         {
             Begin("Frame1");
-            // A frame the player got elsewhere (an item of the inventory), seen after entering again.
             GameServer.Player player = GameServer.GameState.Instance.PlayerByName("Frame1");
-            lock (GameServer.GameState.Instance.Sync)
-                player.Items.Add(new GameServer.Item(GameServer.GameState.Instance.NewUid(), 6002, player.HeroNo));
-            ReEnter();
+            // The golden frame of the shop's gold tab (its fifth offer, 300 gold; the gold by the
+            // operator's command on the chat line).
+            SocialJobTests.ConnectChat();
+            Play.Click("UI_Global/Camera/UIG_Chat/SimpleChatUI/Btn_ShowChatUI");
+            Play.Type("UI_Global/Camera/UIG_Chat/ChatUI/InputChat", "@gold 300");
+            Play.Click("UI_Global/Camera/UIG_Chat/ChatUI/Btn_Close");
+            for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold != 300; i++)
+                Host.Run(EngineHost.FrameStep);
+            Click(Main + "Btn_Shop");
+            UICamera.SimulateClick(Play.Until("UI_Root/Camera/UIM_Shop/Part_ScrollView/Grid").transform.GetChild(0).Find("Background").gameObject);
+            Host.Run(0.3f);
+            Transform offers = Play.Until("UI_Root/Camera/UIM_Shop/ScrollView/Grid/UIM_Shop_Item").transform.parent;
+            UICamera.SimulateClick(offers.GetChild(4).Find("Btn_Purchase").gameObject);
+            Host.Run(0.3f);
+            Play.Click("UI_Global/Camera/UIG_CountingBox/Tween/BTN_Ok");
+            Play.Click("UI_Global/Camera/UIG_RewardPopup/UI/Btn_OK");
+            Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
 
             const string window = Main + "FrameWindow/Base/";
             Click(Main + "Btn_ChangeFrame");

@@ -426,6 +426,8 @@ public class ShopJobTests
             // GetRecivedPlayerInfoReq → the player's info to confirm, then the payment for them.
             Play.Until(Play.MessageBox + "Buttons/OKButton");
             Assert.Contains("GiftTo", Play.Screen(Play.MessageBox.TrimEnd('/')));
+            // The question names the product (the shop row's name).
+            Assert.Contains(fcGameText.Instance.GetText("GT_SHOP_NAME_4011"), Play.Screen(Play.MessageBox.TrimEnd('/')));
             Assert.Equal((ulong)friend.Uid, fcPlayerInfo.Instance.p_purchase_player_no);
             Play.Click(Play.MessageBox + "Buttons/OKButton");
             Play.Until(Play.MessageBox + "Buttons/CenterButton");
