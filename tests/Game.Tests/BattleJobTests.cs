@@ -171,6 +171,10 @@ public class BattleJobTests
         try
         {
             ToBattle("J13Auto");
+            // Tutorial 1 ended in auto battle, which the game keeps on: a touch turns it off.
+            Assert.True(fcUserConfig.Instance.p_auto_target_battle);
+            Play.Click(Battle + "UIB_BattleUI_Right/BTN_Auto");
+            RunUntil(() => !fcUserConfig.Instance.p_auto_target_battle, 2f);
             fcCharacter hero = fcPlayerInfo.Instance.m_PlayerHero;
             // Goblins that are down leave the battle once they have faded out.
             fcCharacter goblin1 = Enemy(101), goblin2 = Enemy(102);

@@ -66,6 +66,8 @@ public class NoticesJobTests
         try
         {
             Begin("An");
+            // A returning player's entry (a new one's comes before its first battle, tutorial 1).
+            ShopJobTests.ReEnter();
             // Each shows on the notice line and as a system line of the chat.
             string notify = Play.Screen("UI_Global/Camera/UIG_Notify");
             Assert.Contains("The servers restart at 06:00 for maintenance.", notify);

@@ -307,6 +307,8 @@ namespace GameServer
 				lock (GameState.Instance.Sync)
 				{
 					StartBattleClock(connection, connection.Player);
+					// The hero starts the battle waiting (whatever state it ended its last battle in).
+					connection.Send(AIInfo(connection.Player, 1, fcE_AI_STATE.Wait, 0, 0, 0f));
 					foreach (int id in new List<int>(connection.Player.BattleCharacters.Keys))
 						if (id != 1 && WalkToHero(connection.Player, id) is byte[] walk)
 							connection.Send(walk);
