@@ -41,7 +41,9 @@ public static class Host
         string persistent = Environment.GetEnvironmentVariable("STANDIN_DATA")
             ?? Path.Combine(Path.GetTempPath(), "game-player");
         string assets = FindAssets();
-        GameServer.StandIn.Start(assets);
+        // STANDIN_SERVER=external: the servers' stand-in already runs by itself at STANDIN_HOST/STANDIN_PORT.
+        if (Environment.GetEnvironmentVariable("STANDIN_SERVER") != "external")
+            GameServer.StandIn.Start(assets);
         EngineHost.Init(assets, persistent);
         RegisterScenes();
         // As Unity opens a tool's scene in place of the first one: "charactermaker" or "cutscenemaker".

@@ -7,6 +7,13 @@ public static class Program
 {
     public static int Main(string[] args)
     {
+        // "server": the servers' stand-in by itself, for Players started with STANDIN_SERVER=external.
+        if (args.Length > 0 && args[0] == "server")
+        {
+            GameServer.StandIn.Start(Host.FindAssets());
+            Console.WriteLine("servers' stand-in at " + GameServer.StandIn.HttpBase);
+            System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
+        }
         Host.Start(args);
         Commands.Run(Console.In, Console.Out);
         Host.Stop();

@@ -50,18 +50,22 @@ static class Play
     public const string MessageBox = "UI_Global/Camera/UIG_MessageBox/UI/";
 
     // A new account from the start to the main menu: download, login, world, nickname, hero.
-    public static void ToMainMenu(string nickname = "Hero1")
+    // The steps go through the given player's click, type and wait (another device's, or this game's).
+    public static void ToMainMenu(string nickname = "Hero1", Action<string> click = null, Action<string, string> type = null, Action<string> until = null)
     {
-        Click("UI_Global/Camera/UIS_MessageBox/UI/Buttons/OKButton");
-        Click("UI_Root/Camera/UIL_JalvetixLogin/View_Login/Btn_ChanceLogin");
-        Click("UI_Root/Camera/UIS_ServerSelect/Btn_Enter");
-        Click("UI_Root/Camera/UIS_ServerSelect/ChangeWindow/Base/ScrollView/Items/UIS_ServerItem/SelectBG");
-        Click("UI_Root/Camera/UIS_ServerSelect/ChangeWindow/Base/Btn_SelectEnter");
-        Type("UI_Root/Camera/UIM_NickName/InputNickName", nickname);
-        Click("UI_Root/Camera/UIM_NickName/CreateButton");
-        Click(MessageBox + "Buttons/OKButton");
-        Click("UI_Root/Camera/UIM_CreateHero/BTN_Create");
-        Until("UI_Root/Camera/UIM_Main");
+        click = click ?? Click;
+        type = type ?? Type;
+        until = until ?? (path => Until(path));
+        click("UI_Global/Camera/UIS_MessageBox/UI/Buttons/OKButton");
+        click("UI_Root/Camera/UIL_JalvetixLogin/View_Login/Btn_ChanceLogin");
+        click("UI_Root/Camera/UIS_ServerSelect/Btn_Enter");
+        click("UI_Root/Camera/UIS_ServerSelect/ChangeWindow/Base/ScrollView/Items/UIS_ServerItem/SelectBG");
+        click("UI_Root/Camera/UIS_ServerSelect/ChangeWindow/Base/Btn_SelectEnter");
+        type("UI_Root/Camera/UIM_NickName/InputNickName", nickname);
+        click("UI_Root/Camera/UIM_NickName/CreateButton");
+        click(MessageBox + "Buttons/OKButton");
+        click("UI_Root/Camera/UIM_CreateHero/BTN_Create");
+        until("UI_Root/Camera/UIM_Main");
     }
 }
 
