@@ -329,11 +329,11 @@ namespace GameServer
             return Data(Obj("progress", on, "end_time", Date(DateTime.Now)));
         }
 
-        // host_address / host_port: the load balancer, PORT+1 on this machine.
+        // host_address / host_port: the world's load balancer on this machine.
         Dictionary<string, object> WorldEntry(World w)
         {
             return Obj("world_no", w.WorldNo, "group_name", w.GroupName, "world_name", w.WorldName,
-                "host_address", StandIn.Host, "host_port", StandIn.Port + 1,
+                "host_address", StandIn.Host, "host_port", TcpServers.LoadBalancerPort(w.WorldNo),
                 "ready", w.Ready, "is_new", w.IsNew, "is_create_limit", w.IsCreateLimit,
                 "maintenance", w.Maintenance, "maintenance_end_time", Date(DateTime.Now));
         }

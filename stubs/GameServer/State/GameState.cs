@@ -18,8 +18,10 @@ namespace GameServer
 
 		private GameState()
 		{
-			// One world: the load balancer on PORT+1 serves it, and its gameplay number is the world number.
+			// Two worlds of one group, each with its own load balancer (TcpServers); a world's gameplay
+			// number is its world number.
 			Worlds.Add(new World(1, "Group 1", "World 1"));
+			Worlds.Add(new World(2, "Group 1", "World 2"));
 		}
 
 		// The account signed in with this name; made on first use.

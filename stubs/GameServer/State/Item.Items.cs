@@ -13,6 +13,8 @@ namespace GameServer
 		public byte Reinforce;
 		public uint Exp;
 		public uint StackCount = 1;
+		// 0x01 tradable: the market's release (ItemTable.TradableCost) or a sale taken back sets it, as
+		// the game's registration popup asks for it; 0x02 locked.
 		public byte State;
 
 		public Item(long uid, int key, long heroNo)
@@ -52,6 +54,23 @@ namespace GameServer
 		{
 			Dictionary<string, string> item = GameState.SheetRow("Item", itemKey);
 			return item != null ? GameState.OtherDataListRow(type, item["ItemGrade"].Trim()) : null;
+		}
+
+		// The purchased (red) carat that makes the item tradable on the market: the OtherDataList
+		// TradeMarketTradableItem row of its type and grade, for equipment, artifacts and costumes as
+		// the client reads it (0: the market does not take it).
+		public static int TradableCost(int itemKey)
+		{
+			Dictionary<string, string> item = GameState.SheetRow("Item", itemKey);
+			string type = item != null ? item["ItemType"].Trim() : "";
+			if (type != "Equip" && type != "Artifact" && type != "Avatar")
+				return 0;
+			foreach (Dictionary<string, string> row in GameState.SheetRows("OtherDataList"))
+			{
+				if (row["Type"].Trim() == "TradeMarketTradableItem" && row["Param1"].Trim() == type && row["Param2"].Trim() == item["ItemGrade"].Trim())
+					return int.Parse(row["Param3"]);
+			}
+			return 0;
 		}
 
 		// The sale price of one piece: equipment, artifacts and costumes by grade, other items by key

@@ -272,6 +272,25 @@ namespace GameServer
 			return members.Count > 0 ? members[0] : null;
 		}
 
+		// The game server's notice to a player who joined a guild (CAST_ADD_GUILD_MEMBER with the
+		// guild's number): UnicastScalarAck to the player's link, whose game then registers it to the
+		// guild's group. Nothing when the player has no link.
+		public void CastAddGuildMember(Player player, long guildNo)
+		{
+			Connection receiver = Receiver(player.WorldNo, player.Name);
+			if (receiver == null)
+				return;
+			fcPacket_UnicastScalarAck ack = new fcPacket_UnicastScalarAck();
+			ack.game_id = (int)fcE_NETWORK_GAME_ID.GAME_VICTORY;
+			ack.world_no = player.WorldNo;
+			ack.group_type = StringGroupUnicast;
+			ack.receiver_account_no = receiver.Account != null ? (ulong)receiver.Account.AccountNo : 0;
+			ack.receiver_name = Text.Chars(player.Name, ack.receiver_name.Length);
+			ack.cast_type = (byte)fcE_COMMUNITY_CAST_TYPE.CAST_ADD_GUILD_MEMBER;
+			ack.scalar = guildNo;
+			receiver.Send(ScalarAckBytes(ack));
+		}
+
 		// UnicastStringReq → UnicastStringAck to the receiver and back to the sender (result 0), or
 		// to the sender alone with not_connected_account.
 		private void UnicastString(Connection connection, byte[] frame)

@@ -235,7 +235,8 @@ namespace GameServer
 		}
 
 		// UpdateStateItemReq → UpdateStateItemAck with the item's new state: is_lock flips the lock
-		// (bit 0x02), is_tradable flips the trade mark (bit 0x01).
+		// (bit 0x02); is_tradable sets the trade mark (bit 0x01) for the item's TradeMarketTradableItem
+		// cost in purchased (red) carat (GetPlayerAdditoryInfoAck), unchanged without it.
 		private void UpdateStateItem(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -256,8 +257,14 @@ namespace GameServer
 					return;
 				if (req.is_lock)
 					item.State ^= 0x02;
-				if (req.is_tradable)
-					item.State ^= 0x01;
+				// The market's release: the item's red carat cost makes it tradable.
+				int cost = ItemTable.TradableCost(item.Key);
+				if (req.is_tradable && (item.State & 0x01) == 0 && cost > 0 && player.CaratPurchase >= cost)
+				{
+					player.CaratPurchase -= cost;
+					item.State |= 0x01;
+					connection.Send(AdditoryInfoAck(player));
+				}
 				fcPacket_UpdateStateItemAck ack = new fcPacket_UpdateStateItemAck();
 				ack.item_no = req.item_no;
 				ack.state = item.State;

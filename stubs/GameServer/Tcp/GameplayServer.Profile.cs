@@ -1,4 +1,4 @@
-// Stand-in for the game server's profile requests (nickname, nation flag, frame).
+// Stand-in for the game server's profile requests (nickname, nation flag, guild name, frame).
 namespace GameServer
 {
 	public partial class GameplayServer
@@ -10,7 +10,9 @@ namespace GameServer
 		}
 
 		// PlayerInfoChangeReq (text XOR-35) → PlayerInfoChangeAck: a new nickname (already_exist when
-		// another player has it) or a new nation code (sent as its number in text).
+		// another player has it), a new nation code (sent as its number in text) or the master's new
+		// guild name (already_exist when another guild has it, 1 for anyone but the master or without
+		// the price).
 		private void PlayerInfoChange(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -43,6 +45,19 @@ namespace GameServer
 					if (uint.TryParse(value, out nation))
 						player.NationCode = nation;
 				}
+				else if (req.change_type == (byte)fcE_PLAYER_INFO_CHANGE_TYPE.GuildName)
+				{
+					Guild guild = player.GuildNo > 0 ? GameState.Instance.Guild(player.GuildNo) : null;
+					if (guild == null || guild.MasterNo != player.Uid)
+						ack.result = 1;
+					else if (GameState.Instance.Guilds.Exists(g => g != guild && string.Equals(g.Name, value, System.StringComparison.OrdinalIgnoreCase)))
+						ack.result = (byte)fcPacket_PlayerInfoChangeAck.result_type.already_exist;
+					else if (!PayGuildRename(connection, player))
+						ack.result = 1;
+					else
+						guild.Name = value;
+					ack.guildname = Text.Chars(guild != null ? guild.Name : "", ack.guildname.Length);
+				}
 				else
 				{
 					return;
@@ -53,6 +68,26 @@ namespace GameServer
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_PlayerInfoChangeAck)
 				.Put(ack.tmp1).Put(ack.result).Put(ack.change_type).Put(ack.nickname).Put(ack.guildname)
 				.Put(ack.nation_code).Bytes());
+		}
+
+		// A guild's new name costs, as the game's option window offers it, one of the free item
+		// (OtherDataOne ChangeNameFreeItemKey Float1) when the master has one (RemoveItemAck), else
+		// GuildNameChangeCost carat (GetPlayerAdditoryInfoAck); false when it is not there.
+		private static bool PayGuildRename(Connection connection, Player player)
+		{
+			int free = GameState.Instance.OtherDataInt("ChangeNameFreeItemKey", "Float1");
+			Item item = free > 0 ? player.Items.Find(i => i.Key == free) : null;
+			if (item != null)
+			{
+				if (--item.StackCount == 0)
+					player.Items.Remove(item);
+				connection.Send(RemoveItemAck(item, 1, fcE_CHANGE_ITEM_REASON.REMOVE_USE));
+				return true;
+			}
+			if (!ShopPay(player, "Carat", GameState.Instance.OtherDataInt("GuildNameChangeCost")))
+				return false;
+			connection.Send(AdditoryInfoAck(player));
+			return true;
 		}
 
 		// UpdateFrameInfoReq → UpdateFrameInfoAck with the frame now kept with the player.

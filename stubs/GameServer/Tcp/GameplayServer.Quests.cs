@@ -253,7 +253,9 @@ namespace GameServer
 		}
 
 		// AdminCommandReq (no ack): gold and carat add the amount (value_int32) to the reward
-		// currency, plevel sets the player's level (value_int16); GetPlayerAdditoryInfoAck follows.
+		// currency, carat's second amount (value_int64) to the purchased (red) carat, plevel sets the
+		// player's level (value_int16), tutorial completes that tutorial (TutorialCompleteAck);
+		// GetPlayerAdditoryInfoAck follows.
 		private void AdminCommand(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -275,11 +277,22 @@ namespace GameServer
 				if (command == fcE_ADMIN_COMMAND.gold)
 					player.GoldReward += req.value_int32;
 				else if (command == fcE_ADMIN_COMMAND.carat)
+				{
 					player.CaratReward += req.value_int32;
+					player.CaratPurchase += (int)req.value_int64;
+				}
 				else if (command == fcE_ADMIN_COMMAND.plevel)
 					player.Level = (ushort)req.value_int16;
 				else if (command == fcE_ADMIN_COMMAND.present)
 					AdminPresent(player, req);
+				else if (command == fcE_ADMIN_COMMAND.tutorial)
+				{
+					if (!player.Tutorials.Contains((uint)req.value_int32))
+						player.Tutorials.Add((uint)req.value_int32);
+					fcPacket_TutorialCompleteAck done = new fcPacket_TutorialCompleteAck();
+					done.key = (uint)req.value_int32;
+					connection.Send(new AckWriter(done, fcPacketType.Packet_TutorialCompleteAck).Put(done.tmp1).Put(done.key).Bytes());
+				}
 				else
 				{
 					BattleAdmin(connection, player, command, req);

@@ -549,8 +549,9 @@ namespace GameServer
 				.Put(ack.received_player_level).Put(ack.received_hero_no).Put(ack.received_hero_level).Put(ack.received_hero_key).Bytes());
 		}
 
-		// GetTradeListReq → GetTradeListAck: the open sales whose item is of the category (item type),
-		// the page asked for, in one chunk (TradeInfoLoadCount entries, the unused ones empty).
+		// GetTradeListReq → GetTradeListAck: the open sales whose item is of the category (item type)
+		// and of the sub-type (0: any), in the order asked, the page asked for, in one chunk
+		// (TradeInfoLoadCount entries, the unused ones empty).
 		private void GetTradeList(Connection connection, byte[] frame)
 		{
 			if (connection.Player == null)
@@ -574,9 +575,11 @@ namespace GameServer
 				List<TradeEntry> found = new List<TradeEntry>();
 				foreach (TradeEntry trade in GameState.Instance.Trades)
 				{
-					if ((int)fcDataType.GetItemType(GameState.Instance.ItemType(trade.ItemKey)) == req.category1)
+					if ((int)fcDataType.GetItemType(GameState.Instance.ItemType(trade.ItemKey)) == req.category1
+						&& (req.category2 == 0 || TradeSubType(trade.ItemKey) == req.category2))
 						found.Add(trade);
 				}
+				found = TradeSorted(found, req.sort_method);
 				int first = System.Math.Max(0, (req.page_no - 1) * req.page_size);
 				for (int i = 0; i < ack.trade_items.Length; ++i)
 				{
@@ -601,6 +604,37 @@ namespace GameServer
 			foreach (TradeItemInfo info in ack.trade_items)
 				writer.Put(s => info.Serialize(ref s));
 			connection.Send(writer.Put(ack.page_no).Bytes());
+		}
+
+		// The item's sub-type as the market's filter numbers it: the item row's SubType as the
+		// fcE_ITEM_EQUIP_TYPE, fcE_ITEM_ARTIFACT_TYPE or fcE_ITEM_AVATAR_TYPE of its item type.
+		private static int TradeSubType(int itemKey)
+		{
+			Dictionary<string, string> row = GameState.SheetRow("Item", itemKey);
+			string type = row != null ? row["ItemType"].Trim() : "";
+			string sub = row != null ? row["SubType"].Trim() : "";
+			if (type == "Equip")
+				return (int)fcDataType.GetItemEquipType(sub);
+			if (type == "Artifact")
+				return (int)fcDataType.GetArtifactType(sub);
+			return type == "Avatar" ? (int)fcDataType.GetItemAvatarType(sub) : 0;
+		}
+
+		// The sales in the market's sort (fcUIM_TradeMarket_Purchase: 1/2 name, 3/4 option, 5/6
+		// reinforce, 7/8 grade, 9/10 price, odd ascending, even descending; 0 oldest first). The
+		// name is the item row's Name (the server holds no texts); sold items carry no options.
+		private static List<TradeEntry> TradeSorted(List<TradeEntry> trades, int sortMethod)
+		{
+			System.Func<TradeEntry, System.IComparable> key;
+			switch ((sortMethod + 1) / 2)
+			{
+				case 1: key = t => GameState.SheetRow("Item", t.ItemKey)["Name"]; break;
+				case 3: key = t => t.Reinforce; break;
+				case 4: key = t => (int)fcDataType.GetItemGrade(GameState.SheetRow("Item", t.ItemKey)["ItemGrade"].Trim()); break;
+				case 5: key = t => t.Price; break;
+				default: return trades;
+			}
+			return new List<TradeEntry>(sortMethod % 2 == 1 ? System.Linq.Enumerable.OrderBy(trades, key) : System.Linq.Enumerable.OrderByDescending(trades, key));
 		}
 
 		// GetTradeItemReq → GetTradeItemAck with the sale's item (no options) and its time left.

@@ -230,6 +230,9 @@ namespace GameServer
 			player.GuildNo = guild.No;
 			player.GuildGrade = GradeMember;
 			AddLog(guild, player, LogJoined, "", 0);
+			// The chat server tells the player's game, which joins the guild's chat group.
+			if (ChatServer.Current != null)
+				ChatServer.Current.CastAddGuildMember(player, guild.No);
 		}
 
 		// A player's request to join a guild, by the guild's rule: an open guild takes the player at

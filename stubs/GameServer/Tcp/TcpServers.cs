@@ -1,5 +1,6 @@
-// Stand-in for the game's TCP servers on this machine: load balancer (basePort+1), game server (+2),
-// community manager (+3) and chat server (+4).
+// Stand-in for the game's TCP servers on this machine: the first world's load balancer (basePort+1) and
+// game server (+2), the community manager (+3) and chat server (+4) all worlds share, then each further
+// world's load balancer and game server (+5 and +6 for the second world, and so on).
 using System.Collections.Generic;
 
 namespace GameServer
@@ -8,21 +9,34 @@ namespace GameServer
 	{
 		private static readonly List<Listener> _servers = new List<Listener>();
 
+		// The port of the world's load balancer (the world list's host_port).
+		public static int LoadBalancerPort(short worldNo)
+		{
+			int index = GameState.Instance.Worlds.FindIndex(w => w.WorldNo == worldNo);
+			return StandIn.Port + (index <= 0 ? 1 : 3 + 2 * index);
+		}
+
 		// Returns once every server listens.
 		public static void Start(string host, int basePort)
 		{
-			short world_no = GameState.Instance.Worlds[0].WorldNo;
-			Listener[] servers =
+			List<KeyValuePair<Listener, int>> servers = new List<KeyValuePair<Listener, int>>
 			{
-				new LoadBalancer(host, basePort + 2, basePort + 3, world_no),
-				new GameplayServer(world_no),
-				new CommunityManager(host, basePort + 4),
-				new ChatServer(),
+				new KeyValuePair<Listener, int>(new CommunityManager(host, basePort + 4), basePort + 3),
+				new KeyValuePair<Listener, int>(new ChatServer(), basePort + 4),
 			};
-			for (int i = 0; i < servers.Length; ++i)
+			// The first world's game server is made last: the servers' links that reach a player from
+			// outside a request (grants, the played devices) are its.
+			List<World> worlds = GameState.Instance.Worlds;
+			for (int i = worlds.Count - 1; i >= 0; --i)
 			{
-				servers[i].Start(host, basePort + 1 + i);
-				_servers.Add(servers[i]);
+				int port = LoadBalancerPort(worlds[i].WorldNo);
+				servers.Add(new KeyValuePair<Listener, int>(new LoadBalancer(host, port + 1, basePort + 3, worlds[i].WorldNo), port));
+				servers.Add(new KeyValuePair<Listener, int>(new GameplayServer(worlds[i].WorldNo), port + 1));
+			}
+			foreach (KeyValuePair<Listener, int> server in servers)
+			{
+				server.Key.Start(host, server.Value);
+				_servers.Add(server.Key);
 			}
 		}
 
