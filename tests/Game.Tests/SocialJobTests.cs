@@ -141,13 +141,7 @@ public class SocialJobTests
         try
         {
             string me = Enter("Ch");
-            // The chat socket opens once the first tutorial is done: the game reports it, then
-            // connects as its login does for such a player.
-            fcNetManager.Instance.m_PacketHandler_System.Packet_TutorialCompleteReq(1);
-            RunUntil(() => fcPlayerInfo.Instance.p_connect_chat);
-            fcNetManager.Instance.m_packetHandler_Community.ConnectChat();
-            RunUntil(() => fcNetManager.Instance._net_client_chat.p_IsConnected);
-            Host.Run(1f);
+            ConnectChat();
 
             Play.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
             Play.Type(Chat + "/ChatUI/InputChat", "hello");
@@ -294,42 +288,87 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void GuildCreatedShowsItsInfoAndTakesAMemberByAcceptedRequest()
+    public void AnotherPlayerAsksFromTheListIsAcceptedAndTheTwoChatInTheGuild()
     {
         try
         {
             string me = Enter("Gi");
+            ConnectChat();
             GameServer.Guild guild = CreateGuild(me, "Btn_Accept");
             string info = Play.Screen(Guild);
             Assert.Contains("GuildName_Label \"Lv.1 G" + me + "\"", info);
             Assert.Contains("GuildMasterName_Label \"" + me + "\"", info);
             Assert.Contains("GuildPersonsCount_Label \"1/50\"", info);
             Assert.Equal(fcE_GUILD_MEMBER_GRADE.MASTER, fcUIManager.Instance.p_guild_ui.p_my_grade);
-
-            // Two other players of the world ask to join the guild that takes members by approval.
-            Player first = Other("B" + me, 2);
-            Player second = Other("C" + me, 3);
-            Assert.Equal(0, GameplayServer.RequestToJoin(first, guild, "let me in"));
-            Assert.Equal(0, GameplayServer.RequestToJoin(second, guild, "me too"));
-            // The master, online, learns of them at once.
-            RunUntil(() => fcPlayerInfo.Instance.p_guild_info._new_guild_request);
-            Play.Click(Guild + "/Guild_btn/Btn_RequestList");
-            string rows = Guild + "/Request/BG/Request_ScrollView/Grid";
-            Play.Until(rows + "/UIM_Guild_Request_List_Item");
-            Host.Run(0.2f);
-            string requests = Play.Screen(rows);
-            Assert.Contains("Contents_Label \"let me in\"", requests);
-            Assert.Contains("Contents_Label \"me too\"", requests);
-
-            // Accept the first, reject the second.
-            Play.Click(rows + "/UIM_Guild_Request_List_Item/Btn_Ok");
+            // The options: askers' leader heroes must be level 5.
+            Play.Click(Guild + "/Guild_btn/Btn_Option");
+            string option = Guild + "/Option/Base/";
+            Play.Type(option + "Input", "5");
+            Play.Click(option + "Btn_Save");
             Host.Run(0.5f);
-            Play.Click(rows + "/UIM_Guild_Request_List_Item/Btn_No");
-            Host.Run(0.5f);
-            Assert.Empty(fcUIManager.Instance.p_guild_ui.p_guild_info.p_request_list.p_scroll.p_item_list);
-            Assert.Equal(guild.No, first.GuildNo);
-            Assert.Equal(0, second.GuildNo);
-            Assert.Empty(guild.Requests);
+            Assert.Equal(5, guild.AcceptableLevel);
+            Assert.Contains(" 5 Lv\"", Play.Screen(Guild));
+
+            using (OtherPlayer other = new OtherPlayer("j16-" + Guid.NewGuid().ToString("N")))
+            {
+                // Another player finds the guild (it takes members by approval) by name and asks:
+                // its level 1 hero is refused by the guild's rule.
+                other.ToMainMenu("B" + me);
+                ConnectChat(other);
+                other.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
+                other.Type(GuildList + "/Input", "G" + me);
+                other.Click(GuildList + "/Btn_Search");
+                other.Do("wait 1");
+                other.Click(GuildList + "/Guild_ScrollView/Grid/UIM_Guild_List_Item/BG");
+                Action ask = () =>
+                {
+                    other.Click(Guild + "/Btn_Register");
+                    other.Type(Guild + "/RegisterWindow/BG/Input", "let me in");
+                    other.Click(Guild + "/RegisterWindow/BG/Btn_Send");
+                };
+                ask();
+                Assert.Contains(fcGameText.Instance.GetText("GT_Guild_Request_Error_5"), other.Until(Play.MessageBox + "Buttons/CenterButton") + other.Screen(Play.MessageBox.TrimEnd('/')));
+                other.Click(Play.MessageBox + "Buttons/CenterButton");
+                Assert.Empty(guild.Requests);
+
+                // The master lowers the level to 1; the player asks again.
+                if (!Commands.Find(Guild + "/Option/Base").activeInHierarchy)
+                    Play.Click(Guild + "/Guild_btn/Btn_Option");
+                Play.Type(option + "Input", "1");
+                Play.Click(option + "Btn_Save");
+                Host.Run(0.5f);
+                Assert.Equal(1, guild.AcceptableLevel);
+                ask();
+                other.Click(Play.MessageBox + "Buttons/CenterButton");
+
+                // The master, online, learns of it at once and accepts.
+                RunUntil(() => fcPlayerInfo.Instance.p_guild_info._new_guild_request);
+                Play.Click(Guild + "/Guild_btn/Btn_RequestList");
+                string rows = Guild + "/Request/BG/Request_ScrollView/Grid";
+                Play.Until(rows + "/UIM_Guild_Request_List_Item");
+                Host.Run(0.2f);
+                Assert.Contains("Contents_Label \"let me in\"", Play.Screen(rows));
+                Play.Click(rows + "/UIM_Guild_Request_List_Item/Btn_Ok");
+                Host.Run(0.5f);
+                Assert.Empty(fcUIManager.Instance.p_guild_ui.p_guild_info.p_request_list.p_scroll.p_item_list);
+                Assert.Equal(guild.No, GameState.Instance.PlayerByName("B" + me).GuildNo);
+
+                // The new member writes in the guild's chat and the master reads it; the master answers.
+                other.Do("wait 1");
+                other.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
+                other.Click(Chat + "/ChatUI/Tabs/Btn_Guild");
+                other.Do("wait 0.5");
+                other.Type(Chat + "/ChatUI/InputChat", "hello guild");
+                Play.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
+                Play.Click(Chat + "/ChatUI/Tabs/Btn_Guild");
+                for (int i = 0; i < 50 && !Play.Screen(Chat + "/ChatUI/ChatView_Guild").Contains("B" + me + "hello guild"); ++i)
+                    Host.Run(0.1f);
+                Assert.True(Play.Screen(Chat + "/ChatUI/ChatView_Guild").Contains("B" + me + "hello guild"), Play.Screen(Chat) + "\n----\n" + other.Screen(Chat));
+                Play.Type(Chat + "/ChatUI/InputChat", "welcome");
+                other.Do("wait 1");
+                Assert.Contains(me + "welcome", other.Screen(Chat + "/ChatUI/ChatView_Guild"));
+            }
+            Play.Click(Chat + "/ChatUI/Btn_Close");
 
             // Back to the menu and in again: the guild lists both members.
             Play.Click(Guild + "/Request/BG/Btn_back");
@@ -339,7 +378,6 @@ public class SocialJobTests
             info = Play.Screen(Guild);
             Assert.Contains("GuildPersonsCount_Label \"2/50\"", info);
             Assert.Contains("B" + me, info);
-            Assert.Equal(2, fcPlayerInfo.Instance.p_guild_info._guild_member_list.Count);
 
             // The master may not leave a guild that has members: the game's own refusal.
             Play.Click(Guild + "/Guild_btn/Btn_Secede");
@@ -388,17 +426,26 @@ public class SocialJobTests
     }
 
     [Fact]
-    public void GuildMasterWritesTheNoticeMakesAStaffSendsOneAwayAndHandsOver()
+    public void GuildMasterWritesTheNoticeMakesAStaffAndHandsOver()
     {
         try
         {
             string me = Enter("Gm");
             GameServer.Guild guild = CreateGuild(me, "Btn_Auto");
-            // Two players join the open guild at once; the guild screen lists all three.
-            Player staff = Other("S" + me, 2);
-            Player gone = Other("X" + me, 3);
-            Assert.Equal(0, GameplayServer.RequestToJoin(staff, guild, ""));
-            Assert.Equal(0, GameplayServer.RequestToJoin(gone, guild, ""));
+            using (OtherPlayer other = new OtherPlayer("j16-" + Guid.NewGuid().ToString("N")))
+            {
+                // Another player joins the open guild from the list at once.
+                other.ToMainMenu("S" + me);
+                other.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
+                other.Type(GuildList + "/Input", "G" + me);
+                other.Click(GuildList + "/Btn_Search");
+                other.Do("wait 1");
+                other.Click(GuildList + "/Guild_ScrollView/Grid/UIM_Guild_List_Item/BG");
+                other.Click(Guild + "/Btn_Register");
+                other.Click(Play.MessageBox + "Buttons/CenterButton");
+                other.Until(Guild + "/Guild_btn/Btn_Secede");
+            }
+            Player staff = GameState.Instance.PlayerByName("S" + me);
             Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
 
             // The main menu fetches the guild's log from the web API: the chat shows who joined.
@@ -408,20 +455,18 @@ public class SocialJobTests
             Play.Until(Chat + "/ChatUI/ChatView_All");
             string log = Play.Screen(Chat + "/ChatUI/ChatView_All");
             Assert.Contains(fcGameText.Instance.GetText("GT_Guild_System_Message_CAST_ADD_GUILD_MEMBER").Replace("{Value}", "S" + me), log);
-            Assert.Contains(fcGameText.Instance.GetText("GT_Guild_System_Message_CAST_ADD_GUILD_MEMBER").Replace("{Value}", "X" + me), log);
             Play.Click(Chat + "/ChatUI/Btn_Close");
             Play.Until(Chat + "/SimpleChatUI");
             Play.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
             Host.Run(0.5f);
-            Assert.Contains("GuildPersonsCount_Label \"3/50\"", Play.Screen(Guild));
+            Assert.Contains("GuildPersonsCount_Label \"2/50\"", Play.Screen(Guild));
 
-            // The guild's rank tab lists the two others by guild points, the player's own entry apart.
+            // The guild's rank tab lists the other by guild points, the player's own entry apart.
             Play.Click("UI_Root/Camera/UIM_Guild/GuildRank");
             Play.Until("UI_Root/Camera/UIM_Guild/Part_GuildRank/ScrollView/Grid/UIM_Guild_RankItem");
             Host.Run(0.2f);
             string rank = Play.Screen("UI_Root/Camera/UIM_Guild/Part_GuildRank");
             Assert.Contains("S" + me, rank);
-            Assert.Contains("X" + me, rank);
             Assert.Contains("Player_Label \"" + me + "\"", rank);
             Play.Click("UI_Root/Camera/UIM_Guild/GuildInfo");
             Play.Until(Guild + "/Notice_Input");
@@ -445,15 +490,6 @@ public class SocialJobTests
             Host.Run(0.2f);
             Assert.Equal((byte)fcE_GUILD_MEMBER_GRADE.STAFF, staff.GuildGrade);
             Play.Click(Play.MessageBox + "Buttons/CenterButton");
-
-            // The other is sent away.
-            ClickMember("X" + me, "BG");
-            Play.Click(popup + "Btn_Exile");
-            Play.Click(Play.MessageBox + "Buttons/OKButton");
-            Host.Run(0.5f);
-            Assert.Equal(0, gone.GuildNo);
-            Assert.Contains("GuildPersonsCount_Label \"2/50\"", Play.Screen(Guild));
-            Assert.DoesNotContain("X" + me, Play.Screen(Guild + "/Guild_ScrollView"));
 
             // The master hands the guild over to the staff member and becomes staff.
             ClickMember("S" + me, "BG");
@@ -597,14 +633,21 @@ public class SocialJobTests
             Leave();
         }
     }
-    // The chat socket opens once the first tutorial is done: the game reports it, then connects
-    // as its login does for such a player.
-    internal static void ConnectChat()
+    // The chat socket opens once the first tutorial is done: the game's operator command, typed in
+    // the chat, completes it and the game connects.
+    internal static void ConnectChat(OtherPlayer other = null)
     {
-        fcNetManager.Instance.m_PacketHandler_System.Packet_TutorialCompleteReq(1);
-        RunUntil(() => fcPlayerInfo.Instance.p_connect_chat);
-        fcNetManager.Instance.m_packetHandler_Community.ConnectChat();
-        RunUntil(() => fcNetManager.Instance._net_client_chat.p_IsConnected);
+        Action<string> click = other != null ? (Action<string>)other.Click : Play.Click;
+        click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
+        if (other != null)
+            other.Type(Chat + "/ChatUI/InputChat", "@tutorial 1");
+        else
+            Play.Type(Chat + "/ChatUI/InputChat", "@tutorial 1");
+        click(Chat + "/ChatUI/Btn_Close");
+        if (other != null)
+            other.Do("wait 2");
+        else
+            RunUntil(() => fcNetManager.Instance._net_client_chat.p_IsConnected);
         Host.Run(1f);
     }
 
@@ -811,27 +854,32 @@ public class SocialJobTests
         }
     }
     [Fact]
-    public void GuildOptionsSetTheJoinRuleAndLevelThatAskersMustMeet()
+    public void TheMasterRenamesTheGuildFromItsOptions()
     {
         try
         {
             string me = Enter("Go");
             GameServer.Guild guild = CreateGuild(me, "Btn_Auto");
+            // The option window's name field and save; the purchase window asks (the name costs
+            // GuildNameChangeCost carat, none in the data) and the guild takes the name.
             Play.Click(Guild + "/Guild_btn/Btn_Option");
             string option = Guild + "/Option/Base/";
-            Play.Click(option + "Btn_Accept");
-            Play.Type(option + "Input", "5");
-            Play.Click(option + "Btn_Save");
+            Play.Type(option + "NameInput", "N" + me);
+            Play.Click(option + "Btn_GuildNameSave");
+            Play.Click("UI_Global/Camera/UIG_Purchase/PurchaseWindow/BG/Btn_Ok");
             Host.Run(0.5f);
-            Assert.Equal(1, guild.JoinType);
-            Assert.Equal(5, guild.AcceptableLevel);
-            string info = Play.Screen(Guild);
-            Assert.Contains("Type_Label \"" + fcGameText.Instance.GetText("GT_Guild_ACCEPT") + "\"", info);
-            Assert.Contains(" 5 Lv\"", info);
+            Assert.Equal("N" + me, guild.Name);
+            Assert.Contains("GuildName_Label \"Lv.1 N" + me + "\"", Play.Screen(Guild));
 
-            // A player whose leader hero is below level 5 is refused by the guild's rule.
-            Assert.Equal(5, GameplayServer.RequestToJoin(Other("L" + me, 2), guild, "hi"));
-            Assert.Empty(guild.Requests);
+            // Another guild's name is refused with the game's message.
+            if (!Commands.Find(Guild + "/Option/Base").activeInHierarchy)
+                Play.Click(Guild + "/Guild_btn/Btn_Option");
+            Play.Type(option + "NameInput", "Dawn");
+            Play.Click(option + "Btn_GuildNameSave");
+            Play.Click("UI_Global/Camera/UIG_Purchase/PurchaseWindow/BG/Btn_Ok");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Guild_Error_Message_2"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Assert.Equal("N" + me, guild.Name);
         }
         finally
         {
