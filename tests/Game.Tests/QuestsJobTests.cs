@@ -471,44 +471,51 @@ public class QuestsJobTests
     }
 
     [Fact]
-    public void PlayerChangeShowsTheAccountsPlayersAndEntersThePickedOne()
+    public void APlayerIsMadeInTheSecondWorldAndTheServerSelectsPlayerListSwitchesBack()
     {
         try
         {
             Begin("Select1");
-            // The account's second player in this world (made on another device), seen after entering again.
-            GameServer.Player first = GameServer.GameState.Instance.PlayerByName("Select1");
-            GameServer.Account account = GameServer.GameState.Instance.AccountByNo((long)fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_account_no);
-            lock (GameServer.GameState.Instance.Sync)
-            {
-                GameServer.Player second = GameServer.GameState.Instance.CreatePlayer(account, first.WorldNo, "Select2", first.NationCode);
-                GameServer.Hero hero = new GameServer.Hero(GameServer.GameState.Instance.NewUid(), first.Hero(first.HeroNo).Key, 0);
-                second.Heroes.Add(hero);
-                second.HeroNo = second.LeaderHeroNo = hero.Uid;
-            }
-            ReEnter();
-
+            // The server change lists the two worlds; the second takes a new player.
             Click(Main + "CharacterInfo/Btn_PlayerInfo");
-            Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_PlayerChange");
-            const string select = "UI_Global/Camera/UIG_PlayerSelect/PlayerSelectWindow/";
-            Play.Until(select + "ScrollView/Grid/PlayerSelectItem");
-            Host.Run(0.5f);
-            Transform grid = Commands.Find(select + "ScrollView/Grid").transform;
-            Assert.Equal(2, grid.childCount);
-            string list = Play.Screen(select + "ScrollView/Grid");
-            Assert.Contains("Name \"Select1\"", list);
-            Assert.Contains("Name \"Select2\"", list);
-            // The player playing now is the one marked.
-            Assert.True(grid.GetChild(0).Find("Select").gameObject.activeSelf);
-
-            UICamera.SimulateClick(grid.GetChild(1).gameObject);
+            Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_ServerChange");
+            const string select = "UI_Root/Camera/UIS_ServerSelect/";
+            Play.Click(select + "Btn_ChangeServer");
+            Transform worlds = Play.Until(select + "ChangeWindow/Base/ScrollView/Items/UIS_ServerItem").transform.parent;
             Host.Run(0.3f);
-            Click(select + "StartButton");
+            Assert.Equal(2, worlds.childCount);
+            Assert.Contains("Name_Label \"Group 1 World 2\"", Play.Screen(select + "ChangeWindow/Base/ScrollView"));
+            UICamera.SimulateClick(worlds.GetChild(1).Find("SelectBG").gameObject);
+            Host.Run(0.3f);
+            Play.Click(select + "ChangeWindow/Base/Btn_SelectEnter");
+            Play.Type("UI_Root/Camera/UIM_NickName/InputNickName", "Select2");
+            Play.Click("UI_Root/Camera/UIM_NickName/CreateButton");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            Play.Click("UI_Root/Camera/UIM_CreateHero/BTN_Create");
             Play.Until(Main + "StartButton");
-            for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_name != "Select2"; i++)
+            Host.Run(0.5f);
+            string info = Play.Screen(Main + "CharacterInfo");
+            Assert.Contains("ID \"Lv.1 Select2\"", info);
+            Assert.Contains("Server \"Group 1 World 2\"", info);
+
+            // The server select's list of the account's players (one a world) goes back to the first.
+            Click(Main + "CharacterInfo/Btn_PlayerInfo");
+            Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_ServerChange");
+            Play.Click(select + "Btn_ServerSearch");
+            string players = select + "SearchServerWindow/Base/ScrollView/Grid";
+            Play.Until(players + "/UIS_SearchServerItem");
+            Host.Run(0.5f);
+            string list = Play.Screen(players);
+            Assert.Contains("Character_Label \"Select1\"", list);
+            Assert.Contains("Character_Label \"Select2\"", list);
+            Play.Click(players + "/UIS_SearchServerItem/Btn_Start");
+            Play.Until(Main + "StartButton");
+            for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_name != "Select1"; i++)
                 Host.Run(EngineHost.FrameStep);
-            Host.Run(0.1f);
-            Assert.Contains("PlayerName_Label \"Select2\"", Play.Screen("UI_Root/Camera/UIM_Main"));
+            Host.Run(0.5f);
+            info = Play.Screen(Main + "CharacterInfo");
+            Assert.Contains("ID \"Lv.1 Select1\"", info);
+            Assert.Contains("Server \"Group 1 World 1\"", info);
         }
         finally
         {

@@ -479,202 +479,189 @@ public class ShopJobTests
         }
     }
 
-    const string Market = "UI_Root/Camera/UIM_TradeMarket/PurchaseList";
+    const string TradeMarket = "UI_Root/Camera/UIM_TradeMarket";
+    const string Market = TradeMarket + "/PurchaseList";
+    const string Sell = TradeMarket + "/SellItemList";
+    const string Chat = "UI_Global/Camera/UIG_Chat";
 
-    static void ClickAndWait(GameObject go)
+    // The game's own operator command, typed in the chat at the main menu (of this game or the other's).
+    static void Operator(string command, OtherPlayer other = null)
     {
-        UICamera.SimulateClick(go);
-        Host.Run(0.3f);
+        Action<string> click = other != null ? (Action<string>)other.Click : Play.Click;
+        click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
+        if (other != null)
+            other.Type(Chat + "/ChatUI/InputChat", command);
+        else
+            Play.Type(Chat + "/ChatUI/InputChat", command);
+        click(Chat + "/ChatUI/Btn_Close");
+        if (other != null)
+            other.Do("wait 1");
+        else
+            Host.Run(1f);
+    }
+
+    // The sell part's registration: the first tradable item, released for its red carat when the
+    // popup asks for it, put up at the price.
+    static void Register(string price)
+    {
+        string reg = Sell + "/UIM_RegistrationPopup", check = reg + "/RegistrationPopup";
+        Play.Click(Sell + "/Btn_Registration");
+        Play.Click(reg + "/UIM_HeroInfo_View_Inven/ScrollView_Inven/UIM_ItemSlot0");
+        Play.Click(reg + "/UIM_Popup_ItemInfo/Btn_Action_Long");
+        Play.Until(check);
+        if (Play.Screen(check).Contains("ItemRelease"))
+            Play.Click(check + "/Btn_Release");
+        Play.Type(check + "/Input", price);
+        Play.Click(check + "/Btn_Registration");
+        Play.Click(Play.MessageBox + "Buttons/OKButton");
+        Play.Until(Play.MessageBox + "Buttons/CenterButton");
+        Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Trade_Registration_Complete") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
+        Play.Click(Play.MessageBox + "Buttons/CenterButton");
+        Host.Run(0.5f);
+    }
+
+    // A touch on the other's screen, and the half second its game takes to answer it.
+    static void Tap(OtherPlayer other, string path)
+    {
+        other.Click(path);
+        other.Do("wait 0.5");
     }
 
     [Fact]
-    public void TheTradeMarketListsTwoSalesBuysTheCheapOneAndRefusesTheDearOne()
-    {
-        NewLaunch("Trade1");
-        try
-        {
-            Play.ToMainMenu("Trade1");
-            Player buyer = GameState.Instance.PlayerByName("Trade1");
-            Player seller = GameState.Instance.CreatePlayer(GameState.Instance.Account("seller1"), buyer.WorldNo, "Seller1", 0);
-            foreach (int price in new[] { 30, 80 })
-            {
-                TradeEntry trade = new TradeEntry();
-                trade.TradeNo = GameState.Instance.NewTradeNo();
-                trade.SellerNo = seller.Uid;
-                trade.SellerName = seller.Name;
-                trade.ItemNo = (ulong)GameState.Instance.NewUid();
-                trade.ItemKey = 4101;
-                trade.Price = price;
-                lock (GameState.Instance.Sync)
-                    GameState.Instance.Trades.Add(trade);
-            }
-            lock (GameState.Instance.Sync)
-                buyer.CaratPurchase += 50;
-            GameplayServer.NotifyCurrency(buyer);
-            Host.Run(0.1f);
-
-            // Buy part: category Equipment, search.
-            Play.Click("UI_Root/Camera/UIM_Main/Btn_Trade");
-            ClickAndWait(Play.Until(Market + "/Btn_Item"));
-            ClickAndWait(Play.Until(Market + "/Btn_Item/List/Btn_Item_Equip"));
-            ClickAndWait(Play.Until(Market + "/Btn_Search"));
-            Play.Until(Market + "/ScrollView/Grid/UIM_PurchaseItem");
-            string list = Play.Screen(Market + "/ScrollView");
-            Assert.Contains("Name_Label \"[FFFFFF]Trader Sword[-]\"", list);
-            Assert.Contains("Price_Label \"30\"", list);
-            Assert.Contains("Price_Label \"80\"", list);
-
-            // Look at the first sale, buy it.
-            ClickAndWait(Play.Until(Market + "/ScrollView/Grid/UIM_PurchaseItem"));
-            Assert.NotNull(fcUIManager.Instance.p_trademarket_ui.p_part_purchase.p_trade_item_info);
-            Host.Run(1f);
-            fcUIM_PurchasePopup popup = fcUIManager.Instance.p_trademarket_ui.p_part_purchase.p_purchase_popup;
-            Assert.NotNull(popup);
-            Assert.Equal("30", popup.transform.Find("Popup_Tween/Price").GetComponent<UILabel>().text);
-            Assert.Equal("[FFFFFF]Trader Sword[-]", popup.transform.Find("Popup_Tween/ItemNameLabel").GetComponent<UILabel>().text);
-            ClickAndWait(popup.transform.Find("Popup_Tween/Btn_Purchase").gameObject);
-            Play.Until(Play.MessageBox + "Buttons/CenterButton");
-            Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Trade_Buy_Complete") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
-            Assert.Equal(20, buyer.CaratPurchase);
-            // The seller gets the price less the 5 % fee.
-            Assert.Equal(29, seller.CaratPurchase);
-            Assert.Single(GameState.Instance.Trades);
-            Assert.Equal(20, fcPlayerInfo.Instance.p_base_info.m_purchase_carat);
-            Assert.NotNull(fcPlayerInfo.Instance.FindItemByKey(4101));
-            Play.Click(Play.MessageBox + "Buttons/CenterButton");
-            Host.Run(0.5f);
-
-            // The 80 carat sale is more than the 20 red carat left: the popup's own check refuses.
-            ClickAndWait(Play.Until(Market + "/ScrollView/Grid/UIM_PurchaseItem"));
-            Host.Run(1f);
-            Assert.Equal("80", popup.transform.Find("Popup_Tween/Price").GetComponent<UILabel>().text);
-            ClickAndWait(popup.transform.Find("Popup_Tween/Btn_Purchase").gameObject);
-            Play.Until(Play.MessageBox + "Buttons/OKButton");
-            Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Not_Enough_RedCarat") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
-            Assert.Single(GameState.Instance.Trades);
-            Assert.Equal(20, buyer.CaratPurchase);
-        }
-        finally
-        {
-            Stop();
-        }
-    }
-
-    [Fact]
-    public void TheSellerSeesItsSaleTakesItBackAndReadsItsHistory()
-    {
-        NewLaunch("Trade2");
-        try
-        {
-            Play.ToMainMenu("Trade2");
-            Player seller = GameState.Instance.PlayerByName("Trade2");
-            TradeEntry trade = new TradeEntry();
-            trade.TradeNo = GameState.Instance.NewTradeNo();
-            trade.SellerNo = seller.Uid;
-            trade.SellerName = seller.Name;
-            trade.ItemNo = (ulong)GameState.Instance.NewUid();
-            trade.ItemKey = 4101;
-            trade.Price = 45;
-            TradeRecord sold = new TradeRecord();
-            sold.Type = 2;
-            sold.Opponent = "Buyer9";
-            sold.ItemKey = 4101;
-            sold.Price = 70;
-            lock (GameState.Instance.Sync)
-            {
-                GameState.Instance.Trades.Add(trade);
-                seller.TradeHistory.Add(sold);
-            }
-
-            // Sell part: the player's own sale.
-            Play.Click("UI_Root/Camera/UIM_Main/Btn_Trade");
-            ClickChild("UI_Root/Camera/UIM_TradeMarket/Part_ScrollView/Grid", 1, "Background");
-            string sell = "UI_Root/Camera/UIM_TradeMarket/SellItemList";
-            Play.Until(sell + "/ScrollView/Grid/UIM_SellItem");
-            string list = Play.Screen(sell);
-            Assert.Contains("Price_Label \"45\"", list);
-            Assert.Contains("ItemState_Label \"" + fcGameText.Instance.GetText("GT_TradeMarket_Selling") + "\"", list);
-
-            // Take it back: the item returns to the player and the sale is gone.
-            Play.Click(sell + "/ScrollView/Grid/UIM_SellItem/Btn_SellCancel");
-            Play.Click(Play.MessageBox + "Buttons/OKButton");
-            Host.Run(1f);
-            Assert.Empty(GameState.Instance.Trades.FindAll(t => t.SellerNo == seller.Uid));
-            Assert.Equal(1u, Stock(seller, 4101));
-            Assert.NotNull(fcPlayerInfo.Instance.FindItemByKey(4101));
-
-            // History part: the earlier sale.
-            ClickChild("UI_Root/Camera/UIM_TradeMarket/Part_ScrollView/Grid", 2, "Background");
-            Host.Run(0.5f);
-            string history = Play.Screen("UI_Root/Camera/UIM_TradeMarket/RecentHistory");
-            Assert.Contains("Trader Sword[-] to Buyer9 for 70", history);
-        }
-        finally
-        {
-            Stop();
-        }
-    }
-
-    [Fact]
-    public void TheSellerPutsAnItemUpForSaleThroughTheRegistrationPopup()
+    public void TheSellerReleasesAnItemForRedCaratPutsItUpForSaleAndTakesItBack()
     {
         NewLaunch("Trade3");
         try
         {
             Play.ToMainMenu("Trade3");
             Player seller = GameState.Instance.PlayerByName("Trade3");
-            TradeEntry trade = new TradeEntry();
-            trade.TradeNo = GameState.Instance.NewTradeNo();
-            trade.SellerNo = seller.Uid;
-            trade.SellerName = seller.Name;
-            trade.ItemNo = (ulong)GameState.Instance.NewUid();
-            trade.ItemKey = 4101;
-            trade.Price = 45;
-            lock (GameState.Instance.Sync)
-                GameState.Instance.Trades.Add(trade);
-            Give(seller, 200, 0);
-
-            // Sell part: take the sale back, so the sword is in the inventory again.
-            string sell = "UI_Root/Camera/UIM_TradeMarket/SellItemList";
+            Operator("@carat 0 10");
+            Operator("@gold 100");
             Play.Click("UI_Root/Camera/UIM_Main/Btn_Trade");
-            ClickChild("UI_Root/Camera/UIM_TradeMarket/Part_ScrollView/Grid", 1, "Background");
-            Play.Click(sell + "/ScrollView/Grid/UIM_SellItem/Btn_SellCancel");
-            Play.Click(Play.MessageBox + "Buttons/OKButton");
-            Host.Run(1f);
-            Assert.Empty(GameState.Instance.Trades.FindAll(t => t.SellerNo == seller.Uid));
+            ClickChild(TradeMarket + "/Part_ScrollView/Grid", 1, "Background");
 
-            // Register: the popup lists the tradable items; the sword's popup offers the registration.
-            string reg = sell + "/UIM_RegistrationPopup";
-            Play.Click(sell + "/Btn_Registration");
+            // The sword isn't tradable yet: the popup offers its release for 10 red carat.
+            string reg = Sell + "/UIM_RegistrationPopup", check = reg + "/RegistrationPopup";
+            Play.Click(Sell + "/Btn_Registration");
             Play.Click(reg + "/UIM_HeroInfo_View_Inven/ScrollView_Inven/UIM_ItemSlot0");
-            Assert.Contains(fcGameText.Instance.GetText("GT_Registration"), Play.Screen(reg + "/UIM_Popup_ItemInfo/Btn_Action_Long"));
             Play.Click(reg + "/UIM_Popup_ItemInfo/Btn_Action_Long");
-            string check = reg + "/RegistrationPopup";
             Play.Until(check);
-            Assert.Contains("Label_Name \"[FFFFFF]Trader Sword[-]\"", Play.Screen(check));
-            Assert.Contains("Price_Registration \"100\"", Play.Screen(check));
+            Assert.Contains("Label_Name \"[FFFFFF]" + fcGameText.Instance.GetText("GT_ITEM_NAME_1001") + "[-]\"", Play.Screen(check));
+            Assert.Contains("Price_Release \"10\"", Play.Screen(check));
+            Assert.Contains("ItemRelease", Play.Screen(check));
+            Play.Click(check + "/Btn_Release");
+            Play.Until(check + "/Input");
+            Assert.Equal(0, seller.CaratPurchase);
+            Assert.Equal(0, fcPlayerInfo.Instance.p_base_info.m_purchase_carat);
 
-            // A price of 60 red carat, confirmed: SellTradeItemReq; the list shows the new sale.
+            // A price of 60 red carat, confirmed: the register charge of 100 gold is taken.
             Play.Type(check + "/Input", "60");
             Play.Click(check + "/Btn_Registration");
             Play.Click(Play.MessageBox + "Buttons/OKButton");
             Play.Until(Play.MessageBox + "Buttons/CenterButton");
             Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Trade_Registration_Complete") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
-            TradeEntry sale = Assert.Single(GameState.Instance.Trades.FindAll(t => t.SellerNo == seller.Uid));
-            Assert.Equal(60, sale.Price);
-            Assert.Equal(100, seller.GoldReward);
-            Assert.Equal(0u, Stock(seller, 4101));
-            Assert.Equal(100, fcPlayerInfo.Instance.p_base_info.m_gold);
-            Assert.Null(fcPlayerInfo.Instance.FindItemByKey(4101));
             Play.Click(Play.MessageBox + "Buttons/CenterButton");
             Host.Run(0.5f);
-            Assert.Contains("Price_Label \"60\"", Play.Screen(sell + "/ScrollView"));
+            Assert.Equal(60, Assert.Single(GameState.Instance.Trades.FindAll(t => t.SellerNo == seller.Uid)).Price);
+            Assert.Equal(0, seller.GoldReward);
+            string list = Play.Screen(Sell);
+            Assert.Contains("Price_Label \"60\"", list);
+            Assert.Contains("ItemState_Label \"" + fcGameText.Instance.GetText("GT_TradeMarket_Selling") + "\"", list);
+
+            // Taken back, it returns tradable: its popup asks for the price at once.
+            Play.Click(Sell + "/ScrollView/Grid/UIM_SellItem/Btn_SellCancel");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            Host.Run(1f);
+            Assert.Empty(GameState.Instance.Trades.FindAll(t => t.SellerNo == seller.Uid));
+            Assert.Equal(1u, Stock(seller, 1001));
+            Play.Click(Sell + "/Btn_Registration");
+            Play.Click(reg + "/UIM_HeroInfo_View_Inven/ScrollView_Inven/UIM_ItemSlot0");
+            Play.Click(reg + "/UIM_Popup_ItemInfo/Btn_Action_Long");
+            Play.Until(check + "/Input");
         }
         finally
         {
-            // The market is shared by the tests of this run: the sale made here leaves it.
+            Stop();
+        }
+    }
+
+    [Fact]
+    public void AnotherPlayerFindsTheSalesBySortAndPartBuysOneAndTheSellerReadsItsHistory()
+    {
+        NewLaunch("Trade1");
+        try
+        {
+            // The seller releases and puts up its sword for 30 and its cap for 20 red carat.
+            Play.ToMainMenu("Trade1");
+            Player seller = GameState.Instance.PlayerByName("Trade1");
+            Operator("@carat 0 20");
+            Operator("@gold 200");
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Trade");
+            ClickChild(TradeMarket + "/Part_ScrollView/Grid", 1, "Background");
+            Register("30");
+            Register("20");
+            Assert.Equal(2, GameState.Instance.Trades.FindAll(t => t.SellerNo == seller.Uid).Count);
+
+            using (OtherPlayer other = new OtherPlayer("buyer-" + Guid.NewGuid().ToString("N")))
+            {
+                // Another player with 25 red carat looks for equipment: both, oldest first.
+                string buyer = "B" + Guid.NewGuid().ToString("N").Substring(0, 6);
+                other.ToMainMenu(buyer);
+                Operator("@carat 0 25", other);
+                Tap(other, "UI_Root/Camera/UIM_Main/Btn_Trade");
+                Tap(other, Market + "/Btn_Item");
+                Tap(other, Market + "/Btn_Item/List/Btn_Item_Equip");
+                Tap(other, Market + "/Btn_Search");
+                other.Until(Market + "/ScrollView/Grid/UIM_PurchaseItem");
+                string rows = other.Screen(Market + "/ScrollView");
+                string sword = fcGameText.Instance.GetText("GT_ITEM_NAME_1001"), cap = fcGameText.Instance.GetText("GT_ITEM_NAME_1002");
+                Assert.True(rows.IndexOf(sword) < rows.IndexOf(cap), rows);
+
+                // By price, the cap (20) comes first; the weapons alone: the sword.
+                Tap(other, Market + "/Sort/Btn_Price");
+                other.Do("wait 1");
+                rows = other.Screen(Market + "/ScrollView");
+                Assert.True(rows.IndexOf(cap) < rows.IndexOf(sword), rows);
+                Tap(other, Market + "/Btn_Parts_Equip");
+                Tap(other, Market + "/Btn_Parts_Equip/List/Btn_Equip_Weapon");
+                Tap(other, Market + "/Btn_Search");
+                other.Do("wait 1");
+                rows = other.Screen(Market + "/ScrollView");
+                Assert.Contains(sword, rows);
+                Assert.DoesNotContain(cap, rows);
+
+                // The sword's 30 is more than the 25 red carat: the popup's own check refuses.
+                string popup = Market + "/UIM_PurchasePopup/Popup_Tween/";
+                Tap(other, Market + "/ScrollView/Grid/UIM_PurchaseItem");
+                Tap(other, popup + "Btn_Purchase");
+                Assert.Contains(fcGameText.Instance.GetText("GT_Not_Enough_RedCarat"), other.Until(Play.MessageBox + "Buttons/CloseButton") + other.Screen(Play.MessageBox.TrimEnd('/')));
+                Tap(other, Play.MessageBox + "Buttons/CloseButton");
+                Tap(other, popup + "BTN_Close");
+
+                // All parts again: the cap is bought.
+                Tap(other, Market + "/Btn_Parts_Equip");
+                Tap(other, Market + "/Btn_Parts_Equip/List/Btn_Equip_None");
+                Tap(other, Market + "/Btn_Search");
+                Tap(other, Market + "/Sort/Btn_Price");
+                other.Do("wait 1");
+                Tap(other, Market + "/ScrollView/Grid/UIM_PurchaseItem");
+                Tap(other, popup + "Btn_Purchase");
+                Assert.Contains(fcGameText.Instance.GetText("GT_Trade_Buy_Complete"), other.Until(Play.MessageBox + "Buttons/CenterButton") + other.Screen(Play.MessageBox.TrimEnd('/')));
+                Assert.Contains("Label_RedCarat \"5\"", other.Screen("UI_Global/Camera/UIM_TitleBar"));
+
+                // The seller gets the price less the 5 % fee; its history part shows the sale.
+                Assert.Equal(19, seller.CaratPurchase);
+                Assert.Single(GameState.Instance.Trades.FindAll(t => t.SellerNo == seller.Uid));
+                ClickChild(TradeMarket + "/Part_ScrollView/Grid", 2, "Background");
+                Host.Run(0.5f);
+                Assert.Contains(cap + "[-] to " + buyer + " for 20", Play.Screen(TradeMarket + "/RecentHistory"));
+            }
+        }
+        finally
+        {
+            // The market is shared by the tests of this run: the sale left here leaves it.
             lock (GameState.Instance.Sync)
-                GameState.Instance.Trades.RemoveAll(t => t.SellerName == "Trade3");
+                GameState.Instance.Trades.RemoveAll(t => t.SellerName == "Trade1");
             Stop();
         }
     }
