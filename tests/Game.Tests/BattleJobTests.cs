@@ -23,7 +23,7 @@ public class BattleJobTests
             Play.Click("UI_Root/Camera/UIM_Main/StartButton");
             Play.Click(Stage + "SV_WorldMap/WorldMap/Stage1/Enter_Stage1");
             Play.Click(Stage + "UI_Mission/UI/SV_Mission/Grid/MissionItem");
-            Assert.Contains("StageTitle \"Forest Gate\"", Play.Screen(Stage + "UI_Stage_Normal"));
+            Assert.Contains("StageTitle \"" + fcGameText.Instance.GetText("GT_Mission_Name_2001") + "\"", Play.Screen(Stage + "UI_Stage_Normal"));
             Play.Click(Stage + "UI_Confirm/PopupAni/OKButton");
             Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
             Play.Until("BattleSceneObject");

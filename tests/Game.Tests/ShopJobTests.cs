@@ -94,8 +94,8 @@ public class ShopJobTests
             // The gold tab (first by sort) lists the herb (100 gold) and the crystal (250 gold).
             ClickChild(Tabs, 0, "Background");
             string offers = Play.Screen(Offers);
-            Assert.Contains("Name_Label \"Healing Herb\"", offers);
-            Assert.Contains("Name_Label \"Mana Crystal\"", offers);
+            Assert.Contains("Name_Label \"" + fcGameText.Instance.GetText("GT_SHOP_NAME_4001") + "\"", offers);
+            Assert.Contains("Name_Label \"" + fcGameText.Instance.GetText("GT_SHOP_NAME_4002") + "\"", offers);
 
             // Three herbs at once through the counting box: 300 gold.
             Play.Click(Offers + "/UIM_Shop_Item/Btn_Purchase");
@@ -149,10 +149,10 @@ public class ShopJobTests
             string popup = "UI_Global/Camera/UIG_ShopPopup/Tween";
             Play.Until(popup);
             string info = Play.Screen(popup);
-            Assert.Contains("Title_Label \"Starter Package\"", info);
+            Assert.Contains("Title_Label \"" + fcGameText.Instance.GetText("GT_SHOP_NAME_4005") + "\"", info);
             Assert.Contains("Buy_Value_Label \"300\"", info);
-            Assert.Contains("Healing Herb x5", info);
-            Assert.Contains("Mana Crystal x2", info);
+            Assert.Contains(fcGameText.Instance.GetText("GT_ITEM_NAME_4001") + " x5", info);
+            Assert.Contains(fcGameText.Instance.GetText("GT_ITEM_NAME_4002") + " x2", info);
             Play.Click(popup + "/Btn_Exit");
             Host.Run(0.5f);
 
@@ -182,7 +182,7 @@ public class ShopJobTests
         {
             // The carat tab's second offer: a gamble of 20 carat; the server draws from its group.
             ClickChild(Tabs, 2, "Background");
-            Assert.Contains("Name_Label \"Lucky Box\"", Play.Screen(Offers));
+            Assert.Contains("Name_Label \"" + fcGameText.Instance.GetText("GT_SHOP_NAME_4006") + "\"", Play.Screen(Offers));
             ClickChild(Offers, 1, "Btn_Purchase");
             Play.Click(Purchase + "/Btn_Ok");
             Play.Until(Shop + "/Effect");
@@ -259,7 +259,7 @@ public class ShopJobTests
             Play.Until(Offers + "/UIM_Shop_Item");
             Host.Run(0.3f);
             string offers = Play.Screen(Offers);
-            Assert.Contains("Name_Label \"Healing Herb X2\"", offers);
+            Assert.Contains("Name_Label \"" + fcGameText.Instance.GetText("GT_SHOP_NAME_4001") + " X2\"", offers);
             Assert.Contains("Buy_Label \"15\"", offers);
             Assert.Contains("Buy_Label \"20\"", offers);
 
@@ -312,7 +312,7 @@ public class ShopJobTests
         {
             // The gold tab's third offer: five crystals for 50 gold, once a day.
             ClickChild(Tabs, 0, "Background");
-            Assert.Contains("Name_Label \"Daily Crystal Pack\"", Play.Screen(Offers));
+            Assert.Contains("Name_Label \"" + fcGameText.Instance.GetText("GT_SHOP_NAME_4004") + "\"", Play.Screen(Offers));
             ClickChild(Offers, 2, "Btn_Purchase");
             Play.Click(Purchase + "/Btn_Ok");
             Host.Run(1f);
@@ -607,7 +607,7 @@ public class ShopJobTests
             ClickChild("UI_Root/Camera/UIM_TradeMarket/Part_ScrollView/Grid", 2, "Background");
             Host.Run(0.5f);
             string history = Play.Screen("UI_Root/Camera/UIM_TradeMarket/RecentHistory");
-            Assert.Contains("Trader Sword[-] to Buyer9 for 70", history);
+            Assert.Contains(fcGameText.Instance.GetText("GT_ITEM_NAME_4101") + "[-]" + fcGameText.Instance.GetText("GT_Trade_History_Log_Sell").Replace("{0}", "Buyer9").Replace("{2}", "70").Split("{1}")[1].Split('{')[0], history);
         }
         finally
         {
