@@ -130,6 +130,42 @@ public class DataTests
         }
     }
 
+    // The main menu and the screens it opens show texts, not their keys.
+    [Fact]
+    public void TheMainMenuAndItsScreensShowNoTextKey()
+    {
+        ItemsJobTests.Start("texts1");
+        try
+        {
+            Play.ToMainMenu("Texts1");
+            Host.Run(0.5f);
+            Assert.DoesNotContain("GT_", Play.Screen());
+            string[] screens = { "Btn_Hero", "UIM_HeroInfo_Scene_Equip", "Btn_Shop", "UIM_Shop", "StartButton", "UIM_Stage",
+                "Btn_Achievement", "UIM_Quest", "Btn_MailBox", "UIM_MailBox", "Btn_FriendInfo", "UIM_Friend",
+                "Btn_Guild", "UIM_Guild_GuildList", "Btn_Rank", "UIM_Ranking" };
+            for (int i = 0; i < screens.Length; i += 2)
+            {
+                Play.Click("UI_Root/Camera/UIM_Main/" + screens[i]);
+                Play.Until("UI_Root/Camera/" + screens[i + 1]);
+                Host.Run(0.5f);
+                Assert.DoesNotContain("GT_", Play.Screen());
+                Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+                Play.Until("UI_Root/Camera/UIM_Main");
+            }
+            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Option");
+            foreach (string part in new[] { "GameQuality", "Sound", "GamePlay", "AccountLinking" })
+            {
+                Play.Click("UI_Root/Camera/UIM_Option/" + part);
+                Host.Run(0.2f);
+                Assert.DoesNotContain("GT_", Play.Screen());
+            }
+        }
+        finally
+        {
+            ItemsJobTests.Stop();
+        }
+    }
+
     [Fact]
     public void StageManagerReadsTheMapDataAndMapInfoXml()
     {
