@@ -357,7 +357,7 @@ public class ShopJobTests
             int payments = activity.Payments.Count;
             // The shop opens on the cash tab: the products of the billing list with their prices.
             string offers = Play.Screen(Offers);
-            Assert.Contains("Name_Label \"60 Carat\"", offers);
+            Assert.Contains("Name_Label \"" + fcGameText.Instance.GetText("GT_SHOP_NAME_4011").Replace("{Value}", "60") + "\"", offers);
             Assert.Contains("Buy_Label \"6\"", offers);
 
             Play.Click(Offers + "/UIM_Shop_Item/Btn_Purchase");
@@ -520,7 +520,7 @@ public class ShopJobTests
             ClickAndWait(Play.Until(Market + "/Btn_Search"));
             Play.Until(Market + "/ScrollView/Grid/UIM_PurchaseItem");
             string list = Play.Screen(Market + "/ScrollView");
-            Assert.Contains("Name_Label \"[FFFFFF]Trader Sword[-]\"", list);
+            Assert.Contains("Name_Label \"[FFFFFF]" + fcGameText.Instance.GetText("GT_ITEM_NAME_4101") + "[-]\"", list);
             Assert.Contains("Price_Label \"30\"", list);
             Assert.Contains("Price_Label \"80\"", list);
 
@@ -531,7 +531,7 @@ public class ShopJobTests
             fcUIM_PurchasePopup popup = fcUIManager.Instance.p_trademarket_ui.p_part_purchase.p_purchase_popup;
             Assert.NotNull(popup);
             Assert.Equal("30", popup.transform.Find("Popup_Tween/Price").GetComponent<UILabel>().text);
-            Assert.Equal("[FFFFFF]Trader Sword[-]", popup.transform.Find("Popup_Tween/ItemNameLabel").GetComponent<UILabel>().text);
+            Assert.Equal("[FFFFFF]" + fcGameText.Instance.GetText("GT_ITEM_NAME_4101") + "[-]", popup.transform.Find("Popup_Tween/ItemNameLabel").GetComponent<UILabel>().text);
             ClickAndWait(popup.transform.Find("Popup_Tween/Btn_Purchase").gameObject);
             Play.Until(Play.MessageBox + "Buttons/CenterButton");
             Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Trade_Buy_Complete") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
@@ -651,7 +651,7 @@ public class ShopJobTests
             Play.Click(reg + "/UIM_Popup_ItemInfo/Btn_Action_Long");
             string check = reg + "/RegistrationPopup";
             Play.Until(check);
-            Assert.Contains("Label_Name \"[FFFFFF]Trader Sword[-]\"", Play.Screen(check));
+            Assert.Contains("Label_Name \"[FFFFFF]" + fcGameText.Instance.GetText("GT_ITEM_NAME_4101") + "[-]\"", Play.Screen(check));
             Assert.Contains("Price_Registration \"100\"", Play.Screen(check));
 
             // A price of 60 red carat, confirmed: SellTradeItemReq; the list shows the new sale.
