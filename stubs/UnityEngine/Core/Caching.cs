@@ -1,39 +1,45 @@
-// Stand-in for UnityEngine.Caching: remembers the bundles that WWW.LoadFromCacheOrDownload fetched in this run.
-using System.Collections.Generic;
+// Stand-in for UnityEngine.Caching: the bundles that WWW.LoadFromCacheOrDownload fetched, kept on disk as Unity's
+// cache keeps them (<persistentDataPath>/UnityCache/Shared/<bundle file name>/<hash>/__data), so a later start finds them.
+using System.IO;
 
 namespace UnityEngine
 {
     public static class Caching
     {
-        static readonly Dictionary<string, byte[]> s_cache = new Dictionary<string, byte[]>();
-
         public static bool ready { get { return true; } }
         public static long maximumAvailableDiskSpace { get; set; } = long.MaxValue;
 
-        public static bool IsVersionCached(string url, Hash128 hash)
+        static string Root { get { return Path.Combine(Application.persistentDataPath, "UnityCache", "Shared"); } }
+
+        // The bundle is named by the URL's file name (the query left out), its version by the hash.
+        static string PathOf(string url, Hash128 hash)
         {
-            lock (s_cache) return s_cache.ContainsKey(url + "|" + hash);
+            string name = url.Split('?')[0];
+            name = name.Substring(name.LastIndexOf('/') + 1);
+            return Path.Combine(Root, name, hash.ToString(), "__data");
         }
+
+        public static bool IsVersionCached(string url, Hash128 hash) { return File.Exists(PathOf(url, hash)); }
 
         public static bool MarkAsUsed(string url, Hash128 hash) { return IsVersionCached(url, hash); }
 
         public static bool ClearCache()
         {
-            lock (s_cache) s_cache.Clear();
+            if (Directory.Exists(Root)) Directory.Delete(Root, true);
             return true;
         }
 
-        internal static void Store(string key, byte[] bytes)
+        internal static void Store(string url, Hash128 hash, byte[] bytes)
         {
-            lock (s_cache) s_cache[key] = bytes;
+            string path = PathOf(url, hash);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllBytes(path, bytes);
         }
 
-        internal static byte[] Get(string key)
+        internal static byte[] Get(string url, Hash128 hash)
         {
-            byte[] b;
-            lock (s_cache) return s_cache.TryGetValue(key, out b) ? b : null;
+            string path = PathOf(url, hash);
+            return File.Exists(path) ? File.ReadAllBytes(path) : null;
         }
-
-        internal static void Reset() { ClearCache(); }
     }
 }

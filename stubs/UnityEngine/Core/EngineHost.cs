@@ -57,7 +57,6 @@ namespace UnityEngine
             Input.Reset();
             PlayerPrefs.Reset();
             Resources.Reset();
-            Caching.Reset();
             QuitRequested = false;
         }
     }

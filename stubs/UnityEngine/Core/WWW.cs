@@ -18,7 +18,7 @@ namespace UnityEngine
         string _error;
         Dictionary<string, string> _responseHeaders = new Dictionary<string, string>();
         AssetBundle _bundle;
-        string _cacheKey;
+        Hash128? _cacheHash;
 
         public WWW(string url) : this(url, (byte[])null, null) { }
 
@@ -30,10 +30,10 @@ namespace UnityEngine
             Task.Run(() => Fetch(postData, headers));
         }
 
-        WWW(string url, string cacheKey, byte[] cached)
+        WWW(string url, Hash128 hash, byte[] cached)
         {
             _url = url;
-            _cacheKey = cacheKey;
+            _cacheHash = hash;
             if (cached != null)
             {
                 _bytes = cached;
@@ -90,7 +90,7 @@ namespace UnityEngine
             _bytes = bytes ?? new byte[0];
             _error = error;
             _responseHeaders = responseHeaders;
-            if (error == null && _cacheKey != null) Caching.Store(_cacheKey, _bytes);
+            if (error == null && _cacheHash != null) Caching.Store(_url, _cacheHash.Value, _bytes);
             _done = true;
         }
 
@@ -139,17 +139,7 @@ namespace UnityEngine
 
         public static WWW LoadFromCacheOrDownload(string url, Hash128 hash)
         {
-            return LoadCached(url, url + "|" + hash);
-        }
-
-        public static WWW LoadFromCacheOrDownload(string url, int version)
-        {
-            return LoadCached(url, url + "|" + version);
-        }
-
-        static WWW LoadCached(string url, string key)
-        {
-            return new WWW(url, key, Caching.Get(key));
+            return new WWW(url, hash, Caching.Get(url, hash));
         }
     }
 }
