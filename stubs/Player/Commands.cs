@@ -33,8 +33,8 @@ public static class Commands
             case "click":
                 {
                     GameObject go = Find(parts[1]);
-                    if (go == null) output.WriteLine("no object " + parts[1]);
-                    else
+                    if (go == null && !OnGui.Click(parts[1])) output.WriteLine("no object " + parts[1]);
+                    else if (go != null)
                     {
                         UICamera.SimulateClick(go);
                         // A world object (a collider outside the UI) is touched on the screen.
@@ -47,8 +47,8 @@ public static class Commands
             case "type":
                 {
                     GameObject go = Find(parts[1]);
-                    if (go == null) output.WriteLine("no object " + parts[1]);
-                    else UICamera.SimulateSubmit(go, parts.Length > 2 ? parts[2] : "");
+                    if (go == null && !OnGui.Type(parts[1], parts.Length > 2 ? parts[2] : "")) output.WriteLine("no object " + parts[1]);
+                    else if (go != null) UICamera.SimulateSubmit(go, parts.Length > 2 ? parts[2] : "");
                     Host.Run(EngineHost.FrameStep);
                 }
                 break;
@@ -56,13 +56,14 @@ public static class Commands
                 if (parts.Length > 1)
                 {
                     GameObject go = Find(parts[1]);
-                    if (go == null) output.WriteLine("no object " + parts[1]);
-                    else Show(go.transform, 0, output);
+                    if (go == null && !OnGui.Show(parts[1], output)) output.WriteLine("no object " + parts[1]);
+                    else if (go != null) Show(go.transform, 0, output);
                 }
                 else
                 {
                     foreach (GameObject root in EngineHost.Roots.ToList())
                         Show(root.transform, 0, output);
+                    OnGui.Show(OnGui.Root, output);
                 }
                 break;
             default:

@@ -121,4 +121,32 @@ public class StartTests
             GameRun.Stop();
         }
     }
+
+    [Fact]
+    public void ASecondStartWithTheSameDataFindsTheBundlesCachedAndDoesNotAskToDownload()
+    {
+        const string login = "UI_Root/Camera/UIL_JalvetixLogin/View_Login/Btn_ChanceLogin";
+        Play.Start();
+        string data = GameRun.Data;
+        try
+        {
+            Play.Click("UI_Global/Camera/UIS_MessageBox/UI/Buttons/OKButton");
+            Play.Until(login);
+        }
+        finally
+        {
+            GameRun.Stop(keepData: true);
+        }
+
+        GameRun.Start(data);
+        try
+        {
+            Play.Until(login);
+            Assert.DoesNotContain("UIS_MessageBox", Play.Screen());
+        }
+        finally
+        {
+            GameRun.Stop();
+        }
+    }
 }

@@ -1,65 +1,88 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class ToolSceneTests
 {
-    static void Open(int scene)
+    // As `dotnet run --project stubs/Player -- <tool>` opens a tool's scene, on a data folder of its own.
+    static string Open(string tool)
     {
-        EngineHost.Init(Host.FindAssets(), Path.Combine(Path.GetTempPath(), "game-tools-test"));
-        ToolScenes.Register();
-        SceneManager.LoadScene(scene);
-        EngineHost.Frame();
+        string data = Path.Combine(Path.GetTempPath(), "tools-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("STANDIN_DATA", data);
+        GameRun.ClearSingletons();
+        Host.FrameMilliseconds = 10;
+        Host.Start(new[] { tool });
+        return data;
     }
 
-    // Press and release the left button at a screen point (pixels, origin bottom left).
-    static void Click(Vector3 screen)
+    static void Close(string data)
     {
-        EngineHost.SetMouse(screen, true);
-        EngineHost.Frame();
-        EngineHost.SetMouse(screen, false);
-        EngineHost.Frame();
+        Host.Stop();
+        Environment.SetEnvironmentVariable("STANDIN_DATA", null);
+        Directory.Delete(data, true);
     }
 
-    // The IMGUI panel is laid out from the top left.
-    static void ClickPanel(float x, float y)
+    static void Do(string command)
     {
-        Click(new Vector3(x, Screen.height - y, 0f));
+        Commands.Execute(command, Play.Output);
+    }
+
+    // The tool's start bundles, asked for in its Awake, are loaded: the start threw nothing.
+    static void Started()
+    {
+        for (int i = 0; i < 300 && !fcSingleton<fcResourceManager>.Instance.IsBundleLoadComplete(); i++)
+            Host.Run(EngineHost.FrameStep);
+        Assert.True(fcSingleton<fcResourceManager>.Instance.IsBundleLoadComplete());
     }
 
     [Fact]
-    public void CharacterMakerListsAndPlaysTheClickedCharactersAnimations()
+    public void CharacterMakerListsTheClickedCharactersAnimationsAndPlaysThePickedOne()
     {
-        Open(ToolScenes.CharacterMaker);
+        string data = Open("charactermaker");
         try
         {
-            GameObject character = GameObject.Find("Character");
-            Animation animation = character.GetComponent<Animation>();
-            Click(Camera.main.WorldToScreenPoint(character.transform.position + Vector3.up));
+            Started();
+            Animation animation = GameObject.Find("Character").GetComponent<Animation>();
+            Do("click Character");
+            Do("click OnGUI/Animation");
+            Assert.Equal("OnGUI\n  TextField \"0\"\n  Animation\n  Idle\n  Run\n  Atk_Slash\n", Play.Screen("OnGUI").Replace("\r", ""));
 
-            // The combo lists the clips in the character's order; picking entry i plays clip i.
-            string[] clips = { "Idle", "Run", "Atk_Slash" };
-            for (int i = 0; i < clips.Length; i++)
+            // The combo's button shows the picked clip; picking another plays it alone.
+            string shown = "Animation";
+            foreach (string clip in new[] { "Run", "Atk_Slash", "Idle" })
             {
-                ClickPanel(85f, 20f);
-                ClickPanel(85f, 20f + 20f * (i + 1));
-                EngineHost.Frame();
-                foreach (string clip in clips)
-                    Assert.Equal(clip == clips[i], animation.IsPlaying(clip));
+                if (shown != "Animation")
+                    Do("click OnGUI/" + shown);
+                Do("click OnGUI/" + clip);
+                shown = clip;
+                Assert.Contains("  " + clip + "\n  ||", Play.Screen("OnGUI").Replace("\r", ""));
+                foreach (string other in new[] { "Idle", "Run", "Atk_Slash" })
+                    Assert.Equal(other == clip, animation.IsPlaying(other));
             }
+
+            // Pause stops the clip's time; the play button starts it again.
+            Do("click OnGUI/||");
+            AnimationState state = animation["Idle"];
+            float time = state.time;
+            Do("wait 0.5");
+            Assert.Equal(time, state.time);
+            Assert.Contains("  >\n", Play.Screen("OnGUI").Replace("\r", ""));
+            Do("click OnGUI/>");
+            Do("wait 0.5");
+            Assert.True(state.time > time);
         }
         finally
         {
-            EngineHost.Reset();
+            Close(data);
         }
     }
 
     [Fact]
     public void CutSceneMakerPlaysTheFramesOfItsFileInOrder()
     {
-        Open(ToolScenes.CutSceneMaker);
+        string data = Open("cutscenemaker");
         try
         {
             GameObject actor = GameObject.Find("Actor");
@@ -71,7 +94,7 @@ public class ToolSceneTests
             bool drawn = false;
             for (int frame = 0; frame < 120; frame++)
             {
-                EngineHost.Frame();
+                Host.Run(EngineHost.FrameStep);
                 foreach (string clip in new[] { "Idle", "Run", "Atk_Slash" })
                     if (animation.IsPlaying(clip) && clip != playing)
                     {
@@ -88,10 +111,11 @@ public class ToolSceneTests
             Assert.Equal(new[] { "Run", "Sword on", "Atk_Slash", "Sword off", "Idle" }, seen);
             // The Target frame moved the actor onto the editor and attached it.
             Assert.Equal("CutSceneEditor", actor.transform.parent.name);
+            Started();
         }
         finally
         {
-            EngineHost.Reset();
+            Close(data);
         }
     }
 }
