@@ -14,7 +14,7 @@ public static class ToolScenes
     {
         EngineHost.RegisterScene(CharacterMaker, "CharacterMaker", () =>
         {
-            Downloader();
+            FromTheStart();
             new GameObject("CharacterMakerMain", typeof(fcCharacterMakerMain));
 
             GameObject camera = new GameObject("Main Camera", typeof(Camera));
@@ -27,7 +27,7 @@ public static class ToolScenes
 
         EngineHost.RegisterScene(CutSceneMaker, "CutSceneMaker", () =>
         {
-            Downloader();
+            FromTheStart();
             new GameObject("CutSceneMakerMain", typeof(fcCutSceneMakerMain));
 
             Place("Actor", new Vector3(3f, 0f, 0f));
@@ -44,7 +44,7 @@ public static class ToolScenes
     // downloader at the download server's root that the device gives, which is also where the
     // bundles lie (the version file's cdn), and, as in the editor where the game has been played,
     // the start bundles in Unity's cache (a tool's scene has no box to ask before downloading them).
-    static void Downloader()
+    static void FromTheStart()
     {
         new GameObject("GlobalObject", typeof(fcGlobalObject));
         string root = com.unity3d.player.UnityPlayer.currentActivity.GetVerURL();
