@@ -78,7 +78,7 @@ public class fcUIM_Notify_Item : MonoBehaviour
         }
         else
         {
-            RemainTime = CurrentTime - data.PeriodStartTime;
+            RemainTime = data.PeriodStartTime - CurrentTime;
             fcSingleton<fcUIManager>.Instance.SetUILabel(base.gameObject, "Active_Label", "GT_Event_StartTime");
             fcGameText.SetText("GT_Event_wait_Contents");
         }
