@@ -9,18 +9,20 @@ namespace GameServer
 		private static readonly string[] ResidentNames = { "Aria", "Borin", "Cyra" };
 		private static readonly string[] ResidentGuilds = { "Dawn", "Iron" };
 
-		// The resident players of the world, made on first use (account "resident<n>", one Knight/Ranger/Wizard hero).
+		// The resident players of the world, made on first use (account "resident<n>", one Knight/Ranger/Wizard hero);
+		// a world after the first has its own, their names and guilds' names ending in its number.
 		public List<Player> Residents(short worldNo)
 		{
 			lock (Sync)
 			{
 				List<Player> list = new List<Player>();
+				string suffix = worldNo == Worlds[0].WorldNo ? "" : worldNo.ToString();
 				for (int i = 0; i < ResidentNames.Length; ++i)
 				{
-					Player player = PlayerByName(ResidentNames[i]);
+					Player player = PlayerByName(ResidentNames[i] + suffix);
 					if (player == null)
 					{
-						player = CreatePlayer(Account("resident" + (i + 1)), worldNo, ResidentNames[i], 0);
+						player = CreatePlayer(Account("resident" + (i + 1)), worldNo, ResidentNames[i] + suffix, 0);
 						player.Level = (ushort)(10 + 5 * i);
 						Hero hero = new Hero(NewUid(), i + 1, (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
 						hero.Level = (ushort)(20 + 5 * i);
@@ -30,8 +32,8 @@ namespace GameServer
 						// The first two residents each lead a guild.
 						if (i < ResidentGuilds.Length)
 						{
-							Guild guild = new Guild(NewUid(), ResidentGuilds[i], player.Uid);
-							guild.Introduction = "Welcome to " + ResidentGuilds[i] + ".";
+							Guild guild = new Guild(NewUid(), ResidentGuilds[i] + suffix, player.Uid);
+							guild.Introduction = "Welcome to " + guild.Name + ".";
 							guild.JoinType = (byte)i;
 							Guilds.Add(guild);
 							player.GuildNo = guild.No;
