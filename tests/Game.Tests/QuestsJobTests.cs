@@ -124,6 +124,32 @@ public class QuestsJobTests
     }
 
     [Fact]
+    public void ContinuityQuestScreenShowsTheCurrentQuestAndHomeLeavesIt()
+    {
+        try
+        {
+            Begin("Chain1");
+            Click(Main + "QuestInfo/Btn_ContinuityQuest");
+            const string row = "UI_Root/Camera/UIM_ContinuityQuest/ScrollView/Grid/UIG_ContinuityQuest_Item";
+            Play.Until(row);
+            Host.Run(0.1f);
+            // The first quest of the chain (reinforce an item once), not yet done.
+            string quest = Play.Screen(row);
+            Assert.Contains("Title_Label \"" + fcGameText.Instance.GetText("GT_Quest_ItemReinforce").Replace("{Value}", "1") + "\"", quest);
+            Assert.Contains("Complete_Label \"0/1\"", quest);
+            Assert.Contains("Label \"" + fcGameText.Instance.GetText("GT_Playing") + "\"", quest);
+
+            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+            Play.Until(Main + "StartButton");
+            Assert.False(Commands.Find("UI_Root/Camera/UIM_ContinuityQuest").activeInHierarchy);
+        }
+        finally
+        {
+            ItemsJobTests.Stop();
+        }
+    }
+
+    [Fact]
     public void ProfileChangesTheNameAndRefusesAOneLetterName()
     {
         try

@@ -44,6 +44,42 @@ public class RankingJobTests
         Play.Until("UI_Root/Camera/UIM_Main/StartButton");
     }
 
+    // A row of the ranking board opens the popup of the player it ranks; its info shows that
+    // player's hero from the server.
+    [Fact]
+    public void RankingRowOpensThePlayersPopupAndItsInfo()
+    {
+        PartyJobTests.ToMainMenu(PartyJobTests.Nick("Rr"));
+        try
+        {
+            const string ranking = "UI_Root/Camera/UIM_Ranking/";
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Rank");
+            Play.Click(ranking + "Part_ScrollView/Part_ScrollView/Grid/UIM_Ranking_PartItem/Background");
+            Play.Until(ranking + "ScrollView/Grid/UIM_Ranking_Item");
+            Host.Run(0.5f);
+            Transform row = null;
+            foreach (Transform item in Commands.Find(ranking + "ScrollView/Grid").transform)
+                if (item.Find("Player/Name_Label").GetComponent<UILabel>().text != fcPlayerInfo.Instance.p_base_info.m_name)
+                {
+                    row = item;
+                    break;
+                }
+            string name = row.Find("Player/Name_Label").GetComponent<UILabel>().text;
+            UICamera.SimulateClick(row.Find("ClickBG").gameObject);
+            Play.Until(ranking + "UIM_Rank_Popup/BG/Btn_Info");
+            Assert.Contains("Name_Label \"" + name + "\"", Play.Screen(ranking + "UIM_Rank_Popup"));
+
+            Play.Click(ranking + "UIM_Rank_Popup/BG/Btn_Info");
+            string info = "UI_Global/Camera/UIM_TitleBar/UIM_OtherPlayerInfo/Hero/PlayerName_Label";
+            Play.Until(info);
+            Assert.EndsWith(" " + name, Commands.Find(info).GetComponent<UILabel>().text);
+        }
+        finally
+        {
+            PartyJobTests.Stop();
+        }
+    }
+
     [Fact]
     public void RankingMatchWonTakesTheOpponentsRankShownOnTheResultScreen()
     {

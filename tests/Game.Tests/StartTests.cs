@@ -112,6 +112,9 @@ public class StartTests
             Play.Type("UI_Root/Camera/UIM_NickName/InputNickName", "Hero1");
             Play.Click("UI_Root/Camera/UIM_NickName/CreateButton");
             Play.Click(Play.MessageBox + "Buttons/OKButton");
+            // No hero yet: no class is marked as made.
+            Play.Until("UI_Root/Camera/UIM_CreateHero/BTN_Create");
+            Assert.DoesNotContain("DisableLabel", Play.Screen("UI_Root/Camera/UIM_CreateHero"));
             Play.Click("UI_Root/Camera/UIM_CreateHero/BTN_Create");
             Play.Until("UI_Root/Camera/UIM_Main");
 
