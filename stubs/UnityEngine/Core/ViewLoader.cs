@@ -37,6 +37,8 @@ namespace UnityEngine
                     if (off) content = content.Replace("[off]", "");
                     int colon = content.IndexOf(':');
                     string name = (colon < 0 ? content : content.Substring(0, colon)).Trim();
+                    // A name in quotes keeps its spaces ("UI_SelectBox ").
+                    if (name.Length > 1 && name[0] == '"' && name[name.Length - 1] == '"') name = name.Substring(1, name.Length - 2);
                     string comps = colon < 0 ? "" : content.Substring(colon + 1);
 
                     GameObject go = new GameObject(name);
