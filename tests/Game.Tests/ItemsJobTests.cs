@@ -55,6 +55,15 @@ public class ItemsJobTests
         throw new Exception("no cell for item " + key + "\n" + Play.Screen(cells.TrimEnd('/')));
     }
 
+    // An operator command on the chat line (fcGameAdmin: AdminCommandReq), as an operator types it.
+    internal static void Admin(string command)
+    {
+        const string chat = "UI_Global/Camera/UIG_Chat/";
+        Play.Click(chat + "SimpleChatUI/Btn_ShowChatUI");
+        Play.Type(chat + "ChatUI/InputChat", command);
+        Play.Click(chat + "ChatUI/Btn_Close");
+    }
+
     // Each test signs in with its own account (the servers' stand-in keeps its state in-process).
     internal static void Start(string account)
     {
@@ -380,13 +389,10 @@ public class ItemsJobTests
     const string Main = "UI_Root/Camera/UIM_Main/";
     const string SelectHero = "UI_Root/Camera/UIM_SelectHero/";
 
-    // The server gives the player carat (as the shop or an operator does) and tells the client.
-    static void GiveCarat(string name, int carat)
+    // Carat from the operator's command.
+    static void GiveCarat(int carat)
     {
-        GameServer.Player player = GameServer.GameState.Instance.PlayerByName(name);
-        lock (GameServer.GameState.Instance.Sync)
-            player.CaratReward += carat;
-        GameServer.GameplayServer.NotifyCurrency(player);
+        Admin("@carat " + carat);
         RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_carat == carat, carat + " carat");
     }
 
@@ -428,7 +434,7 @@ public class ItemsJobTests
         RunUntil(() => SlotItem(HelmetSlot) != null, "Iron Helm worn");
         ulong knight = fcPlayerInfo.Instance.m_PlayerHero.p_Uid;
         Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
-        GiveCarat(name, 50);
+        GiveCarat(50);
 
         OpenHeroes();
         Assert.Contains("Label \"" + fcGameText.Instance.GetText("GT_Hero_Add_Slot"), Play.Screen(SelectHero.TrimEnd('/')));
@@ -547,7 +553,7 @@ public class ItemsJobTests
             Assert.Equal(30u, fcPlayerInfo.Instance.m_PlayerHero.p_info_max_inven);
 
             // With 40 carat, twice four slots.
-            GiveCarat("Items6", 40);
+            GiveCarat(40);
             Play.Click(Inven + "Btn_AddInventory");
             Play.Click(Counting + "Btn_Up");
             Host.Run(0.3f);
@@ -572,7 +578,7 @@ public class ItemsJobTests
         try
         {
             Play.ToMainMenu("Items7");
-            GameServer.GameplayServer.GiveItem(GameServer.GameState.Instance.PlayerByName("Items7"), 1010, 2);
+            Admin("@item 1010 2");
             RunUntil(() => fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1010) != null, "the pouches");
             Play.Click(Main + "Btn_Hero");
             int gold = fcPlayerInfo.Instance.p_base_info.m_gold;
@@ -606,7 +612,7 @@ public class ItemsJobTests
         try
         {
             Play.ToMainMenu("Items8");
-            GameServer.GameplayServer.GiveItem(GameServer.GameState.Instance.PlayerByName("Items8"), 1011, 1);
+            Admin("@item 1011");
             RunUntil(() => fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1011) != null, "the relic");
 
             // The artifact tab of the hero screen: its inventory shows the artifacts only.
@@ -648,8 +654,8 @@ public class ItemsJobTests
             Play.Click(InvenPopup + "Btn_Action");
             RunUntil(() => SlotItem(HelmetSlot) != null && SlotItem(HelmetSlot).p_key == 1004, "Iron Helm worn in deck 1");
 
-            // The points reach the client as the VIP point item: level 1, and the game's VIP popup.
-            GameServer.GameplayServer.GiveVipPoints(GameServer.GameState.Instance.PlayerByName("Items9"), 100);
+            // The operator's VIP level 1: its points reach the client as the VIP point item, and the game's VIP popup.
+            Admin("@vip 1");
             RunUntil(() => fcPlayerInfo.Instance.p_base_info._vip == 1, "VIP level 1");
             Assert.Equal(100, fcPlayerInfo.Instance.p_base_info._vip_point);
             Play.Until(Reward + "UI/VIPMark");
@@ -687,7 +693,7 @@ public class ItemsJobTests
         try
         {
             Play.ToMainMenu("Items10");
-            GameServer.GameplayServer.GiveItem(GameServer.GameState.Instance.PlayerByName("Items10"), 1401, 1);
+            Admin("@item 1401");
             RunUntil(() => fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1401) != null, "the hat");
 
             // The costume tab of the hero screen (the Avatar content is on): its inventory shows the costumes only.

@@ -1,5 +1,5 @@
 // Stand-in for the game servers' event calendar (Events.txt beside this file): the coming events the web API lists, as its JSON objects;
-// the events active now; and the notice board (Notices.txt): the newest notice's number and the board page.
+// the events active now (and the share an active event's reward type gives); and the notice board (Notices.txt): the newest notice's number and the board page.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -69,6 +69,17 @@ namespace GameServer
 					events.Add(new int[] { int.Parse(c[0]), int.Parse(c[3]), int.Parse(c[4]), int.Parse(c[5]), int.Parse(c[6]) });
 			}
 			return events;
+		}
+
+		// The value1 of an active event with this reward type (its share in per cent), 0 while none runs.
+		public int ActiveEventValue(fcE_EVENT_REWARD_TYPE type)
+		{
+			foreach (int[] e in ActiveEvents())
+			{
+				if (e[2] == (int)type)
+					return e[3];
+			}
+			return 0;
 		}
 
 		// The board's notices, newest first: number, title, text.

@@ -1,4 +1,4 @@
-// Stand-in for the game servers' quest and reward tables: the quest sheet's reward group per step, the attendance tables and the random group sheet's rewards (Assets/Data/Sheets/Quest.txt, Attendance.txt, RandomGroup.txt); the coupons it issued.
+// Stand-in for the game servers' quest and reward tables: the quest sheet's counts and reward group per step, the attendance tables and the random group sheet's rewards (Assets/Data/Sheets/Quest.txt, Attendance.txt, RandomGroup.txt); the coupons it issued.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,6 +17,7 @@ namespace GameServer
 	public partial class GameState
 	{
 		private Dictionary<int, string[]> _quest_group_keys;
+		private Dictionary<int, List<int>> _quest_values;
 		private Dictionary<int, GroupReward> _group_rewards;
 		private Dictionary<string, int> _coupons;
 		private List<Dictionary<string, string>> _attendance_rows;
@@ -59,6 +60,22 @@ namespace GameServer
 					return 0;
 				int key;
 				return int.TryParse(keys[step - 1], out key) ? key : 0;
+			}
+		}
+
+		// The counts a quest's steps are reached at (Value "a,b": step 1 at a), none for an unknown quest.
+		public List<int> QuestValues(int questKey)
+		{
+			lock (Sync)
+			{
+				if (_quest_values == null)
+				{
+					_quest_values = new Dictionary<int, List<int>>();
+					foreach (Dictionary<string, string> row in SheetRows("Quest"))
+						_quest_values[int.Parse(row["Key"])] = new List<int>(Array.ConvertAll(row["Value"].Split(','), int.Parse));
+				}
+				List<int> values;
+				return _quest_values.TryGetValue(questKey, out values) ? values : new List<int>();
 			}
 		}
 

@@ -11,8 +11,9 @@ namespace GameServer
 		public readonly Dictionary<int, int> BattleHp = new Dictionary<int, int>();
 		// The characters of that battle, by battle id.
 		public readonly Dictionary<int, StageCharacter> BattleCharacters = new Dictionary<int, StageCharacter>();
-		// The missions this player has cleared.
-		public readonly HashSet<int> BattleCleared = new HashSet<int>();
+		// When that battle's clock started, and how often its hero rose again in it.
+		public System.DateTime BattleStart;
+		public int BattleResurrections;
 		// The skill stones the player owns, by skill key.
 		public readonly Dictionary<int, SkillInfo> SkillStones = new Dictionary<int, SkillInfo>();
 		// The battle's clock (null: not running) and whether the hero attacks by itself on it.

@@ -142,6 +142,7 @@ namespace GameServer
 				player.BattleHp.Clear();
 				player.BattleCharacters.Clear();
 				player.BattlePotions = 0;
+				player.BattleResurrections = 0;
 				player.BattleMana = 100;
 				player.BattleSkillUsed.Clear();
 
@@ -210,7 +211,8 @@ namespace GameServer
 		}
 	
 		// BattleClientStateReq(LoadComplete) → BattleRunAck (the battle screen), then the room
-		// state GameStart and Run; the battle's clock starts and the enemies walk up to the hero.
+		// state GameStart and Run; the battle's clock (and its play time) starts and the enemies walk
+		// up to the hero.
 		private void BattleClientState(Connection connection, byte[] frame)
 		{
 			fcPacket_BattleClientStateReq req = new fcPacket_BattleClientStateReq();
@@ -227,6 +229,7 @@ namespace GameServer
 			if (connection.Player != null)
 				lock (GameState.Instance.Sync)
 				{
+					connection.Player.BattleStart = System.DateTime.UtcNow;
 					StartBattleClock(connection, connection.Player);
 					foreach (int id in new List<int>(connection.Player.BattleCharacters.Keys))
 						if (id != 1 && WalkToHero(connection.Player, id) is byte[] walk)
@@ -259,8 +262,10 @@ namespace GameServer
 		// since use 0); it is not used without enough mana or within its Cooltime.
 		// The damage is the attacker's attack (for a skill of an owned stone: DamageRate % of it plus
 		// DamageValue and DamageValueLevel a level above 1) less the target's defense (at least 1); when the
-		// last enemy is down the mission is cleared: its rewards (the mission's gold and
-		// experience) go to the player and the room state turns GameClear.
+		// last enemy is down the mission is cleared: its grade (ClearGrade, from the play time and the
+		// resurrections) goes into the player's record (UpdatePlayerBattleRecordGradeAck, the best
+		// grade kept), its rewards (MissionRewards) go to the player and the played hero, a normal
+		// mission counts for the quests, and the room state turns GameClear.
 		private void HeroAttack(Connection connection, int skillKey)
 		{
 			Player player = connection.Player;
@@ -322,18 +327,20 @@ namespace GameServer
 				if (cleared && !RankingMatchOver(player, packets, true))
 				{
 					Dictionary<string, string> mission = GameState.SheetRow("Mission", player.BattleMission);
-					int gold = int.Parse(mission["RewardGold"]);
-					int exp = int.Parse(mission["Exp"]);
-					player.GoldReward += gold;
-					player.Exp += (uint)exp;
-					player.BattleCleared.Add(player.BattleMission);
-
+					float time = (float)(System.DateTime.UtcNow - player.BattleStart).TotalSeconds;
 					fcPacket_BattleRewardListAck rewards = new fcPacket_BattleRewardListAck();
-					rewards.clear_grade = (byte)fcE_MISSION_CLEAR_GRADE.S;
-					rewards.total_gold = gold;
-					rewards.mission_add_gold = 0;
-					AddRewards(packets, rewards, exp);
-					packets.Add(AdditoryInfoAck(player));
+					rewards.clear_grade = ClearGrade(mission, time, player.BattleResurrections);
+					rewards.normal_play_time = time;
+					StageRecord record = Record(player, player.BattleMission);
+					record.Grade = System.Math.Max(record.Grade, rewards.clear_grade);
+					fcPacket_UpdatePlayerBattleRecordGradeAck grade = new fcPacket_UpdatePlayerBattleRecordGradeAck();
+					grade.mission_key = player.BattleMission;
+					grade.grade = record.Grade;
+					packets.Add(new AckWriter(grade, fcPacketType.Packet_UpdatePlayerBattleRecordGradeAck)
+						.Put(grade.tmp1).Put(grade.mission_key).Put(grade.grade).Bytes());
+					MissionRewards(player, packets, mission, rewards);
+					if (mission["MissionType"].Trim() == "Normal")
+						CountQuests(player, "NormalMissionClear", 1);
 					packets.Add(RoomState(fcE_BATTLEROOM_STATE.GameClear));
 					StopBattleClock(player);
 				}
@@ -365,8 +372,40 @@ namespace GameServer
 				}
 		}
 
+		// The grade of a clear by the client's rule: after a resurrection C, else S within the mission's
+		// SGradeTime, A within its AGradeSectorTime, else B.
+		private static byte ClearGrade(Dictionary<string, string> mission, float time, int resurrections)
+		{
+			if (resurrections > 0)
+				return (byte)fcE_MISSION_CLEAR_GRADE.C;
+			if (int.Parse(mission["SGradeTime"]) >= time)
+				return (byte)fcE_MISSION_CLEAR_GRADE.S;
+			if (int.Parse(mission["AGradeSectorTime"]) >= time)
+				return (byte)fcE_MISSION_CLEAR_GRADE.A;
+			return (byte)fcE_MISSION_CLEAR_GRADE.B;
+		}
+
+		// A mission's rewards (a clear or a skip): its gold and experience, with an active event's share
+		// of each (AddMissionGold, AddExp: its value in per cent), go to the player and the played hero:
+		// BattleRewardListAck, BattleRewardExpAck, the player's currency and the hero's level and experience.
+		private static void MissionRewards(Player player, List<byte[]> packets, Dictionary<string, string> mission, fcPacket_BattleRewardListAck rewards)
+		{
+			int gold = int.Parse(mission["RewardGold"]);
+			int exp = int.Parse(mission["Exp"]);
+			rewards.total_gold = gold;
+			rewards.event_gold = gold * GameState.Instance.ActiveEventValue(fcE_EVENT_REWARD_TYPE.AddMissionGold) / 100;
+			int eventExp = exp * GameState.Instance.ActiveEventValue(fcE_EVENT_REWARD_TYPE.AddExp) / 100;
+			player.GoldReward += gold + rewards.event_gold;
+			player.Exp += (uint)(exp + eventExp);
+			AddRewards(packets, rewards, exp, eventExp);
+			packets.Add(AdditoryInfoAck(player));
+			byte[] hero = HeroExpGrant(player, exp + eventExp);
+			if (hero != null)
+				packets.Add(hero);
+		}
+
 		// BattleRewardListAck and BattleRewardExpAck of a mission's rewards (a clear or a skip).
-		private static void AddRewards(List<byte[]> packets, fcPacket_BattleRewardListAck rewards, int exp)
+		private static void AddRewards(List<byte[]> packets, fcPacket_BattleRewardListAck rewards, int exp, int eventExp)
 		{
 			packets.Add(new AckWriter(rewards, fcPacketType.Packet_BattleRewardListAck)
 				.Put(rewards.tmp1).Put(rewards.reward_type).Put(rewards.clear_grade).Put(rewards.total_gold)
@@ -375,6 +414,7 @@ namespace GameServer
 				.Put(rewards.info_count).Put(rewards.normal_play_time).Put(rewards.skip_count).Bytes());
 			fcPacket_BattleRewardExpAck expAck = new fcPacket_BattleRewardExpAck();
 			expAck.mission_add_exp = exp;
+			expAck.event_exp = eventExp;
 			packets.Add(new AckWriter(expAck, fcPacketType.Packet_BattleRewardExpAck)
 				.Put(expAck.tmp1).Put(expAck.mission_add_exp).Put(expAck.event_exp).Put(expAck.guild_skill_exp)
 				.Put(expAck.player_skill_exp).Bytes());
@@ -429,7 +469,8 @@ namespace GameServer
 
 		// ResurrectionReq → the cost (OtherDataOne ResurrectionCost) in carat is taken, the hero
 		// stands again with its full HP at the sector's spawn (ResurrectionAck, UpdateHpAndManaAck,
-		// GetPlayerAdditoryInfoAck), the room runs again and so does its clock.
+		// GetPlayerAdditoryInfoAck), the room runs again and so does its clock; the carat counts for
+		// the quests (ShopPay).
 		private void Resurrection(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -443,6 +484,7 @@ namespace GameServer
 				if (!ShopPay(player, "Carat", int.Parse(GameState.SheetRow("OtherDataOne", 2001)["Int1"])))
 					return;
 				packets.Add(AdditoryInfoAck(player));
+				player.BattleResurrections += 1;
 				StageCharacter hero = player.BattleCharacters[1];
 				player.BattleHp[1] = hero.Hp;
 				fcPacket_ResurrectionAck ack = new fcPacket_ResurrectionAck();

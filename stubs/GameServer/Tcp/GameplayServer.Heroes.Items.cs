@@ -93,7 +93,7 @@ namespace GameServer
 		}
 
 		// ExpandItemSlotReq (1 = the hero's inventory, 2 = the warehouse, by 4 slots a count; 3 = hero
-		// slots, by one a count) → the carat is taken (reward carat first), the player's new carat
+		// slots, by one a count) → the carat is taken (ShopPay: reward carat first), the player's new carat
 		// (GetPlayerAdditoryInfoAck) and ExpandItemSlotAck with the new size.
 		private void ExpandItemSlot(Connection connection, byte[] frame)
 		{
@@ -119,9 +119,7 @@ namespace GameServer
 				Hero hero = player.Hero(player.HeroNo);
 				if (hero == null || player.CaratReward + player.CaratPurchase < cost)
 					return;
-				int fromReward = System.Math.Min(player.CaratReward, cost);
-				player.CaratReward -= fromReward;
-				player.CaratPurchase -= cost - fromReward;
+				ShopPay(player, "Carat", cost);
 				if (req.expand_type == 1)
 					ack.result_expand_size = hero.MaxInvenSlot += (byte)(4 * count);
 				else if (req.expand_type == 2)

@@ -292,8 +292,9 @@ namespace GameServer
 		}
 
 		// ReinforceReq (the item, how many levels, the gold a level costs) → for each level its
-		// stones (RemoveItemAck) and gold are taken; ReinforceAck with the new level and the
-		// player's new gold.
+		// stones (RemoveItemAck) and gold (the grade's ReinforceCost row) are taken; ReinforceAck with
+		// the new level and the player's new gold; each level counts for the quests. Without the stones
+		// or the gold, or past MaxItemReinforce, ReinforceAck keeps the level it has.
 		private void Reinforce(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -321,16 +322,20 @@ namespace GameServer
 				}
 				int count = Math.Max(req.reinforce_count, 1);
 				int need = int.Parse(cost["Param3"]) * count;
-				if (stones == null || stones.StackCount < need)
-					return;
-				stones.StackCount -= (uint)need;
-				if (stones.StackCount == 0)
-					player.Items.Remove(stones);
-				connection.Send(RemoveItemAck(stones, need, fcE_CHANGE_ITEM_REASON.REMOVE_REINFORCE));
-				player.GoldReward -= int.Parse(cost["Param4"]) * count;
-				item.Reinforce += (byte)count;
+				int gold = int.Parse(cost["Param4"]) * count;
 				fcPacket_ReinforceAck ack = new fcPacket_ReinforceAck();
 				ack.item_no = req.item_no;
+				if (stones != null && stones.StackCount >= need && player.GoldReward + player.GoldPurchase >= gold
+					&& item.Reinforce + count <= GameState.Instance.OtherDataInt("MaxItemReinforce"))
+				{
+					stones.StackCount -= (uint)need;
+					if (stones.StackCount == 0)
+						player.Items.Remove(stones);
+					connection.Send(RemoveItemAck(stones, need, fcE_CHANGE_ITEM_REASON.REMOVE_REINFORCE));
+					ShopPay(player, "Gold", gold);
+					item.Reinforce += (byte)count;
+					CountQuests(player, "ItemReinforce", count);
+				}
 				ack.reinforce = item.Reinforce;
 				connection.Send(new AckWriter(ack, fcPacketType.Packet_ReinforceAck).Put(ack.tmp1).Put(ack.item_no).Put(ack.reinforce).Bytes());
 				connection.Send(AdditoryInfoAck(player));

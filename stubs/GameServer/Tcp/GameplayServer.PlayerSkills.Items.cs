@@ -43,7 +43,8 @@ namespace GameServer
 		}
 
 		// SetPlayerSkillPointReq (a skill and the points added) → SetPlayerSkillPointAck with the
-		// skill's new total.
+		// skill's new total; result 1 (nothing kept) past the skill's MaxPoint or past its title's share
+		// of the player's level (the client's rule: a quarter each, the rest one each in title order).
 		private void SetPlayerSkillPoint(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -59,10 +60,18 @@ namespace GameServer
 			fcPacket_SetPlayerSkillPointAck ack = new fcPacket_SetPlayerSkillPointAck();
 			lock (GameState.Instance.Sync)
 			{
+				Dictionary<string, string> row = GameState.SheetRow("PlayerSkill", req.player_skill.skill_key);
 				int point;
 				player.PlayerSkills.TryGetValue(req.player_skill.skill_key, out point);
 				point += req.player_skill.point;
-				player.PlayerSkills[req.player_skill.skill_key] = point;
+				if (row == null || req.player_skill.point <= 0 || point > int.Parse(row["MaxPoint"])
+					|| TitlePoints(player, row["Title"].Trim()) + req.player_skill.point > TitleShare(player, row["Title"].Trim()))
+				{
+					ack.result = 1;
+					point -= req.player_skill.point;
+				}
+				else
+					player.PlayerSkills[req.player_skill.skill_key] = point;
 				ack.player_skill.skill_key = req.player_skill.skill_key;
 				ack.player_skill.point = (short)point;
 			}
@@ -70,8 +79,29 @@ namespace GameServer
 				.Put(ack.tmp1).Put(ack.result).Put(s => ack.player_skill.Serialize(ref s)).Bytes());
 		}
 
-		// ClearPlayerSkillPointReq → the points are cleared for the reset's gold:
-		// ClearPlayerSkillPointAck and the player's new gold (GetPlayerAdditoryInfoAck).
+		// The points the player's skills of a title hold.
+		private static int TitlePoints(Player player, string title)
+		{
+			int points = 0;
+			foreach (KeyValuePair<int, int> skill in player.PlayerSkills)
+			{
+				Dictionary<string, string> row = GameState.SheetRow("PlayerSkill", skill.Key);
+				if (row != null && row["Title"].Trim() == title)
+					points += skill.Value;
+			}
+			return points;
+		}
+
+		// A title's share of the player's level.
+		private static int TitleShare(Player player, string title)
+		{
+			int index = (int)Enum.Parse(typeof(fcE_PLAYERSKILL_TITLE), title);
+			return player.Level / 4 + (index < player.Level % 4 ? 1 : 0);
+		}
+
+		// ClearPlayerSkillPointReq → the points are cleared for the reset's gold (SkillInitializationCash):
+		// ClearPlayerSkillPointAck and the player's new gold (GetPlayerAdditoryInfoAck); result 1 (nothing
+		// cleared) without the gold.
 		private void ClearPlayerSkillPoint(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -80,8 +110,10 @@ namespace GameServer
 			fcPacket_ClearPlayerSkillPointAck ack = new fcPacket_ClearPlayerSkillPointAck();
 			lock (GameState.Instance.Sync)
 			{
-				player.PlayerSkills.Clear();
-				player.GoldReward -= GameState.Instance.OtherDataInt("SkillInitializationCash");
+				if (ShopPay(player, "Gold", GameState.Instance.OtherDataInt("SkillInitializationCash")))
+					player.PlayerSkills.Clear();
+				else
+					ack.result = 1;
 				connection.Send(new AckWriter(ack, fcPacketType.Packet_ClearPlayerSkillPointAck).Put(ack.tmp1).Put(ack.result).Bytes());
 				connection.Send(AdditoryInfoAck(player));
 			}

@@ -55,7 +55,8 @@ namespace GameServer
 				.Put(ack.nation_code).Bytes());
 		}
 
-		// UpdateFrameInfoReq → UpdateFrameInfoAck with the frame now kept with the player.
+		// UpdateFrameInfoReq → UpdateFrameInfoAck with the frame now kept with the player: the normal
+		// frame (NormalFrameKey) or one the player owns (a frame item); another keeps the frame it has.
 		private void UpdateFrameInfo(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -67,12 +68,13 @@ namespace GameServer
 			req.tmp2 = reader.Get(req.tmp2);
 			req.frame_no = reader.Get(req.frame_no);
 
+			fcPacket_UpdateFrameInfoAck ack = new fcPacket_UpdateFrameInfoAck();
 			lock (GameState.Instance.Sync)
 			{
-				player.FrameNo = req.frame_no;
+				if (req.frame_no == (ulong)GameState.Instance.OtherDataInt("NormalFrameKey") || player.Items.Exists(i => (ulong)i.Key == req.frame_no))
+					player.FrameNo = req.frame_no;
+				ack.frame_no = player.FrameNo;
 			}
-			fcPacket_UpdateFrameInfoAck ack = new fcPacket_UpdateFrameInfoAck();
-			ack.frame_no = req.frame_no;
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_UpdateFrameInfoAck).Put(ack.tmp1).Put(ack.frame_no).Bytes());
 		}
 	}

@@ -5,14 +5,56 @@ namespace GameServer
 {
 	public partial class GameplayServer
 	{
+		private static GameplayServer _quests_server;
+
 		private void HandleQuests()
 		{
+			_quests_server = this;
 			Handle(fcPacketType.Packet_GetQuestListReq, GetQuestList);
 			Handle(fcPacketType.Packet_RewardQuestReq, RewardQuest);
 			Handle(fcPacketType.Packet_UseCouponReq, UseCoupon);
 			Handle(fcPacketType.Packet_AdminCommandReq, AdminCommand);
 			Handle(fcPacketType.Packet_AttendanceReceiveReq, AttendanceReceive);
 			Handle(fcPacketType.Packet_UpdatePlayerTimeAttendReq, (c, f) => { if (c.Player != null) c.Send(PlayTimeAttendAck(c.Player)); });
+		}
+
+		// Sends to the game link of the player when it is online.
+		private static void SendToPlayer(Player player, byte[] packet)
+		{
+			GameplayServer server = _quests_server;
+			if (server == null)
+				return;
+			foreach (Connection connection in server.Connections())
+			{
+				if (connection.Player == player)
+					connection.Send(packet);
+			}
+		}
+
+		// What the player did that the quests of the type (Quest sheet) count: each step it reaches is
+		// told to its client (CompleteQuestAck, steps numbered from 0).
+		public static void CountQuests(Player player, string type, int amount)
+		{
+			lock (GameState.Instance.Sync)
+			{
+				foreach (int key in GameState.Instance.QuestKeys(type))
+				{
+					player.CountQuest(key, 0);
+					int before = player.Quests[key].Count;
+					player.CountQuest(key, amount);
+					List<int> values = GameState.Instance.QuestValues(key);
+					for (int step = 0; step < values.Count; step++)
+					{
+						if (before < values[step] && values[step] <= before + amount)
+						{
+							fcPacket_CompleteQuestAck ack = new fcPacket_CompleteQuestAck();
+							ack.quest_key = key;
+							ack.step = step;
+							SendToPlayer(player, new AckWriter(ack, fcPacketType.Packet_CompleteQuestAck).Put(ack.tmp1).Put(ack.quest_key).Put(ack.step).Bytes());
+						}
+					}
+				}
+			}
 		}
 
 		// The first reward of a random group (gold or carat) goes to the player's reward currency.
@@ -254,6 +296,7 @@ namespace GameServer
 
 		// AdminCommandReq (no ack): gold and carat add the amount (value_int32) to the reward
 		// currency, plevel sets the player's level (value_int16); GetPlayerAdditoryInfoAck follows.
+		// The commands of the player's progress: ProgressAdmin; of the battle: BattleAdmin.
 		private void AdminCommand(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -280,13 +323,84 @@ namespace GameServer
 					player.Level = (ushort)req.value_int16;
 				else if (command == fcE_ADMIN_COMMAND.present)
 					AdminPresent(player, req);
-				else
+				else if (!ProgressAdmin(connection, player, command, req))
 				{
 					BattleAdmin(connection, player, command, req);
 					return;
 				}
 				connection.Send(AdditoryInfoAck(player));
 			}
+		}
+
+		// The operator commands of the player's progress, through the grants the server makes: item (key
+		// value_int32, count value_int64) into the played hero's inventory; hlevel the hero's level
+		// (value_int16); vip the VIP level (value_int32: its VIPPoint row's points are made up);
+		// stamina adds value_int16 to the stamina of type value_int8; guildpoint adds value_int32 to the
+		// player's guild; tutorial completes the tutorial value_int32; cooltime ends the running
+		// battle's skill cooldowns; reinforce, areinforce and creinforce set the level of the hero's
+		// item of key value_int32 to value_int16; reset starts the player's day anew (today's
+		// attendances, stamina purchases, the missions' plays and the day's quests). False for others.
+		private static bool ProgressAdmin(Connection connection, Player player, fcE_ADMIN_COMMAND command, fcPacket_AdminCommandReq req)
+		{
+			if (command == fcE_ADMIN_COMMAND.item)
+				SmithGrant(player, req.value_int32, (uint)req.value_int64);
+			else if (command == fcE_ADMIN_COMMAND.hlevel)
+				HeroLevelGrant(player, (ushort)req.value_int16);
+			else if (command == fcE_ADMIN_COMMAND.vip)
+			{
+				Dictionary<string, string> row = GameState.OtherDataListRow("VIPPoint", req.value_int32.ToString());
+				Item points = player.Items.Find(i => i.Key == VipPointItem);
+				uint have = points != null ? points.StackCount : 0;
+				if (row != null && uint.Parse(row["Param2"]) > have)
+					GiveVipPoints(player, uint.Parse(row["Param2"]) - have);
+			}
+			else if (command == fcE_ADMIN_COMMAND.stamina)
+			{
+				if (req.value_int8 == 0 || req.value_int8 >= (int)fcE_STAMINA_TYPE.Count)
+					return true;
+				Activity(player, (fcE_STAMINA_TYPE)req.value_int8);
+				player.Stamina[req.value_int8] = System.Math.Max(0, player.Stamina[req.value_int8] + req.value_int16);
+				connection.Send(LatestActivityAck(player, (fcE_STAMINA_TYPE)req.value_int8));
+			}
+			else if (command == fcE_ADMIN_COMMAND.guildpoint)
+			{
+				Guild guild = GameState.Instance.Guilds.Find(g => g.No == player.GuildNo);
+				if (guild != null)
+					guild.Point += req.value_int32;
+			}
+			else if (command == fcE_ADMIN_COMMAND.tutorial)
+			{
+				if (!player.Tutorials.Contains((uint)req.value_int32))
+					player.Tutorials.Add((uint)req.value_int32);
+				fcPacket_TutorialCompleteAck ack = new fcPacket_TutorialCompleteAck();
+				ack.key = (uint)req.value_int32;
+				connection.Send(new AckWriter(ack, fcPacketType.Packet_TutorialCompleteAck).Put(ack.tmp1).Put(ack.key).Bytes());
+			}
+			else if (command == fcE_ADMIN_COMMAND.cooltime)
+				player.BattleSkillUsed.Clear();
+			else if (command == fcE_ADMIN_COMMAND.reinforce || command == fcE_ADMIN_COMMAND.areinforce || command == fcE_ADMIN_COMMAND.creinforce)
+			{
+				Item item = player.ItemsOf(player.HeroNo).Find(i => i.Key == req.value_int32 && i.HeroNo == player.HeroNo);
+				if (item == null)
+					return true;
+				item.Reinforce = (byte)req.value_int16;
+				connection.Send(SmithAddItemAck(player, item, fcE_CHANGE_ITEM_REASON.ADD_ADMIN));
+			}
+			else if (command == fcE_ADMIN_COMMAND.reset)
+			{
+				foreach (Attendance attendance in player.Attendances.Values)
+					attendance.TakenToday = false;
+				System.Array.Clear(player.StaminaPurchases, 0, player.StaminaPurchases.Length);
+				foreach (KeyValuePair<int, StageRecord> record in player.StageRecords)
+				{
+					record.Value.PlayCount = int.Parse(GameState.SheetRow("Mission", record.Key)["MaxClearCount"]);
+					record.Value.InitCount = 0;
+				}
+				player.PurchaseDay = System.DateTime.MinValue;
+			}
+			else
+				return false;
+			return true;
 		}
 	}
 }

@@ -23,6 +23,16 @@ namespace GameServer
 				SetQuestCount(player, key, bought ? level : 0);
 		}
 
+		// A new level of the playing hero (counted from the level before): the level-up quests' steps it reaches are told to its client.
+		private static void HeroLevelQuests(Player player, int before, int level)
+		{
+			if (level <= before)
+				return;
+			CountQuests(player, "GetHeroLevel", level - before);
+			if (player.ShopPackages.Contains(GameState.Instance.OtherDataInt("LevelUpPackageKey")))
+				CountQuests(player, "OnceLevelUpPakage_", level - before);
+		}
+
 		private static void SetQuestCount(Player player, int key, int count)
 		{
 			player.CountQuest(key, 0);
@@ -48,10 +58,7 @@ namespace GameServer
 				return;
 			NewPurchaseDay(player);
 			foreach (string type in new[] { "FirstPurchase", "StackPurchase", "DailyPurchase" })
-			{
-				foreach (int key in GameState.Instance.QuestKeys(type))
-					player.CountQuest(key, row.SellValue);
-			}
+				CountQuests(player, type, row.SellValue);
 		}
 
 		// The day's purchase quests (ResetTime Day) are dropped at the first count or list of a new day (UTC).

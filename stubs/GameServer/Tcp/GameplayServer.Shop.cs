@@ -202,6 +202,7 @@ namespace GameServer
 				int fromReward = System.Math.Min(player.CaratReward, cost);
 				player.CaratReward -= fromReward;
 				player.CaratPurchase -= cost - fromReward;
+				CountQuests(player, "UseCarat", cost);
 				return true;
 			}
 			if (buyType == "Carat_Purchase")
@@ -209,6 +210,7 @@ namespace GameServer
 				if (player.CaratPurchase < cost)
 					return false;
 				player.CaratPurchase -= cost;
+				CountQuests(player, "UseCarat", cost);
 				return true;
 			}
 			return buyType == "Free";

@@ -360,20 +360,21 @@ namespace GameServer
 			}
 		}
 
-		// The server's raise of the played hero's level (as the operator's hlevel or battle experience
-		// does), told to its client (UpdateHeroLevelAndExpAck).
+		// The server's raise of the played hero's level (as the operator's hlevel does), told to its
+		// client (UpdateHeroLevelAndExpAck).
 		public static void HeroLevelGrant(Player player, ushort level)
 		{
-			fcPacket_UpdateHeroLevelAndExpAck ack = new fcPacket_UpdateHeroLevelAndExpAck();
+			byte[] ack;
 			lock (GameState.Instance.Sync)
 			{
 				Hero hero = player.Hero(player.HeroNo);
 				if (hero == null)
 					return;
+				CountRewardQuests(player);
+				int before = hero.Level;
 				hero.Level = level;
-				ack.hero_no = (ulong)hero.Uid;
-				ack.level = hero.Level;
-				ack.exp = hero.Exp;
+				HeroLevelQuests(player, before, level);
+				ack = HeroLevelAck(hero);
 			}
 			GameplayServer server = _smithing_server;
 			if (server == null)
@@ -381,9 +382,40 @@ namespace GameServer
 			foreach (Connection connection in server.Connections())
 			{
 				if (connection.Player == player)
-					connection.Send(new AckWriter(ack, fcPacketType.Packet_UpdateHeroLevelAndExpAck).Put(ack.tmp1).Put(ack.hero_no).Put(ack.battle_uid)
-						.Put(ack.level).Put(ack.exp).Put(ack.max_hp).Put(ack.max_mana).Put(ack.level_up_time).Bytes());
+					connection.Send(ack);
 			}
+		}
+
+		// UpdateHeroLevelAndExpAck: the hero's level and its experience within that level.
+		private static byte[] HeroLevelAck(Hero hero)
+		{
+			fcPacket_UpdateHeroLevelAndExpAck ack = new fcPacket_UpdateHeroLevelAndExpAck();
+			ack.hero_no = (ulong)hero.Uid;
+			ack.level = hero.Level;
+			ack.exp = hero.Exp;
+			return new AckWriter(ack, fcPacketType.Packet_UpdateHeroLevelAndExpAck).Put(ack.tmp1).Put(ack.hero_no).Put(ack.battle_uid)
+				.Put(ack.level).Put(ack.exp).Put(ack.max_hp).Put(ack.max_mana).Put(ack.level_up_time).Bytes();
+		}
+
+		// Experience for the played hero (a clear, a skip): each full HeroMaxExp of its level (the
+		// CharacterLevel sheet, up to its last row) raises it a level; its UpdateHeroLevelAndExpAck.
+		private static byte[] HeroExpGrant(Player player, int exp)
+		{
+			Hero hero = player.Hero(player.HeroNo);
+			if (hero == null)
+				return null;
+			CountRewardQuests(player);
+			int before = hero.Level;
+			hero.Exp += (uint)exp;
+			Dictionary<string, string> row;
+			while ((row = GameState.SheetRow("CharacterLevel", hero.Level)) != null && GameState.SheetRow("CharacterLevel", hero.Level + 1) != null
+				&& hero.Exp >= uint.Parse(row["HeroMaxExp"]))
+			{
+				hero.Exp -= uint.Parse(row["HeroMaxExp"]);
+				hero.Level += 1;
+			}
+			HeroLevelQuests(player, before, hero.Level);
+			return HeroLevelAck(hero);
 		}
 
 		// AngelStoneGradeUpReq (the skill) → the next grade's SkillstoneReinforceAndGradeUpgradeGoldCost
@@ -682,7 +714,8 @@ namespace GameServer
 		// CostumeReinforceReq (the costume, a material costume) → the AvatarReinforceInfo row of the
 		// next level: its gold (Param4) and the material are taken (GetPlayerAdditoryInfoAck,
 		// RemoveItemAck); a roll below its success rate (Param2) raises the level, below success +
-		// fail (Param3) fails; CostumeReinforceAck with the result and the level.
+		// fail (Param3) fails; CostumeReinforceAck with the result and the level. Without the material
+		// or the gold, or past the last row: Fail, nothing taken.
 		private void CostumeReinforce(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -700,20 +733,25 @@ namespace GameServer
 				Item item = player.Item((long)req.main_item_no);
 				Item material = player.Item((long)req.material_item_no);
 				Dictionary<string, string> info = item != null ? GameState.OtherDataListRow("AvatarReinforceInfo", (item.Reinforce + 1).ToString()) : null;
-				if (material == null || material == item || info == null || !SmithPay(player, int.Parse(info["Param4"])))
+				if (item == null)
 					return;
-				player.Items.Remove(material);
-				connection.Send(RemoveItemAck(material, 1, fcE_CHANGE_ITEM_REASON.REMOVE_COSTUME_REINFORCE));
-				connection.Send(AdditoryInfoAck(player));
 				fcPacket_CostumeReinforceAck ack = new fcPacket_CostumeReinforceAck();
-				int dice = _smithing_dice.Next(100);
-				if (dice < int.Parse(info["Param2"]))
+				ack.result = (uint)fcE_RESULT_TYPE.Fail;
+				if (material != null && material != item && info != null && SmithPay(player, int.Parse(info["Param4"])))
 				{
-					item.Reinforce += 1;
-					ack.result = (uint)fcE_RESULT_TYPE.Success;
+					player.Items.Remove(material);
+					connection.Send(RemoveItemAck(material, 1, fcE_CHANGE_ITEM_REASON.REMOVE_COSTUME_REINFORCE));
+					connection.Send(AdditoryInfoAck(player));
+					int dice = _smithing_dice.Next(100);
+					ack.result = (uint)fcE_RESULT_TYPE.None;
+					if (dice < int.Parse(info["Param2"]))
+					{
+						item.Reinforce += 1;
+						ack.result = (uint)fcE_RESULT_TYPE.Success;
+					}
+					else if (dice < int.Parse(info["Param2"]) + int.Parse(info["Param3"]))
+						ack.result = (uint)fcE_RESULT_TYPE.Fail;
 				}
-				else if (dice < int.Parse(info["Param2"]) + int.Parse(info["Param3"]))
-					ack.result = (uint)fcE_RESULT_TYPE.Fail;
 				ack.item_no = req.main_item_no;
 				ack.reinforce = item.Reinforce;
 				connection.Send(new AckWriter(ack, fcPacketType.Packet_CostumeReinforceAck).Put(ack.tmp1).Put(ack.result).Put(ack.item_no).Put(ack.reinforce).Bytes());

@@ -868,7 +868,8 @@ namespace GameServer
 		}
 
 		// OpenPresentReq → OpenPresentAck (result 0, or 1 for a present that is not there); the
-		// attachment's gold or carats go to the player, who gets the new amounts in an additory info ack.
+		// attachment's gold or carats go to the player, who gets the new amounts in an additory info ack,
+		// an item goes to the played hero's inventory (AddItemAck).
 		private void OpenPresent(Connection connection, byte[] frame)
 		{
 			Player player = Social(connection);
@@ -893,6 +894,8 @@ namespace GameServer
 						player.GoldReward += present.AttachCount;
 					else if (present.AttachType == RewardCaratReward)
 						player.CaratReward += present.AttachCount;
+					else if (present.AttachType == (byte)fcE_REWARD_TYPE.Item)
+						connection.Send(SmithAddItemAck(player, SmithGive(player, present.AttachValue, (uint)present.AttachCount), fcE_CHANGE_ITEM_REASON.ADD_PRESENT));
 					connection.Send(AdditoryInfoAck(player));
 				}
 			}

@@ -21,7 +21,7 @@ namespace GameServer
 		{
 			connection.Send(LatestActivityListAck(player));
 			List<BattleRecordInfo> records = new List<BattleRecordInfo>();
-			foreach (KeyValuePair<int, StageRecord> r in Records(player))
+			foreach (KeyValuePair<int, StageRecord> r in player.StageRecords)
 				records.Add(new BattleRecordInfo { mission_key = r.Key, grade = r.Value.Grade, play_count = r.Value.PlayCount, init_count = r.Value.InitCount });
 			int index = 0;
 			do
@@ -42,18 +42,16 @@ namespace GameServer
 			while (index < records.Count);
 		}
 
-		// The player's records: its own, and the missions cleared in battle (with the grade S the
-		// battle's clear gives) that have none yet.
-		private static Dictionary<int, StageRecord> Records(Player player)
+		// The player's record of a mission; one never played has no grade and all its plays.
+		private static StageRecord Record(Player player, int mission)
 		{
-			foreach (int mission in player.BattleCleared)
-				if (!player.StageRecords.ContainsKey(mission))
-					player.StageRecords[mission] = new StageRecord
-					{
-						Grade = (byte)fcE_MISSION_CLEAR_GRADE.S,
-						PlayCount = int.Parse(GameState.SheetRow("Mission", mission)["MaxClearCount"]),
-					};
-			return player.StageRecords;
+			StageRecord record;
+			if (!player.StageRecords.TryGetValue(mission, out record))
+			{
+				record = new StageRecord { PlayCount = int.Parse(GameState.SheetRow("Mission", mission)["MaxClearCount"]) };
+				player.StageRecords[mission] = record;
+			}
+			return record;
 		}
 
 		private static byte[] LatestActivityListAck(Player player)
@@ -109,11 +107,12 @@ namespace GameServer
 		}
 
 		// SkipMissionReq (one run; skip_count 0 for a single skip, else the run's number in a
-		// series of skips, which the client asks for one by one) → the run costs a skip ticket (or,
-		// without one, the PurchaseSkipCost in carats) and the mission's stamina, and brings its gold
-		// and experience: the ticket's RemoveItemAck, the stamina (GetLatestActivityAck), the plays
-		// left, BattleRewardListAck (SKIP, with the run's number) and BattleRewardExpAck, the
-		// player's currency and UpdatePlayerLevelAndExpAck, which lets the result show.
+		// series of skips, which the client asks for one by one) of a mission cleared with grade B or
+		// better → the run costs a skip ticket (or, without one, the PurchaseSkipCost in carats) and
+		// the mission's stamina, and brings its rewards: the ticket's RemoveItemAck, the stamina
+		// (GetLatestActivityAck), the plays left, the rewards (MissionRewards: BattleRewardListAck
+		// (SKIP, with the run's number), BattleRewardExpAck, the player's currency, the hero's level
+		// and experience) and UpdatePlayerLevelAndExpAck, which lets the result show.
 		private void SkipMission(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -131,7 +130,7 @@ namespace GameServer
 			{
 				Dictionary<string, string> mission = GameState.SheetRow("Mission", req.mission_key);
 				StageRecord record;
-				if (mission == null || !Records(player).TryGetValue(req.mission_key, out record))
+				if (mission == null || !player.StageRecords.TryGetValue(req.mission_key, out record) || record.Grade < (byte)fcE_MISSION_CLEAR_GRADE.B)
 					return;
 				fcE_STAMINA_TYPE staminaType = fcDataType.GetStaminaType(mission["StaminaType"]);
 				int staminaCost = int.Parse(mission["StaminaValue"]);
@@ -150,9 +149,7 @@ namespace GameServer
 						player.Items.Remove(ticket);
 					packets.Add(RemoveItemAck(ticket, 1, fcE_CHANGE_ITEM_REASON.REMOVE_USE));
 				}
-				int fromReward = Math.Min(player.CaratReward, caratCost);
-				player.CaratReward -= fromReward;
-				player.CaratPurchase -= caratCost - fromReward;
+				ShopPay(player, "Carat", caratCost);
 				if (staminaCost > 0)
 				{
 					player.Stamina[(int)staminaType] -= staminaCost;
@@ -167,18 +164,11 @@ namespace GameServer
 						.Put(plays.tmp1).Put(plays.mission_key).Put((byte)1).Put(record.PlayCount).Bytes());
 				}
 
-				int gold = int.Parse(mission["RewardGold"]);
-				int exp = int.Parse(mission["Exp"]);
-				player.GoldReward += gold;
-				player.Exp += (uint)exp;
-
 				fcPacket_BattleRewardListAck rewards = new fcPacket_BattleRewardListAck();
 				rewards.reward_type = (byte)BATTLE_REWARD_TYPE.SKIP;
 				rewards.clear_grade = record.Grade;
-				rewards.total_gold = gold;
 				rewards.skip_count = req.skip_count;
-				AddRewards(packets, rewards, exp);
-				packets.Add(AdditoryInfoAck(player));
+				MissionRewards(player, packets, mission, rewards);
 				fcPacket_UpdatePlayerLevelAndExpAck level = new fcPacket_UpdatePlayerLevelAndExpAck();
 				packets.Add(new AckWriter(level, fcPacketType.Packet_UpdatePlayerLevelAndExpAck)
 					.Put(level.tmp1).Put(player.Level).Put(player.Exp).Bytes());
@@ -206,9 +196,7 @@ namespace GameServer
 				int cost = req.expand_skip_cnt * GameState.Instance.OtherDataInt("PurchaseSkipCost");
 				if (player.CaratReward + player.CaratPurchase < cost)
 					return;
-				int fromReward = Math.Min(player.CaratReward, cost);
-				player.CaratReward -= fromReward;
-				player.CaratPurchase -= cost - fromReward;
+				ShopPay(player, "Carat", cost);
 				int ticketKey = int.Parse(GameState.OtherDataListRow("GamePointType", "Skip")["Param2"]);
 				Item ticket = player.Items.Find(i => i.Key == ticketKey);
 				if (ticket == null)

@@ -39,7 +39,8 @@ namespace GameServer
 			}
 		}
 
-		// UseItemReq (the item; param1 = how many) → the used count is taken (RemoveItemAck), the box's
+		// UseItemReq (the item; param1 = how many) → the used count is taken (RemoveItemAck) and counts
+		// for the quests (UseRandomBox), the box's
 		// whole group is given (gold and carat: GetPlayerAdditoryInfoAck; items: AddItemAck), then
 		// UseItemAck with what it gave (the first thing of the group, counted for all used).
 		private void UseItem(Connection connection, byte[] frame)
@@ -68,6 +69,7 @@ namespace GameServer
 				if (used.StackCount == 0)
 					player.Items.Remove(used);
 				connection.Send(RemoveItemAck(used, (int)count, fcE_CHANGE_ITEM_REASON.REMOVE_USE));
+				CountQuests(player, "UseRandomBox", (int)count);
 				foreach (RandomGroupRow row in group)
 				{
 					int amount = row.Count * (int)count;
