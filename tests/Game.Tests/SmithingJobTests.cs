@@ -8,9 +8,9 @@ using static ItemsJobTests;
 // rank-up, look and option exchange) and the skill stones (learn, level-up, engrave, spare deck),
 // run from the main menu through the Player's commands. A new hero (a knight) starts with a Short
 // Sword (1001), a Leather Cap (1002), Leather Armour (1003), an Iron Helm (1004), a Knight Blade
-// (1006) and five Reinforce Stones (1005) in its inventory; what a job needs beyond that the
-// server grants first, as an operator or a present does (GameplayServer.SmithGrant, SkillStoneGrant,
-// HeroLevelGrant; gold through NotifyCurrency).
+// (1006) and five Reinforce Stones (1005) in its inventory; what a job needs beyond that comes
+// first from the operator's commands on the chat line (@item, @reinforce, @gold, @hlevel) or the
+// server's grant of skill stone points (GameplayServer.SkillStoneGrant).
 public class SmithingJobTests
 {
     const string Smithing = "UI_Root/Camera/UIM_HeroInfo_Scene_Smithing/";
@@ -75,11 +75,32 @@ public class SmithingJobTests
         return GameServer.GameState.Instance.PlayerByName(nickname);
     }
 
-    static void Grant(string nickname, int key, uint count, byte reinforce = 0)
+    static uint Count(int key)
     {
-        uint before = Owned(key) == null ? 0u : Owned(key)._stack_count;
-        GameServer.GameplayServer.SmithGrant(Server(nickname), key, count, reinforce);
-        RunUntil(() => Owned(key) != null && Owned(key)._stack_count == before + count || before == 0 && Owned(key) != null, "item " + key + " granted");
+        uint count = 0;
+        foreach (fcItemInfo item in fcPlayerInfo.Instance.p_inven_item_manamger.p_item_list)
+            if (item.p_key == key)
+                count += item._stack_count;
+        return count;
+    }
+
+    // One piece of the item from the operator's command (@item, then @reinforce or @areinforce to
+    // its level); the number of the piece.
+    static long Grant(int key, byte reinforce = 0)
+    {
+        uint before = Count(key);
+        System.Collections.Generic.List<ulong> had = new System.Collections.Generic.List<ulong>();
+        foreach (fcItemInfo item in fcPlayerInfo.Instance.p_inven_item_manamger.p_item_list)
+            had.Add(item.p_uid);
+        Admin("@item " + key);
+        RunUntil(() => Count(key) > before, "item " + key + " granted");
+        fcItemInfo got = fcPlayerInfo.Instance.p_inven_item_manamger.p_item_list.Find(i => i.p_key == key && !had.Contains(i.p_uid)) ?? Owned(key);
+        if (reinforce > 0)
+        {
+            Admin((got.p_data.p_item_type == fcE_ITEM_TYPE.Artifact ? "@areinforce " : "@reinforce ") + key + " " + reinforce);
+            RunUntil(() => fcPlayerInfo.Instance.FindItem(got.p_uid).p_reinforce_level == reinforce, "item " + key + " at +" + reinforce);
+        }
+        return (long)got.p_uid;
     }
 
     static string Message(string key)
@@ -97,11 +118,8 @@ public class SmithingJobTests
         {
             OpenSmithy("SmithJ2");
             // An Apprentice Blade at the highest reinforce (+10) and 100 gold from the server.
-            Grant("SmithJ2", 1500, 1, 10);
-            lock (GameServer.GameState.Instance.Sync)
-                Server("SmithJ2").GoldReward += 100;
-            GameServer.GameplayServer.NotifyCurrency(Server("SmithJ2"));
-            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == 100, "100 gold");
+            Grant(1500, 10);
+            GiveGold(100);
 
             Play.Click(Menu + "Tab_Equip/Btn_Combination");
             string view = Center + "UIM_HeroInfo_View_Smithing_Combination/";
@@ -119,7 +137,7 @@ public class SmithingJobTests
             Assert.NotNull(Owned(1500));
 
             // A sixth stone: the blade becomes a Veteran Blade for the stones and the gold.
-            Grant("SmithJ2", 1005, 1);
+            Grant(1005);
             Play.Click(view + "Btn_Process");
             RunUntil(() => Owned(1501) != null && Owned(1500) == null, "the Veteran Blade made");
             RunUntil(() => Owned(1005) == null && fcPlayerInfo.Instance.p_base_info.m_gold == 0, "stones and gold paid");
@@ -132,11 +150,9 @@ public class SmithingJobTests
         }
     }
 
-    static void GiveGold(string nickname, int gold)
+    static void GiveGold(int gold)
     {
-        lock (GameServer.GameState.Instance.Sync)
-            Server(nickname).GoldReward += gold;
-        GameServer.GameplayServer.NotifyCurrency(Server(nickname));
+        Admin("@gold " + gold);
         RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == gold, gold + " gold");
     }
 
@@ -147,7 +163,7 @@ public class SmithingJobTests
         try
         {
             OpenSmithy("SmithJ3");
-            GiveGold("SmithJ3", 20);
+            GiveGold(20);
             Play.Click(Menu + "Tab_Equip/Btn_Alchemy");
             string view = Center + "UIM_HeroInfo_View_Smithing_Alchemy/";
 
@@ -195,7 +211,7 @@ public class SmithingJobTests
             // Three points of the Knight's skill stone 2001 and 50 gold from the server.
             GameServer.GameplayServer.SkillStoneGrant(Server("SmithJ4"), 2001, 3);
             RunUntil(() => Stone(2001) != null && Stone(2001).p_skill_point == 3, "three points of stone 2001");
-            GiveGold("SmithJ4", 50);
+            GiveGold(50);
 
             Play.Click(Smithing + "UIM_HeroInfo_View_Base/Btn_Skill");
             Play.Click(StoneList + "ScrollView_SkillList/ScrollView_SkillList_New/Grid/Skill0");
@@ -216,9 +232,9 @@ public class SmithingJobTests
             Play.Click(Play.MessageBox + "Buttons/CenterButton");
 
             // A level-2 hero: level 2 for the CharacterLevel row's 20 gold.
-            GameServer.GameplayServer.HeroLevelGrant(Server("SmithJ4"), 2);
+            Admin("@hlevel 2");
             RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_level == 2, "a level-2 hero");
-            GiveGold("SmithJ4", 20);
+            GiveGold(20);
             Play.Click(StonePopup + "Btn_LevelUP");
             RunUntil(() => Stone(2001).p_skill_level == 2, "stone 2001 at level 2");
             RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == 0, "20 gold paid");
@@ -238,7 +254,7 @@ public class SmithingJobTests
             OpenSmithy("SmithJ5");
             GameServer.GameplayServer.SkillStoneGrant(Server("SmithJ5"), 2001, 2);
             RunUntil(() => Stone(2001) != null, "stone 2001");
-            GiveGold("SmithJ5", 80);
+            GiveGold(80);
             Play.Click(Smithing + "UIM_HeroInfo_View_Base/Btn_Skill");
             Play.Click(StoneList + "ScrollView_SkillList/ScrollView_SkillList_New/Grid/Skill0");
             Play.Click(StonePopup + "Btn_GradeUP");
@@ -251,7 +267,7 @@ public class SmithingJobTests
             Message("GT_ITEM_ERROR_NEED_MATERIAL");
             Play.Click(Play.MessageBox + "Buttons/CenterButton");
 
-            Grant("SmithJ5", 1503, 1);
+            Grant(1503);
             Play.Click(StonePopup + "Btn_Reinforce");
             Play.Click(StonePopup + "SkillReinforceInfo/Btn_OK");
             RunUntil(() => Stone(2001).p_reinforce_level == 1, "stone 2001 engraved +1");
@@ -278,10 +294,14 @@ public class SmithingJobTests
         throw new Exception("no smithy cell for item number " + uid + "\n" + Play.Screen(Cells.TrimEnd('/')));
     }
 
-    static fcItemOption OptionOf(long uid)
+    // The options of the piece (key and value each), empty while it has none.
+    static string OptionsOf(long uid)
     {
         fcItemInfo item = fcPlayerInfo.Instance.FindItem((ulong)uid);
-        return item == null || item.p_option_count == 0 ? null : item.p_options[0];
+        string options = "";
+        for (int i = 0; item != null && i < item.p_option_count; i++)
+            options += item.p_options[i].p_key + ":" + item.p_options[i].p_value + " ";
+        return options;
     }
 
     static fcItemInfo Material(string view)
@@ -296,24 +316,24 @@ public class SmithingJobTests
         try
         {
             OpenSmithy("SmithJ6");
-            // Two Veteran Blades: one with Attack +5, one with Critical chance +8; 100 gold.
-            long attack = GameServer.GameplayServer.SmithGrant(Server("SmithJ6"), 1501, 1, 0, 1500, 5f).Uid;
-            long critical = GameServer.GameplayServer.SmithGrant(Server("SmithJ6"), 1501, 1, 0, 1501, 8f).Uid;
-            RunUntil(() => OptionOf(attack) != null && OptionOf(critical) != null, "two blades with options");
-            GiveGold("SmithJ6", 100);
+            // Two Veteran Blades, each with the one option of its grade drawn from its group; 100 gold.
+            long attack = Grant(1501);
+            long critical = Grant(1501);
+            RunUntil(() => OptionsOf(attack) != "" && OptionsOf(critical) != "", "two blades with options");
+            string first = OptionsOf(attack), second = OptionsOf(critical);
+            GiveGold(100);
 
             Play.Click(Menu + "Tab_Equip/Btn_ReOption");
             string view = Center + "UIM_HeroInfo_View_Smithing_ExchangeOption/";
             Play.Click(CellOf(attack));
             Play.Click(Smithing + "UIM_Popup_ItemInfo/Btn_Action_Long");
-            RunUntil(() => fcUIManager.Instance.p_smithing_ui.HasSmithingItemUID((ulong)attack), "the Attack blade chosen");
+            RunUntil(() => fcUIManager.Instance.p_smithing_ui.HasSmithingItemUID((ulong)attack), "the first blade chosen");
             Assert.Contains("Label_Price \"100\"", Play.Screen(view.TrimEnd('/')));
             Play.Click(CellOf(critical));
-            RunUntil(() => Material(view) != null && Material(view).p_uid == (ulong)critical, "the Critical blade as material");
+            RunUntil(() => Material(view) != null && Material(view).p_uid == (ulong)critical, "the second blade as material");
 
             Play.Click(view + "Btn_Process");
-            RunUntil(() => OptionOf(attack).p_key == 1501 && OptionOf(critical).p_key == 1500, "the options exchanged");
-            Assert.Equal(8f, OptionOf(attack).p_value);
+            RunUntil(() => OptionsOf(attack) == second && OptionsOf(critical) == first, "the options exchanged");
             RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == 0, "100 gold paid");
         }
         finally
@@ -330,11 +350,11 @@ public class SmithingJobTests
         {
             OpenSmithy("SmithJ7");
             // A Moon Relic (grade B artifact), two Clay Figures (grade C) and 40 gold.
-            long relic = GameServer.GameplayServer.SmithGrant(Server("SmithJ7"), 1504, 1).Uid;
-            GameServer.GameplayServer.SmithGrant(Server("SmithJ7"), 1505, 1);
-            GameServer.GameplayServer.SmithGrant(Server("SmithJ7"), 1505, 1);
+            long relic = Grant(1504);
+            Grant(1505);
+            Grant(1505);
             RunUntil(() => fcPlayerInfo.Instance.p_inven_item_manamger.p_item_list.Count == 9, "the three artifacts");
-            GiveGold("SmithJ7", 40);
+            GiveGold(40);
 
             Play.Click(Menu + "Btn_Tab_02");
             Play.Click(Menu + "Tab_Artifact/Btn_Reinforce_Artifact");
@@ -366,8 +386,8 @@ public class SmithingJobTests
         {
             OpenSmithy("SmithJ8");
             // A Sun Relic at its highest level (+5) and a Star Relic (one grade above) as material.
-            long sun = GameServer.GameplayServer.SmithGrant(Server("SmithJ8"), 1506, 1, 5).Uid;
-            long star = GameServer.GameplayServer.SmithGrant(Server("SmithJ8"), 1507, 1).Uid;
+            long sun = Grant(1506, 5);
+            long star = Grant(1507);
             RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)sun) != null && fcPlayerInfo.Instance.FindItem((ulong)star) != null, "the two relics");
 
             Play.Click(Menu + "Btn_Tab_02");
@@ -399,10 +419,10 @@ public class SmithingJobTests
         {
             OpenSmithy("SmithJ9");
             // Two Star Relics (grade A) and 50 gold: the first step of transcendence.
-            long star = GameServer.GameplayServer.SmithGrant(Server("SmithJ9"), 1507, 1).Uid;
-            long other = GameServer.GameplayServer.SmithGrant(Server("SmithJ9"), 1507, 1).Uid;
+            long star = Grant(1507);
+            long other = Grant(1507);
             RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)other) != null, "the two relics");
-            GiveGold("SmithJ9", 50);
+            GiveGold(50);
 
             Play.Click(Menu + "Btn_Tab_02");
             Play.Click(Menu + "Tab_Artifact/Btn_Trans_Artifact");
@@ -431,10 +451,10 @@ public class SmithingJobTests
             OpenSmithy("SmithJ10");
             // Two Royal Knight Garbs (one the material) and 60 gold (the level's AvatarReinforceInfo
             // row: always succeeds).
-            long garb = GameServer.GameplayServer.SmithGrant(Server("SmithJ10"), 1508, 1).Uid;
-            long tunic = GameServer.GameplayServer.SmithGrant(Server("SmithJ10"), 1508, 1).Uid;
+            long garb = Grant(1508);
+            long tunic = Grant(1508);
             RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)tunic) != null, "the two costumes");
-            GiveGold("SmithJ10", 60);
+            GiveGold(60);
 
             Play.Click(Menu + "Btn_Tab_03");
             Play.Click(Menu + "Tab_Avatar/Btn_Reinforce_Avatar");
@@ -466,9 +486,9 @@ public class SmithingJobTests
             // Six Knight Coats (grade B costumes) and 80 gold (AvatarUpgradeCost of grade B).
             long[] coats = new long[6];
             for (int i = 0; i < coats.Length; ++i)
-                coats[i] = GameServer.GameplayServer.SmithGrant(Server("SmithJ11"), 1510, 1).Uid;
+                coats[i] = Grant(1510);
             RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)coats[5]) != null, "six coats");
-            GiveGold("SmithJ11", 80);
+            GiveGold(80);
 
             Play.Click(Menu + "Btn_Tab_03");
             Play.Click(Menu + "Tab_Avatar/Btn_RankUp_Avatar");
@@ -502,10 +522,10 @@ public class SmithingJobTests
         try
         {
             OpenSmithy("SmithJ12");
-            long mantle = GameServer.GameplayServer.SmithGrant(Server("SmithJ12"), 1511, 1).Uid;
-            long cloak = GameServer.GameplayServer.SmithGrant(Server("SmithJ12"), 1512, 1).Uid;
+            long mantle = Grant(1511);
+            long cloak = Grant(1512);
             RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)cloak) != null, "the two costumes");
-            GiveGold("SmithJ12", 90);
+            GiveGold(90);
 
             Play.Click(Menu + "Btn_Tab_03");
             Play.Click(Menu + "Tab_Avatar/Btn_Transfer_Shape_Avatar");
@@ -533,22 +553,24 @@ public class SmithingJobTests
         try
         {
             OpenSmithy("SmithJ13");
-            long attack = GameServer.GameplayServer.SmithGrant(Server("SmithJ13"), 1511, 1, 0, 1500, 5f).Uid;
-            long critical = GameServer.GameplayServer.SmithGrant(Server("SmithJ13"), 1511, 1, 0, 1501, 8f).Uid;
-            RunUntil(() => OptionOf(attack) != null && OptionOf(critical) != null, "two mantles with options");
-            GiveGold("SmithJ13", 70);
+            // Two Knight Mantles, each with the two options of its grade (its group's two, values drawn).
+            long attack = Grant(1511);
+            long critical = Grant(1511);
+            RunUntil(() => OptionsOf(attack) != "" && OptionsOf(critical) != "", "two mantles with options");
+            string first = OptionsOf(attack), second = OptionsOf(critical);
+            GiveGold(70);
 
             Play.Click(Menu + "Btn_Tab_03");
             Play.Click(Menu + "Tab_Avatar/Btn_Transfer_Option_Avatar");
             string view = Center + "UIM_HeroInfo_View_Smithing_Avatar_TransferOption/";
             Play.Click(CellOf(attack));
             Play.Click(Smithing + "UIM_Popup_ItemInfo/Btn_Action_Long");
-            RunUntil(() => fcUIManager.Instance.p_smithing_ui.HasSmithingItemUID((ulong)attack), "the Attack mantle chosen");
+            RunUntil(() => fcUIManager.Instance.p_smithing_ui.HasSmithingItemUID((ulong)attack), "the first mantle chosen");
             Play.Click(CellOf(critical));
 
             // 70 gold (AvatatTransferCost of grade A): the two take each other's options.
             Play.Click(view + "Btn_Process");
-            RunUntil(() => OptionOf(attack).p_key == 1501 && OptionOf(critical).p_key == 1500, "the options exchanged");
+            RunUntil(() => OptionsOf(attack) == second && OptionsOf(critical) == first, "the options exchanged");
             RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == 0, "70 gold paid");
         }
         finally
@@ -568,7 +590,7 @@ public class SmithingJobTests
             OpenSmithy("SmithJ14");
             GameServer.GameplayServer.SkillStoneGrant(Server("SmithJ14"), 2001, 2);
             RunUntil(() => Stone(2001) != null, "stone 2001");
-            GiveGold("SmithJ14", 50);
+            GiveGold(50);
             Play.Click(Smithing + "UIM_HeroInfo_View_Base/Btn_Skill");
             Play.Click(StoneList + "ScrollView_SkillList/ScrollView_SkillList_New/Grid/Skill0");
             Play.Click(StonePopup + "Btn_GradeUP");
@@ -600,8 +622,8 @@ public class SmithingJobTests
         {
             OpenSmithy("SmithJ15");
             // Two Star Relics, one at +2: 3 + 2 documents and 3 (the ArtifactDismantleResult row).
-            long first = GameServer.GameplayServer.SmithGrant(Server("SmithJ15"), 1507, 1, 2).Uid;
-            long second = GameServer.GameplayServer.SmithGrant(Server("SmithJ15"), 1507, 1).Uid;
+            long first = Grant(1507, 2);
+            long second = Grant(1507);
             RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)second) != null, "the two relics");
 
             Play.Click(Menu + "Btn_Tab_02");
@@ -631,8 +653,8 @@ public class SmithingJobTests
         try
         {
             OpenSmithy("SmithJ16");
-            long first = GameServer.GameplayServer.SmithGrant(Server("SmithJ16"), 1514, 1).Uid;
-            long second = GameServer.GameplayServer.SmithGrant(Server("SmithJ16"), 1514, 1).Uid;
+            long first = Grant(1514);
+            long second = Grant(1514);
             RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)second) != null, "the two idols");
 
             Play.Click(Menu + "Btn_Tab_02");

@@ -27,18 +27,17 @@ namespace GameServer
 			Handle(fcPacketType.Packet_AngelStoneReinforceReq, AngelStoneReinforce);
 		}
 
-		// The server's grant of an item to the played hero (as an operator or a present does), told to
-		// its client; reinforce is the level it comes with, option (an ItemOption key, 0 = none) and
-		// value its one option.
-		public static Item SmithGrant(Player player, int key, uint count, byte reinforce = 0, ushort option = 0, float value = 0f)
+		// The server's grant of an item to the played hero (as the operator's item command does), told
+		// to its client, with the options a new piece gets (GrantOptions).
+		public static Item SmithGrant(Player player, int key, uint count)
 		{
 			Item item;
 			lock (GameState.Instance.Sync)
 			{
 				item = SmithGive(player, key, count);
-				item.Reinforce = reinforce;
-				if (option != 0)
-					player.ItemOptions[item.Uid] = new[] { new ItemOption { item_option_no = option, item_option_value = value } };
+				ItemOption[] options = GrantOptions(key);
+				if (options.Length > 0)
+					player.ItemOptions[item.Uid] = options;
 			}
 			GameplayServer server = _smithing_server;
 			if (server != null)
@@ -50,6 +49,46 @@ namespace GameServer
 				}
 			}
 			return item;
+		}
+
+		// The options of a new piece of equipment or costume, by the client's rule: as many as its grade
+		// gives (equipment B 1, A 2, R and above 3; costumes C 1, A and R 2, SR and above 3) of the
+		// ItemOption rows of its OptionGroupKey group, all of them in order when the group holds that
+		// many, else drawn by their rates; each value between the option's MinValue and MaxValue.
+		private static ItemOption[] GrantOptions(int key)
+		{
+			Dictionary<string, string> data = GameState.SheetRow("Item", key);
+			List<RandomGroupRow> group = data != null ? GameState.Instance.RandomGroup(int.Parse(data["OptionGroupKey"])).FindAll(r => r.Type == "ItemOption") : new List<RandomGroupRow>();
+			if (group.Count == 0)
+				return new ItemOption[0];
+			int grade = (int)System.Enum.Parse(typeof(fcE_ITEM_GRADE), data["ItemGrade"].Trim());
+			int count = data["ItemType"].Trim() == "Equip"
+				? (grade >= (int)fcE_ITEM_GRADE.Grade_R ? 3 : grade == (int)fcE_ITEM_GRADE.Grade_A ? 2 : grade == (int)fcE_ITEM_GRADE.Grade_B ? 1 : 0)
+				: (grade >= (int)fcE_ITEM_GRADE.Grade_SR ? 3 : grade >= (int)fcE_ITEM_GRADE.Grade_A ? 2 : grade == (int)fcE_ITEM_GRADE.Grade_C ? 1 : 0);
+			List<ItemOption> options = new List<ItemOption>();
+			while (options.Count < count && group.Count > 0)
+			{
+				RandomGroupRow row = group[0];
+				if (group.Count > count - options.Count)
+				{
+					int total = 0;
+					foreach (RandomGroupRow r in group)
+						total += r.Rate;
+					int roll = _smithing_dice.Next(total);
+					foreach (RandomGroupRow r in group)
+					{
+						row = r;
+						if ((roll -= r.Rate) < 0)
+							break;
+					}
+				}
+				group.Remove(row);
+				Dictionary<string, string> option = GameState.SheetRow("ItemOption", row.Value);
+				float min = float.Parse(option["MinValue"], System.Globalization.CultureInfo.InvariantCulture);
+				float max = float.Parse(option["MaxValue"], System.Globalization.CultureInfo.InvariantCulture);
+				options.Add(new ItemOption { item_option_no = (ushort)row.Value, item_option_value = (float)System.Math.Round(min + _smithing_dice.NextDouble() * (max - min), 1) });
+			}
+			return options.ToArray();
 		}
 
 		// The item as the acks carry it, with the options and transcendence the player's record keeps for it.
