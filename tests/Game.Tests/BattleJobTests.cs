@@ -51,8 +51,9 @@ public class BattleJobTests
             Play.Until("MainSceneObject");
             Host.Run(2f);
             Assert.Equal(fcE_GAMESCENE_TYPE.MainScene, fcGameManager.Instance.p_eCurrentGameSceneType);
-            Assert.Equal(500, fcPlayerInfo.Instance.p_base_info.m_gold);
-            Assert.Contains("Label_Money \"500\"", Play.Screen("UI_Global/Camera/UIM_TitleBar"));
+            // With the mission gold event's bonus (AClearDuringTheGoldEventShowsItsBonus).
+            Assert.Equal(750, fcPlayerInfo.Instance.p_base_info.m_gold);
+            Assert.Contains("Label_Money \"750\"", Play.Screen("UI_Global/Camera/UIM_TitleBar"));
         }
         finally
         {
@@ -74,6 +75,78 @@ public class BattleJobTests
         Play.Click(Stage + "SV_WorldMap/WorldMap/Stage1/Enter_Stage1");
         Play.Click(Stage + "UI_Mission/UI/SV_Mission/Grid/MissionItem");
         Play.Click(Stage + "UI_Confirm/PopupAni/OKButton");
+    }
+
+    // From the main menu: the first stage's mission fought with normal attacks to its clear; the
+    // path of its result screen.
+    internal static string ClearFirstMission()
+    {
+        ToMission();
+        Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+        Play.Until("BattleSceneObject");
+        Play.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
+        RunUntil(() => fcBattleManager.Instance.p_battle_room_state == fcE_BATTLEROOM_STATE.Run);
+        for (int i = 0; i < 20 && fcBattleManager.Instance.p_battle_room_state != fcE_BATTLEROOM_STATE.GameClear; i++)
+        {
+            Play.Click(Battle + "UIB_BattleUI_Right/NormalAttack");
+            Host.Run(0.5f);
+        }
+        string result = Battle + "GameResult/UIB_RewardUI/UI/";
+        Play.Until(result + "ClearButton/Type_1/BTN_Ok", 120f);
+        return result;
+    }
+
+    // The result's OK (it takes a press a second (real time) after the last): back to the stage screen.
+    internal static void LeaveResult()
+    {
+        System.Threading.Thread.Sleep(1100);
+        Host.Run(5f);
+        Play.Click(Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Ok");
+        Play.Until("MainSceneObject");
+        Play.Until(Stage + "UI_Confirm/PopupAni/OKButton");
+    }
+
+    // A clear's experience (the mission's 100) goes to the hero played: at its level's full 100
+    // (CharacterLevel) it rises to level 2 (UpdateHeroLevelAndExpAck), which the result shows.
+    [Fact]
+    public void AClearRaisesTheHerosExperienceAndAtItsFullItsLevel()
+    {
+        try
+        {
+            Begin("J13Exp");
+            Assert.Equal(1, fcPlayerInfo.Instance.m_PlayerHero.p_level);
+            string result = ClearFirstMission();
+            RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_level == 2);
+            Assert.Equal(2, fcPlayerInfo.Instance.m_PlayerHero.p_level);
+            Assert.Equal(0u, fcPlayerInfo.Instance.m_PlayerHero.p_exp);
+            RunUntil(() => Play.Screen(result + "Value_HeroLevel").Contains("\"2\""));
+            Assert.Contains("Value_HeroLevel \"2\"", Play.Screen(result + "Value_HeroLevel"));
+        }
+        finally
+        {
+            ItemsJobTests.Stop();
+        }
+    }
+
+    // Events.txt's mission gold event (+50 %) runs: a clear's 500 gold brings 250 more
+    // (BattleRewardListAck's event_gold), which the result shows as the event's bonus.
+    [Fact]
+    public void AClearDuringTheGoldEventShowsItsBonus()
+    {
+        try
+        {
+            Begin("J13Event");
+            string result = ClearFirstMission();
+            string bonus = fcGameText.Instance.GetText("GT_Gold_Bonus_Event").Replace("{n}", "250");
+            RunUntil(() => Play.Screen(result + "Value_GoldBonus").Contains(bonus), 20f);
+            Assert.Contains("Value_GoldBonus \"" + bonus + "\"", Play.Screen(result + "Value_GoldBonus"));
+            RunUntil(() => Play.Screen(result + "Value_Gold").Contains("\"750\""));
+            Assert.Equal(750, fcPlayerInfo.Instance.p_base_info.m_gold);
+        }
+        finally
+        {
+            ItemsJobTests.Stop();
+        }
     }
 
     static void RunUntil(Func<bool> done, float seconds = 10f)
@@ -98,7 +171,7 @@ public class BattleJobTests
         try
         {
             Begin("J13Skill");
-            Assert.False(fcSingleton<fcGameAdmin>.Instance.ProcessAdmin("@angel 2001"));
+            ItemsJobTests.Admin("@angel 2001");
             RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.FindSkill(2001) != null);
             Assert.NotNull(fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.FindSkill(2001));
 
@@ -210,7 +283,7 @@ public class BattleJobTests
         {
             ToBattle("J13Rise");
             fcCharacter hero = fcPlayerInfo.Instance.m_PlayerHero;
-            Assert.False(fcSingleton<fcGameAdmin>.Instance.ProcessAdmin("@die"));
+            ItemsJobTests.Admin("@die");
             RunUntil(() => fcBattleManager.Instance.p_battle_room_state == fcE_BATTLEROOM_STATE.GameOver);
             Assert.Equal(0, hero.p_hp);
 
@@ -227,7 +300,7 @@ public class BattleJobTests
             Play.Click(Play.MessageBox + "Buttons/CenterButton");
             Assert.Equal(0, hero.p_hp);
 
-            Assert.False(fcSingleton<fcGameAdmin>.Instance.ProcessAdmin("@carat 15"));
+            ItemsJobTests.Admin("@carat 15");
             RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_carat == 15);
             System.Threading.Thread.Sleep(1100);
             Play.Click(rise);
@@ -344,7 +417,7 @@ public class BattleJobTests
         try
         {
             Begin("J13Keep");
-            Assert.False(fcSingleton<fcGameAdmin>.Instance.ProcessAdmin("@angel 2001"));
+            ItemsJobTests.Admin("@angel 2001");
             RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.FindSkill(2001) != null);
             ToMission();
             string select = "UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/";
@@ -353,7 +426,7 @@ public class BattleJobTests
             Play.Click(select + "Btn_OK");
             Play.Until("BattleSceneObject");
             Play.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
-            Assert.False(fcSingleton<fcGameAdmin>.Instance.ProcessAdmin("@die"));
+            ItemsJobTests.Admin("@die");
             string quit = Battle + "GameResult/UIB_RewardUI/UI/FailedButton/Type_3/BTN_Main";
             Play.Until(quit);
             System.Threading.Thread.Sleep(1100);
