@@ -317,6 +317,10 @@ public class BattleJobTests
                 Host.Run(0.5f);
             }
             Assert.Equal(fcE_BATTLEROOM_STATE.GameClear, fcBattleManager.Instance.p_battle_room_state);
+            // A clear after a resurrection has grade C (the client's rule), and so has its record.
+            RunUntil(() => fcBattleRecordManager.Instance.GetMissionGrade(2001) == fcE_MISSION_CLEAR_GRADE.C);
+            Assert.Equal(fcE_MISSION_CLEAR_GRADE.C, fcBattleManager.Instance.p_clear_grade);
+            Assert.Equal(fcE_MISSION_CLEAR_GRADE.C, fcBattleRecordManager.Instance.GetMissionGrade(2001));
         }
         finally
         {

@@ -23,16 +23,6 @@ public class StagesJobTests
         Play.ToMainMenu(nickname);
     }
 
-    // Back into the same player through the server change, as a returning player logs in.
-    static void Reenter()
-    {
-        Click(Main + "CharacterInfo/Btn_PlayerInfo");
-        Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_ServerChange");
-        Play.Click("UI_Root/Camera/UIS_ServerSelect/Btn_Enter");
-        Play.Until(Main + "StartButton");
-        Host.Run(0.5f);
-    }
-
     // The game server sends the stamina of each type at entry: a new player has the full normal
     // stamina of the data (60), which the title bar shows.
     [Fact]
@@ -51,17 +41,18 @@ public class StagesJobTests
         }
     }
 
-    // What the player did elsewhere: mission 2001 cleared with grade S, and skip tickets.
+    // Mission 2001 cleared in play (grade S within its SGradeTime), skip tickets from the operator's
+    // item command, and back to the main menu.
     static GameServer.Player Cleared(string name, uint tickets)
     {
-        GameServer.Player player = GameState.Instance.PlayerByName(name);
-        lock (GameState.Instance.Sync)
-        {
-            player.StageRecords[2001] = new StageRecord { Grade = (byte)fcE_MISSION_CLEAR_GRADE.S, PlayCount = 10 };
-            if (tickets > 0)
-                player.Items.Add(new Item(GameState.Instance.NewUid(), 2501, 0) { StackCount = tickets });
-        }
-        return player;
+        BattleJobTests.ClearFirstMission();
+        BattleJobTests.LeaveResult();
+        if (tickets > 0)
+            ItemsJobTests.Admin("@item 2501 " + tickets);
+        for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.Skip) != tickets; i++)
+            Host.Run(EngineHost.FrameStep);
+        Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+        return GameState.Instance.PlayerByName(name);
     }
 
     static void ToMission()
@@ -72,16 +63,16 @@ public class StagesJobTests
         Play.Until(Skip + "Btn_SkipTicket");
     }
 
-    // The records and tickets come at entry; the skip of the cleared mission uses a ticket and
-    // brings the mission's gold, and the result screen shows it.
+    // The clear's grade comes with the clear (UpdatePlayerBattleRecordGradeAck): in the same session
+    // the skip of the cleared mission uses a ticket and brings the mission's gold (with the gold
+    // event's), and the result screen shows it.
     [Fact]
-    public void AClearedMissionIsSkippedWithATicket()
+    public void AMissionClearedInThisSessionIsSkippedWithATicket()
     {
         try
         {
             Begin("Skip1");
             GameServer.Player player = Cleared("Skip1", 3);
-            Reenter();
             Assert.Equal(fcE_MISSION_CLEAR_GRADE.S, fcSingleton<fcBattleRecordManager>.Instance.GetMissionGrade(2001));
             Assert.Equal(3, fcSingleton<fcPlayerInfo>.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.Skip));
 
@@ -92,7 +83,7 @@ public class StagesJobTests
             Host.Run(1f);
 
             Assert.Equal(500, fcSingleton<fcPlayerInfo>.Instance.p_drop_gold);
-            Assert.Equal(500, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
+            Assert.Equal(750 + 750, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
             Assert.Equal(2, fcSingleton<fcPlayerInfo>.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.Skip));
             lock (GameState.Instance.Sync)
                 Assert.Equal(2u, player.Items.Find(i => i.Key == 2501).StackCount);
@@ -112,18 +103,18 @@ public class StagesJobTests
         {
             Begin("Skip3");
             GameServer.Player player = Cleared("Skip3", 3);
-            Reenter();
 
             ToMission();
             Assert.Contains("Label \"" + fcGameText.Instance.GetText("GT_Skip_Mission_10").Replace("{0}", "3") + "\"", Play.Screen(Skip + "Btn_Skip10Ticket"));
             Click(Skip + "Btn_Skip10Ticket");
             const string result = Stage + "Center/UIM_SkipResult/";
             Play.Until(result + "Btn_Close", 30f);
-            Host.Run(0.5f);
+            for (int i = 0; i < 500 && !Play.Screen(result + "Value_Gold").Contains("2,250"); i++)
+                Host.Run(EngineHost.FrameStep);
 
             Assert.Equal(3, Commands.Find(result + "ScrollView/Grid").transform.childCount);
-            Assert.Contains("Value_Gold \"1,500\"", Play.Screen(result.TrimEnd('/')));
-            Assert.Equal(1500, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
+            Assert.Contains("Value_Gold \"2,250\"", Play.Screen(result.TrimEnd('/')));
+            Assert.Equal(750 + 2250, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
             Assert.Equal(0, fcSingleton<fcPlayerInfo>.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.Skip));
             lock (GameState.Instance.Sync)
                 Assert.Null(player.Items.Find(i => i.Key == 2501));
@@ -144,9 +135,7 @@ public class StagesJobTests
         {
             Begin("Skip4");
             GameServer.Player player = Cleared("Skip4", 0);
-            lock (GameState.Instance.Sync)
-                player.CaratReward = 50;
-            Reenter();
+            ItemsJobTests.Admin("@carat 50");
 
             ToMission();
             Click(Skip + "SkipInfo");
@@ -179,7 +168,6 @@ public class StagesJobTests
         {
             Begin("Skip2");
             GameServer.Player player = Cleared("Skip2", 0);
-            Reenter();
 
             ToMission();
             Click(Skip + "Btn_SkipTicket");
@@ -190,9 +178,9 @@ public class StagesJobTests
             Play.Until(Play.MessageBox + "Buttons");
             Assert.Contains(fcGameText.Instance.GetText("GT_Shop_Message"), Play.Screen(Play.MessageBox.TrimEnd('/')));
             Host.Run(1f);
-            Assert.Equal(0, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
+            Assert.Equal(750, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
             lock (GameState.Instance.Sync)
-                Assert.Equal(0, player.GoldReward);
+                Assert.Equal(750, player.GoldReward);
         }
         finally
         {
