@@ -239,6 +239,32 @@ public class ItemsJobTests
         }
     }
 
+    // A save past the title's share of the player's level (the level fell by the operator's @plevel
+    // after the screen opened): the server refuses with the ack's result, the game shows its own
+    // message and keeps nothing.
+    [Fact]
+    public void APlayerSkillPointPastTheLevelsShareIsRefusedWithTheGamesMessage()
+    {
+        Start("skills2");
+        try
+        {
+            Play.ToMainMenu("Skills2");
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_PlayerSkill");
+            Play.Click(SkillItem + "Btn_Plus");
+            Admin("@plevel 0");
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.p_level == 0, "player level 0");
+            Play.Click(Skills + "Btn_Save");
+            Message(fcGameText.Instance.GetText("GT_PlayerSkill_Save_Comment"));
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            Message(fcGameText.Instance.GetText("GT_PlayerSkill_Error_Message_01"));
+            Assert.Equal(0, fcPlayerInfo.Instance.p_player_skill[fcE_PLAYERSKILL_TYPE.Attack]._point);
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
     [Fact]
     public void LockTwoItemsThenUnlockOne()
     {

@@ -33,9 +33,7 @@ public class NoticesJobTests
             Assert.False(Commands.Find(Main + "Btn_MailBox/NewMaile").activeSelf);
 
             // The operators' present command on the chat line: the server's new-present notice marks the mailbox.
-            Play.Click(Chat + "SimpleChatUI/Btn_ShowChatUI");
-            Play.Type(Chat + "ChatUI/InputChat", "@present Gold 500");
-            Play.Click(Chat + "ChatUI/Btn_Close");
+            ItemsJobTests.Admin("@present Gold 500");
             Play.Until(Main + "Btn_MailBox/NewMaile");
             Assert.Equal(3, GameServer.GameState.Instance.PlayerByName(me).Presents.Count);
 
@@ -53,6 +51,30 @@ public class NoticesJobTests
             Host.Run(0.1f);
             Assert.Equal(gold + 500, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
             Assert.Equal(2, GameServer.GameState.Instance.PlayerByName(me).Presents.Count);
+        }
+        finally
+        {
+            ItemsJobTests.Stop();
+        }
+    }
+
+    // The operators' present of an item (@present Item count key): opened, it goes to the hero's
+    // inventory (AddItemAck) and the reward popup names it.
+    [Fact]
+    public void AnItemPresentOpensIntoTheItem()
+    {
+        try
+        {
+            Begin("Pi");
+            ItemsJobTests.Admin("@present Item 1 1011");
+            Play.Until(Main + "Btn_MailBox/NewMaile");
+            Play.Click(Main + "Btn_MailBox");
+            Play.Until(Mail + "MailBox_ScrollView/Grid/MailBox_Item");
+            Host.Run(0.1f);
+            Play.Click(Mail + "MailBox_ScrollView/Grid/MailBox_Item/Btn_Get");
+            Play.Until("UI_Global/Camera/UIG_RewardPopup/UI");
+            ItemsJobTests.RunUntil(() => fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1011) != null, "the relic in the inventory");
+            Assert.Contains(fcGameText.Instance.GetText("GT_ITEM_NAME_1011") + " x1", Play.Screen("UI_Global/Camera/UIG_RewardPopup/UI/NameInfo"));
         }
         finally
         {

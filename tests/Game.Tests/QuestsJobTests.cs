@@ -89,13 +89,11 @@ public class QuestsJobTests
         try
         {
             Begin("Quest1");
-            // What the player did elsewhere: one normal mission cleared, one random box of three opened.
-            GameServer.Player player = GameServer.GameState.Instance.PlayerByName("Quest1");
-            lock (GameServer.GameState.Instance.Sync)
-            {
-                player.CountQuest(6001, 1);
-                player.CountQuest(6002, 1);
-            }
+            // What the player did: one normal mission cleared, one random box (of three) opened.
+            BattleJobTests.ClearFirstMission();
+            BattleJobTests.LeaveResult();
+            Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+            OpenPouch();
             int gold = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold;
 
             Click(Main + "Btn_Achievement");
@@ -116,6 +114,57 @@ public class QuestsJobTests
                 Host.Run(EngineHost.FrameStep);
             Assert.Equal(1, fcSingleton<fcQuestManager>.Instance.p_quest_list[fcE_QUEST_TYPE.NormalMissionClear].reward_step);
             Assert.Equal(gold + 500, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
+        }
+        finally
+        {
+            ItemsJobTests.Stop();
+        }
+    }
+
+    // A gold pouch (a random box) from the operator's item command, used from the hero's inventory;
+    // back to the main menu.
+    static void OpenPouch()
+    {
+        ItemsJobTests.Admin("@item 1010");
+        Click(Main + "Btn_Hero");
+        const string inven = "UI_Root/Camera/UIM_HeroInfo_Scene_Equip/UIM_HeroInfo_View_Base/Control_Pos/Center_View/UIM_HeroInfo_View_Inven/";
+        Click(ItemsJobTests.InvenCell(inven + "ScrollView_Inven/", 1010));
+        Click(inven + "UIM_Popup_ItemInfo/Btn_Action_Long");
+        Click("UI_Global/Camera/UIG_RewardPopup/UI/Btn_OK");
+        Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+        Play.Until(Main + "StartButton");
+    }
+
+    // A reinforce counts for the chained quest "reinforce once" (ItemReinforce): the main menu shows
+    // it 1/1 and its reward (100 gold) is taken on the chained quests' screen.
+    [Fact]
+    public void TheReinforceQuestIsDoneByAReinforceAndGivesItsReward()
+    {
+        try
+        {
+            Begin("Quest2");
+            Assert.Contains("SimpleContents_Label \"" + fcGameText.Instance.GetText("GT_Quest_ItemReinforce") + "\\n0/1\"", Play.Screen(Main + "QuestInfo"));
+            // The Knight Blade once, for its two stones and 100 gold (from the operator).
+            ItemsJobTests.Admin("@gold 100");
+            const string smithing = "UI_Root/Camera/UIM_HeroInfo_Scene_Smithing/";
+            Click(Main + "Btn_Hero");
+            Click("UI_Root/Camera/UIM_HeroInfo_Scene_Equip/UIM_HeroInfo_View_Base/Btn_Smithing");
+            Click(smithing + "UIM_HeroInfo_View_Menu/Tab_Equip/Btn_Reinforce");
+            Click(ItemsJobTests.InvenCell(smithing + "UIM_HeroInfo_View_Base/Control_Pos/Center_View/UIM_HeroInfo_View_Inven/ScrollView_Inven/", 1006));
+            Click(smithing + "UIM_Popup_ItemInfo/Btn_Action_Long");
+            Click(smithing + "UIM_HeroInfo_View_Base/Control_Pos/Center_View/UIM_HeroInfo_View_Smithing_Reinforce/Btn_Process");
+            ItemsJobTests.RunUntil(() => fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1006).p_reinforce_level == 1, "+1");
+            Click("UI_Global/Camera/UIG_TalkBox/CollisionBG");
+            Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+            ItemsJobTests.RunUntil(() => Play.Screen(Main + "QuestInfo").Contains("\\n1/1"), "the quest at 1/1");
+
+            const string quest = "UI_Root/Camera/UIM_ContinuityQuest/ScrollView/Grid/UIG_ContinuityQuest_Item/";
+            Click(Main + "QuestInfo/Btn_ContinuityQuest");
+            Play.Until(quest + "Btn_GetReward");
+            Assert.Contains("Complete_Label \"1/1\"", Play.Screen(quest.TrimEnd('/')));
+            Click(quest + "Btn_GetReward");
+            ItemsJobTests.RunUntil(() => fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold == 100, "the reward's 100 gold");
+            Assert.Equal(1, GameServer.GameState.Instance.PlayerByName("Quest2").Quests[1].RewardStep);
         }
         finally
         {
@@ -194,8 +243,8 @@ public class QuestsJobTests
             Begin("Admin1");
             int gold = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold;
             // A chat line that starts with "@" is an operator command (fcGameAdmin), sent as AdminCommandReq.
-            Assert.False(fcSingleton<fcGameAdmin>.Instance.ProcessAdmin("@gold 1000"));
-            Assert.False(fcSingleton<fcGameAdmin>.Instance.ProcessAdmin("@carat 30"));
+            ItemsJobTests.Admin("@gold 1000");
+            ItemsJobTests.Admin("@carat 30");
             for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_reward_carat != 30; i++)
                 Host.Run(EngineHost.FrameStep);
             Assert.Equal(gold + 1000, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
@@ -265,11 +314,12 @@ public class QuestsJobTests
         try
         {
             Begin("Tuto1");
-            // The tutorial comes once the hero has reached its level (TutorialCondition 6001: HeroLevel 5).
+            // The tutorial comes once the hero has reached its level (TutorialCondition 6001: HeroLevel 5,
+            // here by the operator's command) and the main menu is entered.
             GameServer.Player player = GameServer.GameState.Instance.PlayerByName("Tuto1");
-            lock (GameServer.GameState.Instance.Sync)
-                player.Hero(player.HeroNo).Level = 5;
             Assert.Null(Commands.Find(Tutorial));
+            ItemsJobTests.Admin("@hlevel 5");
+            ItemsJobTests.RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_level == 5, "hero level 5");
             ReEnter();
 
             const string talk = "UI_Global/Camera/UIG_TalkBox/";
@@ -440,11 +490,10 @@ public class QuestsJobTests
         try
         {
             Begin("Frame1");
-            // A frame the player got elsewhere (an item of the inventory), seen after entering again.
+            // A frame (an item) from the operator's item command.
             GameServer.Player player = GameServer.GameState.Instance.PlayerByName("Frame1");
-            lock (GameServer.GameState.Instance.Sync)
-                player.Items.Add(new GameServer.Item(GameServer.GameState.Instance.NewUid(), 6002, player.HeroNo));
-            ReEnter();
+            ItemsJobTests.Admin("@item 6002");
+            ItemsJobTests.RunUntil(() => fcPlayerInfo.Instance.FindItemCountByKey(6002) > 0, "the frame");
 
             const string window = Main + "FrameWindow/Base/";
             Click(Main + "Btn_ChangeFrame");
@@ -574,10 +623,16 @@ public class QuestsJobTests
         try
         {
             Begin("Carat1");
-            // What the player did elsewhere: 120 carat used (quest 6003: steps of 100 and 300).
+            // 100 carat (from the operator) spent on twenty inventory slots (quest 6003: steps of 100 and 300).
             GameServer.Player player = GameServer.GameState.Instance.PlayerByName("Carat1");
-            lock (GameServer.GameState.Instance.Sync)
-                player.CountQuest(6003, 120);
+            ItemsJobTests.Admin("@carat 100");
+            Click(Main + "Btn_Hero");
+            const string counting = "UI_Global/Camera/UIG_CountingBox/Tween/";
+            Click("UI_Root/Camera/UIM_HeroInfo_Scene_Equip/UIM_HeroInfo_View_Base/Control_Pos/Center_View/UIM_HeroInfo_View_Inven/Btn_AddInventory");
+            Click(counting + "Btn_Max");
+            Click(counting + "BTN_Ok");
+            ItemsJobTests.RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_info_max_inven == 50, "50 slots");
+            Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
             int carat = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_reward_carat;
 
             Click(Main + "RewardTable/Btn_UseCarat");

@@ -29,6 +29,13 @@ public class RewardsJobTests
         return row.Find(label).GetComponent<UILabel>().text;
     }
 
+    // The hero's level from the operator's command (@hlevel).
+    static void HeroLevel(int level)
+    {
+        ItemsJobTests.Admin("@hlevel " + level);
+        ItemsJobTests.RunUntil(() => fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_level == level, "hero level " + level);
+    }
+
     static int Gold()
     {
         return fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold;
@@ -41,10 +48,9 @@ public class RewardsJobTests
         try
         {
             Play.ToMainMenu("Rw6501");
-            // The hero has reached level 5 (of the steps 5 and 10).
+            // The hero reaches level 5 (of the steps 5 and 10) by the operator's command.
             GameServer.Player player = GameServer.GameState.Instance.PlayerByName("Rw6501");
-            lock (GameServer.GameState.Instance.Sync)
-                player.Hero(player.HeroNo).Level = 5;
+            HeroLevel(5);
             int gold = Gold();
 
             Click(Play.Until(Main + "RewardTable/Btn_LevelUp"));
@@ -154,8 +160,7 @@ public class RewardsJobTests
         {
             Play.ToMainMenu("Rw6503");
             GameServer.Player player = GameServer.GameState.Instance.PlayerByName("Rw6503");
-            lock (GameServer.GameState.Instance.Sync)
-                player.Hero(player.HeroNo).Level = 10;
+            HeroLevel(10);
             const string package = LevelUp + "LevelUpPackageQuest/";
 
             // Not bought: the cover shows and the package's level 10 is not counted.
@@ -203,8 +208,7 @@ public class RewardsJobTests
         {
             Play.ToMainMenu("Rw6504");
             GameServer.Player player = GameServer.GameState.Instance.PlayerByName("Rw6504");
-            lock (GameServer.GameState.Instance.Sync)
-                player.Hero(player.HeroNo).Level = 10;
+            HeroLevel(10);
             int gold = Gold();
 
             // Both levels are reached; the second is taken first: the game's own message, nothing sent.
