@@ -103,7 +103,7 @@ namespace GameServer
 
 		// Adds VIP points to the player's VIP point item (the account's, held in no hero) and tells
 		// its client (AddItemAck with the new count).
-		public static void GiveVipPoints(Player player, uint points)
+		private static void GiveVipPoints(Player player, uint points)
 		{
 			Item item = null;
 			lock (GameState.Instance.Sync)

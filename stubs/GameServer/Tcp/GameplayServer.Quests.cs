@@ -33,7 +33,7 @@ namespace GameServer
 
 		// What the player did that the quests of the type (Quest sheet) count: each step it reaches is
 		// told to its client (CompleteQuestAck, steps numbered from 0).
-		public static void CountQuests(Player player, string type, int amount)
+		private static void CountQuests(Player player, string type, int amount)
 		{
 			lock (GameState.Instance.Sync)
 			{

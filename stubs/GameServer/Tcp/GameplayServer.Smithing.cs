@@ -1,4 +1,4 @@
-// Stand-in for the game server's answers to the requests of the jobs: smithing (equipment, artifacts, costumes) and skill stones, and the server's grants the tests start from.
+// Stand-in for the game server's answers to the requests of the jobs: smithing (equipment, artifacts, costumes) and skill stones, and the server's grants (an operator's item and hero level, skill stone points, a hero's experience).
 using System.Collections.Generic;
 
 namespace GameServer
@@ -29,7 +29,7 @@ namespace GameServer
 
 		// The server's grant of an item to the played hero (as the operator's item command does), told
 		// to its client, with the options a new piece gets (GrantOptions).
-		public static Item SmithGrant(Player player, int key, uint count)
+		private static void SmithGrant(Player player, int key, uint count)
 		{
 			Item item;
 			lock (GameState.Instance.Sync)
@@ -48,7 +48,6 @@ namespace GameServer
 						connection.Send(SmithAddItemAck(player, item, fcE_CHANGE_ITEM_REASON.ADD_ADMIN));
 				}
 			}
-			return item;
 		}
 
 		// The options of a new piece of equipment or costume, by the client's rule: as many as its grade
@@ -401,7 +400,7 @@ namespace GameServer
 
 		// The server's raise of the played hero's level (as the operator's hlevel does), told to its
 		// client (UpdateHeroLevelAndExpAck).
-		public static void HeroLevelGrant(Player player, ushort level)
+		private static void HeroLevelGrant(Player player, ushort level)
 		{
 			byte[] ack;
 			lock (GameState.Instance.Sync)

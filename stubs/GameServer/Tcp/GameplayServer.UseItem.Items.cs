@@ -1,5 +1,4 @@
-// Stand-in for the game server's answer to using an item from the inventory (a box), and the
-// server's grant of an item to a player's hero (as an operator or a present does).
+// Stand-in for the game server's answer to using an item from the inventory (a box).
 using System.Collections.Generic;
 
 namespace GameServer
@@ -20,23 +19,6 @@ namespace GameServer
 			ack.item = item.Property();
 			ack.reason = (byte)reason;
 			return new AckWriter(ack, fcPacketType.Packet_AddItemAck).Put(ack.tmp1).Put(s => ack.item.Serialize(ref s)).Put(ack.reason).Bytes();
-		}
-
-		// Puts count of the item into the inventory of the player's hero and tells its client (AddItemAck).
-		public static void GiveItem(Player player, int key, uint count)
-		{
-			Item item = new Item(GameState.Instance.NewUid(), key, player.HeroNo);
-			item.StackCount = count;
-			lock (GameState.Instance.Sync)
-				player.Items.Add(item);
-			GameplayServer server = _items_server;
-			if (server == null)
-				return;
-			foreach (Connection connection in server.Connections())
-			{
-				if (connection.Player == player)
-					connection.Send(UseAddItemAck(item, fcE_CHANGE_ITEM_REASON.ADD_ADMIN));
-			}
 		}
 
 		// UseItemReq (the item; param1 = how many) → the used count is taken (RemoveItemAck) and counts
