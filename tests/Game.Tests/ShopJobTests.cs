@@ -94,8 +94,8 @@ public class ShopJobTests
             // The gold tab (first by sort) lists the herb (100 gold) and the crystal (250 gold).
             ClickChild(Tabs, 0, "Background");
             string offers = Play.Screen(Offers);
-            Assert.Contains("Name_Label \"Healing Herb\"", offers);
-            Assert.Contains("Name_Label \"Mana Crystal\"", offers);
+            Assert.Contains("Name_Label \"" + fcGameText.Instance.GetText("GT_SHOP_NAME_4001") + "\"", offers);
+            Assert.Contains("Name_Label \"" + fcGameText.Instance.GetText("GT_SHOP_NAME_4002") + "\"", offers);
 
             // Three herbs at once through the counting box: 300 gold.
             Play.Click(Offers + "/UIM_Shop_Item/Btn_Purchase");
@@ -149,10 +149,10 @@ public class ShopJobTests
             string popup = "UI_Global/Camera/UIG_ShopPopup/Tween";
             Play.Until(popup);
             string info = Play.Screen(popup);
-            Assert.Contains("Title_Label \"Starter Package\"", info);
+            Assert.Contains("Title_Label \"" + fcGameText.Instance.GetText("GT_SHOP_NAME_4005") + "\"", info);
             Assert.Contains("Buy_Value_Label \"300\"", info);
-            Assert.Contains("Healing Herb x5", info);
-            Assert.Contains("Mana Crystal x2", info);
+            Assert.Contains(fcGameText.Instance.GetText("GT_ITEM_NAME_4001") + " x5", info);
+            Assert.Contains(fcGameText.Instance.GetText("GT_ITEM_NAME_4002") + " x2", info);
             Play.Click(popup + "/Btn_Exit");
             Host.Run(0.5f);
 
@@ -182,7 +182,7 @@ public class ShopJobTests
         {
             // The carat tab's second offer: a gamble of 20 carat; the server draws from its group.
             ClickChild(Tabs, 2, "Background");
-            Assert.Contains("Name_Label \"Lucky Box\"", Play.Screen(Offers));
+            Assert.Contains("Name_Label \"" + fcGameText.Instance.GetText("GT_SHOP_NAME_4006") + "\"", Play.Screen(Offers));
             ClickChild(Offers, 1, "Btn_Purchase");
             Play.Click(Purchase + "/Btn_Ok");
             Play.Until(Shop + "/Effect");
@@ -259,7 +259,7 @@ public class ShopJobTests
             Play.Until(Offers + "/UIM_Shop_Item");
             Host.Run(0.3f);
             string offers = Play.Screen(Offers);
-            Assert.Contains("Name_Label \"Healing Herb X2\"", offers);
+            Assert.Contains("Name_Label \"" + fcGameText.Instance.GetText("GT_SHOP_NAME_4001") + " X2\"", offers);
             Assert.Contains("Buy_Label \"15\"", offers);
             Assert.Contains("Buy_Label \"20\"", offers);
 
@@ -312,7 +312,7 @@ public class ShopJobTests
         {
             // The gold tab's third offer: five crystals for 50 gold, once a day.
             ClickChild(Tabs, 0, "Background");
-            Assert.Contains("Name_Label \"Daily Crystal Pack\"", Play.Screen(Offers));
+            Assert.Contains("Name_Label \"" + fcGameText.Instance.GetText("GT_SHOP_NAME_4004") + "\"", Play.Screen(Offers));
             ClickChild(Offers, 2, "Btn_Purchase");
             Play.Click(Purchase + "/Btn_Ok");
             Host.Run(1f);
@@ -357,7 +357,7 @@ public class ShopJobTests
             int payments = activity.Payments.Count;
             // The shop opens on the cash tab: the products of the billing list with their prices.
             string offers = Play.Screen(Offers);
-            Assert.Contains("Name_Label \"60 Carat\"", offers);
+            Assert.Contains("Name_Label \"" + fcGameText.Instance.GetText("GT_SHOP_NAME_4011").Replace("{Value}", "60") + "\"", offers);
             Assert.Contains("Buy_Label \"6\"", offers);
 
             Play.Click(Offers + "/UIM_Shop_Item/Btn_Purchase");
@@ -520,7 +520,7 @@ public class ShopJobTests
             ClickAndWait(Play.Until(Market + "/Btn_Search"));
             Play.Until(Market + "/ScrollView/Grid/UIM_PurchaseItem");
             string list = Play.Screen(Market + "/ScrollView");
-            Assert.Contains("Name_Label \"[FFFFFF]Trader Sword[-]\"", list);
+            Assert.Contains("Name_Label \"[FFFFFF]" + fcGameText.Instance.GetText("GT_ITEM_NAME_4101") + "[-]\"", list);
             Assert.Contains("Price_Label \"30\"", list);
             Assert.Contains("Price_Label \"80\"", list);
 
@@ -531,7 +531,7 @@ public class ShopJobTests
             fcUIM_PurchasePopup popup = fcUIManager.Instance.p_trademarket_ui.p_part_purchase.p_purchase_popup;
             Assert.NotNull(popup);
             Assert.Equal("30", popup.transform.Find("Popup_Tween/Price").GetComponent<UILabel>().text);
-            Assert.Equal("[FFFFFF]Trader Sword[-]", popup.transform.Find("Popup_Tween/ItemNameLabel").GetComponent<UILabel>().text);
+            Assert.Equal("[FFFFFF]" + fcGameText.Instance.GetText("GT_ITEM_NAME_4101") + "[-]", popup.transform.Find("Popup_Tween/ItemNameLabel").GetComponent<UILabel>().text);
             ClickAndWait(popup.transform.Find("Popup_Tween/Btn_Purchase").gameObject);
             Play.Until(Play.MessageBox + "Buttons/CenterButton");
             Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Trade_Buy_Complete") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
@@ -607,7 +607,7 @@ public class ShopJobTests
             ClickChild("UI_Root/Camera/UIM_TradeMarket/Part_ScrollView/Grid", 2, "Background");
             Host.Run(0.5f);
             string history = Play.Screen("UI_Root/Camera/UIM_TradeMarket/RecentHistory");
-            Assert.Contains("Trader Sword[-] to Buyer9 for 70", history);
+            Assert.Contains(fcGameText.Instance.GetText("GT_ITEM_NAME_4101") + "[-]" + fcGameText.Instance.GetText("GT_Trade_History_Log_Sell").Replace("{0}", "Buyer9").Replace("{2}", "70").Split("{1}")[1].Split('{')[0], history);
         }
         finally
         {
@@ -651,7 +651,7 @@ public class ShopJobTests
             Play.Click(reg + "/UIM_Popup_ItemInfo/Btn_Action_Long");
             string check = reg + "/RegistrationPopup";
             Play.Until(check);
-            Assert.Contains("Label_Name \"[FFFFFF]Trader Sword[-]\"", Play.Screen(check));
+            Assert.Contains("Label_Name \"[FFFFFF]" + fcGameText.Instance.GetText("GT_ITEM_NAME_4101") + "[-]\"", Play.Screen(check));
             Assert.Contains("Price_Registration \"100\"", Play.Screen(check));
 
             // A price of 60 red carat, confirmed: SellTradeItemReq; the list shows the new sale.
