@@ -9,6 +9,9 @@ namespace GameServer
 	{
 		private static readonly List<Listener> _servers = new List<Listener>();
 
+		// Every world's game server while they run.
+		public static readonly List<GameplayServer> GameServers = new List<GameplayServer>();
+
 		// The port of the world's load balancer (the world list's host_port).
 		public static int LoadBalancerPort(short worldNo)
 		{
@@ -24,14 +27,17 @@ namespace GameServer
 				new KeyValuePair<Listener, int>(new CommunityManager(host, basePort + 4), basePort + 3),
 				new KeyValuePair<Listener, int>(new ChatServer(), basePort + 4),
 			};
-			// The first world's game server is made last: the servers' links that reach a player from
-			// outside a request (grants, the played devices) are its.
+			// The first world's game server is made last: the played devices talk to it
+			// (GameplayServer.Current).
 			List<World> worlds = GameState.Instance.Worlds;
 			for (int i = worlds.Count - 1; i >= 0; --i)
 			{
 				int port = LoadBalancerPort(worlds[i].WorldNo);
 				servers.Add(new KeyValuePair<Listener, int>(new LoadBalancer(host, port + 1, basePort + 3, worlds[i].WorldNo), port));
-				servers.Add(new KeyValuePair<Listener, int>(new GameplayServer(worlds[i].WorldNo), port + 1));
+				GameplayServer game = new GameplayServer(worlds[i].WorldNo);
+				servers.Add(new KeyValuePair<Listener, int>(game, port + 1));
+				lock (GameServers)
+					GameServers.Add(game);
 			}
 			foreach (KeyValuePair<Listener, int> server in servers)
 			{
@@ -45,6 +51,8 @@ namespace GameServer
 			foreach (Listener server in _servers)
 				server.Stop();
 			_servers.Clear();
+			lock (GameServers)
+				GameServers.Clear();
 		}
 	}
 }
