@@ -1,4 +1,4 @@
-// Stand-in for a player record of the game servers: ranking match and world boss records, a played device.
+// Stand-in for a player record of the game servers: ranking match, world boss and deathmatch records.
 namespace GameServer
 {
 	public partial class Player
@@ -13,13 +13,7 @@ namespace GameServer
 		public readonly System.Collections.Generic.Dictionary<int, ushort> WorldBossSteps = new System.Collections.Generic.Dictionary<int, ushort>();
 		public bool WorldBossRewarded;
 
-		// Signed in on a device the stand-in plays: its game answers party invitations (accepts
-		// them unless in a party already, joins the party it is asked to), and its user presses
-		// Ready once in a party when PressesReady.
-		public bool Played;
-		public bool PressesReady = true;
-		// The names a played player's game has invited into its deathmatch party and waits for
-		// the answer of.
-		public readonly System.Collections.Generic.List<string> Invited = new System.Collections.Generic.List<string>();
+		// Deathmatch: the season's reward taken.
+		public bool DeathMatchRewarded;
 	}
 }

@@ -22,9 +22,8 @@ namespace GameServer
 			Handle(fcPacketType.Packet_ScalarGroupcastStringReq, ScalarGroupcastString);
 			Handle(fcPacketType.Packet_ScalarGroupcastScalarReq, ScalarGroupcastScalar);
 			Handle(fcPacketType.Packet_UnicastStringReq, UnicastString);
-			Handle(fcPacketType.Packet_UnicastScalarReq, (c, f) => { fcPacket_UnicastScalarReq req = ReadUnicastScalar(f); if (!PlayedScalar(c, req)) UnicastScalar(c, req); });
-			Handle(fcPacketType.Packet_UnicastBinary16Req, (c, f) => { fcPacket_UnicastBinary16Req req = ReadUnicastBinary16(f); if (!PlayedBinary16(c, req)) UnicastBinary16(c, req); });
-			Current = this;
+			Handle(fcPacketType.Packet_UnicastScalarReq, (c, f) => { fcPacket_UnicastScalarReq req = ReadUnicastScalar(f); ReturnInvitation(c, req); UnicastScalar(c, req); });
+			Handle(fcPacketType.Packet_UnicastBinary16Req, (c, f) => { fcPacket_UnicastBinary16Req req = ReadUnicastBinary16(f); ReturnInvitation(c, req); UnicastBinary16(c, req); });
 		}
 
 		protected override void OnConnect(Connection connection)

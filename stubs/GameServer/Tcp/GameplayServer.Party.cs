@@ -22,12 +22,8 @@ namespace GameServer
 		internal const int DeathMatchMapKey = 3003;
 		private const int DeathMatchPartySize = 3;
 
-		// The game server the devices of the played accounts (Player.Played) talk to.
-		internal static GameplayServer Current;
-
 		private void HandleParty()
 		{
-			Current = this;
 			Handle(fcPacketType.Packet_GetRankingMatchInfoReq, GetRankingMatchInfo);
 			Handle(fcPacketType.Packet_RefreshRankingMatchInfoReq, GetRankingMatchInfo);
 			Handle(fcPacketType.Packet_GetRankingMatchHistoryReq, GetRankingMatchHistory);
@@ -36,6 +32,10 @@ namespace GameServer
 			Handle(fcPacketType.Packet_GetWorldBossInfoReq, GetWorldBossInfo);
 			Handle(fcPacketType.Packet_RequestWorldBossRewardReq, RequestWorldBossReward);
 			Handle(fcPacketType.Packet_CreateRaidPartyReq, CreateRaidParty);
+			Handle(fcPacketType.Packet_AddRaidPartyPlayerReq, AddRaidPartyPlayerReq);
+			Handle(fcPacketType.Packet_GetRaidPartyPlayersReq, GetRaidPartyPlayers);
+			Handle(fcPacketType.Packet_RaidPartyPlayerReadyReq, RaidPartyPlayerReady);
+			Handle(fcPacketType.Packet_GetRaidWaitingPlayerCountReq, GetRaidWaitingPlayerCount);
 			Handle(fcPacketType.Packet_FindRaidPartyPlayersReq, FindRaidPartyPlayers);
 			Handle(fcPacketType.Packet_CancelFindingRaidPartyPlayersReq, CancelFindingRaidPartyPlayers);
 			Handle(fcPacketType.Packet_StartRaidBattleReq, StartRaidBattle);
@@ -46,6 +46,7 @@ namespace GameServer
 			Handle(fcPacketType.Packet_AddDeathMatchPartyPlayerReq, (c, f) => { if (c.Player != null) JoinDeathMatchParty(c.Player, PartyNo(f)); });
 			Handle(fcPacketType.Packet_GetDeathMatchPartyPlayersReq, GetDeathMatchPartyPlayers);
 			Handle(fcPacketType.Packet_DeathMatchPartyPlayerReadyReq, DeathMatchPartyPlayerReady);
+			Handle(fcPacketType.Packet_RemoveDeathMatchPartyPlayerReq, RemoveDeathMatchPartyPlayer);
 			Handle(fcPacketType.Packet_GetGuildWarInfoReq, GetGuildWarInfo);
 			Handle(fcPacketType.Packet_RequestGuildWarReq, RequestGuildWar);
 			Handle(fcPacketType.Packet_CancelGuildWarReq, CancelGuildWar);
@@ -93,7 +94,8 @@ namespace GameServer
 			info.player_no = (ulong)member.Uid;
 			info.gameplay_no = _world_no;
 			info.is_master = party.Members[0] == member;
-			info.connected = LinkOf(member) != null || member.Played;
+			info.ready = party.Ready.Contains(member);
+			info.connected = LinkOf(member) != null;
 			Hero hero = member.Hero(member.HeroNo);
 			if (hero != null)
 			{
@@ -151,10 +153,106 @@ namespace GameServer
 			return party;
 		}
 
+		// AddRaidPartyPlayerReq (the player's game joins the party its master asked it to) → the
+		// player joins while a seat is free (AddRaidPartyPlayer).
+		private void AddRaidPartyPlayerReq(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_AddRaidPartyPlayerReq req = new fcPacket_AddRaidPartyPlayerReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.map_key = reader.Get(req.map_key);
+			req.party_no = reader.Get(req.party_no);
+			Party party = PartyByNo(req.party_no);
+			lock (GameState.Instance.Sync)
+			{
+				if (party == null || party.Members.Contains(player) || party.Members.Count >= RaidPartySize || GameState.Instance.PartyOf(player) != null)
+					return;
+			}
+			AddRaidPartyPlayer(party, player);
+		}
+
+		// GetRaidPartyPlayersReq → GetRaidPartyPlayersAck: the party's members, the master first.
+		private void GetRaidPartyPlayers(Connection connection, byte[] frame)
+		{
+			Party party = PartyByNo(PartyNo(frame));
+			if (connection.Player == null || party == null)
+				return;
+			fcPacket_GetRaidPartyPlayersAck ack = new fcPacket_GetRaidPartyPlayersAck();
+			lock (GameState.Instance.Sync)
+			{
+				ack.party_info.party_no = party.No;
+				ack.party_info.party_player_count = party.Members.Count;
+				for (int i = 0; i < party.Members.Count; ++i)
+					ack.party_info.party_players[i] = MemberInfo(party, party.Members[i]);
+			}
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_GetRaidPartyPlayersAck).Put(ack.tmp1)
+				.Put(s => ack.party_info.Serialize(ref s)).Bytes());
+		}
+
+		// RaidPartyPlayerReadyReq → RaidPartyPlayerReadyAck (the state asked for), and
+		// NotifyPartyPlayerReadyAck with the member's new state to the party.
+		private void RaidPartyPlayerReady(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_RaidPartyPlayerReadyReq req = new fcPacket_RaidPartyPlayerReadyReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.party_no = reader.Get(req.party_no);
+			req.ready = reader.Get(req.ready);
+			Party party = PartyByNo(req.party_no);
+			if (party == null || !party.Members.Contains(player))
+				return;
+			fcPacket_RaidPartyPlayerReadyAck ack = new fcPacket_RaidPartyPlayerReadyAck();
+			ack.ready = req.ready;
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_RaidPartyPlayerReadyAck).Put(ack.tmp1).Put(ack.ready).Bytes());
+			SetReady(party, player, req.ready);
+		}
+
+		// GetRaidWaitingPlayerCountReq → GetRaidWaitingPlayerCountAck in pages of ten: for each raid
+		// map, how many parties on it look for players.
+		private void GetRaidWaitingPlayerCount(Connection connection, byte[] frame)
+		{
+			if (connection.Player == null)
+				return;
+			Dictionary<int, int> counts = new Dictionary<int, int>();
+			foreach (Party party in AskingHelp())
+			{
+				int count;
+				counts.TryGetValue(party.MapKey, out count);
+				counts[party.MapKey] = count + 1;
+			}
+			List<KeyValuePair<int, int>> list = new List<KeyValuePair<int, int>>(counts);
+			int page = 0;
+			do
+			{
+				fcPacket_GetRaidWaitingPlayerCountAck ack = new fcPacket_GetRaidWaitingPlayerCountAck();
+				ack.start = page == 0;
+				for (int i = 0; i < ack.waiting_counts.Length && page + i < list.Count; ++i)
+				{
+					ack.waiting_counts[i] = list[page + i];
+					ack.count = i + 1;
+				}
+				page += ack.waiting_counts.Length;
+				ack.end = page >= list.Count;
+				AckWriter writer = new AckWriter(ack, fcPacketType.Packet_GetRaidWaitingPlayerCountAck).Put(ack.tmp1).Put(ack.start).Put(ack.end).Put(ack.count);
+				foreach (KeyValuePair<int, int> pair in ack.waiting_counts)
+					writer.Put(pair.Key).Put(pair.Value);
+				connection.Send(writer.Bytes());
+			}
+			while (page < list.Count);
+		}
+
 		// FindRaidPartyPlayersReq → FindRaidPartyPlayersAck (no_gameplay_server without the party)
-		// and NotifyFindingRaidPartyPlayersAck; then players of the world who wait (Waiting) join
+		// and NotifyFindingRaidPartyPlayersAck; then the resident players who wait (Waiting) join
 		// (AddRaidPartyPlayerAck to the members) until the party is full, and a full party starts
-		// its battle.
+		// its battle; a party still short asks for help until it is full or stops looking.
 		private void FindRaidPartyPlayers(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -174,17 +272,23 @@ namespace GameServer
 			foreach (Player other in Waiting(RaidPartySize - party.Members.Count))
 				AddRaidPartyPlayer(party, other);
 			if (party.Members.Count >= RaidPartySize)
+			{
 				StartPartyBattle(party.MapKey, party.Members, new List<Player>());
+				return;
+			}
+			lock (GameState.Instance.Sync)
+			{
+				if (!GameState.Instance.RaidHelpAsked.Contains(party))
+					GameState.Instance.RaidHelpAsked.Add(party);
+			}
 		}
 
-		// Up to count players of the world who wait for a match: not signed in, with a hero, and in
-		// no party of a signed-in player (the latest made first); each leaves the party it was in.
+		// Up to count resident players of the world who wait for a match: with a hero, and in no
+		// party of a signed-in player; each leaves the party it was in.
 		private List<Player> Waiting(int count)
 		{
 			List<Player> found = new List<Player>();
-			List<Player> players = GameState.Instance.PlayersInWorld(_world_no);
-			players.Reverse();
-			foreach (Player other in players)
+			foreach (Player other in GameState.Instance.Residents(_world_no))
 			{
 				if (found.Count >= count)
 					break;
@@ -201,25 +305,15 @@ namespace GameServer
 			return found;
 		}
 
-		// A played account's device joins the party it was asked to (the AddRaidPartyPlayerReq its
-		// game sends): AddRaidPartyPlayerAck to the members; then its user presses Ready when it
-		// does (Player.PressesReady): NotifyPartyPlayerReadyAck to the members.
-		internal void PlayedJoin(Player player, ulong partyNo)
-		{
-			Party party = PartyByNo(partyNo);
-			if (party == null || party.Members.Contains(player))
-				return;
-			AddRaidPartyPlayer(party, player);
-			if (!player.PressesReady)
-				return;
-			fcPacket_NotifyPartyPlayerReadyAck notice = new fcPacket_NotifyPartyPlayerReadyAck();
-			SendToParty(party, new AckWriter(notice, fcPacketType.Packet_NotifyPartyPlayerReadyAck).Put(notice.tmp1)
-				.Put((ulong)player.Uid).Put(true).Bytes());
-		}
-
-		// CancelFindingRaidPartyPlayersReq → CancelFindingRaidPartyPlayersAck.
+		// CancelFindingRaidPartyPlayersReq → CancelFindingRaidPartyPlayersAck; the party asks for
+		// help no more.
 		private void CancelFindingRaidPartyPlayers(Connection connection, byte[] frame)
 		{
+			Party party = PartyByNo(PartyNo(frame));
+			lock (GameState.Instance.Sync)
+			{
+				GameState.Instance.RaidHelpAsked.Remove(party);
+			}
 			fcPacket_CancelFindingRaidPartyPlayersAck ack = new fcPacket_CancelFindingRaidPartyPlayersAck();
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_CancelFindingRaidPartyPlayersAck).Put(ack.tmp1).Bytes());
 		}
@@ -236,7 +330,15 @@ namespace GameServer
 			ack.result = (byte)(party != null && party.Members[0] == player
 				? fcPacket_StartRaidBattleAck.result_type.success : fcPacket_StartRaidBattleAck.result_type.no_gameplay_server);
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_StartRaidBattleAck).Put(ack.tmp1).Put(ack.result).Bytes());
-			if (ack.result == 0)
+			if (ack.result != 0)
+				return;
+			lock (GameState.Instance.Sync)
+			{
+				GameState.Instance.RaidHelpAsked.Remove(party);
+			}
+			// A full deathmatch party's game asks this before its FindDeathMatchPartyReq, which
+			// makes the match.
+			if (party.MapKey != DeathMatchMapKey)
 				StartPartyBattle(party.MapKey, party.Members, new List<Player>());
 		}
 
@@ -281,7 +383,7 @@ namespace GameServer
 		}
 
 		// Another player's hero in the viewer's battle: allies stand beside the spawn, opponents
-		// across from it and are kept with the viewer's enemies.
+		// across from it and are kept with the viewer's enemies (whose HP ends the battle).
 		private static CharacterBattleInfo HeroInBattle(Player viewer, Player owner, int battleId, byte team)
 		{
 			Hero hero = owner.Hero(owner.HeroNo);
@@ -294,9 +396,11 @@ namespace GameServer
 			info.hero_no = (ulong)owner.HeroNo;
 			info.level = hero.Level;
 			info.name = Text.Chars(owner.Name, info.name.Length);
-			viewer.BattleHp[battleId] = info.hp;
 			if (team == 2)
+			{
+				viewer.BattleHp[battleId] = info.hp;
 				viewer.BattleCharacters[battleId] = ch;
+			}
 			return info;
 		}
 
@@ -332,23 +436,25 @@ namespace GameServer
 			MatchDeathMatch(party);
 		}
 
-		// NotifyFindingDeathMatchPartyAck; the players of the world who wait fill the party to three
-		// (AddDeathMatchPartyPlayerAck for each) and make the opposing party of three; then
-		// DeathMatchCharacterListAck (the six, the party first) and the battle.
+		// NotifyFindingDeathMatchPartyAck; the resident players who wait (Waiting) fill the party
+		// to three (AddDeathMatchPartyPlayerAck for each), keeping at least one for the opposing
+		// party of up to three; then DeathMatchCharacterListAck (the party first) and the battle.
+		// Without one who waits the party waits.
 		private void MatchDeathMatch(Party party)
 		{
 			fcPacket_NotifyFindingDeathMatchPartyAck notice = new fcPacket_NotifyFindingDeathMatchPartyAck();
 			SendToParty(party, new AckWriter(notice, fcPacketType.Packet_NotifyFindingDeathMatchPartyAck).Put(notice.tmp1).Bytes());
 
 			List<Player> found = Waiting(2 * DeathMatchPartySize - party.Members.Count);
-			if (found.Count < 2 * DeathMatchPartySize - party.Members.Count)
+			if (found.Count == 0)
 				return;
+			int partners = Math.Min(DeathMatchPartySize - party.Members.Count, found.Count - 1);
 			Party rivals = new Party((ulong)GameState.Instance.NewUid(), DeathMatchMapKey);
 			fcPacket_DeathMatchCharacterListAck list = new fcPacket_DeathMatchCharacterListAck();
 			lock (GameState.Instance.Sync)
 			{
-				foreach (Player other in found)
-					(party.Members.Count < DeathMatchPartySize ? party : rivals).Members.Add(other);
+				for (int i = 0; i < found.Count; ++i)
+					(i < partners ? party : rivals).Members.Add(found[i]);
 				GameState.Instance.Parties.Add(rivals);
 				List<Player> seats = new List<Player>(party.Members);
 				seats.AddRange(rivals.Members);
@@ -357,7 +463,7 @@ namespace GameServer
 					Player seat = seats[i];
 					Hero hero = seat.Hero(seat.HeroNo);
 					DeathMatchPlayer info = list.players[i];
-					info.party_no = i < DeathMatchPartySize ? party.No : rivals.No;
+					info.party_no = i < party.Members.Count ? party.No : rivals.No;
 					info.player_no = (ulong)seat.Uid;
 					info.player_level = (short)seat.Level;
 					info.name = Text.Chars(seat.Name, info.name.Length);
@@ -395,7 +501,7 @@ namespace GameServer
 			info.gameplay_no = _world_no;
 			info.is_master = party.Members[0] == member;
 			info.ready = party.Ready.Contains(member);
-			info.connected = LinkOf(member) != null || member.Played;
+			info.connected = LinkOf(member) != null;
 			info.name = Text.Chars(member.Name, info.name.Length);
 			info.player_level = (short)member.Level;
 			info.level = member.Hero(member.HeroNo).Level;
@@ -417,31 +523,18 @@ namespace GameServer
 				.Put(s => add.party_player_info.Serialize(ref s)).Bytes());
 		}
 
-		// The player joins the deathmatch party its master's game asked it to (AddDeathMatchPartyPlayerReq,
-		// or a played device's): AddDeathMatchPartyPlayerAck to the members when a seat is free; a
-		// played player's user then presses Ready when it does (Player.PressesReady).
-		internal void JoinDeathMatchParty(Player player, ulong partyNo)
+		// The player joins the deathmatch party its master's game asked it to (AddDeathMatchPartyPlayerReq):
+		// AddDeathMatchPartyPlayerAck to the members when a seat is free.
+		private void JoinDeathMatchParty(Player player, ulong partyNo)
 		{
 			Party party = PartyByNo(partyNo);
 			lock (GameState.Instance.Sync)
 			{
-				if (party == null || party.Members.Contains(player) || party.Members.Count >= DeathMatchPartySize)
+				if (party == null || party.Members.Contains(player) || party.Members.Count >= DeathMatchPartySize || GameState.Instance.PartyOf(player) != null)
 					return;
 				party.Members.Add(player);
 			}
 			SendDeathMatchMemberAdded(party, player);
-			if (player.Played && player.PressesReady)
-				SetDeathMatchReady(party, player, true);
-		}
-
-		// The played master's game makes its deathmatch party (CreateDeathMatchPartyReq), or has it already.
-		internal static Party PlayedDeathMatchParty(Player master)
-		{
-			lock (GameState.Instance.Sync)
-			{
-				bool made;
-				return PartyOrNew(master, DeathMatchMapKey, out made);
-			}
 		}
 
 		// GetDeathMatchPartyPlayersReq → GetDeathMatchPartyPlayersAck: the members, the master first.
@@ -463,7 +556,7 @@ namespace GameServer
 		}
 
 		// DeathMatchPartyPlayerReadyReq → DeathMatchPartyPlayerReadyAck (the state asked for), and the
-		// member's new state to the party (SetDeathMatchReady).
+		// member's new state to the party (SetReady).
 		private void DeathMatchPartyPlayerReady(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -481,28 +574,60 @@ namespace GameServer
 			fcPacket_DeathMatchPartyPlayerReadyAck ack = new fcPacket_DeathMatchPartyPlayerReadyAck();
 			ack.ready = req.ready;
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_DeathMatchPartyPlayerReadyAck).Put(ack.tmp1).Put(ack.ready).Bytes());
-			SetDeathMatchReady(party, player, req.ready);
+			SetReady(party, player, req.ready);
 		}
 
-		// NotifyPartyPlayerReadyAck to the members; a played master's user presses Start once its
-		// party is full and every other member is ready: its game's FindDeathMatchPartyReq.
-		private void SetDeathMatchReady(Party party, Player member, bool ready)
+		// The member's ready state, and NotifyPartyPlayerReadyAck with it to the members.
+		private void SetReady(Party party, Player member, bool ready)
 		{
-			bool start;
 			lock (GameState.Instance.Sync)
 			{
 				if (ready)
 					party.Ready.Add(member);
 				else
 					party.Ready.Remove(member);
-				start = party.Members[0].Played && party.Members.Count == DeathMatchPartySize
-					&& party.Members.TrueForAll(m => m == party.Members[0] || party.Ready.Contains(m));
 			}
 			fcPacket_NotifyPartyPlayerReadyAck notice = new fcPacket_NotifyPartyPlayerReadyAck();
 			SendToParty(party, new AckWriter(notice, fcPacketType.Packet_NotifyPartyPlayerReadyAck).Put(notice.tmp1)
 				.Put((ulong)member.Uid).Put(ready).Bytes());
-			if (start)
-				MatchDeathMatch(party);
+		}
+
+		// RemoveDeathMatchPartyPlayerReq → RemoveDeathMatchPartyPlayerAck to the player and the
+		// members; a party with no member signed in is gone.
+		private void RemoveDeathMatchPartyPlayer(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_RemoveDeathMatchPartyPlayerReq req = new fcPacket_RemoveDeathMatchPartyPlayerReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.party_no = reader.Get(req.party_no);
+			req.result = reader.Get(req.result);
+			Party party = PartyByNo(req.party_no);
+			if (party == null || !party.Members.Contains(player))
+				return;
+			fcPacket_RemoveDeathMatchPartyPlayerAck ack = new fcPacket_RemoveDeathMatchPartyPlayerAck();
+			ack.party_no = party.No;
+			ack.remove_player_no = (ulong)player.Uid;
+			ack.reason = req.result;
+			SendToParty(party, new AckWriter(ack, fcPacketType.Packet_RemoveDeathMatchPartyPlayerAck)
+				.Put(ack.tmp1).Put(ack.party_no).Put(ack.remove_player_no).Put(ack.reason).Bytes());
+			LeaveParty(party, player);
+		}
+
+		// The player leaves the party: its ready state goes, and a party with no member signed
+		// in is gone.
+		private void LeaveParty(Party party, Player player)
+		{
+			lock (GameState.Instance.Sync)
+			{
+				party.Members.Remove(player);
+				party.Ready.Remove(player);
+				if (party.Members.Find(m => LinkOf(m) != null) == null)
+					GameState.Instance.Parties.Remove(party);
+			}
 		}
 
 		// The guild of the player, or null.
@@ -743,12 +868,7 @@ namespace GameServer
 			byte[] bytes = new AckWriter(ack, fcPacketType.Packet_RemoveRaidPartyPlayerAck)
 				.Put(ack.party_no).Put(ack.tmp1).Put(ack.remove_player_no).Put(ack.reason).Bytes();
 			SendToParty(party, bytes);
-			lock (GameState.Instance.Sync)
-			{
-				party.Members.Remove(player);
-				if (party.Members.Find(m => LinkOf(m) != null) == null)
-					GameState.Instance.Parties.Remove(party);
-			}
+			LeaveParty(party, player);
 		}
 
 		// GetRankingMatchInfoReq / RefreshRankingMatchInfoReq → GetRankingMatchInfoAck in pages of
@@ -963,8 +1083,12 @@ namespace GameServer
 				.Put(s => ack.info.Serialize(ref s)).Bytes();
 		}
 
-		// RequestWorldBossRewardReq → RequestWorldBossRewardAck: result 0 with the rank reward
-		// (the player's total points as world boss points), or 1 once it was taken.
+		// RequestWorldBossRewardReq → the reward of the player's rank among the world boss's
+		// participants, once: the first WorldBossRankingReward row (OtherDataList: Param1 the last
+		// rank it is for, Param2 the world boss points (WorldBossPoint), Param3/Param4 an item and
+		// its count, Param5 carat) whose Param1 is not below the rank. Points and item: AddItemAck;
+		// carat: GetPlayerAdditoryInfoAck; then RequestWorldBossRewardAck (result 0 with the points,
+		// carat and rank), or result 1 once it was taken or for a player without points.
 		private void RequestWorldBossReward(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -972,18 +1096,32 @@ namespace GameServer
 				return;
 			fcPacket_RequestWorldBossRewardAck ack = new fcPacket_RequestWorldBossRewardAck();
 			List<Player> players = GameState.Instance.PlayersInWorld(_world_no);
+			int item = 0, count = 0;
 			lock (GameState.Instance.Sync)
 			{
-				if (player.WorldBossRewarded)
-				{
+				ack.ret_point = RankOf(players, player, TotalPoints);
+				if (player.WorldBossRewarded || ack.ret_point == 0)
 					ack.result = 1;
+				foreach (Dictionary<string, string> row in GameState.SheetRows("OtherDataList"))
+				{
+					if (ack.result != 0 || row["Type"].Trim() != "WorldBossRankingReward" || int.Parse(row["Param1"]) < ack.ret_point)
+						continue;
+					ack.rank_point = int.Parse(row["Param2"]);
+					item = int.Parse(row["Param3"]);
+					count = int.Parse(row["Param4"]);
+					ack.rank_carat = int.Parse(row["Param5"]);
+					break;
 				}
-				else
+				if (ack.result == 0)
 				{
 					player.WorldBossRewarded = true;
-					ack.result = 0;
-					ack.rank_point = (int)TotalPoints(player);
-					ack.ret_point = RankOf(players, player, TotalPoints);
+					player.CaratReward += ack.rank_carat;
+					int pointKey = int.Parse(GameState.OtherDataListRow("GamePointType", "WorldBossPoint")["Param2"]);
+					if (ack.rank_point > 0)
+						connection.Send(ShopAddItemAck(ShopGiveItem(player, pointKey, (uint)ack.rank_point), (byte)fcE_CHANGE_ITEM_REASON.ADD_WORLD_BOSS));
+					if (count > 0)
+						connection.Send(ShopAddItemAck(ShopGiveItem(player, item, (uint)count), (byte)fcE_CHANGE_ITEM_REASON.ADD_WORLD_BOSS));
+					connection.Send(AdditoryInfoAck(player));
 				}
 			}
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_RequestWorldBossRewardAck)

@@ -1,4 +1,4 @@
-// Stand-in for the game server's answers to ranking match results, history and the defence deck.
+// Stand-in for the game server's answers to ranking match results, history and the defence deck, and the scores of the ranking boards.
 using System;
 using System.Collections.Generic;
 
@@ -66,9 +66,12 @@ namespace GameServer
 		// The end of a ranking match (one hero is down): the team scores with the winning team
 		// (NotifyUpdateTeamScoreAck), the ranks before and after (RankingMatchResultAck: a winner
 		// ranked below the loser takes its place), a record for each of the two players, and the
-		// player's currency and wait before the next match. False when the battle is no ranking match.
+		// player's currency and wait before the next match; the end of a deathmatch is
+		// DeathMatchOver's. False when the battle is neither.
 		private static bool RankingMatchOver(Player player, List<byte[]> packets, bool won)
 		{
+			if (DeathMatchOver(player, packets, won))
+				return true;
 			if (!RankingMatchBattle(player))
 				return false;
 			Player rival = player.RankingMatchRival;
@@ -163,6 +166,73 @@ namespace GameServer
 				.Put(saved.tmp1).Put(saved.result).Put(saved.ranking_match_deck_no).Bytes());
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_UpdateDeckInfoAck)
 				.Put(ack.tmp1).Put(ack.owner_player_no).Put(s => ack.deck_info.Serialize(ref s)).Bytes());
+		}
+
+		// A player's score on a ranking board (fcE_RANKING_TYPE), from its record: world boss
+		// points (all bosses, or the boss of the board: WorldBoss1 is map key 3000), the ranking
+		// match order (the places below the player's; the board shows no score), the ranking match
+		// points owned (BattleZonePoint), the guild's points, the battle power, the level, the
+		// deathmatch rating once rated; 0 on the boards the stand-in keeps no record for (endless
+		// dungeon, battle zone kills, stamina used, angel stones).
+		private ulong RankScore(Player player, int type)
+		{
+			switch ((fcE_RANKING_TYPE)type)
+			{
+				case fcE_RANKING_TYPE.WorldBossTotal:
+					return TotalPoints(player);
+				case fcE_RANKING_TYPE.WorldBoss1:
+				case fcE_RANKING_TYPE.WorldBoss2:
+				case fcE_RANKING_TYPE.WorldBoss3:
+				case fcE_RANKING_TYPE.WorldBoss4:
+					return Points(player, WorldBossFirstKey + type - (int)fcE_RANKING_TYPE.WorldBoss1);
+				case fcE_RANKING_TYPE.RankingMatchTotal:
+					List<Player> ranked = GameState.Instance.RankingMatchRanks(_world_no);
+					return (ulong)(ranked.Count - ranked.IndexOf(player));
+				case fcE_RANKING_TYPE.RankingMatchPointTotal:
+					int pointKey = int.Parse(GameState.OtherDataListRow("GamePointType", "BattleZonePoint")["Param2"]);
+					ulong points = 0;
+					foreach (Item item in player.Items)
+						if (item.Key == pointKey)
+							points += item.StackCount;
+					return points;
+				case fcE_RANKING_TYPE.GuildPointTotal:
+					Guild guild = GuildOf(player);
+					return guild != null ? (ulong)Math.Max(0, guild.Point) : 0;
+				case fcE_RANKING_TYPE.BattlePointTotal:
+					return (ulong)BattlePower(player);
+				case fcE_RANKING_TYPE.PlayerLevelTotal:
+					return player.Level;
+				case fcE_RANKING_TYPE.DeathMatchTotal:
+					return player.DeathMatchMatches > 0 && player.DeathMatchMatches >= DeathMatchPlacementMatches() ? (ulong)player.DeathMatchRating : 0;
+			}
+			return 0;
+		}
+
+		// The battle power of the player's hero as its client counts it (fcCharacter.GetBattlePoint):
+		// the equip points (Item EquipPoint) of what the hero wears, equipment of an ability,
+		// artifacts and avatars, with a reinforced piece's ItemReinforceBattlePoint (OtherDataList by
+		// grade: Param2 equipment, Param3 artifact) or, for an avatar, a tenth of its points rounded
+		// up per level; and the player's level times BattlePointValue (OtherDataOne).
+		private static int BattlePower(Player player)
+		{
+			int power = player.Level * GameState.Instance.OtherDataInt("BattlePointValue");
+			foreach (Item item in player.Items)
+			{
+				Dictionary<string, string> data = GameState.SheetRow("Item", item.Key);
+				if (item.HeroNo != player.HeroNo || item.Position == 0 || data == null)
+					continue;
+				string type = data["ItemType"].Trim();
+				int point = int.Parse(data["EquipPoint"]);
+				if (point <= 0 || (type == "Equip" && int.Parse(data["AbilityValue"]) <= 0) || (type != "Equip" && type != "Artifact" && type != "Avatar"))
+					continue;
+				Dictionary<string, string> reinforce = GameState.OtherDataListRow("ItemReinforceBattlePoint", data["ItemGrade"].Trim());
+				if (type == "Avatar")
+					point += (point + 9) / 10 * item.Reinforce;
+				else if (reinforce != null)
+					point += int.Parse(reinforce[type == "Equip" ? "Param2" : "Param3"]) * item.Reinforce;
+				power += point;
+			}
+			return power;
 		}
 	}
 }

@@ -609,12 +609,9 @@ namespace GameServer
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_TakeOverGuildMasterAck).Put(ack.tmp1).Put(ack.result).Bytes());
 		}
 
-		// fcE_RANKING_GUILD_TYPE.PlayerLevelGuild: the guild board the stand-in keeps a score for
-		// (its members' levels added up).
-		private const int RankGuildPlayerLevel = 800000;
-
 		// GetGuildRankingListReq (type, page) → GetGuildRankingListAck, a page of 10: the world's
-		// guilds by score (0 on boards the stand-in keeps no record for), ties by number.
+		// guilds by score (their members' scores on the players' board of the same number added up,
+		// the guild match kills on the kill board), ties by number.
 		private void GetGuildRankingList(Connection connection, byte[] frame)
 		{
 			Player player = Social(connection);
@@ -640,10 +637,12 @@ namespace GameServer
 				}
 				Func<Guild, ulong> score = g =>
 				{
+					int kills;
+					if (req.rank_type == (int)fcE_RANKING_GUILD_TYPE.BattleZoneHeroKillGuild)
+						return GameState.Instance.GuildWarKills.TryGetValue(g.No, out kills) ? (ulong)kills : 0;
 					ulong total = 0;
-					if (req.rank_type == RankGuildPlayerLevel)
-						foreach (Player member in Players(g.Members))
-							total += member.Level;
+					foreach (Player member in Players(g.Members))
+						total += RankScore(member, req.rank_type);
 					return total;
 				};
 				board.Sort((x, y) => score(x) != score(y) ? score(y).CompareTo(score(x)) : x.No.CompareTo(y.No));

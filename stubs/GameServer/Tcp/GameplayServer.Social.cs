@@ -701,12 +701,9 @@ namespace GameServer
 
 		// ---- rankings ----
 
-		// fcE_RANKING_TYPE.PlayerLevelTotal: the board the stand-in keeps a score for (the player's level).
-		private const int RankPlayerLevel = 800000;
-
 		// GetRankingListReq (type, page) → GetRankingListAck pages of 10: the world's players by
-		// score (their level on the level board, 0 on boards the stand-in keeps no record for),
-		// ties by number; the first packet starts, the last ends.
+		// their score on the board (RankScore), ties by number, with their guild and its level; the
+		// first packet starts, the last ends.
 		private void GetRankingList(Connection connection, byte[] frame)
 		{
 			Player player = Social(connection);
@@ -724,7 +721,7 @@ namespace GameServer
 			{
 				GameState.Instance.Residents(_world_no);
 				List<Player> board = GameState.Instance.PlayersOf(_world_no);
-				Func<Player, ulong> score = p => req.rank_type == RankPlayerLevel ? (ulong)p.Level : 0ul;
+				Func<Player, ulong> score = p => RankScore(p, req.rank_type);
 				board.Sort((x, y) => score(x) != score(y) ? score(y).CompareTo(score(x)) : x.Uid.CompareTo(y.Uid));
 				int first = Math.Max(0, req.page_no - 1) * ack.rankings.Length;
 				ack.total_count = board.Count;
@@ -741,6 +738,15 @@ namespace GameServer
 					info._hero_key = hero != null ? (short)hero.Key : (short)0;
 					info._score = score(p);
 					info._guild_name = Text.Chars(GuildName(p), info._guild_name.Length);
+					Guild guild = GuildOf(p);
+					if (guild != null)
+					{
+						info._guild_mark1 = guild.Symbol[0];
+						info._guild_mark2 = guild.Symbol[1];
+						info._guild_mark3 = guild.Symbol[2];
+						info._guild_mark4 = guild.Symbol[3];
+						info._guild_level = guild.Level;
+					}
 					info._nation_code = (int)p.NationCode;
 					info._player_level = (short)p.Level;
 					info._character_frame = p.FrameNo;
