@@ -10,6 +10,23 @@ public class GuildWarJobTests
     const string Stage = "UI_Root/Camera/UIM_Stage/";
     const string Battle = "UI_Root/Camera/UIB_Battle_Common/";
 
+    // TEMP: the other players made beforehand.
+    static void ToMainMenu(string nickname, params string[] others)
+    {
+        foreach (string other in others)
+        {
+            Player player = GameState.Instance.CreatePlayer(GameState.Instance.Account("j14-" + Guid.NewGuid().ToString("N")), 1, other, 0);
+            Hero hero = new Hero(GameState.Instance.NewUid(), 1, 0);
+            lock (GameState.Instance.Sync)
+            {
+                player.Heroes.Add(hero);
+                player.HeroNo = hero.Uid;
+                player.LeaderHeroNo = hero.Uid;
+            }
+        }
+        PartyJobTests.ToMainMenu(nickname);
+    }
+
     static void JoinGuild(Guild guild, Player player)
     {
         lock (GameState.Instance.Sync)
@@ -25,7 +42,7 @@ public class GuildWarJobTests
     {
         string me = PartyJobTests.Nick("Gw"), mate = PartyJobTests.Nick("Gm");
         string rival1 = PartyJobTests.Nick("Gx"), rival2 = PartyJobTests.Nick("Gy");
-        PartyJobTests.ToMainMenu(me, mate, rival1, rival2);
+        ToMainMenu(me, mate, rival1, rival2);
         try
         {
             long guildNo = PartyJobTests.CreateGuild(me);
@@ -171,7 +188,7 @@ public class GuildWarJobTests
     {
         string me = PartyJobTests.Nick("Hp");
         string a1 = PartyJobTests.Nick("Ha"), a2 = PartyJobTests.Nick("Hb"), b1 = PartyJobTests.Nick("Hc"), b2 = PartyJobTests.Nick("Hd");
-        PartyJobTests.ToMainMenu(me, a1, a2, b1, b2);
+        ToMainMenu(me, a1, a2, b1, b2);
         try
         {
             Party first = ShortParty(a1, a2), second = ShortParty(b1, b2);
@@ -208,7 +225,7 @@ public class GuildWarJobTests
     {
         string me = PartyJobTests.Nick("Hr");
         string a1 = PartyJobTests.Nick("He"), a2 = PartyJobTests.Nick("Hf"), a3 = PartyJobTests.Nick("Hg");
-        PartyJobTests.ToMainMenu(me, a1, a2, a3);
+        ToMainMenu(me, a1, a2, a3);
         try
         {
             Party party = ShortParty(a1, a2);

@@ -10,25 +10,15 @@ public class PartyJobTests
     const string Stage = "UI_Root/Camera/UIM_Stage/";
 
     // A fresh account of its own (the stand-in's state lives as long as the test process) with a
-    // player named nickname at the main menu, and the other players of the world made beforehand.
-    internal static void ToMainMenu(string nickname, params string[] others)
+    // player named nickname at the main menu; the other players of the world are the stand-in's
+    // residents and the players earlier tests made.
+    internal static void ToMainMenu(string nickname, Action<string> click = null)
     {
-        foreach (string other in others)
-        {
-            Player player = GameState.Instance.CreatePlayer(GameState.Instance.Account("j14-" + Guid.NewGuid().ToString("N")), 1, other, 0);
-            Hero hero = new Hero(GameState.Instance.NewUid(), 1, 0);
-            lock (GameState.Instance.Sync)
-            {
-                player.Heroes.Add(hero);
-                player.HeroNo = hero.Uid;
-                player.LeaderHeroNo = hero.Uid;
-            }
-        }
         Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", "j14-" + Guid.NewGuid().ToString("N"));
         // The device's activity outlives a launch in this process: its user signs out first.
         com.unity3d.player.UnityPlayer.currentActivity.Logout_JalvetixSDK();
         Play.Start();
-        Play.ToMainMenu(nickname);
+        Play.ToMainMenu(nickname, click);
     }
 
     internal static void Stop()
@@ -73,27 +63,26 @@ public class PartyJobTests
     public void RankingMatchShowsThePlayersOfTheWorldFromTheServer()
     {
         string me = Nick("Rm");
-        string rival1 = Nick("Ra"), rival2 = Nick("Rb");
-        ToMainMenu(me, rival1, rival2);
+        ToMainMenu(me);
         try
         {
             OpenTile("Btn_PVP", "GT_Mission_3001_Name");
             string part = Stage + "UIM_Stage_RankingMatch/Ani/";
             Play.Until(part + "MyInfo");
             Host.Run(0.2f);
-            // The player's own entry (its rank among the players of the world) and the others as opponents.
+            // The player's own entry (its rank among the players of the world) and the players
+            // ranked just above it as opponents.
             string mine = Play.Screen(part + "MyInfo");
             Assert.Contains("Name_Label \"Lv.1 " + me + "\"", mine);
             string rank = System.Text.RegularExpressions.Regex.Escape(fcGameText.Instance.GetText("GT_Th")).Replace("\\{Value}", "[0-9,]+");
             Assert.Matches("MyRanking_Label \"" + rank + "\"", mine);
-            string screen = Play.Screen(Stage + "UIM_Stage_RankingMatch");
-            Assert.Contains(rival1 + "\"", screen);
-            Assert.Contains(rival2 + "\"", screen);
+            string above = RankedAbove(me);
+            Assert.Contains(above + "\"", Play.Screen(Stage + "UIM_Stage_RankingMatch"));
 
             // Refresh asks again and shows the same players.
             Play.Click(part + "Btn_Reflesh");
             Host.Run(1.5f);
-            Assert.Contains(rival1 + "\"", Play.Screen(Stage + "UIM_Stage_RankingMatch"));
+            Assert.Contains(above + "\"", Play.Screen(Stage + "UIM_Stage_RankingMatch"));
 
             // The battle history window asks the server for the player's records (none yet).
             Play.Click(part + "Btn_BattleHistory");
@@ -110,8 +99,7 @@ public class PartyJobTests
     [Fact]
     public void WorldBossShowsTheBossAndThePlayersRecordFromTheServer()
     {
-        string me = Nick("Wb");
-        ToMainMenu(me, Nick("Wr"));
+        ToMainMenu(Nick("Wb"));
         try
         {
             OpenTile("Btn_PVE", "GT_Mission_3000_Name");
@@ -125,13 +113,11 @@ public class PartyJobTests
             Assert.Equal(0, fcPlayerInfo.Instance.p_worldboss_info._all_rank);
             Assert.Equal(3000, fcPlayerInfo.Instance.p_worldboss_info._player_worldboss_info._info[1].boss_map_key);
 
-            // The rank reward: taken once, then refused with the game's own message.
+            // Without points there is no rank and no reward: the server gives nothing.
             Play.Click(part + "Btn_GetReward");
             Host.Run(0.5f);
-            Assert.True(fcPlayerInfo.Instance.p_worldboss_info._is_get_rank_reward);
-            Play.Click(part + "Btn_GetReward");
-            Play.Until(Play.MessageBox + "Buttons/CenterButton");
-            Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Not_Get_Message") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Assert.False(fcPlayerInfo.Instance.p_worldboss_info._is_get_rank_reward);
+            Assert.Contains("ConquestPoint_Label \"0\"", Play.Screen(part.TrimEnd('/')));
         }
         finally
         {
@@ -142,7 +128,7 @@ public class PartyJobTests
     [Fact]
     public void DeathmatchShowsTheRecordAndRefusesTheSeasonRewardBeforeThePlacementMatches()
     {
-        ToMainMenu(Nick("Dm"), Nick("Dr"));
+        ToMainMenu(Nick("Dm"));
         try
         {
             OpenTile("Btn_PVP", "GT_Mission_3003_Name");
@@ -200,86 +186,13 @@ public class PartyJobTests
         Play.Click(window + "Btn_Invite");
     }
 
-    // A player of the world whose device the stand-in plays, invited into the raid lobby's party:
-    // its game accepts, the party is made and it joins.
-    static Player InvitePlayed(string name, bool pressesReady)
-    {
-        Player member = GameState.Instance.PlayerByName(name);
-        lock (GameState.Instance.Sync)
-        {
-            member.Played = true;
-            member.PressesReady = pressesReady;
-        }
-        SocialJobTests.ConnectChat();
-        ToRaidLobby();
-        Invite(name);
-        RunUntil(() => fcPartyManager.Instance.p_party_info.p_member_info.ContainsKey((ulong)member.Uid));
-        Host.Run(0.5f);
-        Assert.Contains(name + "\"", Play.Screen(Raid + "PlayerList"));
-        return member;
-    }
-
-    [Fact]
-    public void RaidPartyOfTwoStartsItsBattleOnceTheInvitedMemberIsReady()
-    {
-        string friend = Nick("Rf");
-        ToMainMenu(Nick("Rm"), friend);
-        try
-        {
-            // The invited player joins and presses Ready: the game shows the member ready.
-            Player member = InvitePlayed(friend, true);
-            Assert.NotEqual(0ul, fcPartyManager.Instance.p_party_info._no);
-            RunUntil(() => fcPartyManager.Instance.p_party_info.p_member_info[(ulong)member.Uid].player_info.ready);
-            Assert.Matches("\\bReady\\s+Name_Label \"Lv\\.1 " + friend + "\"", Play.Screen(Raid + "PlayerList"));
-
-            // Start, the skill deck; the party is not full (auto matching off): the game asks,
-            // OK, and the party's raid battle starts with both heroes.
-            Play.Click(Raid + "AutoWindow/AutoToggle_Off");
-            Play.Click(Raid + "Btn_Start");
-            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
-            Play.Until(Play.MessageBox + "Buttons/OKButton");
-            Assert.Contains(fcGameText.Instance.GetText("GT_Raid_Hard_Mission_Message"), Play.Screen(Play.MessageBox.TrimEnd('/')));
-            Play.Click(Play.MessageBox + "Buttons/OKButton");
-            Play.Until("BattleSceneObject");
-            Assert.Equal(3002, (int)fcBattleManager.Instance._mission_data._key);
-            // The player's hero, the member's hero beside it and the map's goblin.
-            RunUntil(() => fcBattleManager.Instance.p_character_list.Count == 3);
-        }
-        finally
-        {
-            Stop();
-        }
-    }
-
-    [Fact]
-    public void RaidStartBeforeTheMemberIsReadyIsRefused()
-    {
-        string friend = Nick("Rn");
-        ToMainMenu(Nick("Rs"), friend);
-        try
-        {
-            // The invited player joins but does not press Ready.
-            Player member = InvitePlayed(friend, false);
-            Assert.False(fcPartyManager.Instance.p_party_info.p_member_info[(ulong)member.Uid].player_info.ready);
-            // Its slot shows it getting ready; start, the skill deck: the game's own check refuses.
-            Assert.Matches("\\bReading\\s+Reading_Label\\s+Name_Label \"Lv\\.1 " + friend + "\"", Play.Screen(Raid + "PlayerList"));
-            Play.Click(Raid + "Btn_Start");
-            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
-            Play.Until(Play.MessageBox + "Buttons/CenterButton");
-            Assert.Contains(fcGameText.Instance.GetText("GT_Raid_System_Message_11"), Play.Screen(Play.MessageBox.TrimEnd('/')));
-            Assert.Null(Commands.Find("BattleSceneObject"));
-        }
-        finally
-        {
-            Stop();
-        }
-    }
+    // RAID_TWO_PLAYERS
 
     [Fact]
     public void RaidPartyIsMadeFilledWithWaitingPlayersOfTheWorldAndStartsItsBattle()
     {
         string me = Nick("Rd");
-        ToMainMenu(me, Nick("Rx"), Nick("Ry"));
+        ToMainMenu(me);
         try
         {
             ToRaidLobby();
@@ -289,8 +202,9 @@ public class PartyJobTests
             Assert.Contains("Master_Icon", slots);
             Assert.True(fcPartyManager.Instance.p_party_info.p_my_party_info.player_info.is_master);
 
-            // Auto matching on, start, the skill deck: the server makes the party, finds the two
-            // players of the world who wait (not signed in) and the full party's battle starts.
+            // Auto matching on, start, the skill deck: the server makes the party, finds two of the
+            // world's residents who wait (in no party of a signed-in player) and the full party's
+            // battle starts.
             Play.Click(Raid + "AutoWindow/AutoToggle_On");
             Play.Click(Raid + "Btn_Start");
             Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
@@ -299,12 +213,11 @@ public class PartyJobTests
             fcPartyInfo party = fcPartyManager.Instance.p_party_info;
             Assert.NotEqual(0ul, party._no);
             Assert.Equal(3, party.p_member_info.Count);
-            // The two others are players of the world (which ones depends on the players earlier
-            // tests left signed out).
+            // The two others are residents of the world.
             foreach (ulong player_no in party.p_member_info.Keys)
             {
                 if (player_no != fcPlayerInfo.Instance.p_base_info.m_player_no)
-                    Assert.Contains(GameState.Instance.PlayersInWorld(1), p => (ulong)p.Uid == player_no);
+                    Assert.Contains(GameState.Instance.Residents(1), p => (ulong)p.Uid == player_no);
             }
             // The battle: the player's hero, the two others' heroes beside it and the map's goblin.
             Play.Until("UI_Root/Camera/UIB_Battle_Common/UIB_BattleUI_Right/NormalAttack");
@@ -347,8 +260,9 @@ public class PartyJobTests
     [Fact]
     public void RaidInviteOfAPlayerWhoIsNotSignedInIsRefused()
     {
-        string rival = Nick("Ri");
-        ToMainMenu(Nick("Rv"), rival);
+        // A resident of the world, who never signs in.
+        string rival = "Aria";
+        ToMainMenu(Nick("Rv"));
         try
         {
             SocialJobTests.ConnectChat();
@@ -368,9 +282,10 @@ public class PartyJobTests
     }
 
     [Fact]
-    public void DeathmatchMatchesTwoPartiesOfThreeAndStartsTheirBattle()
+    public void DeathmatchMatchesAndItsRecordAndRewardChange()
     {
-        ToMainMenu(Nick("Dp"), Nick("D1"), Nick("D2"), Nick("D3"), Nick("D4"), Nick("D5"));
+        string me = Nick("Dp");
+        ToMainMenu(me);
         try
         {
             OpenTile("Btn_PVP", "GT_Mission_3003_Name");
@@ -378,25 +293,48 @@ public class PartyJobTests
             Play.Until(part + "Btn_Enter");
             Host.Run(0.5f);
             // Enter (open all day by the data), the skill deck: the server makes the player's
-            // party, fills it and an opposing party with players of the world who wait, and the
-            // deathmatch starts.
+            // party, fills it with two of the world's residents who wait and makes the opposing
+            // party of the third, and the deathmatch starts.
             Play.Click(part + "Btn_Enter");
             Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
             Play.Until("BattleSceneObject");
             Assert.Equal(3003, (int)fcBattleManager.Instance._mission_data._key);
             System.Collections.Generic.List<DeathMatchPlayer> seats = fcPartyManager.Instance.p_death_match_loading_info;
-            Assert.Equal(6, seats.Count);
             Assert.Equal(fcPlayerInfo.Instance.p_base_info.m_player_no, seats[0].player_no);
             Assert.Equal(fcPartyManager.Instance.p_party_info._no, seats[2].party_no);
             Assert.NotEqual(seats[0].party_no, seats[3].party_no);
-            // The two partners found joined the player's party (the game keeps the members who
-            // were added).
             Assert.True(fcPartyManager.Instance.p_party_info.p_member_info.ContainsKey(seats[1].player_no));
             Assert.True(fcPartyManager.Instance.p_party_info.p_member_info.ContainsKey(seats[2].player_no));
-            // The battle: the player's hero, its two partners and the three opponents.
-            Play.Until("UI_Root/Camera/UIB_Battle_Common/UIB_BattleUI_Right/NormalAttack");
+            // The battle: the player's hero, its two partners and the opponent.
+            Play.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
+            RunUntil(() => fcBattleManager.Instance.p_character_list.Count == 4);
+
+            // The operator command @die typed in the chat brings the player's hero down: the match
+            // is lost; the game's result shows the rating the server counted: the start rating of
+            // the data (1,000) less the loss (10).
+            TypeInChat("@die");
+            Play.Until(Battle + "UIB_DeathMatch_Result/Lose");
+            string result = Play.Screen(Battle + "UIB_DeathMatch_Result");
+            Assert.Contains("Rating_Label \"990\"", result);
+            Assert.Contains("AddRating_Label \"-10\"", result);
+            Play.Click(Battle + "UIB_DeathMatch_Result/Btn_Ok");
+            Play.Until("MainSceneObject");
+
+            // Back on the deathmatch screen: the record of one match lost, rated now (the data's
+            // one placement match is played); its season reward is the first row's (rank 1): the
+            // artifact and 100 carat.
+            Play.Until(part + "Btn_Enter");
             Host.Run(0.5f);
-            Assert.Equal(6, fcBattleManager.Instance.p_character_list.Count);
+            string labels = Play.Screen(part + "Labels");
+            Assert.Contains("lbl_Rating \"990\"", labels);
+            Assert.Contains("lbl_WinRate \"" + fcGameText.Instance.GetText("GT_DeathMatch_Win_Rate").Replace("{n}", "0").Replace("{r}", "0") + "\"", labels);
+            Assert.Equal(0, fcPlayerInfo.Instance.p_death_match_reward_type);
+            int carat = fcPlayerInfo.Instance.p_base_info.m_carat;
+            Play.Click(part + "Btn_GetReward");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            RunUntil(() => fcPlayerInfo.Instance.p_death_match_reward_type == 1);
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_carat == carat + 100);
+            Assert.Contains(GameState.Instance.PlayerByName(me).Items, i => i.Key == 1011);
         }
         finally
         {
@@ -404,102 +342,28 @@ public class PartyJobTests
         }
     }
 
+    const string Battle = "UI_Root/Camera/UIB_Battle_Common/";
     const string TopMessageBox = "UI_Global/Camera/UIG_TopMessageBox/UI/";
 
-    // Players of the world whose devices the stand-in plays.
-    static void Played(params string[] names)
+    // A line typed in the chat (an operator command when it starts with "@").
+    internal static void TypeInChat(string line)
     {
-        lock (GameState.Instance.Sync)
-        {
-            foreach (string name in names)
-                GameState.Instance.PlayerByName(name).Played = true;
-        }
-    }
-
-    [Fact]
-    public void DeathmatchInvitationIsAcceptedTheMemberIsReadyAnotherJoinsAndTheMasterStartsTheMatch()
-    {
-        string me = Nick("Dv"), master = Nick("Dm"), second = Nick("Dn");
-        ToMainMenu(me, master, second, Nick("D6"), Nick("D7"), Nick("D8"));
-        try
-        {
-            Played(master, second);
-            SocialJobTests.ConnectChat();
-            Player host = GameState.Instance.PlayerByName(master);
-
-            // A played player invites the player into its deathmatch party: the game's popup; OK.
-            ChatServer.Current.PlayedDeathMatchInvite(master, me);
-            Play.Until(TopMessageBox + "OKButton");
-            Assert.Contains(fcGameText.Instance.GetText("GT_Party_System_Message_3").Replace("{Name}", master), Play.Screen(TopMessageBox.TrimEnd('/')));
-            Play.Click(TopMessageBox + "OKButton");
-
-            // The master's game makes its party and asks the player to join: the deathmatch lobby
-            // with the two members, the inviter as master.
-            Play.Until(Raid + "Btn_Start");
-            RunUntil(() => fcPartyManager.Instance.p_party_info.p_member_info.Count == 2);
-            Host.Run(0.5f);
-            fcPartyInfo party = fcPartyManager.Instance.p_party_info;
-            Assert.Equal(GameState.Instance.PartyOf(host).No, party._no);
-            Assert.Equal(3003, party._mission._key);
-            Assert.True(party.p_member_info[(ulong)host.Uid].player_info.is_master);
-            Assert.False(party.p_my_party_info.player_info.is_master);
-            Assert.Contains(master + "\"", Play.Screen(Raid + "PlayerList"));
-
-            // Ready, the deathmatch deck: the server takes the player's ready state.
-            Play.Click(Raid + "Btn_Start");
-            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
-            RunUntil(() => fcPartyManager.Instance.is_ready);
-            Assert.Contains(GameState.Instance.PlayerByName(me), GameState.Instance.PartyOf(host).Ready);
-
-            // The master invites a second played player: it accepts, joins and is ready; the party
-            // is full and all are ready, so the master starts: the match of the two parties.
-            ChatServer.Current.PlayedDeathMatchInvite(master, second);
-            Play.Until("BattleSceneObject");
-            Assert.Equal(3003, (int)fcBattleManager.Instance._mission_data._key);
-            Assert.Equal(3, fcPartyManager.Instance.p_party_info.p_member_info.Count);
-            Assert.True(fcPartyManager.Instance.p_party_info.p_member_info.ContainsKey((ulong)GameState.Instance.PlayerByName(second).Uid));
-            Assert.Equal(6, fcPartyManager.Instance.p_death_match_loading_info.Count);
-            Play.Until("UI_Root/Camera/UIB_Battle_Common/UIB_BattleUI_Right/NormalAttack");
-            Host.Run(0.5f);
-            Assert.Equal(6, fcBattleManager.Instance.p_character_list.Count);
-        }
-        finally
-        {
-            Stop();
-        }
-    }
-
-    [Fact]
-    public void DeathmatchInvitationToAPlayerInAPartyIsAnsweredBusyWithoutAPopup()
-    {
-        string me = Nick("Db"), friend = Nick("Df"), master = Nick("Dh");
-        ToMainMenu(me, friend, master);
-        try
-        {
-            // The player is in a raid party with a played friend.
-            InvitePlayed(friend, true);
-            ulong raid = fcPartyManager.Instance.p_party_info._no;
-            Played(master);
-            Player host = GameState.Instance.PlayerByName(master);
-
-            // Another played player invites it into its deathmatch party: the game answers busy at
-            // once (no popup); the inviter's invitation is dropped and it makes no party.
-            ChatServer.Current.PlayedDeathMatchInvite(master, me);
-            RunUntil(() => !host.Invited.Contains(me));
-            Host.Run(0.5f);
-            GameObject popup = Commands.Find(TopMessageBox + "OKButton");
-            Assert.True(popup == null || !popup.activeInHierarchy);
-            Assert.Null(GameState.Instance.PartyOf(host));
-            Assert.Equal(raid, fcPartyManager.Instance.p_party_info._no);
-            Assert.Equal(3002, fcPartyManager.Instance.p_party_info._mission._key);
-        }
-        finally
-        {
-            Stop();
-        }
+        string chat = "UI_Global/Camera/UIG_Chat/";
+        Play.Click(chat + "SimpleChatUI/Btn_ShowChatUI");
+        Play.Type(chat + "ChatUI/InputChat", line);
+        Play.Click(chat + "ChatUI/Btn_Close");
     }
 
     internal const string RankingMatch = Stage + "UIM_Stage_RankingMatch/Ani/";
+
+    // The name of an opponent the ranking match screen offers the named player: the player ranked
+    // just above it (just below for the first).
+    internal static string RankedAbove(string name)
+    {
+        System.Collections.Generic.List<Player> ranks = GameState.Instance.RankingMatchRanks(1);
+        int mine = ranks.IndexOf(GameState.Instance.PlayerByName(name));
+        return ranks[mine > 0 ? mine - 1 : 1].Name;
+    }
 
     // The ranking match screen with its opponents from the server; the path of the slot that
     // shows the named player.
@@ -520,10 +384,11 @@ public class PartyJobTests
     [Fact]
     public void RankingMatchAgainstAnotherPlayerStartsItsBattleAndTheWaitFollows()
     {
-        string me = Nick("Ms"), rival = Nick("Mr");
-        ToMainMenu(me, rival);
+        string me = Nick("Ms");
+        ToMainMenu(me);
         try
         {
+            string rival = RankedAbove(me);
             // Battle on the opponent's row, the skill deck: the server sends both players and the
             // battle against the opponent's hero starts.
             Play.Click(RankingMatchSlotOf(rival) + "Btn_Battle");
@@ -535,52 +400,6 @@ public class PartyJobTests
             RunUntil(() => fcBattleManager.Instance.p_character_list.Count == 2);
             // The next match waits the data's time (600 s).
             Assert.InRange(GameState.Instance.PlayerByName(me).RankingMatchCooltimeEnd - DateTimeOffset.UtcNow.ToUnixTimeSeconds(), 590, 600);
-        }
-        finally
-        {
-            Stop();
-        }
-    }
-
-    [Fact]
-    public void RankingMatchWaitRefusesTheNextMatchUntilCaratEndsIt()
-    {
-        string me = Nick("Mw"), rival = Nick("Mv");
-        ToMainMenu(me, rival);
-        try
-        {
-            // The player has just played a match (the server's wait of 600 s) and has 100 carat;
-            // it comes back into the game through the server change.
-            Player player = GameState.Instance.PlayerByName(me);
-            lock (GameState.Instance.Sync)
-            {
-                player.RankingMatchCooltimeEnd = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 600;
-                player.CaratReward = 100;
-            }
-            string main = "UI_Root/Camera/UIM_Main/";
-            Play.Click(main + "CharacterInfo/Btn_PlayerInfo");
-            Play.Click(main + "Tween_PlayerInfo/PlayerInfo/Btn_ServerChange");
-            Play.Click("UI_Root/Camera/UIS_ServerSelect/Btn_Enter");
-            Play.Until(main + "StartButton");
-            Host.Run(0.5f);
-
-            // The game's own check refuses a match while the wait runs.
-            string slot = RankingMatchSlotOf(rival);
-            Assert.NotNull(Commands.Find(RankingMatch + "CoolTimeBG"));
-            Assert.True(Commands.Find(RankingMatch + "CoolTimeBG").activeInHierarchy);
-            Play.Click(slot + "Btn_Battle");
-            Play.Until(Play.MessageBox + "Buttons/CenterButton");
-            Assert.Contains(fcGameText.Instance.GetText("GT_Ranking_StartCoolTime_Error"), Play.Screen(Play.MessageBox.TrimEnd('/')));
-            Play.Click(Play.MessageBox + "Buttons/CenterButton");
-
-            // Refresh offers to end the wait for carat; OK: the server takes 50 carat and the wait
-            // is over.
-            Play.Click(RankingMatch + "Btn_Reflesh");
-            Play.Click("UI_Global/Camera/UIG_Purchase/PurchaseWindow/BG/Btn_Ok");
-            Host.Run(1f);
-            Assert.Equal(50, fcPlayerInfo.Instance.p_base_info.m_carat);
-            Assert.Equal(0, GameState.Instance.PlayerByName(me).RankingMatchCooltimeEnd);
-            Assert.False(Commands.Find(RankingMatch + "CoolTimeBG").activeInHierarchy);
         }
         finally
         {

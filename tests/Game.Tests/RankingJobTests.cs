@@ -4,22 +4,23 @@ using UnityEngine;
 using Xunit;
 
 // Jobs of issue 14, ranking match: the match's result, its history and the defence deck, from the
-// ranking match screen through the game's own screens against the servers' stand-in.
+// ranking match screen through the game's own screens against the servers' stand-in; and the
+// ranking boards' scores.
 public class RankingJobTests
 {
     const string Result = "UI_Root/Camera/UIB_Battle_Common/UIB_DeathMatch_Result/";
 
-    // The other player's hero becomes a new one of the given key (its character's stats fight).
-    static void GiveHero(string name, int key)
+    // An account signed in before the test's player (so ranked just above it): its player named
+    // name with a Wizard, the class picked on the hero screen; then it signs out.
+    static void WizardBefore(string name)
     {
-        Player player = GameState.Instance.PlayerByName(name);
-        lock (GameState.Instance.Sync)
+        PartyJobTests.ToMainMenu(name, path =>
         {
-            Hero hero = new Hero(GameState.Instance.NewUid(), key, 0);
-            player.Heroes.Add(hero);
-            player.HeroNo = hero.Uid;
-            player.LeaderHeroNo = hero.Uid;
-        }
+            if (path.EndsWith("UIM_CreateHero/BTN_Create"))
+                Play.Click("UI_Root/Camera/UIM_CreateHero/Wizard");
+            Play.Click(path);
+        });
+        PartyJobTests.Stop();
     }
 
     // Battle on the opponent's row (its slot's path) and the skill deck's OK: the ranking match starts.
@@ -48,11 +49,11 @@ public class RankingJobTests
     public void RankingMatchWonTakesTheOpponentsRankShownOnTheResultScreen()
     {
         string me = PartyJobTests.Nick("Kw"), rival = PartyJobTests.Nick("Kr");
-        PartyJobTests.ToMainMenu(me, rival);
+        WizardBefore(rival);
+        PartyJobTests.ToMainMenu(me);
         try
         {
             // The opponent (ranked just above) fights with a wizard, the player's knight beats it.
-            GiveHero(rival, 3);
             int mine = GameState.Instance.RankingMatchRanks(1).IndexOf(GameState.Instance.PlayerByName(me)) + 1;
             Fight(PartyJobTests.RankingMatchSlotOf(rival));
             // The server fights both heroes; the result screen: won, the player's new rank (the
@@ -90,13 +91,19 @@ public class RankingJobTests
     [Fact]
     public void RankingMatchHistoryShowsTheTwoMatchesPlayed()
     {
-        string me = PartyJobTests.Nick("Hm"), first = PartyJobTests.Nick("Ha"), second = PartyJobTests.Nick("Hb");
-        PartyJobTests.ToMainMenu(me, first, second);
+        string me = PartyJobTests.Nick("Hm");
+        PartyJobTests.ToMainMenu(me);
         try
         {
-            // 50 carat for the server to end the wait after the first match (its cost).
-            lock (GameState.Instance.Sync)
-                GameState.Instance.PlayerByName(me).CaratReward = 50;
+            // Two of the opponents the screen offers (the players ranked nearest above).
+            System.Collections.Generic.List<Player> ranks = GameState.Instance.RankingMatchRanks(1);
+            int mine = ranks.IndexOf(GameState.Instance.PlayerByName(me));
+            System.Collections.Generic.List<Player> offered = ranks.GetRange(Math.Max(0, mine - 4), Math.Min(5, ranks.Count - Math.Max(0, mine - 4)));
+            offered.RemoveAt(offered.IndexOf(GameState.Instance.PlayerByName(me)));
+            string first = offered[0].Name, second = offered[1].Name;
+            // 50 carat (the operator command typed in the chat) for the server to end the wait
+            // after the first match (its cost).
+            PartyJobTests.TypeInChat("@carat 50");
             Fight(PartyJobTests.RankingMatchSlotOf(first));
             LoseAndGoHome();
             // The wait follows the match; refresh offers to end it for carat; OK.
@@ -127,15 +134,15 @@ public class RankingJobTests
     [Fact]
     public void DefenceDeckIsSavedAndShownWhenOpenedAgain()
     {
-        string me = PartyJobTests.Nick("Dd"), rival = PartyJobTests.Nick("Dr");
-        PartyJobTests.ToMainMenu(me, rival);
+        string me = PartyJobTests.Nick("Dd");
+        PartyJobTests.ToMainMenu(me);
         try
         {
-            // The skill stone of the operator command @angel, then the defence deck's window from
-            // the ranking match screen: the stone into the first slot, OK.
-            Assert.False(fcSingleton<fcGameAdmin>.Instance.ProcessAdmin("@angel 2001"));
+            // The skill stone of the operator command @angel typed in the chat, then the defence
+            // deck's window from the ranking match screen: the stone into the first slot, OK.
+            PartyJobTests.TypeInChat("@angel 2001");
             PartyJobTests.RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.FindSkill(2001) != null);
-            PartyJobTests.RankingMatchSlotOf(rival);
+            PartyJobTests.RankingMatchSlotOf(PartyJobTests.RankedAbove(me));
             Play.Click(PartyJobTests.RankingMatch + "Btn_SaveDeck");
             string select = "UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/";
             Play.Click(select + "SkillList_Grid/SkillItem1");
@@ -165,10 +172,11 @@ public class RankingJobTests
     [Fact]
     public void WaitAfterAMatchIsNotEndedWithoutTheCaratItCosts()
     {
-        string me = PartyJobTests.Nick("Wm"), rival = PartyJobTests.Nick("Wr");
-        PartyJobTests.ToMainMenu(me, rival);
+        string me = PartyJobTests.Nick("Wm");
+        PartyJobTests.ToMainMenu(me);
         try
         {
+            string rival = PartyJobTests.RankedAbove(me);
             Fight(PartyJobTests.RankingMatchSlotOf(rival));
             LoseAndGoHome();
             // The wait; refresh offers to end it for carat; the player has none: the game's own
@@ -189,10 +197,11 @@ public class RankingJobTests
     [Fact]
     public void RankingRewardOfTheRankIsGivenOnceAndRefusedWhenTakenAgain()
     {
-        string me = PartyJobTests.Nick("Rw"), rival = PartyJobTests.Nick("Rr");
-        PartyJobTests.ToMainMenu(me, rival);
+        string me = PartyJobTests.Nick("Rw");
+        PartyJobTests.ToMainMenu(me);
         try
         {
+            string rival = PartyJobTests.RankedAbove(me);
             // Get reward on the ranking match screen: the server gives the reward of the player's
             // rank (its points into the ranking match shop's currency) and the game's reward box
             // shows the points and the rank.
@@ -220,6 +229,36 @@ public class RankingJobTests
             Assert.Contains(fcGameText.Instance.GetText("GT_Not_Get_Message"), Play.Screen(Play.MessageBox.TrimEnd('/')));
             Assert.True(GameState.Instance.PlayerByName(me).RankingMatchRewarded);
             Assert.Equal(points, fcPlayerInfo.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.BattleZonePoint));
+        }
+        finally
+        {
+            PartyJobTests.Stop();
+        }
+    }
+
+    [Fact]
+    public void BattlePowerBoardShowsThePowerOfTheEquippedWeapon()
+    {
+        PartyJobTests.ToMainMenu(PartyJobTests.Nick("Bp"));
+        try
+        {
+            // The hero screen: the Knight's blade (equip point 20) from the inventory, Equip; the
+            // main menu shows the power the game counts.
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Hero");
+            string inven = "UI_Root/Camera/UIM_HeroInfo_Scene_Equip/UIM_HeroInfo_View_Base/Control_Pos/Center_View/UIM_HeroInfo_View_Inven/";
+            Play.Click(ItemsJobTests.InvenCell(inven + "ScrollView_Inven/", 1006));
+            Play.Click(inven + "UIM_Popup_ItemInfo/Btn_Action");
+            PartyJobTests.RunUntil(() => fcPlayerInfo.Instance.GetBattlePoint() == 20);
+            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+
+            // The ranking's battle power board (its first tab): the server's score of the player
+            // is the same power, shown on the player's own row.
+            string ranking = "UI_Root/Camera/UIM_Ranking/";
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Rank");
+            Play.Click(ranking + "Part_ScrollView/Part_ScrollView/Grid/UIM_Ranking_PartItem/Background");
+            Play.Until(ranking + "Info/Player");
+            Host.Run(0.5f);
+            Assert.Contains("Point_Label \"" + fcGameText.Instance.GetText("GT_Power_Score").Replace("{Value}", "20") + "\"", Play.Screen(ranking + "Info"));
         }
         finally
         {

@@ -24,7 +24,7 @@ public class WorldBossJobTests
     // Enter starts the battle with the boss of the player's step (step 1: 300 HP); the battle's
     // point label counts the damage done, the boss brought down ends the battle in the game's
     // world boss result, Finish leaves it for the world boss screen, which shows the server's record:
-    // 300 points and step 2.
+    // 300 points and step 2; its rank's reward is given once.
     [Fact]
     public void TheWorldBossIsFoughtFromEnterAndItsPointsAreRecorded()
     {
@@ -64,6 +64,20 @@ public class WorldBossJobTests
             string screen = Play.Screen(Stage + "UIM_Stage_WorldBoss");
             Assert.Contains("WorldBossPoint_Label \"" + Points(300) + "\"", screen);
             Assert.Contains("Step_Label \"2\"", screen);
+
+            // Get reward: the WorldBossRankingReward row of the player's rank (rank 1: 1,000 world
+            // boss points, two of item 1001 and 100 carat; up to rank 10: 500, one 1002, 50); the
+            // screen shows the points, then the game's own refusal of a second claim.
+            int rank = fcPlayerInfo.Instance.p_worldboss_info._all_rank;
+            Assert.InRange(rank, 1, 10);
+            int carat = fcPlayerInfo.Instance.p_base_info.m_carat;
+            Play.Click(Part + "Btn_GetReward");
+            PartyJobTests.RunUntil(() => fcPlayerInfo.Instance.p_worldboss_info._is_get_rank_reward);
+            PartyJobTests.RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_carat == carat + (rank == 1 ? 100 : 50));
+            Assert.Contains("ConquestPoint_Label \"" + (rank == 1 ? "1,000" : "500") + "\"", Play.Screen(Part.TrimEnd('/')));
+            Play.Click(Part + "Btn_GetReward");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Not_Get_Message"), Play.Screen(Play.MessageBox.TrimEnd('/')));
         }
         finally
         {

@@ -7,12 +7,14 @@ namespace GameServer
 	{
 		private readonly Dictionary<short, List<Player>> _rankingMatchOrder = new Dictionary<short, List<Player>>();
 
-		// The players of the world by ranking match rank (first: rank 1): in the order they were
-		// made, except where a match's winner took the place of the player it beat.
+		// The players of the world (its residents among them) by ranking match rank (first: rank
+		// 1): in the order they were made, except where a match's winner took the place of the
+		// player it beat.
 		public List<Player> RankingMatchRanks(short worldNo)
 		{
 			lock (Sync)
 			{
+				Residents(worldNo);
 				List<Player> players = PlayersInWorld(worldNo);
 				List<Player> order;
 				if (!_rankingMatchOrder.TryGetValue(worldNo, out order))

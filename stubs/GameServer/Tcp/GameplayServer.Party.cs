@@ -901,6 +901,7 @@ namespace GameServer
 						info.player_no = (ulong)other.Uid;
 						info.name = Text.Chars(other.Name, info.name.Length);
 						info.level = (short)other.Level;
+						info.battle_point = BattlePower(other);
 						info.nation_code = (int)other.NationCode;
 						info.frame = other.FrameNo;
 						info.guild_no = other.GuildNo;
@@ -953,6 +954,7 @@ namespace GameServer
 				for (int i = 0; i < both.Length; ++i)
 				{
 					list.players[i].hero_key = both[i].Hero(both[i].HeroNo).Key;
+					list.players[i].battle_point = BattlePower(both[i]);
 					list.players[i].name = Text.Chars(both[i].Name, list.players[i].name.Length);
 				}
 			}
