@@ -186,7 +186,100 @@ public class PartyJobTests
         Play.Click(window + "Btn_Invite");
     }
 
-    // RAID_TWO_PLAYERS
+    // Another device's player with its name changed on the main menu's player info (the game
+    // then connects its chat, which a new account's game otherwise does once its first tutorial
+    // is done).
+    static void Rename(OtherPlayer other, string name)
+    {
+        other.Click("UI_Root/Camera/UIM_Main/CharacterInfo/Btn_PlayerInfo");
+        other.Click("UI_Root/Camera/UIM_Main/Tween_PlayerInfo/PlayerInfo/Btn_PlayerNameChange");
+        other.Click("UI_Global/Camera/UIG_Purchase/PurchaseWindow/BG/Btn_Ok");
+        other.Type("UI_Global/Camera/UIG_InputBox/UI/Input", name);
+        other.Click("UI_Global/Camera/UIG_InputBox/UI/Buttons/OKButton");
+        other.Click(Play.MessageBox + "Buttons/OKButton");
+        other.Until(Play.MessageBox + "Buttons/CenterButton");
+        other.Click(Play.MessageBox + "Buttons/CenterButton");
+    }
+
+    const string SelectSkillOk = "UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK";
+
+    // A raid lobby gets a second player: another device signed in as another account is invited,
+    // accepts in its popup and joins; start before it is ready is refused with the game's
+    // message; it presses Ready, the party's battle starts with both heroes, and the lobby after
+    // the battle lists both.
+    [Fact]
+    public void RaidLobbyGetsASecondPlayerWhoPressesReadyAndListsBothAfterTheBattle()
+    {
+        string me = Nick("Rm"), friend = Nick("Rf");
+        ToMainMenu(me);
+        try
+        {
+            using (OtherPlayer other = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
+            {
+                other.ToMainMenu(Nick("Rg"));
+                Rename(other, friend);
+                SocialJobTests.ConnectChat();
+                ToRaidLobby();
+                Invite(friend);
+                // The invitation's popup on the other device: OK; its game joins the party (the
+                // other device runs its frames only while it takes a command).
+                other.Click(TopMessageBox + "OKButton");
+                other.Do("wait 2");
+                RunUntil(() => fcPartyManager.Instance.p_party_info.p_member_info.Count == 2);
+                Host.Run(0.5f);
+                Assert.Contains(friend + "\"", Play.Screen(Raid + "PlayerList"));
+                other.Until(Raid + "Btn_Start");
+
+                // Start while the member is not ready: the game's own check refuses.
+                Play.Click(Raid + "AutoWindow/AutoToggle_Off");
+                Play.Click(Raid + "Btn_Start");
+                Play.Click(SelectSkillOk);
+                Play.Until(Play.MessageBox + "Buttons/CenterButton");
+                Assert.Contains(fcGameText.Instance.GetText("GT_Raid_System_Message_11"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+                Play.Click(Play.MessageBox + "Buttons/CenterButton");
+
+                // The member presses Ready on its device (its skill deck): the lobby shows it ready.
+                other.Click(Raid + "Btn_Start");
+                other.Click(SelectSkillOk);
+                other.Do("wait 2");
+                ulong member = (ulong)GameState.Instance.PlayerByName(friend).Uid;
+                RunUntil(() => fcPartyManager.Instance.p_party_info.p_member_info[member].player_info.ready);
+                Assert.Matches("\\bReady\\s+Name_Label \"Lv\\.1 " + friend + "\"", Play.Screen(Raid + "PlayerList"));
+
+                // Start: the party is not full, the game asks; OK: the raid battle of both heroes.
+                Play.Click(Raid + "Btn_Start");
+                Play.Click(SelectSkillOk);
+                Play.Click(Play.MessageBox + "Buttons/OKButton");
+                Play.Until("BattleSceneObject");
+                RunUntil(() => fcBattleManager.Instance.p_character_list.Count == 3);
+                other.Until("UI_Root/Camera/UIB_Battle_Common/UIB_BattleUI_Right/NormalAttack");
+
+                // The map's goblin brought down ends the battle; back in the lobby the server lists both.
+                for (int i = 0; i < 40 && fcBattleManager.Instance.p_battle_room_state != fcE_BATTLEROOM_STATE.GameClear; i++)
+                {
+                    Play.Click(Battle + "UIB_BattleUI_Right/NormalAttack");
+                    Host.Run(0.3f);
+                }
+                Assert.Equal(fcE_BATTLEROOM_STATE.GameClear, fcBattleManager.Instance.p_battle_room_state);
+                // OK on the game's result (it ignores a press within a second, real time, of the last).
+                Play.Until(Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Ok");
+                System.Threading.Thread.Sleep(1100);
+                Host.Run(5f);
+                Play.Click(Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Ok");
+                Play.Until("MainSceneObject");
+                Play.Until(Raid + "PlayerList/Grid/UIM_Party_PlayerItem");
+                RunUntil(() => fcPartyManager.Instance.p_party_info.p_member_info.Count == 2);
+                Host.Run(0.5f);
+                string lobby = Play.Screen(Raid + "PlayerList");
+                Assert.Contains("Name_Label \"Lv.1 " + me + "\"", lobby);
+                Assert.Contains("Name_Label \"Lv.1 " + friend + "\"", lobby);
+            }
+        }
+        finally
+        {
+            Stop();
+        }
+    }
 
     [Fact]
     public void RaidPartyIsMadeFilledWithWaitingPlayersOfTheWorldAndStartsItsBattle()

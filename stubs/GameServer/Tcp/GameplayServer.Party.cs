@@ -71,6 +71,13 @@ namespace GameServer
 			}
 		}
 
+		// The raid party a request names, or the player's own party when it names none: the game
+		// forgets its party number when it asks for the members (fcPacketHandler_Party.cs:150).
+		private static Party RaidPartyOf(Player player, ulong no)
+		{
+			return no != 0 ? PartyByNo(no) : player != null ? GameState.Instance.PartyOf(player) : null;
+		}
+
 		// The game link of a player that is signed in, or null.
 		private Connection LinkOf(Player player)
 		{
@@ -178,7 +185,7 @@ namespace GameServer
 		// GetRaidPartyPlayersReq → GetRaidPartyPlayersAck: the party's members, the master first.
 		private void GetRaidPartyPlayers(Connection connection, byte[] frame)
 		{
-			Party party = PartyByNo(PartyNo(frame));
+			Party party = RaidPartyOf(connection.Player, PartyNo(frame));
 			if (connection.Player == null || party == null)
 				return;
 			fcPacket_GetRaidPartyPlayersAck ack = new fcPacket_GetRaidPartyPlayersAck();
@@ -206,7 +213,7 @@ namespace GameServer
 			req.tmp2 = reader.Get(req.tmp2);
 			req.party_no = reader.Get(req.party_no);
 			req.ready = reader.Get(req.ready);
-			Party party = PartyByNo(req.party_no);
+			Party party = RaidPartyOf(connection.Player, req.party_no);
 			if (party == null || !party.Members.Contains(player))
 				return;
 			fcPacket_RaidPartyPlayerReadyAck ack = new fcPacket_RaidPartyPlayerReadyAck();
@@ -258,7 +265,7 @@ namespace GameServer
 			Player player = connection.Player;
 			if (player == null)
 				return;
-			Party party = PartyByNo(PartyNo(frame));
+			Party party = RaidPartyOf(connection.Player, PartyNo(frame));
 			fcPacket_FindRaidPartyPlayersAck ack = new fcPacket_FindRaidPartyPlayersAck();
 			ack.result = (byte)(party != null && party.Members.Contains(player)
 				? fcPacket_FindRaidPartyPlayersAck.result_type.success : fcPacket_FindRaidPartyPlayersAck.result_type.no_gameplay_server);
@@ -309,7 +316,7 @@ namespace GameServer
 		// help no more.
 		private void CancelFindingRaidPartyPlayers(Connection connection, byte[] frame)
 		{
-			Party party = PartyByNo(PartyNo(frame));
+			Party party = RaidPartyOf(connection.Player, PartyNo(frame));
 			lock (GameState.Instance.Sync)
 			{
 				GameState.Instance.RaidHelpAsked.Remove(party);
@@ -325,7 +332,7 @@ namespace GameServer
 			Player player = connection.Player;
 			if (player == null)
 				return;
-			Party party = PartyByNo(PartyNo(frame));
+			Party party = RaidPartyOf(connection.Player, PartyNo(frame));
 			fcPacket_StartRaidBattleAck ack = new fcPacket_StartRaidBattleAck();
 			ack.result = (byte)(party != null && party.Members[0] == player
 				? fcPacket_StartRaidBattleAck.result_type.success : fcPacket_StartRaidBattleAck.result_type.no_gameplay_server);
@@ -859,7 +866,7 @@ namespace GameServer
 			Player player = connection.Player;
 			if (player == null)
 				return;
-			Party party = PartyByNo(PartyNo(frame));
+			Party party = RaidPartyOf(connection.Player, PartyNo(frame));
 			if (party == null || !party.Members.Contains(player))
 				return;
 			fcPacket_RemoveRaidPartyPlayerAck ack = new fcPacket_RemoveRaidPartyPlayerAck();
