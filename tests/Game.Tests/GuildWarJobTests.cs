@@ -10,7 +10,9 @@ public class GuildWarJobTests
     const string Stage = "UI_Root/Camera/UIM_Stage/";
     const string Battle = "UI_Root/Camera/UIB_Battle_Common/";
 
-    // TEMP: the other players made beforehand.
+    // The player at the main menu, and the other players of the world made beforehand in the
+    // stand-in's state (a guild match's other guild and a short raid party can't be reached from
+    // a second device's typed commands yet: its quick menu's tiles share one name).
     static void ToMainMenu(string nickname, params string[] others)
     {
         foreach (string other in others)
