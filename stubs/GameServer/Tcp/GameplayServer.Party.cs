@@ -113,7 +113,7 @@ namespace GameServer
 		}
 
 		// CreateRaidPartyReq → CreateRaidPartyAck: a new party on the map with the player as its
-		// master (result 0), or the party the player is in already (result 1).
+		// master (result 0), or the party on the map the player is in already (result 1).
 		private void CreateRaidParty(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -146,13 +146,16 @@ namespace GameServer
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_CreateRaidPartyAck).Put(ack.tmp1).Put(ack.result).Put(ack.party_no).Bytes());
 		}
 
-		// The player's party; a player in none leads a new one of its own on the map.
-		private static Party PartyOrNew(Player player, int mapKey, out bool made)
+		// The player's party on the map; a player in none there leaves the party it was in and
+		// leads a new one of its own on the map.
+		private Party PartyOrNew(Player player, int mapKey, out bool made)
 		{
 			Party party = GameState.Instance.PartyOf(player);
-			made = party == null;
+			made = party == null || party.MapKey != mapKey;
 			if (made)
 			{
+				if (party != null)
+					LeaveParty(party, player);
 				party = new Party((ulong)GameState.Instance.NewUid(), mapKey);
 				party.Members.Add(player);
 				GameState.Instance.Parties.Add(party);
@@ -161,7 +164,7 @@ namespace GameServer
 		}
 
 		// AddRaidPartyPlayerReq (the player's game joins the party its master asked it to) → the
-		// player joins while a seat is free (AddRaidPartyPlayer).
+		// player joins while a seat is free (AddRaidPartyPlayer), leaving the party it was in.
 		private void AddRaidPartyPlayerReq(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -176,8 +179,11 @@ namespace GameServer
 			Party party = PartyByNo(req.party_no);
 			lock (GameState.Instance.Sync)
 			{
-				if (party == null || party.Members.Contains(player) || party.Members.Count >= RaidPartySize || GameState.Instance.PartyOf(player) != null)
+				if (party == null || party.Members.Contains(player) || party.Members.Count >= RaidPartySize)
 					return;
+				Party before = GameState.Instance.PartyOf(player);
+				if (before != null)
+					LeaveParty(before, player);
 			}
 			AddRaidPartyPlayer(party, player);
 		}
@@ -530,15 +536,18 @@ namespace GameServer
 				.Put(s => add.party_player_info.Serialize(ref s)).Bytes());
 		}
 
-		// The player joins the deathmatch party its master's game asked it to (AddDeathMatchPartyPlayerReq):
-		// AddDeathMatchPartyPlayerAck to the members when a seat is free.
+		// The player joins the deathmatch party its master's game asked it to (AddDeathMatchPartyPlayerReq),
+		// leaving the party it was in: AddDeathMatchPartyPlayerAck to the members when a seat is free.
 		private void JoinDeathMatchParty(Player player, ulong partyNo)
 		{
 			Party party = PartyByNo(partyNo);
 			lock (GameState.Instance.Sync)
 			{
-				if (party == null || party.Members.Contains(player) || party.Members.Count >= DeathMatchPartySize || GameState.Instance.PartyOf(player) != null)
+				if (party == null || party.Members.Contains(player) || party.Members.Count >= DeathMatchPartySize)
 					return;
+				Party before = GameState.Instance.PartyOf(player);
+				if (before != null)
+					LeaveParty(before, player);
 				party.Members.Add(player);
 			}
 			SendDeathMatchMemberAdded(party, player);
