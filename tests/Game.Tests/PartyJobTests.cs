@@ -186,19 +186,19 @@ public class PartyJobTests
         Play.Click(window + "Btn_Invite");
     }
 
-    // Another device's player with its name changed on the main menu's player info (the game
-    // then connects its chat, which a new account's game otherwise does once its first tutorial
-    // is done).
-    static void Rename(OtherPlayer other, string name)
+    // A player's name changed on the main menu's player info, through a device's click, type and
+    // wait (another device's): the game then connects its chat, which a new account's game
+    // otherwise does once its first tutorial is done.
+    static void Rename(string name, Action<string> click, Action<string, string> type, Action<string> until)
     {
-        other.Click("UI_Root/Camera/UIM_Main/CharacterInfo/Btn_PlayerInfo");
-        other.Click("UI_Root/Camera/UIM_Main/Tween_PlayerInfo/PlayerInfo/Btn_PlayerNameChange");
-        other.Click("UI_Global/Camera/UIG_Purchase/PurchaseWindow/BG/Btn_Ok");
-        other.Type("UI_Global/Camera/UIG_InputBox/UI/Input", name);
-        other.Click("UI_Global/Camera/UIG_InputBox/UI/Buttons/OKButton");
-        other.Click(Play.MessageBox + "Buttons/OKButton");
-        other.Until(Play.MessageBox + "Buttons/CenterButton");
-        other.Click(Play.MessageBox + "Buttons/CenterButton");
+        click("UI_Root/Camera/UIM_Main/CharacterInfo/Btn_PlayerInfo");
+        click("UI_Root/Camera/UIM_Main/Tween_PlayerInfo/PlayerInfo/Btn_PlayerNameChange");
+        click("UI_Global/Camera/UIG_Purchase/PurchaseWindow/BG/Btn_Ok");
+        type("UI_Global/Camera/UIG_InputBox/UI/Input", name);
+        click("UI_Global/Camera/UIG_InputBox/UI/Buttons/OKButton");
+        click(Play.MessageBox + "Buttons/OKButton");
+        until(Play.MessageBox + "Buttons/CenterButton");
+        click(Play.MessageBox + "Buttons/CenterButton");
     }
 
     const string SelectSkillOk = "UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK";
@@ -217,7 +217,7 @@ public class PartyJobTests
             using (OtherPlayer other = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
             {
                 other.ToMainMenu(Nick("Rg"));
-                Rename(other, friend);
+                Rename(friend, other.Click, other.Type, path => other.Until(path));
                 SocialJobTests.ConnectChat();
                 ToRaidLobby();
                 Invite(friend);
