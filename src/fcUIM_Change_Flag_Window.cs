@@ -50,9 +50,9 @@ public class fcUIM_Change_Flag_Window : MonoBehaviour
         }
         else if (strName == _btn_more)
         {
-            // The More button toggles the flag list: it opens while the tween has not finished
-            // forward, and closes otherwise.
-            if(!_tw.p_is_end)
+            // The More button toggles the flag list: it opens while the list is hidden (its tween is
+            // woken when first shown) or its tween has not finished forward, and closes otherwise.
+            if(!_tw.gameObject.activeSelf || !_tw.p_is_end)
             {    
                 _tw.gameObject.SetActive(true);
                 // Passing the current choice makes the list highlight it, whether the items are
@@ -146,7 +146,7 @@ public class fcUIM_Change_Flag_Window : MonoBehaviour
     /// </summary>
     public void Close()
     {
-        if (_tw.p_is_end)
+        if (_tw.gameObject.activeSelf && _tw.p_is_end)
         {
             _tw.Reverse(delegate() { _tw.gameObject.SetActive(false); });
         }
@@ -166,7 +166,7 @@ public class fcUIM_Change_Flag_Window : MonoBehaviour
     /// </summary>
     public void BackClose()
     {
-        if (_tw.p_is_end)
+        if (_tw.gameObject.activeSelf && _tw.p_is_end)
         {
             _tw.Reverse(delegate() { _tw.gameObject.SetActive(false); });
         }

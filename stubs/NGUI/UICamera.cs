@@ -71,6 +71,9 @@ public class UICamera : MonoBehaviour
     public static void SimulateClick(GameObject target)
     {
         if (target == null || !target.activeInHierarchy) return;
+        // NGUI's ray hits only an enabled collider: a button whose collider the game turned off gets no touch.
+        Collider collider = target.GetComponent<Collider>();
+        if (collider != null && !collider.enabled) return;
 
         current = FindCameraForLayer(target.layer);
         currentCamera = current != null ? current.cachedCamera : null;

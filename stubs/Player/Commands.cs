@@ -80,39 +80,59 @@ public static class Commands
         EngineHost.SetMouse(screen, false);
     }
 
-    // A path from a root, as Transform.Find takes it: "Root/Child/Grandchild".
+    // A path from a root, as Transform.Find takes it: "Root/Child/Grandchild". A segment "Name[N]" is the
+    // N-th active object of that name among its siblings, counted from 0.
     public static GameObject Find(string path)
     {
-        string[] split = path.Split(new[] { '/' }, 2);
+        string[] parts = path.Split('/');
+        string name;
+        int index = Index(parts[0], out name), seen = 0;
         foreach (GameObject root in EngineHost.Roots.ToList())
         {
-            if (root.name != split[0])
+            if (root.name != name || (index >= 0 && (!root.activeSelf || seen++ != index)))
                 continue;
-            if (split.Length == 1)
+            if (parts.Length == 1)
                 return root;
-            Transform child = FindActive(root.transform, split[1].Split('/'), 0) ?? root.transform.Find(split[1]);
-            if (child != null)
-                return child.gameObject;
+            Transform child = FindActive(root.transform, parts, 1) ?? root.transform.Find(string.Join("/", parts, 1, parts.Length - 1));
+            if (child != null || index >= 0)
+                return child != null ? child.gameObject : null;
         }
         return null;
     }
 
     // Where a name repeats under one parent (a view loaded next to the inactive placeholder it
-    // replaces), the path through the active objects is the one on the screen.
+    // replaces), the path through the active objects is the one on the screen; a plain name takes
+    // the first active one that the rest of the path leads through.
     static Transform FindActive(Transform t, string[] parts, int i)
     {
         if (i == parts.Length)
             return t;
+        string name;
+        int index = Index(parts[i], out name), seen = 0;
         for (int c = 0; c < t.childCount; ++c)
         {
             Transform child = t.GetChild(c);
-            if (child.name != parts[i] || !child.gameObject.activeSelf)
+            if (child.name != name || !child.gameObject.activeSelf)
+                continue;
+            if (index >= 0 && seen++ != index)
                 continue;
             Transform found = FindActive(child, parts, i + 1);
-            if (found != null)
+            if (found != null || index >= 0)
                 return found;
         }
         return null;
+    }
+
+    // "Name[N]" gives Name and N; a plain name gives itself and -1.
+    static int Index(string segment, out string name)
+    {
+        name = segment;
+        int open = segment.LastIndexOf('[');
+        int n;
+        if (open <= 0 || !segment.EndsWith("]") || !int.TryParse(segment.Substring(open + 1, segment.Length - open - 2), out n))
+            return -1;
+        name = segment.Substring(0, open);
+        return n;
     }
 
     // The screen: the active hierarchy with each label's text.

@@ -253,7 +253,9 @@ public class QuestsJobTests
     // Back into the same player through the server select (the game's own path), as after a restart.
     static void ReEnter()
     {
-        Click(Main + "CharacterInfo/Btn_PlayerInfo");
+        // The player info panel opens unless it is open already (as the flag tutorial leaves it).
+        if (!Commands.Find(Main + "Tween_PlayerInfo/PlayerInfo").activeInHierarchy)
+            Click(Main + "CharacterInfo/Btn_PlayerInfo");
         Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_ServerChange");
         Play.Click("UI_Root/Camera/UIS_ServerSelect/Btn_Enter");
         Play.Until(Main + "StartButton");

@@ -209,23 +209,18 @@ namespace UnityEngine
             foreach (Transform child in go._transform._children) MakeLive(child._gameObject);
         }
 
-        // The scripts of the tree's active objects are gathered first, so one that an earlier Awake deactivates
-        // still gets its Awake (its OnEnable waits for its activation), as the engine does.
+        // Awake and OnEnable of the tree's active objects, parents first. An object that an earlier Awake
+        // deactivates is not woken until it is activated (RefreshActive), as the engine does.
         internal static void WakeTree(GameObject go)
-        {
-            List<MonoBehaviour> woken = new List<MonoBehaviour>();
-            Gather(go, woken);
-            foreach (MonoBehaviour mb in woken)
-                if (!mb._destroyed) Activate(mb);
-        }
-
-        static void Gather(GameObject go, List<MonoBehaviour> woken)
         {
             go._wasActive = go.activeInHierarchy;
             if (go._wasActive)
-                foreach (Component c in go._components)
-                    if (c is MonoBehaviour) woken.Add((MonoBehaviour)c);
-            foreach (Transform child in go._transform._children) Gather(child._gameObject, woken);
+                foreach (Component c in go._components.ToArray())
+                {
+                    MonoBehaviour mb = c as MonoBehaviour;
+                    if (mb != null && !mb._destroyed && go.activeInHierarchy) Activate(mb);
+                }
+            foreach (Transform child in go._transform._children.ToArray()) WakeTree(child._gameObject);
         }
 
         // ---- destruction ----
