@@ -37,8 +37,8 @@ public static class Commands
                     else
                     {
                         UICamera.SimulateClick(go);
-                        // A world object (a collider outside the UI) is touched on the screen.
-                        if (go.GetComponent<Collider>() != null && go.GetComponentInParent<UIRect>() == null && Camera.main != null)
+                        // A world object (a collider outside the UI and its cameras) is touched on the screen.
+                        if (go.GetComponent<Collider>() != null && go.GetComponentInParent<UIRect>() == null && go.GetComponentInParent<UICamera>() == null && Camera.main != null)
                             Touch(Camera.main.WorldToScreenPoint(go.transform.position));
                     }
                     Host.Run(EngineHost.FrameStep);
