@@ -413,7 +413,7 @@ public class ItemsJobTests
 
     static void ClickHeroSlot(ulong heroNo)
     {
-        UICamera.SimulateClick(HeroSlot(heroNo).gameObject);
+        Play.Click(Play.PathOf(HeroSlot(heroNo).transform));
         Host.Run(0.1f);
     }
 

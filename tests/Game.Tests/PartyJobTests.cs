@@ -62,8 +62,7 @@ public class PartyJobTests
         {
             if (tile.Find("Title_Label").GetComponent<UILabel>().text != title)
                 continue;
-            UICamera.SimulateClick(tile.Find("Slot").gameObject);
-            Host.Run(EngineHost.FrameStep);
+            Play.Click(Play.PathOf(tile.Find("Slot")));
             return;
         }
         throw new Exception("no tile " + title + "\n" + Play.Screen(items));

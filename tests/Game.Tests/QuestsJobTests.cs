@@ -415,7 +415,7 @@ public class QuestsJobTests
             Assert.Contains("Name_Label \"" + fcGameText.Instance.GetText("GT_Flag_6002") + "\"", Play.Screen(window + "Tween/ScrollView/Grid"));
 
             // The picked flag is previewed and the list closes; Change asks the server, which keeps it.
-            UICamera.SimulateClick(grid.GetChild(1).Find("BG").gameObject);
+            Play.Click(window + "Tween/ScrollView/Grid/UIM_FlagItem[1]/BG");
             Host.Run(1.5f);
             Assert.False(Commands.Find(window + "Tween").activeSelf);
             Assert.Contains("Country_Contents_Label \"" + fcGameText.Instance.GetText("GT_Flag_6002") + "\"", Play.Screen(window.TrimEnd('/')));
@@ -455,7 +455,7 @@ public class QuestsJobTests
             Assert.Equal(2, have.childCount);
             Assert.Equal(0, Commands.Find(window + "NoneScrollView/Items").transform.childCount);
             Assert.Contains("Name \"" + fcGameText.Instance.GetText("GT_ITEM_NAME_6002") + "\"", Play.Screen(window + "HaveScrollView/Items"));
-            UICamera.SimulateClick(have.GetChild(1).Find("Icon").gameObject);
+            Play.Click(window + "HaveScrollView/Items/UIM_Frame_Item[1]/Icon");
             Host.Run(0.3f);
             Assert.True(have.GetChild(1).Find("Select").gameObject.activeSelf);
 
@@ -503,7 +503,7 @@ public class QuestsJobTests
             // The player playing now is the one marked.
             Assert.True(grid.GetChild(0).Find("Select").gameObject.activeSelf);
 
-            UICamera.SimulateClick(grid.GetChild(1).gameObject);
+            Play.Click(select + "ScrollView/Grid/PlayerSelectItem[1]");
             Host.Run(0.3f);
             Click(select + "StartButton");
             Play.Until(Main + "StartButton");
@@ -556,7 +556,7 @@ public class QuestsJobTests
             Assert.Contains("Count_Label \"" + day1 + "\"", Play.Screen(part + "Slot1"));
             Assert.False(grid.GetChild(0).Find("Disable").gameObject.activeSelf);
 
-            UICamera.SimulateClick(grid.GetChild(0).Find("BTN_Get").gameObject);
+            Play.Click(Play.PathOf(grid.GetChild(0).Find("BTN_Get")));
             for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold != gold + 1000; i++)
                 Host.Run(EngineHost.FrameStep);
             Host.Run(0.1f);

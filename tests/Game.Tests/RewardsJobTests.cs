@@ -11,7 +11,7 @@ public class RewardsJobTests
     // A button of the game's sends its click after a short delay (fcUIEventButton).
     static void Click(GameObject button)
     {
-        UICamera.SimulateClick(button);
+        Play.Click(Play.PathOf(button.transform));
         Host.Run(0.3f);
     }
 

@@ -50,7 +50,7 @@ public class ShopJobTests
                 continue;
             if (index-- > 0)
                 continue;
-            UICamera.SimulateClick(child.Find(button).gameObject);
+            Play.Click(Play.PathOf(child.Find(button)));
             break;
         }
         // fcUIEventButton hands the click on after 0.2 s.
@@ -483,7 +483,7 @@ public class ShopJobTests
 
     static void ClickAndWait(GameObject go)
     {
-        UICamera.SimulateClick(go);
+        Play.Click(Play.PathOf(go.transform));
         Host.Run(0.3f);
     }
 

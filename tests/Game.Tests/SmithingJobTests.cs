@@ -50,19 +50,19 @@ public class SmithingJobTests
             Play.Click(Menu + "Tab_Equip/Btn_Dismantle");
             string view = Center + "UIM_HeroInfo_View_Smithing_Dismantle/";
 
-            // The smithy lists the hero's class equipment: the rare button picks the Knight Blade,
-            // which the game's preview shows as two stones (its grade's DecomposeRewardReinforce row).
+            // The smithy lists the hero's class equipment: the rare button picks the Knight Blade and
+            // the Iron Helm, which the game's preview shows as two stones each (their grade's DecomposeRewardReinforce row).
             Play.Click(view + "Btn_Rare");
-            RunUntil(() => Play.Screen(view + "Label_MeterialCount_0").Contains("\"2\""), "two stones previewed");
+            RunUntil(() => Play.Screen(view + "Label_MeterialCount_0").Contains("\"4\""), "four stones previewed");
 
             Play.Click(view + "Btn_Process");
-            RunUntil(() => Owned(1006) == null, "the blade dismantled");
-            RunUntil(() => Owned(1005)._stack_count == 7u, "seven stones");
-            string shown = "Label \"" + fcGameText.Instance.GetText("GT_ITEM_NAME_1005") + " x2\"";
+            RunUntil(() => Owned(1006) == null && Owned(1004) == null, "the blade and the helm dismantled");
+            RunUntil(() => Owned(1005)._stack_count == 9u, "nine stones");
+            string shown = "Label \"" + fcGameText.Instance.GetText("GT_ITEM_NAME_1005") + " x4\"";
             RunUntil(() => Play.Screen(Result + "MessageUI").Contains(shown), "the result shown");
             Play.Click(Result + "MessageUI/Btn_OK");
             RunUntil(() => Commands.Find(Result + "MessageUI") == null || !Commands.Find(Result + "MessageUI").activeInHierarchy, "the result closed");
-            Assert.Equal(5, fcPlayerInfo.Instance.p_inven_item_manamger.p_item_list.Count);
+            Assert.Equal(4, fcPlayerInfo.Instance.p_inven_item_manamger.p_item_list.Count);
         }
         finally
         {

@@ -373,8 +373,7 @@ public class SocialJobTests
     // Clicks the button of that row (as the Player's click does).
     static void ClickRow(Transform row, string button)
     {
-        UICamera.SimulateClick(row.Find(button).gameObject);
-        Host.Run(EngineHost.FrameStep);
+        Play.Click(Play.PathOf(row.Find(button)));
     }
 
     static void ClickRow(string grid, string label, string text, string button)

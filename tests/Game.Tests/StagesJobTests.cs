@@ -218,7 +218,7 @@ public class StagesJobTests
             foreach (Transform child in Commands.Find(grid).transform)
                 if (child.GetComponent<fcUIM_Mission_Item>().p_info.mi._key == 2500)
                     item = child.gameObject;
-            UICamera.SimulateClick(item);
+            Play.Click(Play.PathOf(item.transform));
             Host.Run(0.3f);
             Assert.Contains("PVPTitle \"" + fcGameText.Instance.GetText("GT_Mission_2500_Name") + "\"", Play.Screen(Stage + "UIM_Stage_TrainingZone"));
             Play.Click(Stage + "UI_Confirm/PopupAni/OKButton");

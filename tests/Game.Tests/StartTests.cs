@@ -34,6 +34,21 @@ static class Play
         Commands.Execute("click " + path, Output);
     }
 
+    // The path of an object on the screen as the Player takes it: Name[N] where active siblings share its name.
+    public static string PathOf(Transform t)
+    {
+        string path = "";
+        for (; t != null; t = t.parent)
+        {
+            System.Collections.Generic.List<Transform> siblings = new System.Collections.Generic.List<Transform>();
+            if (t.parent == null) foreach (GameObject root in EngineHost.Roots) siblings.Add(root.transform);
+            else for (int i = 0; i < t.parent.childCount; i++) siblings.Add(t.parent.GetChild(i));
+            int index = siblings.FindAll(s => s.name == t.name && s.gameObject.activeSelf).IndexOf(t);
+            path = "/" + t.name + (index > 0 ? "[" + index + "]" : "") + path;
+        }
+        return path.Substring(1);
+    }
+
     public static void Type(string path, string text)
     {
         Until(path);
