@@ -65,7 +65,7 @@ public class RankingJobTests
                     break;
                 }
             string name = row.Find("Player/Name_Label").GetComponent<UILabel>().text;
-            UICamera.SimulateClick(row.Find("ClickBG").gameObject);
+            Play.Click(Play.PathOf(row.Find("ClickBG")));
             Play.Until(ranking + "UIM_Rank_Popup/BG/Btn_Info");
             Assert.Contains("Name_Label \"" + name + "\"", Play.Screen(ranking + "UIM_Rank_Popup"));
 
