@@ -9,8 +9,9 @@ namespace GameServer
 	{
 		private static readonly List<Listener> _servers = new List<Listener>();
 
-		// Every world's game server while they run.
+		// Every world's game server while they run, and the chat server.
 		public static readonly List<GameplayServer> GameServers = new List<GameplayServer>();
+		public static ChatServer Chat;
 
 		// The port of the world's load balancer (the world list's host_port).
 		public static int LoadBalancerPort(short worldNo)
@@ -22,15 +23,14 @@ namespace GameServer
 		// Returns once every server listens.
 		public static void Start(string host, int basePort)
 		{
+			Chat = new ChatServer();
 			List<KeyValuePair<Listener, int>> servers = new List<KeyValuePair<Listener, int>>
 			{
 				new KeyValuePair<Listener, int>(new CommunityManager(host, basePort + 4), basePort + 3),
-				new KeyValuePair<Listener, int>(new ChatServer(), basePort + 4),
+				new KeyValuePair<Listener, int>(Chat, basePort + 4),
 			};
-			// The first world's game server is made last: the played devices talk to it
-			// (GameplayServer.Current).
 			List<World> worlds = GameState.Instance.Worlds;
-			for (int i = worlds.Count - 1; i >= 0; --i)
+			for (int i = 0; i < worlds.Count; ++i)
 			{
 				int port = LoadBalancerPort(worlds[i].WorldNo);
 				servers.Add(new KeyValuePair<Listener, int>(new LoadBalancer(host, port + 1, basePort + 3, worlds[i].WorldNo), port));
@@ -53,6 +53,7 @@ namespace GameServer
 			_servers.Clear();
 			lock (GameServers)
 				GameServers.Clear();
+			Chat = null;
 		}
 	}
 }
