@@ -89,13 +89,11 @@ public class QuestsJobTests
         try
         {
             Begin("Quest1");
-            // What the player did elsewhere: one normal mission cleared, one random box of three opened.
-            GameServer.Player player = GameServer.GameState.Instance.PlayerByName("Quest1");
-            lock (GameServer.GameState.Instance.Sync)
-            {
-                player.CountQuest(6001, 1);
-                player.CountQuest(6002, 1);
-            }
+            // What the player did: one normal mission cleared, one random box (of three) opened.
+            BattleJobTests.ClearFirstMission();
+            BattleJobTests.LeaveResult();
+            Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+            OpenPouch();
             int gold = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold;
 
             Click(Main + "Btn_Achievement");
@@ -116,6 +114,83 @@ public class QuestsJobTests
                 Host.Run(EngineHost.FrameStep);
             Assert.Equal(1, fcSingleton<fcQuestManager>.Instance.p_quest_list[fcE_QUEST_TYPE.NormalMissionClear].reward_step);
             Assert.Equal(gold + 500, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
+        }
+        finally
+        {
+            ItemsJobTests.Stop();
+        }
+    }
+
+    // A gold pouch (a random box) from the operator's item command, used from the hero's inventory;
+    // back to the main menu.
+    static void OpenPouch()
+    {
+        ItemsJobTests.Admin("@item 1010");
+        Click(Main + "Btn_Hero");
+        const string inven = "UI_Root/Camera/UIM_HeroInfo_Scene_Equip/UIM_HeroInfo_View_Base/Control_Pos/Center_View/UIM_HeroInfo_View_Inven/";
+        Click(ItemsJobTests.InvenCell(inven + "ScrollView_Inven/", 1010));
+        Click(inven + "UIM_Popup_ItemInfo/Btn_Action_Long");
+        Click("UI_Global/Camera/UIG_RewardPopup/UI/Btn_OK");
+        Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+        Play.Until(Main + "StartButton");
+    }
+
+    // A reinforce counts for the chained quest "reinforce once" (ItemReinforce): the main menu shows
+    // it 1/1 and its reward (100 gold) is taken on the chained quests' screen.
+    [Fact]
+    public void TheReinforceQuestIsDoneByAReinforceAndGivesItsReward()
+    {
+        try
+        {
+            Begin("Quest2");
+            Assert.Contains("SimpleContents_Label \"" + fcGameText.Instance.GetText("GT_Quest_ItemReinforce") + "\\n0/1\"", Play.Screen(Main + "QuestInfo"));
+            // The Knight Blade once, for its two stones and 100 gold (from the operator).
+            ItemsJobTests.Admin("@gold 100");
+            const string smithing = "UI_Root/Camera/UIM_HeroInfo_Scene_Smithing/";
+            Click(Main + "Btn_Hero");
+            Click("UI_Root/Camera/UIM_HeroInfo_Scene_Equip/UIM_HeroInfo_View_Base/Btn_Smithing");
+            Click(smithing + "UIM_HeroInfo_View_Menu/Tab_Equip/Btn_Reinforce");
+            Click(ItemsJobTests.InvenCell(smithing + "UIM_HeroInfo_View_Base/Control_Pos/Center_View/UIM_HeroInfo_View_Inven/ScrollView_Inven/", 1006));
+            Click(smithing + "UIM_Popup_ItemInfo/Btn_Action_Long");
+            Click(smithing + "UIM_HeroInfo_View_Base/Control_Pos/Center_View/UIM_HeroInfo_View_Smithing_Reinforce/Btn_Process");
+            ItemsJobTests.RunUntil(() => fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1006).p_reinforce_level == 1, "+1");
+            Click("UI_Global/Camera/UIG_TalkBox/CollisionBG");
+            Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+            ItemsJobTests.RunUntil(() => Play.Screen(Main + "QuestInfo").Contains("\\n1/1"), "the quest at 1/1");
+
+            const string quest = "UI_Root/Camera/UIM_ContinuityQuest/ScrollView/Grid/UIG_ContinuityQuest_Item/";
+            Click(Main + "QuestInfo/Btn_ContinuityQuest");
+            Play.Until(quest + "Btn_GetReward");
+            Assert.Contains("Complete_Label \"1/1\"", Play.Screen(quest.TrimEnd('/')));
+            Click(quest + "Btn_GetReward");
+            ItemsJobTests.RunUntil(() => fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold == 100, "the reward's 100 gold");
+            Assert.Equal(1, GameServer.GameState.Instance.PlayerByName("Quest2").Quests[1].RewardStep);
+        }
+        finally
+        {
+            ItemsJobTests.Stop();
+        }
+    }
+
+    [Fact]
+    public void ContinuityQuestScreenShowsTheCurrentQuestAndHomeLeavesIt()
+    {
+        try
+        {
+            Begin("Chain1");
+            Click(Main + "QuestInfo/Btn_ContinuityQuest");
+            const string row = "UI_Root/Camera/UIM_ContinuityQuest/ScrollView/Grid/UIG_ContinuityQuest_Item";
+            Play.Until(row);
+            Host.Run(0.1f);
+            // The first quest of the chain (reinforce an item once), not yet done.
+            string quest = Play.Screen(row);
+            Assert.Contains("Title_Label \"" + fcGameText.Instance.GetText("GT_Quest_ItemReinforce").Replace("{Value}", "1") + "\"", quest);
+            Assert.Contains("Complete_Label \"0/1\"", quest);
+            Assert.Contains("Label \"" + fcGameText.Instance.GetText("GT_Playing") + "\"", quest);
+
+            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+            Play.Until(Main + "StartButton");
+            Assert.False(Commands.Find("UI_Root/Camera/UIM_ContinuityQuest").activeInHierarchy);
         }
         finally
         {
@@ -194,8 +269,8 @@ public class QuestsJobTests
             Begin("Admin1");
             int gold = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold;
             // A chat line that starts with "@" is an operator command (fcGameAdmin), sent as AdminCommandReq.
-            Assert.False(fcSingleton<fcGameAdmin>.Instance.ProcessAdmin("@gold 1000"));
-            Assert.False(fcSingleton<fcGameAdmin>.Instance.ProcessAdmin("@carat 30"));
+            ItemsJobTests.Admin("@gold 1000");
+            ItemsJobTests.Admin("@carat 30");
             for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_reward_carat != 30; i++)
                 Host.Run(EngineHost.FrameStep);
             Assert.Equal(gold + 1000, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
@@ -253,7 +328,9 @@ public class QuestsJobTests
     // Back into the same player through the server select (the game's own path), as after a restart.
     static void ReEnter()
     {
-        Click(Main + "CharacterInfo/Btn_PlayerInfo");
+        // The player info panel opens unless it is open already (as the flag tutorial leaves it).
+        if (!Commands.Find(Main + "Tween_PlayerInfo/PlayerInfo").activeInHierarchy)
+            Click(Main + "CharacterInfo/Btn_PlayerInfo");
         Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_ServerChange");
         Play.Click("UI_Root/Camera/UIS_ServerSelect/Btn_Enter");
         Play.Until(Main + "StartButton");
@@ -265,11 +342,12 @@ public class QuestsJobTests
         try
         {
             Begin("Tuto1");
-            // The tutorial comes once the hero has reached its level (TutorialCondition 6001: HeroLevel 5).
+            // The tutorial comes once the hero has reached its level (TutorialCondition 6001: HeroLevel 5,
+            // here by the operator's command) and the main menu is entered.
             GameServer.Player player = GameServer.GameState.Instance.PlayerByName("Tuto1");
-            lock (GameServer.GameState.Instance.Sync)
-                player.Hero(player.HeroNo).Level = 5;
             Assert.Null(Commands.Find(Tutorial));
+            ItemsJobTests.Admin("@hlevel 5");
+            ItemsJobTests.RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_level == 5, "hero level 5");
             ReEnter();
 
             const string talk = "UI_Global/Camera/UIG_TalkBox/";
@@ -413,7 +491,7 @@ public class QuestsJobTests
             Assert.Contains("Name_Label \"" + fcGameText.Instance.GetText("GT_Flag_6002") + "\"", Play.Screen(window + "Tween/ScrollView/Grid"));
 
             // The picked flag is previewed and the list closes; Change asks the server, which keeps it.
-            UICamera.SimulateClick(grid.GetChild(1).Find("BG").gameObject);
+            Play.Click(window + "Tween/ScrollView/Grid/UIM_FlagItem[1]/BG");
             Host.Run(1.5f);
             Assert.False(Commands.Find(window + "Tween").activeSelf);
             Assert.Contains("Country_Contents_Label \"" + fcGameText.Instance.GetText("GT_Flag_6002") + "\"", Play.Screen(window.TrimEnd('/')));
@@ -440,21 +518,14 @@ public class QuestsJobTests
         try
         {
             Begin("Frame1");
+            // The golden frame of the shop's gold tab (its fifth offer, 300 gold; the gold from the
+            // operator's command).
             GameServer.Player player = GameServer.GameState.Instance.PlayerByName("Frame1");
-            // The golden frame of the shop's gold tab (its fifth offer, 300 gold; the gold by the
-            // operator's command on the chat line).
-            SocialJobTests.ConnectChat();
-            Play.Click("UI_Global/Camera/UIG_Chat/SimpleChatUI/Btn_ShowChatUI");
-            Play.Type("UI_Global/Camera/UIG_Chat/ChatUI/InputChat", "@gold 300");
-            Play.Click("UI_Global/Camera/UIG_Chat/ChatUI/Btn_Close");
-            for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold != 300; i++)
-                Host.Run(EngineHost.FrameStep);
+            ItemsJobTests.Admin("@gold 300");
+            ItemsJobTests.RunUntil(() => fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold == 300, "the gold");
             Click(Main + "Btn_Shop");
-            UICamera.SimulateClick(Play.Until("UI_Root/Camera/UIM_Shop/Part_ScrollView/Grid").transform.GetChild(0).Find("Background").gameObject);
-            Host.Run(0.3f);
-            Transform offers = Play.Until("UI_Root/Camera/UIM_Shop/ScrollView/Grid/UIM_Shop_Item").transform.parent;
-            UICamera.SimulateClick(offers.GetChild(4).Find("Btn_Purchase").gameObject);
-            Host.Run(0.3f);
+            Click("UI_Root/Camera/UIM_Shop/Part_ScrollView/Grid/UIM_Shop_RartItem/Background");
+            Click("UI_Root/Camera/UIM_Shop/ScrollView/Grid/UIM_Shop_Item[4]/Btn_Purchase");
             Play.Click("UI_Global/Camera/UIG_CountingBox/Tween/BTN_Ok");
             Play.Click("UI_Global/Camera/UIG_RewardPopup/UI/Btn_OK");
             Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
@@ -466,7 +537,7 @@ public class QuestsJobTests
             Assert.Equal(2, have.childCount);
             Assert.Equal(0, Commands.Find(window + "NoneScrollView/Items").transform.childCount);
             Assert.Contains("Name \"" + fcGameText.Instance.GetText("GT_ITEM_NAME_6002") + "\"", Play.Screen(window + "HaveScrollView/Items"));
-            UICamera.SimulateClick(have.GetChild(1).Find("Icon").gameObject);
+            Play.Click(window + "HaveScrollView/Items/UIM_Frame_Item[1]/Icon");
             Host.Run(0.3f);
             Assert.True(have.GetChild(1).Find("Select").gameObject.activeSelf);
 
@@ -484,44 +555,50 @@ public class QuestsJobTests
     }
 
     [Fact]
-    public void PlayerChangeShowsTheAccountsPlayersAndEntersThePickedOne()
+    public void APlayerIsMadeInTheSecondWorldAndTheServerSelectsPlayerListSwitchesBack()
     {
         try
         {
             Begin("Select1");
-            // The account's second player in this world (made on another device), seen after entering again.
-            GameServer.Player first = GameServer.GameState.Instance.PlayerByName("Select1");
-            GameServer.Account account = GameServer.GameState.Instance.AccountByNo((long)fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_account_no);
-            lock (GameServer.GameState.Instance.Sync)
-            {
-                GameServer.Player second = GameServer.GameState.Instance.CreatePlayer(account, first.WorldNo, "Select2", first.NationCode);
-                GameServer.Hero hero = new GameServer.Hero(GameServer.GameState.Instance.NewUid(), first.Hero(first.HeroNo).Key, 0);
-                second.Heroes.Add(hero);
-                second.HeroNo = second.LeaderHeroNo = hero.Uid;
-            }
-            ReEnter();
-
+            // The server change lists the two worlds; the second takes a new player.
             Click(Main + "CharacterInfo/Btn_PlayerInfo");
-            Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_PlayerChange");
-            const string select = "UI_Global/Camera/UIG_PlayerSelect/PlayerSelectWindow/";
-            Play.Until(select + "ScrollView/Grid/PlayerSelectItem");
-            Host.Run(0.5f);
-            Transform grid = Commands.Find(select + "ScrollView/Grid").transform;
-            Assert.Equal(2, grid.childCount);
-            string list = Play.Screen(select + "ScrollView/Grid");
-            Assert.Contains("Name \"Select1\"", list);
-            Assert.Contains("Name \"Select2\"", list);
-            // The player playing now is the one marked.
-            Assert.True(grid.GetChild(0).Find("Select").gameObject.activeSelf);
-
-            UICamera.SimulateClick(grid.GetChild(1).gameObject);
+            Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_ServerChange");
+            const string select = "UI_Root/Camera/UIS_ServerSelect/";
+            Play.Click(select + "Btn_ChangeServer");
+            Transform worlds = Play.Until(select + "ChangeWindow/Base/ScrollView/Items/UIS_ServerItem").transform.parent;
             Host.Run(0.3f);
-            Click(select + "StartButton");
+            Assert.Equal(2, worlds.childCount);
+            Assert.Contains("Name_Label \"Group 1 World 2\"", Play.Screen(select + "ChangeWindow/Base/ScrollView"));
+            Click(select + "ChangeWindow/Base/ScrollView/Items/UIS_ServerItem[1]/SelectBG");
+            Play.Click(select + "ChangeWindow/Base/Btn_SelectEnter");
+            Play.Type("UI_Root/Camera/UIM_NickName/InputNickName", "Select2");
+            Play.Click("UI_Root/Camera/UIM_NickName/CreateButton");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            Play.Click("UI_Root/Camera/UIM_CreateHero/BTN_Create");
             Play.Until(Main + "StartButton");
-            for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_name != "Select2"; i++)
+            Host.Run(0.5f);
+            string info = Play.Screen(Main + "CharacterInfo");
+            Assert.Contains("ID \"Lv.1 Select2\"", info);
+            Assert.Contains("Server \"Group 1 World 2\"", info);
+
+            // The server select's list of the account's players (one a world) goes back to the first.
+            Click(Main + "CharacterInfo/Btn_PlayerInfo");
+            Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_ServerChange");
+            Play.Click(select + "Btn_ServerSearch");
+            string players = select + "SearchServerWindow/Base/ScrollView/Grid";
+            Play.Until(players + "/UIS_SearchServerItem");
+            Host.Run(0.5f);
+            string list = Play.Screen(players);
+            Assert.Contains("Character_Label \"Select1\"", list);
+            Assert.Contains("Character_Label \"Select2\"", list);
+            Play.Click(players + "/UIS_SearchServerItem/Btn_Start");
+            Play.Until(Main + "StartButton");
+            for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_name != "Select1"; i++)
                 Host.Run(EngineHost.FrameStep);
-            Host.Run(0.1f);
-            Assert.Contains("PlayerName_Label \"Select2\"", Play.Screen("UI_Root/Camera/UIM_Main"));
+            Host.Run(0.5f);
+            info = Play.Screen(Main + "CharacterInfo");
+            Assert.Contains("ID \"Lv.1 Select1\"", info);
+            Assert.Contains("Server \"Group 1 World 1\"", info);
         }
         finally
         {
@@ -567,7 +644,7 @@ public class QuestsJobTests
             Assert.Contains("Count_Label \"" + day1 + "\"", Play.Screen(part + "Slot1"));
             Assert.False(grid.GetChild(0).Find("Disable").gameObject.activeSelf);
 
-            UICamera.SimulateClick(grid.GetChild(0).Find("BTN_Get").gameObject);
+            Play.Click(Play.PathOf(grid.GetChild(0).Find("BTN_Get")));
             for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold != gold + 1000; i++)
                 Host.Run(EngineHost.FrameStep);
             Host.Run(0.1f);
@@ -587,10 +664,16 @@ public class QuestsJobTests
         try
         {
             Begin("Carat1");
-            // What the player did elsewhere: 120 carat used (quest 6003: steps of 100 and 300).
+            // 100 carat (from the operator) spent on twenty inventory slots (quest 6003: steps of 100 and 300).
             GameServer.Player player = GameServer.GameState.Instance.PlayerByName("Carat1");
-            lock (GameServer.GameState.Instance.Sync)
-                player.CountQuest(6003, 120);
+            ItemsJobTests.Admin("@carat 100");
+            Click(Main + "Btn_Hero");
+            const string counting = "UI_Global/Camera/UIG_CountingBox/Tween/";
+            Click("UI_Root/Camera/UIM_HeroInfo_Scene_Equip/UIM_HeroInfo_View_Base/Control_Pos/Center_View/UIM_HeroInfo_View_Inven/Btn_AddInventory");
+            Click(counting + "Btn_Max");
+            Click(counting + "BTN_Ok");
+            ItemsJobTests.RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_info_max_inven == 50, "50 slots");
+            Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
             int carat = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_reward_carat;
 
             Click(Main + "RewardTable/Btn_UseCarat");

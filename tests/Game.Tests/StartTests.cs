@@ -34,6 +34,21 @@ static class Play
         Commands.Execute("click " + path, Output);
     }
 
+    // The path of an object on the screen as the Player takes it: Name[N] where active siblings share its name.
+    public static string PathOf(Transform t)
+    {
+        string path = "";
+        for (; t != null; t = t.parent)
+        {
+            System.Collections.Generic.List<Transform> siblings = new System.Collections.Generic.List<Transform>();
+            if (t.parent == null) foreach (GameObject root in EngineHost.Roots) siblings.Add(root.transform);
+            else for (int i = 0; i < t.parent.childCount; i++) siblings.Add(t.parent.GetChild(i));
+            int index = siblings.FindAll(s => s.name == t.name && s.gameObject.activeSelf).IndexOf(t);
+            path = "/" + t.name + (index > 0 ? "[" + index + "]" : "") + path;
+        }
+        return path.Substring(1);
+    }
+
     public static void Type(string path, string text)
     {
         Until(path);
@@ -50,63 +65,48 @@ static class Play
     public const string MessageBox = "UI_Global/Camera/UIG_MessageBox/UI/";
 
     // A new account from the start to the main menu: download, login, world, nickname, hero,
-    // tutorial 1.
-    public static void ToMainMenu(string nickname = "Hero1")
+    // tutorial 1. The steps go through the given player's click, type and wait (another device's,
+    // or this game's).
+    public static void ToMainMenu(string nickname = "Hero1", Action<string> click = null, Action<string, string> type = null, Action<string> until = null)
     {
-        Click("UI_Global/Camera/UIS_MessageBox/UI/Buttons/OKButton");
-        Click("UI_Root/Camera/UIL_JalvetixLogin/View_Login/Btn_ChanceLogin");
-        Click("UI_Root/Camera/UIS_ServerSelect/Btn_Enter");
-        Click("UI_Root/Camera/UIS_ServerSelect/ChangeWindow/Base/ScrollView/Items/UIS_ServerItem/SelectBG");
-        Click("UI_Root/Camera/UIS_ServerSelect/ChangeWindow/Base/Btn_SelectEnter");
-        Type("UI_Root/Camera/UIM_NickName/InputNickName", nickname);
-        Click("UI_Root/Camera/UIM_NickName/CreateButton");
-        Click(MessageBox + "Buttons/OKButton");
-        Click("UI_Root/Camera/UIM_CreateHero/BTN_Create");
-        Tutorial1();
+        click = click ?? Click;
+        type = type ?? Type;
+        until = until ?? (path => Until(path));
+        click("UI_Global/Camera/UIS_MessageBox/UI/Buttons/OKButton");
+        click("UI_Root/Camera/UIL_JalvetixLogin/View_Login/Btn_ChanceLogin");
+        click("UI_Root/Camera/UIS_ServerSelect/Btn_Enter");
+        click("UI_Root/Camera/UIS_ServerSelect/ChangeWindow/Base/ScrollView/Items/UIS_ServerItem/SelectBG");
+        click("UI_Root/Camera/UIS_ServerSelect/ChangeWindow/Base/Btn_SelectEnter");
+        type("UI_Root/Camera/UIM_NickName/InputNickName", nickname);
+        click("UI_Root/Camera/UIM_NickName/CreateButton");
+        click(MessageBox + "Buttons/OKButton");
+        click("UI_Root/Camera/UIM_CreateHero/BTN_Create");
+        Tutorial1(click, until);
     }
 
-    public const string TalkBox = "UI_Global/Camera/UIG_TalkBox/";
+    public const string TalkBox = "UI_Global/Camera/UIG_TalkBox/CollisionBG";
     public const string Tutorial = "UI_Global/Camera/UIT_Battle/";
 
-    // The new hero's first battle, in the tutorial map: the move type, the three skills at their
-    // prompts, auto battle until the hero falls; then the main menu.
-    public static void Tutorial1()
+    // The new hero's first battle, in the tutorial map: each message of the talk box, the move
+    // type, the three skills at their prompts, auto battle; the boss's message, and once the hero
+    // has fallen, the main menu. Each touch on the talk box is followed by what its answer shows.
+    public static void Tutorial1(Action<string> click = null, Action<string> until = null)
     {
-        Talk();
-        Click(Tutorial + "UI_Tutorial_Select_MoveType/Btn_VirtualPad");
-        Talk();
-        Click(Tutorial + "Step2/Skill1");
-        Talk();
-        Click(Tutorial + "Step3/Skill2");
-        Click(Tutorial + "Step3_Target");
-        Talk();
-        Click(Tutorial + "Step4/Skill3");
-        Talk();
-        Click(Tutorial + "Step4/BTN_Auto");
-        for (float t = 0f; t < 60f && !Shown("UI_Root/Camera/UIM_Main"); t += EngineHost.FrameStep)
-        {
-            if (Shown(TalkBox + "CollisionBG"))
-                Talk();
-            Host.Run(EngineHost.FrameStep);
-        }
-        Until("UI_Root/Camera/UIM_Main");
-    }
-
-    // A touch on the talk box once its message shows; its button answers a moment later, when
-    // the box closes or shows the next message.
-    public static void Talk()
-    {
-        Until(TalkBox + "CollisionBG");
-        string message = Screen(TalkBox + "Message");
-        Click(TalkBox + "CollisionBG");
-        for (int i = 0; i < 100 && Shown(TalkBox + "CollisionBG") && Screen(TalkBox + "Message") == message; i++)
-            Host.Run(EngineHost.FrameStep);
-    }
-
-    static bool Shown(string path)
-    {
-        GameObject go = Commands.Find(path);
-        return go != null && go.activeInHierarchy;
+        click = click ?? Click;
+        until = until ?? (path => Until(path));
+        click(TalkBox);
+        click(Tutorial + "UI_Tutorial_Select_MoveType/Btn_VirtualPad");
+        click(TalkBox);
+        click(Tutorial + "Step2/Skill1");
+        click(TalkBox);
+        click(Tutorial + "Step3/Skill2");
+        click(Tutorial + "Step3_Target");
+        click(TalkBox);
+        click(Tutorial + "Step4/Skill3");
+        click(TalkBox);
+        click(Tutorial + "Step4/BTN_Auto");
+        click(TalkBox);
+        until("UI_Root/Camera/UIM_Main");
     }
 }
 
@@ -153,6 +153,9 @@ public class StartTests
             Play.Type("UI_Root/Camera/UIM_NickName/InputNickName", "Hero1");
             Play.Click("UI_Root/Camera/UIM_NickName/CreateButton");
             Play.Click(Play.MessageBox + "Buttons/OKButton");
+            // No hero yet: no class is marked as made.
+            Play.Until("UI_Root/Camera/UIM_CreateHero/BTN_Create");
+            Assert.DoesNotContain("DisableLabel", Play.Screen("UI_Root/Camera/UIM_CreateHero"));
             Play.Click("UI_Root/Camera/UIM_CreateHero/BTN_Create");
             Play.Tutorial1();
 
@@ -160,6 +163,34 @@ public class StartTests
             Assert.Contains("PlayerName_Label \"Hero1\"", menu);
             Assert.Contains("ID \"Lv.1 Hero1\"", menu);
             Assert.Contains("Label_Money", Play.Screen("UI_Global/Camera/UIM_TitleBar"));
+        }
+        finally
+        {
+            GameRun.Stop();
+        }
+    }
+
+    [Fact]
+    public void ASecondStartWithTheSameDataFindsTheBundlesCachedAndDoesNotAskToDownload()
+    {
+        const string login = "UI_Root/Camera/UIL_JalvetixLogin/View_Login/Btn_ChanceLogin";
+        Play.Start();
+        string data = GameRun.Data;
+        try
+        {
+            Play.Click("UI_Global/Camera/UIS_MessageBox/UI/Buttons/OKButton");
+            Play.Until(login);
+        }
+        finally
+        {
+            GameRun.Stop(keepData: true);
+        }
+
+        GameRun.Start(data);
+        try
+        {
+            Play.Until(login);
+            Assert.DoesNotContain("UIS_MessageBox", Play.Screen());
         }
         finally
         {

@@ -1,4 +1,4 @@
-// Stand-in for the game server's answers to the requests of the jobs: smithing (equipment, artifacts, costumes) and skill stones, and the server's grants the tests start from.
+// Stand-in for the game server's answers to the requests of the jobs: smithing (equipment, artifacts, costumes) and skill stones, and the server's grants (an operator's item and hero level, skill stone points, a hero's experience).
 using System.Collections.Generic;
 
 namespace GameServer
@@ -27,18 +27,17 @@ namespace GameServer
 			Handle(fcPacketType.Packet_AngelStoneReinforceReq, AngelStoneReinforce);
 		}
 
-		// The server's grant of an item to the played hero (as an operator or a present does), told to
-		// its client; reinforce is the level it comes with, option (an ItemOption key, 0 = none) and
-		// value its one option.
-		public static Item SmithGrant(Player player, int key, uint count, byte reinforce = 0, ushort option = 0, float value = 0f)
+		// The server's grant of an item to the played hero (as the operator's item command does), told
+		// to its client, with the options a new piece gets (GrantOptions).
+		private static void SmithGrant(Player player, int key, uint count)
 		{
 			Item item;
 			lock (GameState.Instance.Sync)
 			{
 				item = SmithGive(player, key, count);
-				item.Reinforce = reinforce;
-				if (option != 0)
-					player.ItemOptions[item.Uid] = new[] { new ItemOption { item_option_no = option, item_option_value = value } };
+				ItemOption[] options = GrantOptions(key);
+				if (options.Length > 0)
+					player.ItemOptions[item.Uid] = options;
 			}
 			GameplayServer server = _smithing_server;
 			if (server != null)
@@ -49,7 +48,46 @@ namespace GameServer
 						connection.Send(SmithAddItemAck(player, item, fcE_CHANGE_ITEM_REASON.ADD_ADMIN));
 				}
 			}
-			return item;
+		}
+
+		// The options of a new piece of equipment or costume, by the client's rule: as many as its grade
+		// gives (equipment B 1, A 2, R and above 3; costumes C 1, A and R 2, SR and above 3) of the
+		// ItemOption rows of its OptionGroupKey group, all of them in order when the group holds that
+		// many, else drawn by their rates; each value between the option's MinValue and MaxValue.
+		private static ItemOption[] GrantOptions(int key)
+		{
+			Dictionary<string, string> data = GameState.SheetRow("Item", key);
+			List<RandomGroupRow> group = data != null ? GameState.Instance.RandomGroup(int.Parse(data["OptionGroupKey"])).FindAll(r => r.Type == "ItemOption") : new List<RandomGroupRow>();
+			if (group.Count == 0)
+				return new ItemOption[0];
+			int grade = (int)System.Enum.Parse(typeof(fcE_ITEM_GRADE), data["ItemGrade"].Trim());
+			int count = data["ItemType"].Trim() == "Equip"
+				? (grade >= (int)fcE_ITEM_GRADE.Grade_R ? 3 : grade == (int)fcE_ITEM_GRADE.Grade_A ? 2 : grade == (int)fcE_ITEM_GRADE.Grade_B ? 1 : 0)
+				: (grade >= (int)fcE_ITEM_GRADE.Grade_SR ? 3 : grade >= (int)fcE_ITEM_GRADE.Grade_A ? 2 : grade == (int)fcE_ITEM_GRADE.Grade_C ? 1 : 0);
+			List<ItemOption> options = new List<ItemOption>();
+			while (options.Count < count && group.Count > 0)
+			{
+				RandomGroupRow row = group[0];
+				if (group.Count > count - options.Count)
+				{
+					int total = 0;
+					foreach (RandomGroupRow r in group)
+						total += r.Rate;
+					int roll = _smithing_dice.Next(total);
+					foreach (RandomGroupRow r in group)
+					{
+						row = r;
+						if ((roll -= r.Rate) < 0)
+							break;
+					}
+				}
+				group.Remove(row);
+				Dictionary<string, string> option = GameState.SheetRow("ItemOption", row.Value);
+				float min = float.Parse(option["MinValue"], System.Globalization.CultureInfo.InvariantCulture);
+				float max = float.Parse(option["MaxValue"], System.Globalization.CultureInfo.InvariantCulture);
+				options.Add(new ItemOption { item_option_no = (ushort)row.Value, item_option_value = (float)System.Math.Round(min + _smithing_dice.NextDouble() * (max - min), 1) });
+			}
+			return options.ToArray();
 		}
 
 		// The item as the acks carry it, with the options and transcendence the player's record keeps for it.
@@ -360,20 +398,21 @@ namespace GameServer
 			}
 		}
 
-		// The server's raise of the played hero's level (as the operator's hlevel or battle experience
-		// does), told to its client (UpdateHeroLevelAndExpAck).
-		public static void HeroLevelGrant(Player player, ushort level)
+		// The server's raise of the played hero's level (as the operator's hlevel does), told to its
+		// client (UpdateHeroLevelAndExpAck).
+		private static void HeroLevelGrant(Player player, ushort level)
 		{
-			fcPacket_UpdateHeroLevelAndExpAck ack = new fcPacket_UpdateHeroLevelAndExpAck();
+			byte[] ack;
 			lock (GameState.Instance.Sync)
 			{
 				Hero hero = player.Hero(player.HeroNo);
 				if (hero == null)
 					return;
+				CountRewardQuests(player);
+				int before = hero.Level;
 				hero.Level = level;
-				ack.hero_no = (ulong)hero.Uid;
-				ack.level = hero.Level;
-				ack.exp = hero.Exp;
+				HeroLevelQuests(player, before, level);
+				ack = HeroLevelAck(hero);
 			}
 			GameplayServer server = _smithing_server;
 			if (server == null)
@@ -381,9 +420,40 @@ namespace GameServer
 			foreach (Connection connection in server.Connections())
 			{
 				if (connection.Player == player)
-					connection.Send(new AckWriter(ack, fcPacketType.Packet_UpdateHeroLevelAndExpAck).Put(ack.tmp1).Put(ack.hero_no).Put(ack.battle_uid)
-						.Put(ack.level).Put(ack.exp).Put(ack.max_hp).Put(ack.max_mana).Put(ack.level_up_time).Bytes());
+					connection.Send(ack);
 			}
+		}
+
+		// UpdateHeroLevelAndExpAck: the hero's level and its experience within that level.
+		private static byte[] HeroLevelAck(Hero hero)
+		{
+			fcPacket_UpdateHeroLevelAndExpAck ack = new fcPacket_UpdateHeroLevelAndExpAck();
+			ack.hero_no = (ulong)hero.Uid;
+			ack.level = hero.Level;
+			ack.exp = hero.Exp;
+			return new AckWriter(ack, fcPacketType.Packet_UpdateHeroLevelAndExpAck).Put(ack.tmp1).Put(ack.hero_no).Put(ack.battle_uid)
+				.Put(ack.level).Put(ack.exp).Put(ack.max_hp).Put(ack.max_mana).Put(ack.level_up_time).Bytes();
+		}
+
+		// Experience for the played hero (a clear, a skip): each full HeroMaxExp of its level (the
+		// CharacterLevel sheet, up to its last row) raises it a level; its UpdateHeroLevelAndExpAck.
+		private static byte[] HeroExpGrant(Player player, int exp)
+		{
+			Hero hero = player.Hero(player.HeroNo);
+			if (hero == null)
+				return null;
+			CountRewardQuests(player);
+			int before = hero.Level;
+			hero.Exp += (uint)exp;
+			Dictionary<string, string> row;
+			while ((row = GameState.SheetRow("CharacterLevel", hero.Level)) != null && GameState.SheetRow("CharacterLevel", hero.Level + 1) != null
+				&& hero.Exp >= uint.Parse(row["HeroMaxExp"]))
+			{
+				hero.Exp -= uint.Parse(row["HeroMaxExp"]);
+				hero.Level += 1;
+			}
+			HeroLevelQuests(player, before, hero.Level);
+			return HeroLevelAck(hero);
 		}
 
 		// AngelStoneGradeUpReq (the skill) → the next grade's SkillstoneReinforceAndGradeUpgradeGoldCost
@@ -682,7 +752,8 @@ namespace GameServer
 		// CostumeReinforceReq (the costume, a material costume) → the AvatarReinforceInfo row of the
 		// next level: its gold (Param4) and the material are taken (GetPlayerAdditoryInfoAck,
 		// RemoveItemAck); a roll below its success rate (Param2) raises the level, below success +
-		// fail (Param3) fails; CostumeReinforceAck with the result and the level.
+		// fail (Param3) fails; CostumeReinforceAck with the result and the level. Without the material
+		// or the gold, or past the last row: Fail, nothing taken.
 		private void CostumeReinforce(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -700,20 +771,25 @@ namespace GameServer
 				Item item = player.Item((long)req.main_item_no);
 				Item material = player.Item((long)req.material_item_no);
 				Dictionary<string, string> info = item != null ? GameState.OtherDataListRow("AvatarReinforceInfo", (item.Reinforce + 1).ToString()) : null;
-				if (material == null || material == item || info == null || !SmithPay(player, int.Parse(info["Param4"])))
+				if (item == null)
 					return;
-				player.Items.Remove(material);
-				connection.Send(RemoveItemAck(material, 1, fcE_CHANGE_ITEM_REASON.REMOVE_COSTUME_REINFORCE));
-				connection.Send(AdditoryInfoAck(player));
 				fcPacket_CostumeReinforceAck ack = new fcPacket_CostumeReinforceAck();
-				int dice = _smithing_dice.Next(100);
-				if (dice < int.Parse(info["Param2"]))
+				ack.result = (uint)fcE_RESULT_TYPE.Fail;
+				if (material != null && material != item && info != null && SmithPay(player, int.Parse(info["Param4"])))
 				{
-					item.Reinforce += 1;
-					ack.result = (uint)fcE_RESULT_TYPE.Success;
+					player.Items.Remove(material);
+					connection.Send(RemoveItemAck(material, 1, fcE_CHANGE_ITEM_REASON.REMOVE_COSTUME_REINFORCE));
+					connection.Send(AdditoryInfoAck(player));
+					int dice = _smithing_dice.Next(100);
+					ack.result = (uint)fcE_RESULT_TYPE.None;
+					if (dice < int.Parse(info["Param2"]))
+					{
+						item.Reinforce += 1;
+						ack.result = (uint)fcE_RESULT_TYPE.Success;
+					}
+					else if (dice < int.Parse(info["Param2"]) + int.Parse(info["Param3"]))
+						ack.result = (uint)fcE_RESULT_TYPE.Fail;
 				}
-				else if (dice < int.Parse(info["Param2"]) + int.Parse(info["Param3"]))
-					ack.result = (uint)fcE_RESULT_TYPE.Fail;
 				ack.item_no = req.main_item_no;
 				ack.reinforce = item.Reinforce;
 				connection.Send(new AckWriter(ack, fcPacketType.Packet_CostumeReinforceAck).Put(ack.tmp1).Put(ack.result).Put(ack.item_no).Put(ack.reinforce).Bytes());

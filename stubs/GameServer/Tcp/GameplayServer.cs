@@ -41,6 +41,19 @@ namespace GameServer
 			SignIn.Authorize(connection, fcE_SERVER_TYPE.Game);
 		}
 
+		// The links of every world's game server (a player's link is on its world's one): what reaches
+		// a player from outside its own request (a grant, a quest's step) finds it in any world.
+		public new List<Connection> Connections()
+		{
+			List<Connection> links = new List<Connection>();
+			lock (TcpServers.GameServers)
+			{
+				foreach (GameplayServer server in TcpServers.GameServers)
+					links.AddRange(((Listener)server).Connections());
+			}
+			return links;
+		}
+
 		// PlayerLoginReq → PlayerLoginAck (result fcE_NAK_TYPE.None, or InvalidCredentials); the
 		// world becomes the account's last connected world.
 		private void PlayerLogin(Connection connection, byte[] frame)

@@ -67,7 +67,6 @@ namespace UnityEngine
             Input.Reset();
             PlayerPrefs.Reset();
             Resources.Reset();
-            Caching.Reset();
             QuitRequested = false;
         }
     }
