@@ -575,6 +575,8 @@ public class QuestsJobTests
             Play.Click("UI_Root/Camera/UIM_NickName/CreateButton");
             Play.Click(Play.MessageBox + "Buttons/OKButton");
             Play.Click("UI_Root/Camera/UIM_CreateHero/BTN_Create");
+            // A new player: its first battle is tutorial 1.
+            Play.Tutorial1();
             Play.Until(Main + "StartButton");
             Host.Run(0.5f);
             string info = Play.Screen(Main + "CharacterInfo");

@@ -319,7 +319,8 @@ public class ShopJobTests
             Assert.Equal(150, player.GoldReward);
             Assert.Equal(5u, Stock(player, 4002));
             Assert.True(player.ShopPackageEnds.ContainsKey(4004));
-            Assert.Equal(86400, fcPlayerInfo.Instance.p_shop_package_purchase_list[4004]);
+            // A day, less the second the game may have counted down meanwhile.
+            Assert.InRange(fcPlayerInfo.Instance.p_shop_package_purchase_list[4004], 86399, 86400);
 
             // Again: the offer's own check refuses while the time runs.
             Play.Click("UI_Global/Camera/UIG_RewardPopup/UI/Btn_OK");
