@@ -288,12 +288,13 @@ public class RankingJobTests
             Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
 
             // The ranking's battle power board (its first tab): the server's score of the player
-            // is the same power, shown on the player's own row.
+            // is the same power, shown on the player's own row once its page is open.
             string ranking = "UI_Root/Camera/UIM_Ranking/";
             Play.Click("UI_Root/Camera/UIM_Main/Btn_Rank");
             Play.Click(ranking + "Part_ScrollView/Part_ScrollView/Grid/UIM_Ranking_PartItem/Background");
-            Play.Until(ranking + "Info/Player");
-            Host.Run(0.5f);
+            Host.Run(1f);
+            for (int page = 1; page < 50 && !Commands.Find(ranking + "Info/Player").activeInHierarchy; page++, Host.Run(1f))
+                Play.Click(ranking + "PageUI/Btn_Next");
             Assert.Contains("Point_Label \"" + fcGameText.Instance.GetText("GT_Power_Score").Replace("{Value}", "20") + "\"", Play.Screen(ranking + "Info"));
         }
         finally
