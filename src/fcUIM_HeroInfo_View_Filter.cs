@@ -34,7 +34,7 @@ public class fcUIM_HeroInfo_View_Filter : MonoBehaviour
 
 	public bool IsTweenTagetEnable()
 	{
-		return _play_tween.tweenTarget.activeSelf;
+		return _play_tween != null && _play_tween.tweenTarget.activeSelf;
 	}
 
 	public void ResetTween()
