@@ -198,4 +198,20 @@ public class DataTests
             GameRun.Stop();
         }
     }
+
+    // The artifact book reads the artifacts of every grade (fcUIM_Artifact_Collection.SetData) and
+    // the emblem maker icon 1 and a part of each layer (fcUIM_Guild_GuildIcon): the sheets hold them.
+    [Fact]
+    public void TheSheetsHoldAnArtifactOfEachGradeAndAnEmblemPartOfEachLayer()
+    {
+        string sheets = Path.Combine(GameRun.RepoRoot(), "Assets", "Data", "Sheets");
+        string[][] items = File.ReadAllLines(Path.Combine(sheets, "Item.txt")).Select(l => l.Split('\t')).ToArray();
+        int type = System.Array.IndexOf(items[0], "ItemType"), grade = System.Array.IndexOf(items[0], "ItemGrade");
+        for (int g = 0; g < (int)fcE_ITEM_GRADE.Count; g++)
+            Assert.Contains(items, r => r[type] == "Artifact" && r[grade] == ((fcE_ITEM_GRADE)g).ToString());
+        string[][] icons = File.ReadAllLines(Path.Combine(sheets, "GuildIcon.txt")).Skip(2).Select(l => l.Split('\t')).ToArray();
+        Assert.Contains(icons, r => r[0] == "1");
+        for (int t = 0; t < (int)fcE_GUILD_ICON_TYPE.Count; t++)
+            Assert.Contains(icons, r => r[2] == ((fcE_GUILD_ICON_TYPE)t).ToString());
+    }
 }
