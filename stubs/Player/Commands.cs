@@ -33,7 +33,9 @@ public static class Commands
             case "click":
                 {
                     GameObject go = Find(parts[1]);
-                    if (go == null && !OnGui.Click(parts[1])) output.WriteLine("no object " + parts[1]);
+                    // An object not on the screen (not active) gets no touch: the Player says so.
+                    if (go != null && !go.activeInHierarchy) output.WriteLine("no object " + parts[1]);
+                    else if (go == null && !OnGui.Click(parts[1])) output.WriteLine("no object " + parts[1]);
                     else if (go != null)
                     {
                         EngineHost.ReleaseMouse(() => UICamera.SimulateClick(go));
@@ -47,7 +49,8 @@ public static class Commands
             case "type":
                 {
                     GameObject go = Find(parts[1]);
-                    if (go == null && !OnGui.Type(parts[1], parts.Length > 2 ? parts[2] : "")) output.WriteLine("no object " + parts[1]);
+                    if (go != null && !go.activeInHierarchy) output.WriteLine("no object " + parts[1]);
+                    else if (go == null && !OnGui.Type(parts[1], parts.Length > 2 ? parts[2] : "")) output.WriteLine("no object " + parts[1]);
                     else if (go != null) UICamera.SimulateSubmit(go, parts.Length > 2 ? parts[2] : "");
                     Host.Run(EngineHost.FrameStep);
                 }
