@@ -36,7 +36,7 @@ public class RankingJobTests
     // screen; OK ends the battle and the title bar's home leads back to the main menu.
     static void LoseAndGoHome()
     {
-        Assert.False(fcSingleton<fcGameAdmin>.Instance.ProcessAdmin("@die"));
+        PartyJobTests.TypeInChat("@die");
         Play.Until(Result + "Lose");
         Play.Click(Result + "Btn_Ok");
         Play.Until("MainSceneObject");
