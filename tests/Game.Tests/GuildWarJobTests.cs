@@ -135,45 +135,92 @@ public class GuildWarJobTests
     }
 
     const string HelperButton = "UI_Root/Camera/UIM_Main/Helper/ButtonIcon/Btn_HelperReq";
+    const string SelectSkill = "UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/";
+    const string Raid = "UI_Root/Camera/UIM_Raid/";
 
-    // A raid party of played accounts (the first its master) short of a player.
-    static Party ShortParty(params string[] names)
+    // The quick menu's tile of the mission on another device, found by the title it shows there.
+    static void OpenTile(OtherPlayer other, string button, string missionNameKey)
     {
-        Party party = new Party((ulong)GameState.Instance.NewUid(), 3002);
-        lock (GameState.Instance.Sync)
+        string items = "UI_Root/Camera/UIM_Main/QuickMenu/Base/ScrollView/Items";
+        string title = "Title_Label \"" + fcGameText.Instance.GetText(missionNameKey) + "\"";
+        other.Click("UI_Root/Camera/UIM_Main/" + button);
+        for (int i = 0; i < 20; i++, other.Do("wait 0.5"))
         {
-            foreach (string name in names)
-                party.Members.Add(GameState.Instance.PlayerByName(name));
-            GameState.Instance.Parties.Add(party);
+            string tile = null;
+            System.Collections.Generic.Dictionary<string, int> seen = new System.Collections.Generic.Dictionary<string, int>();
+            foreach (string line in other.Screen(items).Split('\n'))
+            {
+                if (line.StartsWith("  ") && line.Length > 2 && line[2] != ' ')
+                {
+                    int n;
+                    seen.TryGetValue(line.Trim(), out n);
+                    seen[line.Trim()] = n + 1;
+                    tile = line.Trim() + (n > 0 ? "[" + n + "]" : "");
+                }
+                else if (tile != null && line.Contains(title))
+                {
+                    other.Click(items + "/" + tile + "/Slot");
+                    return;
+                }
+            }
         }
-        return party;
+        throw new Exception("no tile " + title);
     }
 
-    // These parties ask for help, in this order (those of earlier tests ask no more).
-    static void AskHelp(params Party[] parties)
+    // Players of other devices (one for each name) each start a raid with matching on, in this
+    // order: the first is joined by two of the world's three residents who wait and fights; the
+    // second by the third resident, and the one after by none: each of those asks for help.
+    static OtherPlayer[] RaidsStarted(params string[] names)
     {
-        lock (GameState.Instance.Sync)
+        OtherPlayer[] others = new OtherPlayer[names.Length];
+        for (int i = 0; i < names.Length; i++)
         {
-            GameState.Instance.RaidHelpAsked.Clear();
-            GameState.Instance.RaidHelpAsked.AddRange(parties);
+            others[i] = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N"));
+            others[i].ToMainMenu(names[i]);
+            OpenTile(others[i], "Btn_PVE", "GT_Mission_3002_Name");
+            others[i].Click(Stage + "UI_Confirm/PopupAni/OKButton");
+            others[i].Click(Raid + "AutoWindow/AutoToggle_On");
+            others[i].Click(Raid + "Btn_Start");
+            others[i].Click(SelectSkill + "Btn_OK");
+            others[i].Until(i == 0 ? Battle + "UIB_BattleUI_Right/NormalAttack" : Loading + "Btn_Cancel");
         }
+        return others;
     }
 
-    // The player's hero at the data's maximum level with a raid deck, as a helper's is; the game
-    // gets it on entering the world again.
-    static void Helper(string me)
+    const string Loading = "UI_Global/Camera/UIG_Party_Loading/Base/BG/";
+
+    static void Dispose(OtherPlayer[] others)
     {
-        Player player = GameState.Instance.PlayerByName(me);
-        SkillDeckListInfo deck = new SkillDeckListInfo();
-        deck.type = (ushort)fcE_DECK_TYPE.Raid;
-        deck.info[0].skill_key = 2001;
-        deck.count = 1;
-        lock (GameState.Instance.Sync)
-        {
-            player.Hero(player.HeroNo).Level = 60;
-            player.SkillDecks[deck.type] = deck;
-        }
-        ShopJobTests.ReEnter();
+        foreach (OtherPlayer other in others)
+            if (other != null)
+                other.Dispose();
+    }
+
+    static Party PartyOf(string name)
+    {
+        return GameState.Instance.PartyOf(GameState.Instance.PlayerByName(name));
+    }
+
+    // A helper's hero: the data's maximum level by the operator commands typed in the chat (the
+    // tutorials of the data, which the levels up to it would bring, done first), and a raid deck with the skill stone of @angel, kept
+    // from the raid lobby's deck window (the lobby then asks before a raid alone: cancel, home).
+    static void Helper()
+    {
+        for (int tutorial = 2; tutorial <= 35; tutorial++)
+            PartyJobTests.TypeInChat("@tutorial " + tutorial);
+        PartyJobTests.TypeInChat("@tutorial 6001");
+        PartyJobTests.TypeInChat("@hlevel 60");
+        PartyJobTests.TypeInChat("@angel 2001");
+        PartyJobTests.RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_level == 60 && fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.FindSkill(2001) != null);
+        PartyJobTests.ToRaidLobby();
+        Play.Click(Raid + "AutoWindow/AutoToggle_Off");
+        Play.Click(Raid + "Btn_Start");
+        Play.Click(SelectSkill + "SkillList_Grid/SkillItem1");
+        Play.Click(SelectSkill + "Skill_0");
+        Play.Click(SelectSkill + "Btn_OK");
+        Play.Click(Play.MessageBox + "Buttons/CloseButton");
+        Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+        Play.Until("UI_Root/Camera/UIM_Main/StartButton");
     }
 
     // The game asks whether help is needed on its own clock (HelperRequestTime wall seconds).
@@ -189,13 +236,13 @@ public class GuildWarJobTests
     public void RaidHelpAskedByTwoPartiesIsGivenToTheFirstWhoseBattleStartsWithTheHelper()
     {
         string me = PartyJobTests.Nick("Hp");
-        string a1 = PartyJobTests.Nick("Ha"), a2 = PartyJobTests.Nick("Hb"), b1 = PartyJobTests.Nick("Hc"), b2 = PartyJobTests.Nick("Hd");
-        ToMainMenu(me, a1, a2, b1, b2);
+        string full = PartyJobTests.Nick("Ha"), a = PartyJobTests.Nick("Hb"), b = PartyJobTests.Nick("Hc");
+        PartyJobTests.ToMainMenu(me);
+        OtherPlayer[] others = new OtherPlayer[0];
         try
         {
-            Party first = ShortParty(a1, a2), second = ShortParty(b1, b2);
-            AskHelp(first, second);
-            Helper(me);
+            others = RaidsStarted(full, a, b);
+            Helper();
 
             // Two parties ask for help: the game's notice and the helper button with the stamina
             // a help takes.
@@ -206,50 +253,54 @@ public class GuildWarJobTests
             // Help, the raid deck: the helper joins the party that asked first, which is full now
             // and starts its battle with the helper; the other party still asks.
             Play.Click(HelperButton);
-            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+            Play.Click(SelectSkill + "Btn_OK");
             Play.Until("BattleSceneObject");
             Assert.Equal(3002, (int)fcBattleManager.Instance._mission_data._key);
+            Party first = PartyOf(a);
             Assert.Equal(first.No, fcPartyManager.Instance.p_party_info._no);
             Assert.Equal(3, first.Members.Count);
             Assert.Equal(me, first.Members[2].Name);
-            Assert.Equal(new[] { second }, GameState.Instance.RaidHelpAsked);
+            Assert.Equal(new[] { PartyOf(b) }, GameState.Instance.RaidHelpAsked);
             // The helper's hero, the party's two heroes beside it and the map's goblin.
             PartyJobTests.RunUntil(() => fcBattleManager.Instance.p_character_list.Count == 4);
         }
         finally
         {
+            Dispose(others);
             PartyJobTests.Stop();
         }
     }
 
     [Fact]
-    public void RaidHelpIsRefusedWithTheGamesMessageWhenThePartyNoLongerNeedsIt()
+    public void RaidHelpIsRefusedWithTheGamesMessageWhenThePartyNoLongerAsksForIt()
     {
         string me = PartyJobTests.Nick("Hr");
-        string a1 = PartyJobTests.Nick("He"), a2 = PartyJobTests.Nick("Hf"), a3 = PartyJobTests.Nick("Hg");
-        ToMainMenu(me, a1, a2, a3);
+        string full = PartyJobTests.Nick("He"), a = PartyJobTests.Nick("Hf");
+        PartyJobTests.ToMainMenu(me);
+        OtherPlayer[] others = new OtherPlayer[0];
         try
         {
-            Party party = ShortParty(a1, a2);
-            AskHelp(party);
-            Helper(me);
+            others = RaidsStarted(full, a);
+            Helper();
             UntilShown(HelperButton);
 
-            // The party is filled by another player before the help comes: the server has no
-            // party to send the helper to (no_gameplay_server) and the game says so.
-            lock (GameState.Instance.Sync)
-            {
-                party.Members.Add(GameState.Instance.PlayerByName(a3));
-            }
+            // Help, and while the helper picks its deck the party stops looking (cancel on its
+            // device): the server has no party to send the helper to (no_gameplay_server) and
+            // the game says so.
             Play.Click(HelperButton);
-            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+            Play.Until(SelectSkill + "Btn_OK");
+            others[1].Click(Loading + "Btn_Cancel");
+            others[1].Do("wait 1");
+            PartyJobTests.RunUntil(() => !GameState.Instance.RaidHelpAsked.Contains(PartyOf(a)));
+            Play.Click(SelectSkill + "Btn_OK");
             Play.Until(Play.MessageBox + "Buttons/CenterButton");
             Assert.Contains(fcGameText.Instance.GetText("GT_Helper_Request_Error"), Play.Screen(Play.MessageBox.TrimEnd('/')));
             Assert.Equal(0ul, fcPartyManager.Instance.p_party_info._no);
-            Assert.Equal(3, party.Members.Count);
+            Assert.Equal(2, PartyOf(a).Members.Count);
         }
         finally
         {
+            Dispose(others);
             PartyJobTests.Stop();
         }
     }

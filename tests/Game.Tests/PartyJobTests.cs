@@ -166,7 +166,7 @@ public class PartyJobTests
         }
     }
     // The raid tile's mission, its confirm, and the raid lobby with the player's own slot.
-    static void ToRaidLobby()
+    internal static void ToRaidLobby()
     {
         OpenTile("Btn_PVE", "GT_Mission_3002_Name");
         Play.Click(Stage + "UI_Confirm/PopupAni/OKButton");

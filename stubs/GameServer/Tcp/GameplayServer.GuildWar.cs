@@ -137,12 +137,14 @@ namespace GameServer
 			return (byte)(owner.GuildNo < match.Opponent ? 10 : 11);
 		}
 
-		// The raid parties that ask for help and can take one more player.
-		private static List<Party> AskingHelp()
+		// The raid parties that ask for help and can take one more player: a party none of whose
+		// members is signed in any more asks no more.
+		private List<Party> AskingHelp()
 		{
 			lock (GameState.Instance.Sync)
 			{
-				GameState.Instance.RaidHelpAsked.RemoveAll(p => !GameState.Instance.Parties.Contains(p) || p.Members.Count >= RaidPartySize);
+				GameState.Instance.RaidHelpAsked.RemoveAll(p => !GameState.Instance.Parties.Contains(p) || p.Members.Count >= RaidPartySize
+					|| !p.Members.Exists(m => LinkOf(m) != null));
 				return new List<Party>(GameState.Instance.RaidHelpAsked);
 			}
 		}
