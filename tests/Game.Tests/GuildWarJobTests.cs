@@ -10,9 +10,8 @@ public class GuildWarJobTests
     const string Stage = "UI_Root/Camera/UIM_Stage/";
     const string Battle = "UI_Root/Camera/UIB_Battle_Common/";
 
-    // The player at the main menu, and the other players of the world made beforehand in the
-    // stand-in's state (a guild match's other guild and a short raid party can't be reached from
-    // a second device's typed commands yet: its quick menu's tiles share one name).
+    // The player at the main menu, and played accounts of the world (members of the two guilds
+    // who are not signed in) made beforehand in the stand-in's state.
     static void ToMainMenu(string nickname, params string[] others)
     {
         foreach (string other in others)
@@ -42,91 +41,85 @@ public class GuildWarJobTests
     [Fact]
     public void GuildWarIsEnteredWithTheMembersOfBothGuildsAndAHeroOfTheOtherGuildBroughtDownCounts()
     {
-        string me = PartyJobTests.Nick("Gw"), mate = PartyJobTests.Nick("Gm");
-        string rival1 = PartyJobTests.Nick("Gx"), rival2 = PartyJobTests.Nick("Gy");
-        ToMainMenu(me, mate, rival1, rival2);
+        string me = PartyJobTests.Nick("Gw"), mate = PartyJobTests.Nick("Gm"), rival2 = PartyJobTests.Nick("Gy");
+        ToMainMenu(me, mate, rival2);
         try
         {
             long guildNo = PartyJobTests.CreateGuild(me);
-            // Played accounts: a member of the player's guild, and the other guild (its master
-            // and a member) that has asked for map 1 already.
-            Guild guild = GameState.Instance.Guild(guildNo);
-            JoinGuild(guild, GameState.Instance.PlayerByName(mate));
-            Player master = GameState.Instance.PlayerByName(rival1);
-            Guild rival = new Guild(GameState.Instance.NewUid(), "R" + me, master.Uid);
-            lock (GameState.Instance.Sync)
+            JoinGuild(GameState.Instance.Guild(guildNo), GameState.Instance.PlayerByName(mate));
+            using (OtherPlayer other = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
             {
-                master.GuildNo = rival.No;
-                GameState.Instance.Guilds.Add(rival);
-                GameState.Instance.GuildWarRequests[rival.No] = new System.Collections.Generic.KeyValuePair<int, int>(1, 0);
-            }
-            JoinGuild(rival, GameState.Instance.PlayerByName(rival2));
+                // The other guild's master (another device) makes it and asks for map 1; a played
+                // account is its member. The player's request pairs the two guilds.
+                PartyJobTests.OtherGuildRequestsMap1(other, "R" + me);
+                JoinGuild(GameState.Instance.Guilds.Find(g => g.Name == "R" + me), GameState.Instance.PlayerByName(rival2));
+                PartyJobTests.OpenTile("Btn_PVE", "GT_Mission_3004_Name");
+                PartyJobTests.RequestGuildMatch();
+                PartyJobTests.ReopenGuildMatch();
+                Play.Until(Stage + "UIM_Stage_GuildMatch/WaitGame/EnemyGuild");
 
-            // The request pairs the two guilds; once the match's time has come the enter view
-            // shows both guilds' members in the battle (the played ones are there from its start).
-            PartyJobTests.OpenTile("Btn_PVE", "GT_Mission_3004_Name");
-            PartyJobTests.RequestGuildMatch();
-            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
-            Play.Until("UI_Root/Camera/UIM_Main/Btn_PVE");
-            PartyJobTests.OpenTile("Btn_PVE", "GT_Mission_3004_Name");
-            Play.Until(Stage + "UIM_Stage_GuildMatch/WaitGame/EnemyGuild");
-            lock (GameState.Instance.Sync)
-            {
-                GameState.Instance.GuildWarMatches[guildNo].Start = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 60;
-            }
-            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
-            Play.Until("UI_Root/Camera/UIM_Main/Btn_PVE");
-            PartyJobTests.OpenTile("Btn_PVE", "GT_Mission_3004_Name");
-            string enter = Stage + "UIM_Stage_GuildMatch/EnterGame/";
-            Play.Until(enter + "Enemy_ScrollView/Grid/UIM_GuildMatch_EnterPlayer_Item");
-            Host.Run(0.2f);
-            string involved = fcGameText.Instance.GetText("GT_Involved_Member");
-            string screen = Play.Screen(enter.TrimEnd('/'));
-            Assert.Contains("Member_Label \"" + involved + " : 1 / 10\"", screen);
-            Assert.Contains("Enemy_Member_Label \"" + involved + " : 2 / 10\"", screen);
-            Assert.Contains(mate + "\"", Play.Screen(enter + "ScrollView"));
-            string enemies = Play.Screen(enter + "Enemy_ScrollView");
-            Assert.Contains(rival1 + "\"", enemies);
-            Assert.Contains(rival2 + "\"", enemies);
-            // A member's row opens the popup with the member's name.
-            Play.Click(enter + "Enemy_ScrollView/Grid/UIM_GuildMatch_EnterPlayer_Item/BG");
-            Play.Until(enter + "GuildMatch_Popup");
-            Assert.Matches("NickName_Label \"(" + rival1 + "|" + rival2 + ")\"", Play.Screen(enter + "GuildMatch_Popup"));
-            Play.Click(enter + "GuildMatch_Popup/TouchCollider");
+                // Once the match's time has come, the other master enters its battle from its
+                // enter view; the player's enter view shows both guilds' members in the battle
+                // (the played ones are there from its start).
+                PartyJobTests.UntilMatchTime(guildNo);
+                string enter = Stage + "UIM_Stage_GuildMatch/EnterGame/";
+                other.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+                PartyJobTests.OpenTile(other, "Btn_PVE", "GT_Mission_3004_Name");
+                other.Click(enter + "EnterMission_Btn");
+                other.Click(SelectSkill + "Btn_OK");
+                other.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
+                PartyJobTests.ReopenGuildMatch();
+                Play.Until(enter + "Enemy_ScrollView/Grid/UIM_GuildMatch_EnterPlayer_Item");
+                Host.Run(0.2f);
+                string rival1 = GameState.Instance.PlayerByNo(GameState.Instance.Guilds.Find(g => g.Name == "R" + me).MasterNo).Name;
+                string involved = fcGameText.Instance.GetText("GT_Involved_Member");
+                string screen = Play.Screen(enter.TrimEnd('/'));
+                Assert.Contains("Member_Label \"" + involved + " : 1 / 10\"", screen);
+                Assert.Contains("Enemy_Member_Label \"" + involved + " : 2 / 10\"", screen);
+                Assert.Contains(mate + "\"", Play.Screen(enter + "ScrollView"));
+                string enemies = Play.Screen(enter + "Enemy_ScrollView");
+                Assert.Contains(rival1 + "\"", enemies);
+                Assert.Contains(rival2 + "\"", enemies);
+                // A member's row opens the popup with the member's name.
+                Play.Click(enter + "Enemy_ScrollView/Grid/UIM_GuildMatch_EnterPlayer_Item/BG");
+                Play.Until(enter + "GuildMatch_Popup");
+                Assert.Matches("NickName_Label \"(" + rival1 + "|" + rival2 + ")\"", Play.Screen(enter + "GuildMatch_Popup"));
+                Play.Click(enter + "GuildMatch_Popup/TouchCollider");
 
-            // Enter, the skill deck: the battle of the map's mission with the guild's member
-            // beside the player and the other guild's two against it.
-            Play.Click(enter + "EnterMission_Btn");
-            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
-            Play.Until("BattleSceneObject");
-            Assert.Equal(3004, (int)fcBattleManager.Instance._mission_data._key);
-            Play.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
-            PartyJobTests.RunUntil(() => fcBattleManager.Instance.p_character_list.Count == 4);
+                // Enter, the skill deck: the battle of the map's mission with the guild's member
+                // beside the player and the other guild's two against it.
+                Play.Click(enter + "EnterMission_Btn");
+                Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+                Play.Until("BattleSceneObject");
+                Assert.Equal(3004, (int)fcBattleManager.Instance._mission_data._key);
+                Play.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
+                PartyJobTests.RunUntil(() => fcBattleManager.Instance.p_character_list.Count == 4);
 
-            // The first hero of the other guild has little HP left: the player's attacks bring it
-            // down, the server counts the kill for the guild and the battle's kill score shows it.
-            Player player = GameState.Instance.PlayerByName(me);
-            lock (GameState.Instance.Sync)
-            {
-                foreach (int id in player.BattleCharacters.Keys)
-                    if (id != 1)
-                    {
-                        player.BattleHp[id] = 30;
-                        break;
-                    }
+                // The first hero of the other guild has little HP left: the player's attacks bring it
+                // down, the server counts the kill for the guild and the battle's kill score shows it.
+                Player player = GameState.Instance.PlayerByName(me);
+                lock (GameState.Instance.Sync)
+                {
+                    foreach (int id in player.BattleCharacters.Keys)
+                        if (id != 1)
+                        {
+                            player.BattleHp[id] = 30;
+                            break;
+                        }
+                }
+                for (int i = 0; i < 40 && fcUIManager.Instance.p_battle_ui.p_guildmatch_hero_kill == 0; i++)
+                {
+                    Play.Click(Battle + "UIB_BattleUI_Right/NormalAttack");
+                    Host.Run(0.3f);
+                }
+                Assert.Equal(1, fcUIManager.Instance.p_battle_ui.p_guildmatch_hero_kill);
+                // The two guilds are teams 10 and 11 (the player's guild, made first, is 10): the game
+                // shows the player's side's kills in the red label and the other's in the blue one.
+                Assert.Equal(10, fcPlayerInfo.Instance.m_PlayerHero.p_team_id);
+                Assert.Equal("1", Commands.Find(Battle + "RedGuildKill_Label").GetComponent<UILabel>().text);
+                Assert.Equal("0", Commands.Find(Battle + "BlueGuildKill_Label").GetComponent<UILabel>().text);
+                Assert.Equal(1, GameState.Instance.GuildWarKills[guildNo]);
             }
-            for (int i = 0; i < 40 && fcUIManager.Instance.p_battle_ui.p_guildmatch_hero_kill == 0; i++)
-            {
-                Play.Click(Battle + "UIB_BattleUI_Right/NormalAttack");
-                Host.Run(0.3f);
-            }
-            Assert.Equal(1, fcUIManager.Instance.p_battle_ui.p_guildmatch_hero_kill);
-            // The two guilds are teams 10 and 11 (the player's guild, made first, is 10): the game
-            // shows the player's side's kills in the red label and the other's in the blue one.
-            Assert.Equal(10, fcPlayerInfo.Instance.m_PlayerHero.p_team_id);
-            Assert.Equal("1", Commands.Find(Battle + "RedGuildKill_Label").GetComponent<UILabel>().text);
-            Assert.Equal("0", Commands.Find(Battle + "BlueGuildKill_Label").GetComponent<UILabel>().text);
-            Assert.Equal(1, GameState.Instance.GuildWarKills[guildNo]);
         }
         finally
         {
@@ -138,35 +131,6 @@ public class GuildWarJobTests
     const string SelectSkill = "UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/";
     const string Raid = "UI_Root/Camera/UIM_Raid/";
 
-    // The quick menu's tile of the mission on another device, found by the title it shows there.
-    static void OpenTile(OtherPlayer other, string button, string missionNameKey)
-    {
-        string items = "UI_Root/Camera/UIM_Main/QuickMenu/Base/ScrollView/Items";
-        string title = "Title_Label \"" + fcGameText.Instance.GetText(missionNameKey) + "\"";
-        other.Click("UI_Root/Camera/UIM_Main/" + button);
-        for (int i = 0; i < 20; i++, other.Do("wait 0.5"))
-        {
-            string tile = null;
-            System.Collections.Generic.Dictionary<string, int> seen = new System.Collections.Generic.Dictionary<string, int>();
-            foreach (string line in other.Screen(items).Split('\n'))
-            {
-                if (line.StartsWith("  ") && line.Length > 2 && line[2] != ' ')
-                {
-                    int n;
-                    seen.TryGetValue(line.Trim(), out n);
-                    seen[line.Trim()] = n + 1;
-                    tile = line.Trim() + (n > 0 ? "[" + n + "]" : "");
-                }
-                else if (tile != null && line.Contains(title))
-                {
-                    other.Click(items + "/" + tile + "/Slot");
-                    return;
-                }
-            }
-        }
-        throw new Exception("no tile " + title);
-    }
-
     // Players of other devices (one for each name) each start a raid with matching on, in this
     // order: the first is joined by two of the world's three residents who wait and fights; the
     // second by the third resident, and the one after by none: each of those asks for help.
@@ -177,7 +141,7 @@ public class GuildWarJobTests
         {
             others[i] = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N"));
             others[i].ToMainMenu(names[i]);
-            OpenTile(others[i], "Btn_PVE", "GT_Mission_3002_Name");
+            PartyJobTests.OpenTile(others[i], "Btn_PVE", "GT_Mission_3002_Name");
             others[i].Click(Stage + "UI_Confirm/PopupAni/OKButton");
             others[i].Click(Raid + "AutoWindow/AutoToggle_On");
             others[i].Click(Raid + "Btn_Start");

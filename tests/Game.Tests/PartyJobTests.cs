@@ -437,6 +437,35 @@ public class PartyJobTests
     const string Battle = "UI_Root/Camera/UIB_Battle_Common/";
     const string TopMessageBox = "UI_Global/Camera/UIG_TopMessageBox/UI/";
 
+    // The quick menu's tile of the mission on another device, found by the title it shows there.
+    internal static void OpenTile(OtherPlayer other, string button, string missionNameKey)
+    {
+        string items = "UI_Root/Camera/UIM_Main/QuickMenu/Base/ScrollView/Items";
+        string title = "Title_Label \"" + fcGameText.Instance.GetText(missionNameKey) + "\"";
+        other.Click("UI_Root/Camera/UIM_Main/" + button);
+        for (int i = 0; i < 20; i++, other.Do("wait 0.5"))
+        {
+            string tile = null;
+            System.Collections.Generic.Dictionary<string, int> seen = new System.Collections.Generic.Dictionary<string, int>();
+            foreach (string line in other.Screen(items).Split('\n'))
+            {
+                if (line.StartsWith("  ") && line.Length > 2 && line[2] != ' ')
+                {
+                    int n;
+                    seen.TryGetValue(line.Trim(), out n);
+                    seen[line.Trim()] = n + 1;
+                    tile = line.Trim() + (n > 0 ? "[" + n + "]" : "");
+                }
+                else if (tile != null && line.Contains(title))
+                {
+                    other.Click(items + "/" + tile + "/Slot");
+                    return;
+                }
+            }
+        }
+        throw new Exception("no tile " + title);
+    }
+
     // A line typed in the chat (an operator command when it starts with "@").
     internal static void TypeInChat(string line)
     {
@@ -528,6 +557,41 @@ public class PartyJobTests
         Play.Until(GuildMatchMap + "Mark");
     }
 
+    // Another device's player makes the guild named guildName (its master) in the guild list's
+    // create window and requests the guild match's map 1 through its window.
+    internal static void OtherGuildRequestsMap1(OtherPlayer other, string guildName)
+    {
+        string guildList = "UI_Root/Camera/UIM_Guild_GuildList/";
+        other.ToMainMenu(Nick("Go"));
+        other.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
+        other.Click(guildList + "Btn_Create");
+        other.Click(guildList + "CreateWindow/BG/Btn_Accept");
+        other.Type(guildList + "CreateWindow/BG/Input", guildName);
+        other.Click(guildList + "CreateWindow/BG/Btn_Create");
+        other.Until("UI_Root/Camera/UIM_Guild/Part_GuildInfo/Guild_ScrollView/Grid/UIM_Guild_PlayerList_Item");
+        other.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+        OpenTile(other, "Btn_PVE", "GT_Mission_3004_Name");
+        other.Click(GuildMatchMap + "Stage_Request_Btn");
+        other.Click(Stage + "UIM_Stage_GuildMatch/RequestGame/EnterWindow/BG/Request_Btn");
+        other.Click(Play.MessageBox + "Buttons/OKButton");
+        other.Until(GuildMatchMap + "Mark");
+    }
+
+    // The guild match screen opened again from the main menu.
+    internal static void ReopenGuildMatch()
+    {
+        Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+        Play.Until("UI_Root/Camera/UIM_Main/Btn_PVE");
+        OpenTile("Btn_PVE", "GT_Mission_3004_Name");
+    }
+
+    // The wall clock until the guild's match has begun (GuildMatchWaitTime, a minute after the pairing).
+    internal static void UntilMatchTime(long guild)
+    {
+        while (GameState.Instance.GuildWarMatches[guild].Start > DateTimeOffset.UtcNow.ToUnixTimeSeconds())
+            System.Threading.Thread.Sleep(500);
+    }
+
     [Fact]
     public void GuildMatchIsRequestedListsTheMembersAndIsCancelled()
     {
@@ -587,45 +651,34 @@ public class PartyJobTests
         try
         {
             long guild = CreateGuild(me);
-            // Another guild of the world has asked for map 1 already.
-            Player master = GameState.Instance.CreatePlayer(GameState.Instance.Account("j14-" + Guid.NewGuid().ToString("N")), 1, Nick("Go"), 0);
-            Guild rival = new Guild(GameState.Instance.NewUid(), "R" + me, master.Uid);
-            lock (GameState.Instance.Sync)
+            // Another guild's master (another device) has asked for map 1 already.
+            using (OtherPlayer other = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
             {
-                master.GuildNo = rival.No;
-                GameState.Instance.Guilds.Add(rival);
-                GameState.Instance.GuildWarRequests[rival.No] = new System.Collections.Generic.KeyValuePair<int, int>(1, 0);
-            }
+                OtherGuildRequestsMap1(other, "R" + me);
 
-            // The player's guild asks for map 1 (queued); out and in again, the server pairs the
-            // two requests: matched, the wait view shows both guilds.
-            OpenTile("Btn_PVE", "GT_Mission_3004_Name");
-            RequestGuildMatch();
-            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
-            Play.Until("UI_Root/Camera/UIM_Main/Btn_PVE");
-            OpenTile("Btn_PVE", "GT_Mission_3004_Name");
-            string wait = Stage + "UIM_Stage_GuildMatch/WaitGame";
-            Play.Until(wait + "/EnemyGuild");
-            Host.Run(0.2f);
-            Assert.Contains("GuildName_Label \"R" + me + "\"", Play.Screen(wait + "/EnemyGuild"));
-            Assert.Equal(rival.No, GameState.Instance.GuildWarMatches[guild].Opponent);
-            Assert.Equal(fcE_GuildMatch_UI_Type.wait, fcUIManager.Instance.p_stage_ui.p_guild_match.p_state);
-            Assert.True(fcPlayerInfo.Instance.p_guild_info._is_guildmatch_start);
+                // The player's guild asks for map 1 (queued); out and in again, the server pairs
+                // the two requests: matched, the wait view shows both guilds.
+                OpenTile("Btn_PVE", "GT_Mission_3004_Name");
+                RequestGuildMatch();
+                ReopenGuildMatch();
+                string wait = Stage + "UIM_Stage_GuildMatch/WaitGame";
+                Play.Until(wait + "/EnemyGuild");
+                Host.Run(0.2f);
+                Assert.Contains("GuildName_Label \"R" + me + "\"", Play.Screen(wait + "/EnemyGuild"));
+                Assert.Equal(GameState.Instance.Guilds.Find(g => g.Name == "R" + me).No, GameState.Instance.GuildWarMatches[guild].Opponent);
+                Assert.Equal(fcE_GuildMatch_UI_Type.wait, fcUIManager.Instance.p_stage_ui.p_guild_match.p_state);
+                Assert.True(fcPlayerInfo.Instance.p_guild_info._is_guildmatch_start);
 
-            // When the match's time has come (the wait is over), the server reports the battle:
-            // the enter view with the opponent.
-            lock (GameState.Instance.Sync)
-            {
-                GameState.Instance.GuildWarMatches[guild].Start = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 60;
+                // When the match's time has come, the server reports the battle: the enter view
+                // with the opponent.
+                UntilMatchTime(guild);
+                ReopenGuildMatch();
+                string enter = Stage + "UIM_Stage_GuildMatch/EnterGame";
+                Play.Until(enter + "/Enemy_GuildName_Label");
+                Host.Run(0.2f);
+                Assert.Contains("Enemy_GuildName_Label \"R" + me + "\"", Play.Screen(enter));
+                Assert.Equal(fcE_GuildMatch_UI_Type.enter, fcUIManager.Instance.p_stage_ui.p_guild_match.p_state);
             }
-            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
-            Play.Until("UI_Root/Camera/UIM_Main/Btn_PVE");
-            OpenTile("Btn_PVE", "GT_Mission_3004_Name");
-            string enter = Stage + "UIM_Stage_GuildMatch/EnterGame";
-            Play.Until(enter + "/Enemy_GuildName_Label");
-            Host.Run(0.2f);
-            Assert.Contains("Enemy_GuildName_Label \"R" + me + "\"", Play.Screen(enter));
-            Assert.Equal(fcE_GuildMatch_UI_Type.enter, fcUIManager.Instance.p_stage_ui.p_guild_match.p_state);
         }
         finally
         {
