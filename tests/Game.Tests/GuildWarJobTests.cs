@@ -10,9 +10,8 @@ public class GuildWarJobTests
     const string Stage = "UI_Root/Camera/UIM_Stage/";
     const string Battle = "UI_Root/Camera/UIB_Battle_Common/";
 
-    // The player at the main menu, and the other players of the world made beforehand in the
-    // stand-in's state (a guild match's other guild and a short raid party can't be reached from
-    // a second device's typed commands yet: its quick menu's tiles share one name).
+    // The player at the main menu, and played accounts of the world (members of the two guilds
+    // who are not signed in) made beforehand in the stand-in's state.
     static void ToMainMenu(string nickname, params string[] others)
     {
         foreach (string other in others)
@@ -42,91 +41,85 @@ public class GuildWarJobTests
     [Fact]
     public void GuildWarIsEnteredWithTheMembersOfBothGuildsAndAHeroOfTheOtherGuildBroughtDownCounts()
     {
-        string me = PartyJobTests.Nick("Gw"), mate = PartyJobTests.Nick("Gm");
-        string rival1 = PartyJobTests.Nick("Gx"), rival2 = PartyJobTests.Nick("Gy");
-        ToMainMenu(me, mate, rival1, rival2);
+        string me = PartyJobTests.Nick("Gw"), mate = PartyJobTests.Nick("Gm"), rival2 = PartyJobTests.Nick("Gy");
+        ToMainMenu(me, mate, rival2);
         try
         {
             long guildNo = PartyJobTests.CreateGuild(me);
-            // Played accounts: a member of the player's guild, and the other guild (its master
-            // and a member) that has asked for map 1 already.
-            Guild guild = GameState.Instance.Guild(guildNo);
-            JoinGuild(guild, GameState.Instance.PlayerByName(mate));
-            Player master = GameState.Instance.PlayerByName(rival1);
-            Guild rival = new Guild(GameState.Instance.NewUid(), "R" + me, master.Uid);
-            lock (GameState.Instance.Sync)
+            JoinGuild(GameState.Instance.Guild(guildNo), GameState.Instance.PlayerByName(mate));
+            using (OtherPlayer other = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
             {
-                master.GuildNo = rival.No;
-                GameState.Instance.Guilds.Add(rival);
-                GameState.Instance.GuildWarRequests[rival.No] = new System.Collections.Generic.KeyValuePair<int, int>(1, 0);
-            }
-            JoinGuild(rival, GameState.Instance.PlayerByName(rival2));
+                // The other guild's master (another device) makes it and asks for map 1; a played
+                // account is its member. The player's request pairs the two guilds.
+                PartyJobTests.OtherGuildRequestsMap1(other, "R" + me);
+                JoinGuild(GameState.Instance.Guilds.Find(g => g.Name == "R" + me), GameState.Instance.PlayerByName(rival2));
+                PartyJobTests.OpenTile("Btn_PVE", "GT_Mission_3004_Name");
+                PartyJobTests.RequestGuildMatch();
+                PartyJobTests.ReopenGuildMatch();
+                Play.Until(Stage + "UIM_Stage_GuildMatch/WaitGame/EnemyGuild");
 
-            // The request pairs the two guilds; once the match's time has come the enter view
-            // shows both guilds' members in the battle (the played ones are there from its start).
-            PartyJobTests.OpenTile("Btn_PVE", "GT_Mission_3004_Name");
-            PartyJobTests.RequestGuildMatch();
-            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
-            Play.Until("UI_Root/Camera/UIM_Main/Btn_PVE");
-            PartyJobTests.OpenTile("Btn_PVE", "GT_Mission_3004_Name");
-            Play.Until(Stage + "UIM_Stage_GuildMatch/WaitGame/EnemyGuild");
-            lock (GameState.Instance.Sync)
-            {
-                GameState.Instance.GuildWarMatches[guildNo].Start = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 60;
-            }
-            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
-            Play.Until("UI_Root/Camera/UIM_Main/Btn_PVE");
-            PartyJobTests.OpenTile("Btn_PVE", "GT_Mission_3004_Name");
-            string enter = Stage + "UIM_Stage_GuildMatch/EnterGame/";
-            Play.Until(enter + "Enemy_ScrollView/Grid/UIM_GuildMatch_EnterPlayer_Item");
-            Host.Run(0.2f);
-            string involved = fcGameText.Instance.GetText("GT_Involved_Member");
-            string screen = Play.Screen(enter.TrimEnd('/'));
-            Assert.Contains("Member_Label \"" + involved + " : 1 / 10\"", screen);
-            Assert.Contains("Enemy_Member_Label \"" + involved + " : 2 / 10\"", screen);
-            Assert.Contains(mate + "\"", Play.Screen(enter + "ScrollView"));
-            string enemies = Play.Screen(enter + "Enemy_ScrollView");
-            Assert.Contains(rival1 + "\"", enemies);
-            Assert.Contains(rival2 + "\"", enemies);
-            // A member's row opens the popup with the member's name.
-            Play.Click(enter + "Enemy_ScrollView/Grid/UIM_GuildMatch_EnterPlayer_Item/BG");
-            Play.Until(enter + "GuildMatch_Popup");
-            Assert.Matches("NickName_Label \"(" + rival1 + "|" + rival2 + ")\"", Play.Screen(enter + "GuildMatch_Popup"));
-            Play.Click(enter + "GuildMatch_Popup/TouchCollider");
+                // Once the match's time has come, the other master enters its battle from its
+                // enter view; the player's enter view shows both guilds' members in the battle
+                // (the played ones are there from its start).
+                PartyJobTests.UntilMatchTime(guildNo);
+                string enter = Stage + "UIM_Stage_GuildMatch/EnterGame/";
+                other.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+                PartyJobTests.OpenTile(other, "Btn_PVE", "GT_Mission_3004_Name");
+                other.Click(enter + "EnterMission_Btn");
+                other.Click(SelectSkill + "Btn_OK");
+                other.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
+                PartyJobTests.ReopenGuildMatch();
+                Play.Until(enter + "Enemy_ScrollView/Grid/UIM_GuildMatch_EnterPlayer_Item");
+                Host.Run(0.2f);
+                string rival1 = GameState.Instance.PlayerByNo(GameState.Instance.Guilds.Find(g => g.Name == "R" + me).MasterNo).Name;
+                string involved = fcGameText.Instance.GetText("GT_Involved_Member");
+                string screen = Play.Screen(enter.TrimEnd('/'));
+                Assert.Contains("Member_Label \"" + involved + " : 1 / 10\"", screen);
+                Assert.Contains("Enemy_Member_Label \"" + involved + " : 2 / 10\"", screen);
+                Assert.Contains(mate + "\"", Play.Screen(enter + "ScrollView"));
+                string enemies = Play.Screen(enter + "Enemy_ScrollView");
+                Assert.Contains(rival1 + "\"", enemies);
+                Assert.Contains(rival2 + "\"", enemies);
+                // A member's row opens the popup with the member's name.
+                Play.Click(enter + "Enemy_ScrollView/Grid/UIM_GuildMatch_EnterPlayer_Item/BG");
+                Play.Until(enter + "GuildMatch_Popup");
+                Assert.Matches("NickName_Label \"(" + rival1 + "|" + rival2 + ")\"", Play.Screen(enter + "GuildMatch_Popup"));
+                Play.Click(enter + "GuildMatch_Popup/TouchCollider");
 
-            // Enter, the skill deck: the battle of the map's mission with the guild's member
-            // beside the player and the other guild's two against it.
-            Play.Click(enter + "EnterMission_Btn");
-            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
-            Play.Until("BattleSceneObject");
-            Assert.Equal(3004, (int)fcBattleManager.Instance._mission_data._key);
-            Play.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
-            PartyJobTests.RunUntil(() => fcBattleManager.Instance.p_character_list.Count == 4);
+                // Enter, the skill deck: the battle of the map's mission with the guild's member
+                // beside the player and the other guild's two against it.
+                Play.Click(enter + "EnterMission_Btn");
+                Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+                Play.Until("BattleSceneObject");
+                Assert.Equal(3004, (int)fcBattleManager.Instance._mission_data._key);
+                Play.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
+                PartyJobTests.RunUntil(() => fcBattleManager.Instance.p_character_list.Count == 4);
 
-            // The first hero of the other guild has little HP left: the player's attacks bring it
-            // down, the server counts the kill for the guild and the battle's kill score shows it.
-            Player player = GameState.Instance.PlayerByName(me);
-            lock (GameState.Instance.Sync)
-            {
-                foreach (int id in player.BattleCharacters.Keys)
-                    if (id != 1)
-                    {
-                        player.BattleHp[id] = 30;
-                        break;
-                    }
+                // The first hero of the other guild has little HP left: the player's attacks bring it
+                // down, the server counts the kill for the guild and the battle's kill score shows it.
+                Player player = GameState.Instance.PlayerByName(me);
+                lock (GameState.Instance.Sync)
+                {
+                    foreach (int id in player.BattleCharacters.Keys)
+                        if (id != 1)
+                        {
+                            player.BattleHp[id] = 30;
+                            break;
+                        }
+                }
+                for (int i = 0; i < 40 && fcUIManager.Instance.p_battle_ui.p_guildmatch_hero_kill == 0; i++)
+                {
+                    Play.Click(Battle + "UIB_BattleUI_Right/NormalAttack");
+                    Host.Run(0.3f);
+                }
+                Assert.Equal(1, fcUIManager.Instance.p_battle_ui.p_guildmatch_hero_kill);
+                // The two guilds are teams 10 and 11 (the player's guild, made first, is 10): the game
+                // shows the player's side's kills in the red label and the other's in the blue one.
+                Assert.Equal(10, fcPlayerInfo.Instance.m_PlayerHero.p_team_id);
+                Assert.Equal("1", Commands.Find(Battle + "RedGuildKill_Label").GetComponent<UILabel>().text);
+                Assert.Equal("0", Commands.Find(Battle + "BlueGuildKill_Label").GetComponent<UILabel>().text);
+                Assert.Equal(1, GameState.Instance.GuildWarKills[guildNo]);
             }
-            for (int i = 0; i < 40 && fcUIManager.Instance.p_battle_ui.p_guildmatch_hero_kill == 0; i++)
-            {
-                Play.Click(Battle + "UIB_BattleUI_Right/NormalAttack");
-                Host.Run(0.3f);
-            }
-            Assert.Equal(1, fcUIManager.Instance.p_battle_ui.p_guildmatch_hero_kill);
-            // The two guilds are teams 10 and 11 (the player's guild, made first, is 10): the game
-            // shows the player's side's kills in the red label and the other's in the blue one.
-            Assert.Equal(10, fcPlayerInfo.Instance.m_PlayerHero.p_team_id);
-            Assert.Equal("1", Commands.Find(Battle + "RedGuildKill_Label").GetComponent<UILabel>().text);
-            Assert.Equal("0", Commands.Find(Battle + "BlueGuildKill_Label").GetComponent<UILabel>().text);
-            Assert.Equal(1, GameState.Instance.GuildWarKills[guildNo]);
         }
         finally
         {
@@ -135,45 +128,63 @@ public class GuildWarJobTests
     }
 
     const string HelperButton = "UI_Root/Camera/UIM_Main/Helper/ButtonIcon/Btn_HelperReq";
+    const string SelectSkill = "UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/";
+    const string Raid = "UI_Root/Camera/UIM_Raid/";
 
-    // A raid party of played accounts (the first its master) short of a player.
-    static Party ShortParty(params string[] names)
+    // Players of other devices (one for each name) each start a raid with matching on, in this
+    // order: the first is joined by two of the world's three residents who wait and fights; the
+    // second by the third resident, and the one after by none: each of those asks for help.
+    static OtherPlayer[] RaidsStarted(params string[] names)
     {
-        Party party = new Party((ulong)GameState.Instance.NewUid(), 3002);
-        lock (GameState.Instance.Sync)
+        OtherPlayer[] others = new OtherPlayer[names.Length];
+        for (int i = 0; i < names.Length; i++)
         {
-            foreach (string name in names)
-                party.Members.Add(GameState.Instance.PlayerByName(name));
-            GameState.Instance.Parties.Add(party);
+            others[i] = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N"));
+            others[i].ToMainMenu(names[i]);
+            PartyJobTests.OpenTile(others[i], "Btn_PVE", "GT_Mission_3002_Name");
+            others[i].Click(Stage + "UI_Confirm/PopupAni/OKButton");
+            others[i].Click(Raid + "AutoWindow/AutoToggle_On");
+            others[i].Click(Raid + "Btn_Start");
+            others[i].Click(SelectSkill + "Btn_OK");
+            others[i].Until(i == 0 ? Battle + "UIB_BattleUI_Right/NormalAttack" : Loading + "Btn_Cancel");
         }
-        return party;
+        return others;
     }
 
-    // These parties ask for help, in this order (those of earlier tests ask no more).
-    static void AskHelp(params Party[] parties)
+    const string Loading = "UI_Global/Camera/UIG_Party_Loading/Base/BG/";
+
+    static void Dispose(OtherPlayer[] others)
     {
-        lock (GameState.Instance.Sync)
-        {
-            GameState.Instance.RaidHelpAsked.Clear();
-            GameState.Instance.RaidHelpAsked.AddRange(parties);
-        }
+        foreach (OtherPlayer other in others)
+            if (other != null)
+                other.Dispose();
     }
 
-    // The player's hero at the data's maximum level with a raid deck, as a helper's is; the game
-    // gets it on entering the world again.
-    static void Helper(string me)
+    static Party PartyOf(string name)
     {
-        Player player = GameState.Instance.PlayerByName(me);
-        SkillDeckListInfo deck = new SkillDeckListInfo();
-        deck.type = (ushort)fcE_DECK_TYPE.Raid;
-        deck.info[0].skill_key = 2001;
-        deck.count = 1;
-        lock (GameState.Instance.Sync)
-        {
-            player.Hero(player.HeroNo).Level = 60;
-            player.SkillDecks[deck.type] = deck;
-        }
-        ShopJobTests.ReEnter();
+        return GameState.Instance.PartyOf(GameState.Instance.PlayerByName(name));
+    }
+
+    // A helper's hero: the data's maximum level by the operator commands typed in the chat (the
+    // tutorials of the data, which the levels up to it would bring, done first), and a raid deck with the skill stone of @angel, kept
+    // from the raid lobby's deck window (the lobby then asks before a raid alone: cancel, home).
+    static void Helper()
+    {
+        for (int tutorial = 2; tutorial <= 35; tutorial++)
+            PartyJobTests.TypeInChat("@tutorial " + tutorial);
+        PartyJobTests.TypeInChat("@tutorial 6001");
+        PartyJobTests.TypeInChat("@hlevel 60");
+        PartyJobTests.TypeInChat("@angel 2001");
+        PartyJobTests.RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_level == 60 && fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.FindSkill(2001) != null);
+        PartyJobTests.ToRaidLobby();
+        Play.Click(Raid + "AutoWindow/AutoToggle_Off");
+        Play.Click(Raid + "Btn_Start");
+        Play.Click(SelectSkill + "SkillList_Grid/SkillItem1");
+        Play.Click(SelectSkill + "Skill_0");
+        Play.Click(SelectSkill + "Btn_OK");
+        Play.Click(Play.MessageBox + "Buttons/CloseButton");
+        Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+        Play.Until("UI_Root/Camera/UIM_Main/StartButton");
     }
 
     // The game asks whether help is needed on its own clock (HelperRequestTime wall seconds).
@@ -189,13 +200,13 @@ public class GuildWarJobTests
     public void RaidHelpAskedByTwoPartiesIsGivenToTheFirstWhoseBattleStartsWithTheHelper()
     {
         string me = PartyJobTests.Nick("Hp");
-        string a1 = PartyJobTests.Nick("Ha"), a2 = PartyJobTests.Nick("Hb"), b1 = PartyJobTests.Nick("Hc"), b2 = PartyJobTests.Nick("Hd");
-        ToMainMenu(me, a1, a2, b1, b2);
+        string full = PartyJobTests.Nick("Ha"), a = PartyJobTests.Nick("Hb"), b = PartyJobTests.Nick("Hc");
+        PartyJobTests.ToMainMenu(me);
+        OtherPlayer[] others = new OtherPlayer[0];
         try
         {
-            Party first = ShortParty(a1, a2), second = ShortParty(b1, b2);
-            AskHelp(first, second);
-            Helper(me);
+            others = RaidsStarted(full, a, b);
+            Helper();
 
             // Two parties ask for help: the game's notice and the helper button with the stamina
             // a help takes.
@@ -206,50 +217,54 @@ public class GuildWarJobTests
             // Help, the raid deck: the helper joins the party that asked first, which is full now
             // and starts its battle with the helper; the other party still asks.
             Play.Click(HelperButton);
-            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+            Play.Click(SelectSkill + "Btn_OK");
             Play.Until("BattleSceneObject");
             Assert.Equal(3002, (int)fcBattleManager.Instance._mission_data._key);
+            Party first = PartyOf(a);
             Assert.Equal(first.No, fcPartyManager.Instance.p_party_info._no);
             Assert.Equal(3, first.Members.Count);
             Assert.Equal(me, first.Members[2].Name);
-            Assert.Equal(new[] { second }, GameState.Instance.RaidHelpAsked);
+            Assert.Equal(new[] { PartyOf(b) }, GameState.Instance.RaidHelpAsked);
             // The helper's hero, the party's two heroes beside it and the map's goblin.
             PartyJobTests.RunUntil(() => fcBattleManager.Instance.p_character_list.Count == 4);
         }
         finally
         {
+            Dispose(others);
             PartyJobTests.Stop();
         }
     }
 
     [Fact]
-    public void RaidHelpIsRefusedWithTheGamesMessageWhenThePartyNoLongerNeedsIt()
+    public void RaidHelpIsRefusedWithTheGamesMessageWhenThePartyNoLongerAsksForIt()
     {
         string me = PartyJobTests.Nick("Hr");
-        string a1 = PartyJobTests.Nick("He"), a2 = PartyJobTests.Nick("Hf"), a3 = PartyJobTests.Nick("Hg");
-        ToMainMenu(me, a1, a2, a3);
+        string full = PartyJobTests.Nick("He"), a = PartyJobTests.Nick("Hf");
+        PartyJobTests.ToMainMenu(me);
+        OtherPlayer[] others = new OtherPlayer[0];
         try
         {
-            Party party = ShortParty(a1, a2);
-            AskHelp(party);
-            Helper(me);
+            others = RaidsStarted(full, a);
+            Helper();
             UntilShown(HelperButton);
 
-            // The party is filled by another player before the help comes: the server has no
-            // party to send the helper to (no_gameplay_server) and the game says so.
-            lock (GameState.Instance.Sync)
-            {
-                party.Members.Add(GameState.Instance.PlayerByName(a3));
-            }
+            // Help, and while the helper picks its deck the party stops looking (cancel on its
+            // device): the server has no party to send the helper to (no_gameplay_server) and
+            // the game says so.
             Play.Click(HelperButton);
-            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+            Play.Until(SelectSkill + "Btn_OK");
+            others[1].Click(Loading + "Btn_Cancel");
+            others[1].Do("wait 1");
+            PartyJobTests.RunUntil(() => !GameState.Instance.RaidHelpAsked.Contains(PartyOf(a)));
+            Play.Click(SelectSkill + "Btn_OK");
             Play.Until(Play.MessageBox + "Buttons/CenterButton");
             Assert.Contains(fcGameText.Instance.GetText("GT_Helper_Request_Error"), Play.Screen(Play.MessageBox.TrimEnd('/')));
             Assert.Equal(0ul, fcPartyManager.Instance.p_party_info._no);
-            Assert.Equal(3, party.Members.Count);
+            Assert.Equal(2, PartyOf(a).Members.Count);
         }
         finally
         {
+            Dispose(others);
             PartyJobTests.Stop();
         }
     }
