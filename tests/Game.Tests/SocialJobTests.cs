@@ -959,89 +959,6 @@ public class SocialJobTests
             Leave();
         }
     }
-    // Another player's chat link, as that player's game opens it: it signs in with the account's
-    // credentials, registers for whispers under its name, whispers and reads what arrives.
-    sealed class ChatLink : IDisposable
-    {
-        readonly Player _player;
-        readonly System.Net.Sockets.TcpClient _client;
-        readonly System.Net.Sockets.NetworkStream _stream;
-
-        public ChatLink(Player player)
-        {
-            _player = player;
-            int port = int.Parse(Environment.GetEnvironmentVariable("STANDIN_PORT") ?? "18100") + 4;
-            _client = new System.Net.Sockets.TcpClient(Environment.GetEnvironmentVariable("STANDIN_HOST") ?? "127.0.0.1", port);
-            _stream = _client.GetStream();
-            _stream.ReadTimeout = 5000;
-            Read();
-            fcPacket_CheckCredentialsReq check = new fcPacket_CheckCredentialsReq();
-            check.account_no = (ulong)GameState.Instance.AccountOf(player).AccountNo;
-            check.credentials = GameState.Instance.AccountOf(player).Credentials;
-            Send(check.PacketToByte());
-            Read();
-            fcPacket_RegisterToStringGroupReq register = new fcPacket_RegisterToStringGroupReq();
-            register.world_no = player.WorldNo;
-            register.group_type = (int)fcE_COMMUNITY_GROUP_TYPE.STRING_GROUP_UNICAST;
-            register.account_no = check.account_no;
-            fcNetManager.EncodeString(ref register.name, player.Name, 16);
-            fcNetManager.EncodeString(ref register.group, player.Name, 24);
-            Send(register.PacketToByte());
-            Read();
-        }
-
-        // Frames go out with the length in bytes 0-1 and key 0 (no XOR), as the game's client frames them.
-        void Send(byte[] frame)
-        {
-            frame[0] = (byte)(frame.Length & 0xff);
-            frame[1] = (byte)(frame.Length >> 8);
-            _stream.Write(frame, 0, frame.Length);
-        }
-
-        byte[] Read()
-        {
-            byte[] header = new byte[5];
-            for (int n = 0; n < 5; )
-                n += _stream.Read(header, n, 5 - n);
-            byte[] frame = new byte[header[0] | (header[1] << 8)];
-            Array.Copy(header, frame, 5);
-            for (int n = 5; n < frame.Length; )
-                n += _stream.Read(frame, n, frame.Length - n);
-            return frame;
-        }
-
-        public void Whisper(string receiver, string message)
-        {
-            fcPacket_UnicastStringReq req = new fcPacket_UnicastStringReq();
-            req.world_no = _player.WorldNo;
-            req.group_type = (int)fcE_COMMUNITY_GROUP_TYPE.STRING_GROUP_UNICAST;
-            req.sender_account_no = (ulong)GameState.Instance.AccountOf(_player).AccountNo;
-            req.sender_player_no = (ulong)_player.Uid;
-            req.cast_type = (byte)fcE_COMMUNITY_CAST_TYPE.CAST_CHAT;
-            fcNetManager.EncodeString(ref req.sender_name, _player.Name, 16);
-            fcNetManager.EncodeString(ref req.receiver_name, receiver, 16);
-            fcNetManager.EncodeString(ref req.message, message, 64);
-            Send(req.PacketToByte());
-        }
-
-        // The next whisper that reaches this link: its sender and text.
-        public string NextWhisper()
-        {
-            while (true)
-            {
-                fcPacket_UnicastStringAck ack = new fcPacket_UnicastStringAck();
-                ack.ByteToPacket(Read());
-                if (ack.type == (int)fcPacketType.Packet_UnicastStringAck)
-                    return fcNetManager.ConvertString(ack.sender_name) + ": " + fcNetManager.ConvertString(ack.message);
-            }
-        }
-
-        public void Dispose()
-        {
-            _client.Close();
-        }
-    }
-
     [Fact]
     public void WhispersGoBetweenTwoOnlinePlayers()
     {
@@ -1049,21 +966,26 @@ public class SocialJobTests
         {
             string me = Enter("Wh");
             ConnectChat();
-            Player other = Other("K" + me, 2);
-            using (ChatLink link = new ChatLink(other))
+            using (OtherPlayer other = new OtherPlayer("j16-" + Guid.NewGuid().ToString("N")))
             {
+                // Another device signs in as another account; each whispers through its chat screen.
+                other.ToMainMenu("K" + me);
+                ConnectChat(other);
                 Play.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
                 Play.Click(Chat + "/ChatUI/Tabs/Btn_Whisper");
-                Play.Type(Chat + "/ChatUI/ChatUI_Whisper/InputName", other.Name);
+                Play.Type(Chat + "/ChatUI/ChatUI_Whisper/InputName", "K" + me);
                 Host.Run(1.5f);
                 Play.Type(Chat + "/ChatUI/InputChat", "hi there");
                 Host.Run(0.5f);
-                Assert.Equal(me + ": hi there", link.NextWhisper());
                 Assert.Contains("hi there", Play.Screen(Chat + "/ChatUI/ChatView_Whisper"));
 
-                // The other player answers; the whisper tab shows it.
-                link.Whisper(me, "hello back");
-                Host.Run(0.5f);
+                other.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
+                other.Click(Chat + "/ChatUI/Tabs/Btn_Whisper");
+                Assert.Contains("hi there", other.Until(Chat + "/ChatUI/ChatView_Whisper"));
+                other.Type(Chat + "/ChatUI/ChatUI_Whisper/InputName", me);
+                other.Do("wait 1.5");
+                other.Type(Chat + "/ChatUI/InputChat", "hello back");
+                other.Do("wait 0.5");
                 Assert.Contains("hello back", Play.Screen(Chat + "/ChatUI/ChatView_Whisper"));
             }
         }
