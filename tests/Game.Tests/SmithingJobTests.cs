@@ -9,8 +9,8 @@ using static ItemsJobTests;
 // run from the main menu through the Player's commands. A new hero (a knight) starts with a Short
 // Sword (1001), a Leather Cap (1002), Leather Armour (1003), an Iron Helm (1004), a Knight Blade
 // (1006) and five Reinforce Stones (1005) in its inventory; what a job needs beyond that comes
-// first from the operator's commands on the chat line (@item, @reinforce, @gold, @hlevel) or the
-// server's grant of skill stone points (GameplayServer.SkillStoneGrant).
+// first from the operator's commands on the chat line (@item, @reinforce, @gold, @hlevel, @skill,
+// @angel).
 public class SmithingJobTests
 {
     const string Smithing = "UI_Root/Camera/UIM_HeroInfo_Scene_Smithing/";
@@ -208,8 +208,8 @@ public class SmithingJobTests
         try
         {
             OpenSmithy("SmithJ4");
-            // Three points of the Knight's skill stone 2001 and 50 gold from the server.
-            GameServer.GameplayServer.SkillStoneGrant(Server("SmithJ4"), 2001, 3);
+            // Three points of the Knight's skill stone 2001 and 50 gold from the operator's commands.
+            Admin("@skill 2001 3");
             RunUntil(() => Stone(2001) != null && Stone(2001).p_skill_point == 3, "three points of stone 2001");
             GiveGold(50);
 
@@ -252,14 +252,11 @@ public class SmithingJobTests
         try
         {
             OpenSmithy("SmithJ5");
-            GameServer.GameplayServer.SkillStoneGrant(Server("SmithJ5"), 2001, 2);
-            RunUntil(() => Stone(2001) != null, "stone 2001");
-            GiveGold(80);
+            Admin("@angel 2001");
+            RunUntil(() => Stone(2001) != null && Stone(2001).p_skill_grade == 1, "stone 2001 learnt");
+            GiveGold(30);
             Play.Click(Smithing + "UIM_HeroInfo_View_Base/Btn_Skill");
             Play.Click(StoneList + "ScrollView_SkillList/ScrollView_SkillList_New/Grid/Skill0");
-            Play.Click(StonePopup + "Btn_GradeUP");
-            Play.Click(Play.MessageBox + "Buttons/OKButton");
-            RunUntil(() => Stone(2001).p_skill_grade == 1, "stone 2001 learnt");
 
             // Engraving (reinforce) takes one Engraving Stone and 30 gold; none owned: refused.
             Play.Click(StonePopup + "Btn_Reinforce");
@@ -588,14 +585,10 @@ public class SmithingJobTests
         try
         {
             OpenSmithy("SmithJ14");
-            GameServer.GameplayServer.SkillStoneGrant(Server("SmithJ14"), 2001, 2);
-            RunUntil(() => Stone(2001) != null, "stone 2001");
-            GiveGold(50);
+            Admin("@angel 2001");
+            RunUntil(() => Stone(2001) != null && Stone(2001).p_skill_grade == 1, "stone 2001 learnt");
             Play.Click(Smithing + "UIM_HeroInfo_View_Base/Btn_Skill");
             Play.Click(StoneList + "ScrollView_SkillList/ScrollView_SkillList_New/Grid/Skill0");
-            Play.Click(StonePopup + "Btn_GradeUP");
-            Play.Click(Play.MessageBox + "Buttons/OKButton");
-            RunUntil(() => Stone(2001).p_skill_grade == 1, "stone 2001 learnt");
 
             // From the open stone's popup: the spare decks, the first one's save opens the skill select.
             string spare = "UI_Global/Camera/UIG_SpareSkill/SpareSkillWindow/SpareSkill_ScrollView/Grid/SpareSkillItem/";

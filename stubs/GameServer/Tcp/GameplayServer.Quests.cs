@@ -338,7 +338,7 @@ namespace GameServer
 
 		// The operator commands of the player's progress, through the grants the server makes: item (key
 		// value_int32, count value_int64) into the played hero's inventory; hlevel the hero's level
-		// (value_int16); vip the VIP level (value_int32: its VIPPoint row's points are made up);
+		// (value_int16); skill value_int16 points (at least one) of the skill stone value_int32; vip the VIP level (value_int32: its VIPPoint row's points are made up);
 		// stamina adds value_int16 to the stamina of type value_int8; guildpoint adds value_int32 to the
 		// player's guild; tutorial completes the tutorial value_int32; cooltime ends the running
 		// battle's skill cooldowns; reinforce, areinforce and creinforce set the level of the hero's
@@ -350,6 +350,8 @@ namespace GameServer
 				SmithGrant(player, req.value_int32, (uint)req.value_int64);
 			else if (command == fcE_ADMIN_COMMAND.hlevel)
 				HeroLevelGrant(player, (ushort)req.value_int16);
+			else if (command == fcE_ADMIN_COMMAND.skill)
+				SkillStoneGrant(player, req.value_int32, System.Math.Max(1, (int)req.value_int16));
 			else if (command == fcE_ADMIN_COMMAND.vip)
 			{
 				Dictionary<string, string> row = GameState.OtherDataListRow("VIPPoint", req.value_int32.ToString());
