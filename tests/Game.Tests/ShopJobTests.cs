@@ -13,13 +13,13 @@ public class ShopJobTests
     const string Counting = "UI_Global/Camera/UIG_CountingBox/Tween";
 
     // The shop opened from the main menu; the account (STANDIN_ACCOUNT) is this test's own.
-    // The server gives the new player the gold and carat first.
+    // The operator's commands give the new player the gold and carat first.
     static Player OpenShop(string name, int gold, int carat)
     {
         NewLaunch(name);
         Play.ToMainMenu(name);
         Player player = GameState.Instance.PlayerByName(name);
-        Give(player, gold, carat);
+        Give(gold, carat);
         Play.Click("UI_Root/Camera/UIM_Main/Btn_Shop");
         Play.Until(Shop);
         return player;
@@ -72,15 +72,15 @@ public class ShopJobTests
         return count;
     }
 
-    static void Give(Player player, int gold, int carat)
+    // The gold and carat from the operator's commands typed in the chat.
+    static void Give(int gold, int carat)
     {
-        lock (GameState.Instance.Sync)
-        {
-            player.GoldReward += gold;
-            player.CaratReward += carat;
-        }
-        GameplayServer.NotifyCurrency(player);
-        Host.Run(0.1f);
+        int had = fcPlayerInfo.Instance.p_base_info.m_gold + fcPlayerInfo.Instance.p_base_info.m_carat;
+        if (gold > 0)
+            Operator("@gold " + gold);
+        if (carat > 0)
+            Operator("@carat " + carat);
+        ItemsJobTests.RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold + fcPlayerInfo.Instance.p_base_info.m_carat == had + gold + carat, "the gold and carat");
     }
 
     [Fact]
@@ -412,10 +412,13 @@ public class ShopJobTests
     public void ACashGiftIsPaidForAnotherPlayerWhoGetsTheCarat()
     {
         Player buyer = OpenShop("Gift1", 0, 0);
-        Player friend = GameState.Instance.CreatePlayer(GameState.Instance.Account("gift2"), buyer.WorldNo, "GiftTo", 0);
         com.unity3d.player.UnityPlayerActivity.PayAnswersPaid = true;
         try
         {
+            // The player it is for has signed in on another device.
+            using (OtherPlayer other = new OtherPlayer("gift2-" + Guid.NewGuid().ToString("N")))
+                other.ToMainMenu("GiftTo");
+            Player friend = GameState.Instance.PlayerByName("GiftTo");
             // The purchase popup's gift button, the warning, then the name of the player it is for.
             Play.Click(Offers + "/UIM_Shop_Item/Btn_Purchase");
             Play.Click(Purchase + "/Btn_Gift");
