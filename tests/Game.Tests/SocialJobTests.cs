@@ -777,8 +777,22 @@ public class SocialJobTests
         try
         {
             string me = Enter("Gb");
-            GameServer.Guild guild = CreateGuild(me, "Btn_Auto");
-            Assert.Equal(0, GameplayServer.RequestToJoin(Other("M" + me, 2), guild, ""));
+            CreateGuild(me, "Btn_Auto");
+            // Another player, on another device, finds the open guild by its name and joins it.
+            using (OtherPlayer other = new OtherPlayer("j16-" + Guid.NewGuid().ToString("N")))
+            {
+                other.ToMainMenu("M" + me);
+                other.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
+                other.Type(GuildList + "/Input", "G" + me);
+                other.Click(GuildList + "/Btn_Search");
+                for (int i = 0; i < 20 && !other.Screen(GuildList + "/Guild_ScrollView/Grid").Contains("G" + me); i++)
+                    other.Do("wait 0.5");
+                other.Do("wait 1");
+                other.Click(GuildList + "/Guild_ScrollView/Grid/UIM_Guild_List_Item/BG");
+                other.Click(Guild + "/Btn_Register");
+                other.Click(Play.MessageBox + "Buttons/CenterButton");
+                other.Until(Guild + "/Guild_btn/Btn_Secede");
+            }
             Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
             Play.Click("UI_Root/Camera/UIM_Main/Btn_Rank");
             string parts = Ranking + "/Part_ScrollView/Part_ScrollView/Grid";
