@@ -858,6 +858,36 @@ public class SocialJobTests
             Leave();
         }
     }
+    // Another player, on another device, finds this one among the recommended players and asks friendship.
+    static OtherPlayer AsksFriendship(string me, string name)
+    {
+        OtherPlayer other = new OtherPlayer("j16-" + Guid.NewGuid().ToString("N"));
+        other.ToMainMenu(name);
+        other.Click("UI_Root/Camera/UIM_Main/Btn_FriendInfo");
+        other.Until(Friend + "/Friend_GameFriend");
+        other.Click(Friend + "/Notify");
+        other.Click(Friend + "/Friend_Notify/Tab_RecommendFriend");
+        other.Type(Friend + "/Friend_Notify/Search_Input", me);
+        other.Click(Friend + "/Friend_Notify/Btn_Search");
+        for (int i = 0; i < 20 && !other.Screen(Friend + "/Friend_Notify/RecommendFriend_ScrollView").Contains(me); i++)
+            other.Do("wait 0.5");
+        other.Do("wait 1");
+        other.Click(Friend + "/Friend_Notify/RecommendFriend_ScrollView/Grid/UIM_Friend_Player_Item/BG");
+        other.Click(Friend + "/UIM_Friend_Popup/Btn_Friend");
+        other.Click(Play.MessageBox + "Buttons/CenterButton");
+        return other;
+    }
+
+    // The other player's help to its one friend, from its friends tab.
+    static void Helps(OtherPlayer other)
+    {
+        other.Click(Friend + "/GameFriend");
+        other.Until(Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid/UIM_Friend_Player_Item");
+        other.Do("wait 1");
+        other.Click(Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid/UIM_Friend_Player_Item/FriendList/Btn_Send");
+        other.Until(Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid/UIM_Friend_Player_Item/FriendList/Blind");
+    }
+
     [Fact]
     public void AFriendsHelpIsReceivedAsFriendPoints()
     {
@@ -865,9 +895,7 @@ public class SocialJobTests
         {
             string me = Enter("Fh");
             Player mine = GameState.Instance.PlayerByName(me);
-            Player friend = Other("H" + me, 2);
-            friend.BuddyRequestsSent.Add(mine.Uid);
-            mine.BuddyRequestsReceived.Add(friend.Uid);
+            using OtherPlayer other = AsksFriendship(me, "H" + me);
             Play.Click("UI_Root/Camera/UIM_Main/Btn_FriendInfo");
             Play.Until(Friend + "/Friend_GameFriend");
             Play.Click(Friend + "/Notify");
@@ -880,7 +908,7 @@ public class SocialJobTests
             Host.Run(0.5f);
 
             // The new friend helps this player; this player helps back, then takes the help.
-            Assert.True(GameplayServer.Help(friend, mine));
+            Helps(other);
             Play.Click(Friend + "/GameFriend");
             string friends = Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid";
             Play.Until(friends + "/UIM_Friend_Player_Item");
