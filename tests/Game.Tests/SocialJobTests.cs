@@ -1267,15 +1267,24 @@ public class SocialJobTests
         {
             string me = Enter("Fd");
             Player mine = GameState.Instance.PlayerByName(me);
-            Player friend = Other("D" + me, 2);
-            // A friend already, who helped this player and was helped back.
-            mine.Buddies.Add(friend.Uid);
-            friend.Buddies.Add(mine.Uid);
-            Assert.True(GameplayServer.Help(friend, mine) && GameplayServer.Help(mine, friend));
+            // A new friend (the request accepted) who helps this player; this player helps back.
+            using OtherPlayer other = AsksFriendship(me, "D" + me);
             Play.Click("UI_Root/Camera/UIM_Main/Btn_FriendInfo");
+            Play.Until(Friend + "/Friend_GameFriend");
+            Play.Click(Friend + "/Notify");
+            Play.Click(Friend + "/Friend_Notify/Tab_ReceiveList");
+            Play.Until(Friend + "/Friend_Notify/ReceiveList_ScrollView/Grid/UIM_Friend_Player_Item");
+            Host.Run(0.5f);
+            ClickRow(Friend + "/Friend_Notify/ReceiveList_ScrollView/Grid", "Name_Label", "D" + me, "BG");
+            Play.Click(Friend + "/UIM_Friend_Popup/Btn_Accept");
+            Host.Run(0.5f);
+            Helps(other);
+            Play.Click(Friend + "/GameFriend");
             string friends = Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid";
             Play.Until(friends + "/UIM_Friend_Player_Item");
             Host.Run(0.2f);
+            ClickRow(friends, "Name_Label", "D" + me, "FriendList/Btn_Send");
+            Host.Run(0.5f);
             ClickRow(friends, "Name_Label", "D" + me, "FriendList/Btn_Receive");
             Host.Run(0.5f);
             int cost = fcDataManager.Instance._other_data._friend_gamble_point;
