@@ -304,15 +304,14 @@ public class SocialJobTests
     }
     const string Guild = "UI_Root/Camera/UIM_Guild/Part_GuildInfo";
 
-    // Another player of this world (an account of its own, one hero).
-    static Player Other(string name, int heroKey)
+    // Another player of this world: an account of its own, signed in on another device up to the
+    // main menu (a new hero and tutorial 1), then gone.
+    static Player Other(string name)
     {
-        Player me = GameState.Instance.PlayerByNo((long)fcPlayerInfo.Instance.p_base_info.m_player_no);
-        Player other = GameState.Instance.CreatePlayer(GameState.Instance.Account("j16-" + name), me.WorldNo, name, 0);
-        Hero hero = new Hero(GameState.Instance.NewUid(), heroKey, 0);
-        other.Heroes.Add(hero);
-        other.HeroNo = other.LeaderHeroNo = hero.Uid;
-        return other;
+        using (OtherPlayer other = new OtherPlayer("j16-" + Guid.NewGuid().ToString("N")))
+            other.ToMainMenu(name);
+        Host.Run(0.5f);
+        return GameState.Instance.PlayerByName(name);
     }
 
     // A new player's guild from the guild list's create window.
@@ -969,7 +968,7 @@ public class SocialJobTests
         {
             string me = Enter("Gv");
             // A guild whose master last played eight days ago (beyond the member's seven).
-            Player master = Other("V" + me, 3);
+            Player master = Other("V" + me);
             master.LastLogout = DateTime.UtcNow.AddDays(-8);
             GameServer.Guild guild = new GameServer.Guild(GameState.Instance.NewUid(), "W" + me, master.Uid);
             master.GuildNo = guild.No;
@@ -1042,8 +1041,8 @@ public class SocialJobTests
         try
         {
             string me = Enter("Pc");
-            Other("Q" + me, 1);
-            Other("R" + me, 1);
+            Other("Q" + me);
+            Other("R" + me);
             ConnectChat();
 
             // The raid from the PVE menu, auto matching on: the server makes the party and its battle starts.
@@ -1114,8 +1113,8 @@ public class SocialJobTests
         try
         {
             string me = Enter("Fs");
-            Other("X" + me, 1);
-            Other("Y" + me, 2);
+            Other("X" + me);
+            Other("Y" + me);
             OpenRecommend();
             // Both names contain the player's own, which the search leaves out.
             Play.Type(Notify + "/Search_Input", me);
@@ -1152,8 +1151,8 @@ public class SocialJobTests
         try
         {
             string me = Enter("Fm");
-            Player x = Other("X" + me, 1);
-            Player y = Other("Y" + me, 2);
+            Player x = Other("X" + me);
+            Player y = Other("Y" + me);
             OpenRecommend();
             // The most recently active players come first: the two just made, the newer first.
             Assert.StartsWith("Lv.1 Y" + me + ";Lv.1 X" + me + ";", Names(Recommended));
@@ -1177,8 +1176,8 @@ public class SocialJobTests
         {
             string me = Enter("Fc");
             Player mine = GameState.Instance.PlayerByName(me);
-            Player x = Other("X" + me, 1);
-            Player y = Other("Y" + me, 2);
+            Player x = Other("X" + me);
+            Player y = Other("Y" + me);
             OpenRecommend();
             AskRecommended(x.Name);
             AskRecommended(y.Name);
@@ -1195,7 +1194,7 @@ public class SocialJobTests
             RunUntil(() => !Names(sent).Contains("X" + me));
             Assert.Contains("Y" + me, Names(sent));
             Assert.Equal(new[] { y.Uid }, mine.BuddyRequestsSent.ToArray());
-            Assert.Empty(x.BuddyRequestsReceived);
+            Assert.DoesNotContain(mine.Uid, x.BuddyRequestsReceived);
             Assert.Single(fcPlayerInfo.Instance.p_request_friend_list);
         }
         finally
@@ -1215,7 +1214,12 @@ public class SocialJobTests
             deck.info[deck.count].slot = deck.count;
             deck.count++;
         }
-        Other(name, 1).SkillDecks[deck.type] = deck;
+        Player me = GameState.Instance.PlayerByNo((long)fcPlayerInfo.Instance.p_base_info.m_player_no);
+        Player other = GameState.Instance.CreatePlayer(GameState.Instance.Account("j16-" + name), me.WorldNo, name, 0);
+        Hero hero = new Hero(GameState.Instance.NewUid(), 1, 0);
+        other.Heroes.Add(hero);
+        other.HeroNo = other.LeaderHeroNo = hero.Uid;
+        other.SkillDecks[deck.type] = deck;
     }
 
     [Fact]
