@@ -304,15 +304,14 @@ public class SocialJobTests
     }
     const string Guild = "UI_Root/Camera/UIM_Guild/Part_GuildInfo";
 
-    // Another player of this world (an account of its own, one hero).
-    static Player Other(string name, int heroKey)
+    // Another player of this world: an account of its own, signed in on another device up to the
+    // main menu (a new hero and tutorial 1), then gone.
+    static Player Other(string name)
     {
-        Player me = GameState.Instance.PlayerByNo((long)fcPlayerInfo.Instance.p_base_info.m_player_no);
-        Player other = GameState.Instance.CreatePlayer(GameState.Instance.Account("j16-" + name), me.WorldNo, name, 0);
-        Hero hero = new Hero(GameState.Instance.NewUid(), heroKey, 0);
-        other.Heroes.Add(hero);
-        other.HeroNo = other.LeaderHeroNo = hero.Uid;
-        return other;
+        using (OtherPlayer other = new OtherPlayer("j16-" + Guid.NewGuid().ToString("N")))
+            other.ToMainMenu(name);
+        Host.Run(0.5f);
+        return GameState.Instance.PlayerByName(name);
     }
 
     // A new player's guild from the guild list's create window.
@@ -777,8 +776,22 @@ public class SocialJobTests
         try
         {
             string me = Enter("Gb");
-            GameServer.Guild guild = CreateGuild(me, "Btn_Auto");
-            Assert.Equal(0, GameplayServer.RequestToJoin(Other("M" + me, 2), guild, ""));
+            CreateGuild(me, "Btn_Auto");
+            // Another player, on another device, finds the open guild by its name and joins it.
+            using (OtherPlayer other = new OtherPlayer("j16-" + Guid.NewGuid().ToString("N")))
+            {
+                other.ToMainMenu("M" + me);
+                other.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
+                other.Type(GuildList + "/Input", "G" + me);
+                other.Click(GuildList + "/Btn_Search");
+                for (int i = 0; i < 20 && !other.Screen(GuildList + "/Guild_ScrollView/Grid").Contains("G" + me); i++)
+                    other.Do("wait 0.5");
+                other.Do("wait 1");
+                other.Click(GuildList + "/Guild_ScrollView/Grid/UIM_Guild_List_Item/BG");
+                other.Click(Guild + "/Btn_Register");
+                other.Click(Play.MessageBox + "Buttons/CenterButton");
+                other.Until(Guild + "/Guild_btn/Btn_Secede");
+            }
             Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
             Play.Click("UI_Root/Camera/UIM_Main/Btn_Rank");
             string parts = Ranking + "/Part_ScrollView/Part_ScrollView/Grid";
@@ -844,6 +857,36 @@ public class SocialJobTests
             Leave();
         }
     }
+    // Another player, on another device, finds this one among the recommended players and asks friendship.
+    static OtherPlayer AsksFriendship(string me, string name)
+    {
+        OtherPlayer other = new OtherPlayer("j16-" + Guid.NewGuid().ToString("N"));
+        other.ToMainMenu(name);
+        other.Click("UI_Root/Camera/UIM_Main/Btn_FriendInfo");
+        other.Until(Friend + "/Friend_GameFriend");
+        other.Click(Friend + "/Notify");
+        other.Click(Friend + "/Friend_Notify/Tab_RecommendFriend");
+        other.Type(Friend + "/Friend_Notify/Search_Input", me);
+        other.Click(Friend + "/Friend_Notify/Btn_Search");
+        for (int i = 0; i < 20 && !other.Screen(Friend + "/Friend_Notify/RecommendFriend_ScrollView").Contains(me); i++)
+            other.Do("wait 0.5");
+        other.Do("wait 1");
+        other.Click(Friend + "/Friend_Notify/RecommendFriend_ScrollView/Grid/UIM_Friend_Player_Item/BG");
+        other.Click(Friend + "/UIM_Friend_Popup/Btn_Friend");
+        other.Click(Play.MessageBox + "Buttons/CenterButton");
+        return other;
+    }
+
+    // The other player's help to its one friend, from its friends tab.
+    static void Helps(OtherPlayer other)
+    {
+        other.Click(Friend + "/GameFriend");
+        other.Until(Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid/UIM_Friend_Player_Item");
+        other.Do("wait 1");
+        other.Click(Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid/UIM_Friend_Player_Item/FriendList/Btn_Send");
+        other.Until(Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid/UIM_Friend_Player_Item/FriendList/Blind");
+    }
+
     [Fact]
     public void AFriendsHelpIsReceivedAsFriendPoints()
     {
@@ -851,9 +894,7 @@ public class SocialJobTests
         {
             string me = Enter("Fh");
             Player mine = GameState.Instance.PlayerByName(me);
-            Player friend = Other("H" + me, 2);
-            friend.BuddyRequestsSent.Add(mine.Uid);
-            mine.BuddyRequestsReceived.Add(friend.Uid);
+            using OtherPlayer other = AsksFriendship(me, "H" + me);
             Play.Click("UI_Root/Camera/UIM_Main/Btn_FriendInfo");
             Play.Until(Friend + "/Friend_GameFriend");
             Play.Click(Friend + "/Notify");
@@ -866,7 +907,7 @@ public class SocialJobTests
             Host.Run(0.5f);
 
             // The new friend helps this player; this player helps back, then takes the help.
-            Assert.True(GameplayServer.Help(friend, mine));
+            Helps(other);
             Play.Click(Friend + "/GameFriend");
             string friends = Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid";
             Play.Until(friends + "/UIM_Friend_Player_Item");
@@ -927,7 +968,7 @@ public class SocialJobTests
         {
             string me = Enter("Gv");
             // A guild whose master last played eight days ago (beyond the member's seven).
-            Player master = Other("V" + me, 3);
+            Player master = Other("V" + me);
             master.LastLogout = DateTime.UtcNow.AddDays(-8);
             GameServer.Guild guild = new GameServer.Guild(GameState.Instance.NewUid(), "W" + me, master.Uid);
             master.GuildNo = guild.No;
@@ -959,89 +1000,6 @@ public class SocialJobTests
             Leave();
         }
     }
-    // Another player's chat link, as that player's game opens it: it signs in with the account's
-    // credentials, registers for whispers under its name, whispers and reads what arrives.
-    sealed class ChatLink : IDisposable
-    {
-        readonly Player _player;
-        readonly System.Net.Sockets.TcpClient _client;
-        readonly System.Net.Sockets.NetworkStream _stream;
-
-        public ChatLink(Player player)
-        {
-            _player = player;
-            int port = int.Parse(Environment.GetEnvironmentVariable("STANDIN_PORT") ?? "18100") + 4;
-            _client = new System.Net.Sockets.TcpClient(Environment.GetEnvironmentVariable("STANDIN_HOST") ?? "127.0.0.1", port);
-            _stream = _client.GetStream();
-            _stream.ReadTimeout = 5000;
-            Read();
-            fcPacket_CheckCredentialsReq check = new fcPacket_CheckCredentialsReq();
-            check.account_no = (ulong)GameState.Instance.AccountOf(player).AccountNo;
-            check.credentials = GameState.Instance.AccountOf(player).Credentials;
-            Send(check.PacketToByte());
-            Read();
-            fcPacket_RegisterToStringGroupReq register = new fcPacket_RegisterToStringGroupReq();
-            register.world_no = player.WorldNo;
-            register.group_type = (int)fcE_COMMUNITY_GROUP_TYPE.STRING_GROUP_UNICAST;
-            register.account_no = check.account_no;
-            fcNetManager.EncodeString(ref register.name, player.Name, 16);
-            fcNetManager.EncodeString(ref register.group, player.Name, 24);
-            Send(register.PacketToByte());
-            Read();
-        }
-
-        // Frames go out with the length in bytes 0-1 and key 0 (no XOR), as the game's client frames them.
-        void Send(byte[] frame)
-        {
-            frame[0] = (byte)(frame.Length & 0xff);
-            frame[1] = (byte)(frame.Length >> 8);
-            _stream.Write(frame, 0, frame.Length);
-        }
-
-        byte[] Read()
-        {
-            byte[] header = new byte[5];
-            for (int n = 0; n < 5; )
-                n += _stream.Read(header, n, 5 - n);
-            byte[] frame = new byte[header[0] | (header[1] << 8)];
-            Array.Copy(header, frame, 5);
-            for (int n = 5; n < frame.Length; )
-                n += _stream.Read(frame, n, frame.Length - n);
-            return frame;
-        }
-
-        public void Whisper(string receiver, string message)
-        {
-            fcPacket_UnicastStringReq req = new fcPacket_UnicastStringReq();
-            req.world_no = _player.WorldNo;
-            req.group_type = (int)fcE_COMMUNITY_GROUP_TYPE.STRING_GROUP_UNICAST;
-            req.sender_account_no = (ulong)GameState.Instance.AccountOf(_player).AccountNo;
-            req.sender_player_no = (ulong)_player.Uid;
-            req.cast_type = (byte)fcE_COMMUNITY_CAST_TYPE.CAST_CHAT;
-            fcNetManager.EncodeString(ref req.sender_name, _player.Name, 16);
-            fcNetManager.EncodeString(ref req.receiver_name, receiver, 16);
-            fcNetManager.EncodeString(ref req.message, message, 64);
-            Send(req.PacketToByte());
-        }
-
-        // The next whisper that reaches this link: its sender and text.
-        public string NextWhisper()
-        {
-            while (true)
-            {
-                fcPacket_UnicastStringAck ack = new fcPacket_UnicastStringAck();
-                ack.ByteToPacket(Read());
-                if (ack.type == (int)fcPacketType.Packet_UnicastStringAck)
-                    return fcNetManager.ConvertString(ack.sender_name) + ": " + fcNetManager.ConvertString(ack.message);
-            }
-        }
-
-        public void Dispose()
-        {
-            _client.Close();
-        }
-    }
-
     [Fact]
     public void WhispersGoBetweenTwoOnlinePlayers()
     {
@@ -1049,21 +1007,26 @@ public class SocialJobTests
         {
             string me = Enter("Wh");
             ConnectChat();
-            Player other = Other("K" + me, 2);
-            using (ChatLink link = new ChatLink(other))
+            using (OtherPlayer other = new OtherPlayer("j16-" + Guid.NewGuid().ToString("N")))
             {
+                // Another device signs in as another account; each whispers through its chat screen.
+                other.ToMainMenu("K" + me);
+                ConnectChat(other);
                 Play.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
                 Play.Click(Chat + "/ChatUI/Tabs/Btn_Whisper");
-                Play.Type(Chat + "/ChatUI/ChatUI_Whisper/InputName", other.Name);
+                Play.Type(Chat + "/ChatUI/ChatUI_Whisper/InputName", "K" + me);
                 Host.Run(1.5f);
                 Play.Type(Chat + "/ChatUI/InputChat", "hi there");
                 Host.Run(0.5f);
-                Assert.Equal(me + ": hi there", link.NextWhisper());
                 Assert.Contains("hi there", Play.Screen(Chat + "/ChatUI/ChatView_Whisper"));
 
-                // The other player answers; the whisper tab shows it.
-                link.Whisper(me, "hello back");
-                Host.Run(0.5f);
+                other.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
+                other.Click(Chat + "/ChatUI/Tabs/Btn_Whisper");
+                Assert.Contains("hi there", other.Until(Chat + "/ChatUI/ChatView_Whisper"));
+                other.Type(Chat + "/ChatUI/ChatUI_Whisper/InputName", me);
+                other.Do("wait 1.5");
+                other.Type(Chat + "/ChatUI/InputChat", "hello back");
+                other.Do("wait 0.5");
                 Assert.Contains("hello back", Play.Screen(Chat + "/ChatUI/ChatView_Whisper"));
             }
         }
@@ -1078,8 +1041,8 @@ public class SocialJobTests
         try
         {
             string me = Enter("Pc");
-            Other("Q" + me, 1);
-            Other("R" + me, 1);
+            Other("Q" + me);
+            Other("R" + me);
             ConnectChat();
 
             // The raid from the PVE menu, auto matching on: the server makes the party and its battle starts.
@@ -1150,8 +1113,8 @@ public class SocialJobTests
         try
         {
             string me = Enter("Fs");
-            Other("X" + me, 1);
-            Other("Y" + me, 2);
+            Other("X" + me);
+            Other("Y" + me);
             OpenRecommend();
             // Both names contain the player's own, which the search leaves out.
             Play.Type(Notify + "/Search_Input", me);
@@ -1188,8 +1151,8 @@ public class SocialJobTests
         try
         {
             string me = Enter("Fm");
-            Player x = Other("X" + me, 1);
-            Player y = Other("Y" + me, 2);
+            Player x = Other("X" + me);
+            Player y = Other("Y" + me);
             OpenRecommend();
             // The most recently active players come first: the two just made, the newer first.
             Assert.StartsWith("Lv.1 Y" + me + ";Lv.1 X" + me + ";", Names(Recommended));
@@ -1213,8 +1176,8 @@ public class SocialJobTests
         {
             string me = Enter("Fc");
             Player mine = GameState.Instance.PlayerByName(me);
-            Player x = Other("X" + me, 1);
-            Player y = Other("Y" + me, 2);
+            Player x = Other("X" + me);
+            Player y = Other("Y" + me);
             OpenRecommend();
             AskRecommended(x.Name);
             AskRecommended(y.Name);
@@ -1231,7 +1194,7 @@ public class SocialJobTests
             RunUntil(() => !Names(sent).Contains("X" + me));
             Assert.Contains("Y" + me, Names(sent));
             Assert.Equal(new[] { y.Uid }, mine.BuddyRequestsSent.ToArray());
-            Assert.Empty(x.BuddyRequestsReceived);
+            Assert.DoesNotContain(mine.Uid, x.BuddyRequestsReceived);
             Assert.Single(fcPlayerInfo.Instance.p_request_friend_list);
         }
         finally
@@ -1251,7 +1214,12 @@ public class SocialJobTests
             deck.info[deck.count].slot = deck.count;
             deck.count++;
         }
-        Other(name, 1).SkillDecks[deck.type] = deck;
+        Player me = GameState.Instance.PlayerByNo((long)fcPlayerInfo.Instance.p_base_info.m_player_no);
+        Player other = GameState.Instance.CreatePlayer(GameState.Instance.Account("j16-" + name), me.WorldNo, name, 0);
+        Hero hero = new Hero(GameState.Instance.NewUid(), 1, 0);
+        other.Heroes.Add(hero);
+        other.HeroNo = other.LeaderHeroNo = hero.Uid;
+        other.SkillDecks[deck.type] = deck;
     }
 
     [Fact]
@@ -1303,15 +1271,24 @@ public class SocialJobTests
         {
             string me = Enter("Fd");
             Player mine = GameState.Instance.PlayerByName(me);
-            Player friend = Other("D" + me, 2);
-            // A friend already, who helped this player and was helped back.
-            mine.Buddies.Add(friend.Uid);
-            friend.Buddies.Add(mine.Uid);
-            Assert.True(GameplayServer.Help(friend, mine) && GameplayServer.Help(mine, friend));
+            // A new friend (the request accepted) who helps this player; this player helps back.
+            using OtherPlayer other = AsksFriendship(me, "D" + me);
             Play.Click("UI_Root/Camera/UIM_Main/Btn_FriendInfo");
+            Play.Until(Friend + "/Friend_GameFriend");
+            Play.Click(Friend + "/Notify");
+            Play.Click(Friend + "/Friend_Notify/Tab_ReceiveList");
+            Play.Until(Friend + "/Friend_Notify/ReceiveList_ScrollView/Grid/UIM_Friend_Player_Item");
+            Host.Run(0.5f);
+            ClickRow(Friend + "/Friend_Notify/ReceiveList_ScrollView/Grid", "Name_Label", "D" + me, "BG");
+            Play.Click(Friend + "/UIM_Friend_Popup/Btn_Accept");
+            Host.Run(0.5f);
+            Helps(other);
+            Play.Click(Friend + "/GameFriend");
             string friends = Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid";
             Play.Until(friends + "/UIM_Friend_Player_Item");
             Host.Run(0.2f);
+            ClickRow(friends, "Name_Label", "D" + me, "FriendList/Btn_Send");
+            Host.Run(0.5f);
             ClickRow(friends, "Name_Label", "D" + me, "FriendList/Btn_Receive");
             Host.Run(0.5f);
             int cost = fcDataManager.Instance._other_data._friend_gamble_point;
