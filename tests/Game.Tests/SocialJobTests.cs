@@ -1203,23 +1203,33 @@ public class SocialJobTests
         }
     }
 
-    // Another Knight of the world whose normal deck holds these skills.
+    // Another Knight of the world, signed in on another device: the skill stones of the operator
+    // command @angel typed in its chat, all put in its normal deck on the skill select before the
+    // first stage's mission, whose OK keeps the deck (UpdateDeckInfoReq); then gone.
     static void KnightDeck(string name, params int[] skills)
     {
-        SkillDeckListInfo deck = new SkillDeckListInfo();
-        deck.type = (ushort)fcE_DECK_TYPE.Normal;
-        foreach (int key in skills)
+        using (OtherPlayer other = new OtherPlayer("j16-" + Guid.NewGuid().ToString("N")))
         {
-            deck.info[deck.count].skill_key = key;
-            deck.info[deck.count].slot = deck.count;
-            deck.count++;
+            other.ToMainMenu(name);
+            ConnectChat(other);
+            other.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
+            foreach (int key in skills)
+                other.Type(Chat + "/ChatUI/InputChat", "@angel " + key);
+            other.Click(Chat + "/ChatUI/Btn_Close");
+            string stage = "UI_Root/Camera/UIM_Stage/";
+            other.Click("UI_Root/Camera/UIM_Main/StartButton");
+            other.Click(stage + "SV_WorldMap/WorldMap/Stage1/Enter_Stage1");
+            other.Click(stage + "UI_Mission/UI/SV_Mission/Grid/MissionItem");
+            other.Click(stage + "UI_Confirm/PopupAni/OKButton");
+            string select = "UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/";
+            for (int i = 0; i < skills.Length; ++i)
+            {
+                other.Click(select + "SkillList_Grid/SkillItem" + (i + 1));
+                other.Click(select + "Skill_" + i);
+            }
+            other.Click(select + "Btn_OK");
+            other.Until("BattleSceneObject");
         }
-        Player me = GameState.Instance.PlayerByNo((long)fcPlayerInfo.Instance.p_base_info.m_player_no);
-        Player other = GameState.Instance.CreatePlayer(GameState.Instance.Account("j16-" + name), me.WorldNo, name, 0);
-        Hero hero = new Hero(GameState.Instance.NewUid(), 1, 0);
-        other.Heroes.Add(hero);
-        other.HeroNo = other.LeaderHeroNo = hero.Uid;
-        other.SkillDecks[deck.type] = deck;
     }
 
     [Fact]
@@ -1228,10 +1238,9 @@ public class SocialJobTests
         try
         {
             string me = Enter("Sb");
-            KnightDeck("A" + me, 5001, 5002);
-            KnightDeck("B" + me, 5001, 5002);
-            KnightDeck("C" + me, 5001, 5002);
-            KnightDeck("D" + me, 5001);
+            // 2001 in two decks (other tests' decks may add to it) ranks above 5001 in one.
+            KnightDeck("A" + me, 2001, 5001);
+            KnightDeck("B" + me, 2001);
 
             // The skill select before a stage's mission; its recommend button opens the board.
             string stage = "UI_Root/Camera/UIM_Stage/";
@@ -1246,7 +1255,7 @@ public class SocialJobTests
             Host.Run(0.2f);
             Assert.Contains("Title \"" + fcGameText.Instance.GetText("GT_Recommend_Skill_Title") + "\"", Play.Screen(board));
             Transform rows = Play.Until(board + "/SkillList/Grid").transform;
-            string[] expected = { "GT_Skill_Name_5001", "GT_Skill_Name_5002" };
+            string[] expected = { "GT_Skill_Name_2001", "GT_Skill_Name_5001" };
             for (int i = 0; i < expected.Length; ++i)
             {
                 Transform item = rows.GetChild(i);
