@@ -10,49 +10,53 @@ public class GuildWarJobTests
     const string Stage = "UI_Root/Camera/UIM_Stage/";
     const string Battle = "UI_Root/Camera/UIB_Battle_Common/";
 
-    // The player at the main menu, and played accounts of the world (members of the two guilds
-    // who are not signed in) made beforehand in the stand-in's state.
-    static void ToMainMenu(string nickname, params string[] others)
-    {
-        foreach (string other in others)
-        {
-            Player player = GameState.Instance.CreatePlayer(GameState.Instance.Account("j14-" + Guid.NewGuid().ToString("N")), 1, other, 0);
-            Hero hero = new Hero(GameState.Instance.NewUid(), 1, 0);
-            lock (GameState.Instance.Sync)
-            {
-                player.Heroes.Add(hero);
-                player.HeroNo = hero.Uid;
-                player.LeaderHeroNo = hero.Uid;
-            }
-        }
-        PartyJobTests.ToMainMenu(nickname);
-    }
+    const string GuildList = "UI_Root/Camera/UIM_Guild_GuildList/";
+    const string GuildInfo = "UI_Root/Camera/UIM_Guild/Part_GuildInfo/";
+    const string Home = "UI_Global/Camera/UIM_TitleBar/Btn_Home";
 
-    static void JoinGuild(Guild guild, Player player)
+    // A player on another device finds the guild by its name in the guild list, asks to join it
+    // and quits (a played member, not signed in); the master (click and until on its device) accepts.
+    static void Joins(string nickname, string guildName, Action<string> click, Action<string> until)
     {
-        lock (GameState.Instance.Sync)
+        using (OtherPlayer member = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
         {
-            player.GuildNo = guild.No;
-            if (!guild.Members.Contains(player.Uid))
-                guild.Members.Add(player.Uid);
+            member.ToMainMenu(nickname);
+            member.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
+            member.Type(GuildList + "Input", guildName);
+            member.Click(GuildList + "Btn_Search");
+            for (int i = 0; i < 20 && !member.Screen(GuildList + "Guild_ScrollView/Grid").Contains(guildName); i++)
+                member.Do("wait 0.5");
+            member.Do("wait 1");
+            member.Click(GuildList + "Guild_ScrollView/Grid/UIM_Guild_List_Item/BG");
+            member.Click(GuildInfo + "Btn_Register");
+            member.Type(GuildInfo + "RegisterWindow/BG/Input", "hi");
+            member.Click(GuildInfo + "RegisterWindow/BG/Btn_Send");
+            member.Click(Play.MessageBox + "Buttons/CenterButton");
         }
+        click("UI_Root/Camera/UIM_Main/Btn_Guild");
+        until(GuildInfo + "Guild_ScrollView/Grid/UIM_Guild_PlayerList_Item");
+        click(GuildInfo + "Guild_btn/Btn_RequestList");
+        click(GuildInfo + "Request/BG/Request_ScrollView/Grid/UIM_Guild_Request_List_Item/Btn_Ok");
+        click(GuildInfo + "Request/BG/Btn_back");
+        click(Home);
     }
 
     [Fact]
     public void GuildWarIsEnteredWithTheMembersOfBothGuildsAndAHeroOfTheOtherGuildBroughtDownCounts()
     {
         string me = PartyJobTests.Nick("Gw"), mate = PartyJobTests.Nick("Gm"), rival2 = PartyJobTests.Nick("Gy");
-        ToMainMenu(me, mate, rival2);
+        PartyJobTests.ToMainMenu(me);
         try
         {
             long guildNo = PartyJobTests.CreateGuild(me);
-            JoinGuild(GameState.Instance.Guild(guildNo), GameState.Instance.PlayerByName(mate));
+            Joins(mate, "G" + me, Play.Click, p => { Play.Until(p); Host.Run(0.5f); });
             using (OtherPlayer other = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
             {
-                // The other guild's master (another device) makes it and asks for map 1; a played
-                // account is its member. The player's request pairs the two guilds.
+                // The other guild's master (another device) makes it and asks for map 1; another
+                // player joins it. The player's request pairs the two guilds.
                 PartyJobTests.OtherGuildRequestsMap1(other, "R" + me);
-                JoinGuild(GameState.Instance.Guilds.Find(g => g.Name == "R" + me), GameState.Instance.PlayerByName(rival2));
+                other.Click(Home);
+                Joins(rival2, "R" + me, other.Click, p => { other.Until(p); other.Do("wait 0.5"); });
                 PartyJobTests.OpenTile("Btn_PVE", "GT_Mission_3004_Name");
                 PartyJobTests.RequestGuildMatch();
                 PartyJobTests.ReopenGuildMatch();
@@ -63,7 +67,6 @@ public class GuildWarJobTests
                 // (the played ones are there from its start).
                 PartyJobTests.UntilMatchTime(guildNo);
                 string enter = Stage + "UIM_Stage_GuildMatch/EnterGame/";
-                other.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
                 PartyJobTests.OpenTile(other, "Btn_PVE", "GT_Mission_3004_Name");
                 other.Click(enter + "EnterMission_Btn");
                 other.Click(SelectSkill + "Btn_OK");
@@ -95,19 +98,9 @@ public class GuildWarJobTests
                 Play.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
                 PartyJobTests.RunUntil(() => fcBattleManager.Instance.p_character_list.Count == 4);
 
-                // The first hero of the other guild has little HP left: the player's attacks bring it
-                // down, the server counts the kill for the guild and the battle's kill score shows it.
-                Player player = GameState.Instance.PlayerByName(me);
-                lock (GameState.Instance.Sync)
-                {
-                    foreach (int id in player.BattleCharacters.Keys)
-                        if (id != 1)
-                        {
-                            player.BattleHp[id] = 30;
-                            break;
-                        }
-                }
-                for (int i = 0; i < 40 && fcUIManager.Instance.p_battle_ui.p_guildmatch_hero_kill == 0; i++)
+                // The player's attacks bring a hero of the other guild down, the server counts the
+                // kill for the guild and the battle's kill score shows it.
+                for (int i = 0; i < 300 && fcUIManager.Instance.p_battle_ui.p_guildmatch_hero_kill == 0; i++)
                 {
                     Play.Click(Battle + "UIB_BattleUI_Right/NormalAttack");
                     Host.Run(0.3f);
