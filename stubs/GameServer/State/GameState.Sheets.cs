@@ -6,9 +6,18 @@ namespace GameServer
 {
 	public partial class GameState
 	{
+		private static readonly Dictionary<string, List<Dictionary<string, string>>> _sheets = new Dictionary<string, List<Dictionary<string, string>>>();
+
+		// Read once: a board of many players looks rows up for each of their items.
 		public static List<Dictionary<string, string>> SheetRows(string sheet)
 		{
-			return ReadSheet(Path.Combine(FindAssets(), "Data", "Sheets", sheet + ".txt"));
+			lock (_sheets)
+			{
+				List<Dictionary<string, string>> rows;
+				if (!_sheets.TryGetValue(sheet, out rows))
+					_sheets[sheet] = rows = ReadSheet(Path.Combine(FindAssets(), "Data", "Sheets", sheet + ".txt"));
+				return rows;
+			}
 		}
 
 		// The row of a sheet whose Key is the one given (null if none).

@@ -721,7 +721,10 @@ namespace GameServer
 			{
 				GameState.Instance.Residents(_world_no);
 				List<Player> board = GameState.Instance.PlayersOf(_world_no);
-				Func<Player, ulong> score = p => RankScore(p, req.rank_type);
+				Dictionary<Player, ulong> scores = new Dictionary<Player, ulong>();
+				foreach (Player p in board)
+					scores[p] = RankScore(p, req.rank_type);
+				Func<Player, ulong> score = p => scores[p];
 				board.Sort((x, y) => score(x) != score(y) ? score(y).CompareTo(score(x)) : x.Uid.CompareTo(y.Uid));
 				int first = Math.Max(0, req.page_no - 1) * ack.rankings.Length;
 				ack.total_count = board.Count;
