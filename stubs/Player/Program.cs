@@ -14,6 +14,10 @@ public static class Program
             Console.WriteLine("servers' stand-in at " + GameServer.StandIn.HttpBase);
             System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
         }
+        // STANDIN_FRAME_MS: the real milliseconds a frame lasts (default its game time), as the tests pace their game.
+        int frame;
+        if (int.TryParse(Environment.GetEnvironmentVariable("STANDIN_FRAME_MS"), out frame))
+            Host.FrameMilliseconds = frame;
         Host.Start(args);
         Commands.Run(Console.In, Console.Out);
         Host.Stop();

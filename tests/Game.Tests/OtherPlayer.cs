@@ -23,6 +23,7 @@ class OtherPlayer : IDisposable
         start.Environment["STANDIN_SERVER"] = "external";
         start.Environment["STANDIN_ACCOUNT"] = account;
         start.Environment["STANDIN_DATA"] = _data;
+        start.Environment["STANDIN_FRAME_MS"] = Host.FrameMilliseconds.ToString();
         _process = Process.Start(start);
         _process.OutputDataReceived += (s, e) => { if (e.Data != null) _lines.Add(e.Data); };
         _process.ErrorDataReceived += (s, e) => { lock (_errors) _errors.AppendLine(e.Data); };
