@@ -46,34 +46,61 @@ public class RankingJobTests
     }
 
     // A row of the ranking board opens the popup of the player it ranks; its info shows that
-    // player's hero from the server.
+    // player from the server: its hero, its skill stones and its records. The player is another
+    // device's, with the skill stone of @angel 2001 in its deck and the world boss (300 points)
+    // brought down by the auto attack of its tutorial; the world boss board's row of it opens it.
     [Fact]
     public void RankingRowOpensThePlayersPopupAndItsInfo()
     {
+        string name = PartyJobTests.Nick("Ro");
         PartyJobTests.ToMainMenu(PartyJobTests.Nick("Rr"));
         try
         {
+            using (OtherPlayer other = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
+            {
+                other.ToMainMenu(name);
+                SocialJobTests.ConnectChat(other);
+                other.Click("UI_Global/Camera/UIG_Chat/SimpleChatUI/Btn_ShowChatUI");
+                other.Type("UI_Global/Camera/UIG_Chat/ChatUI/InputChat", "@angel 2001");
+                other.Click("UI_Global/Camera/UIG_Chat/ChatUI/Btn_Close");
+                PartyJobTests.OpenTile(other, "Btn_PVE", "GT_Mission_3000_Name");
+                other.Click("UI_Root/Camera/UIM_Stage/UIM_Stage_WorldBoss/UI_Left/Ani/Btn_Enter");
+                string select = "UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/";
+                other.Click(select + "SkillList_Grid/SkillItem1");
+                other.Click(select + "Skill_0");
+                other.Click(select + "Btn_OK");
+                other.Click("UI_Root/Camera/UIB_Battle_Common/UIB_Battle_Worldboss/Btn_Finish");
+                other.Until("UI_Root/Camera/UIM_Stage/UIM_Stage_WorldBoss/UI_Left/Ani/Btn_Enter");
+            }
             const string ranking = "UI_Root/Camera/UIM_Ranking/";
             Play.Click("UI_Root/Camera/UIM_Main/Btn_Rank");
-            Play.Click(ranking + "Part_ScrollView/Part_ScrollView/Grid/UIM_Ranking_PartItem/Background");
+            Play.Until(ranking + "Part_ScrollView/Part_ScrollView/Grid/UIM_Ranking_PartItem");
+            Host.Run(0.5f);
+            foreach (Transform part in Commands.Find(ranking + "Part_ScrollView/Part_ScrollView/Grid").transform)
+                if (part.Find("Part_Label").GetComponent<UILabel>().text == fcGameText.Instance.GetText("GT_Ranking_Tab_WorldBoss"))
+                    Play.Click(Play.PathOf(part.Find("Background")));
             Play.Until(ranking + "ScrollView/Grid/UIM_Ranking_Item");
             Host.Run(0.5f);
             Transform row = null;
             foreach (Transform item in Commands.Find(ranking + "ScrollView/Grid").transform)
-                if (item.Find("Player/Name_Label").GetComponent<UILabel>().text != fcPlayerInfo.Instance.p_base_info.m_name)
-                {
+                if (item.Find("Player/Name_Label").GetComponent<UILabel>().text == name)
                     row = item;
-                    break;
-                }
-            string name = row.Find("Player/Name_Label").GetComponent<UILabel>().text;
+            string rank = row.Find("Rank_Label").GetComponent<UILabel>().text;
             Play.Click(Play.PathOf(row.Find("ClickBG")));
             Play.Until(ranking + "UIM_Rank_Popup/BG/Btn_Info");
             Assert.Contains("Name_Label \"" + name + "\"", Play.Screen(ranking + "UIM_Rank_Popup"));
 
             Play.Click(ranking + "UIM_Rank_Popup/BG/Btn_Info");
-            string info = "UI_Global/Camera/UIM_TitleBar/UIM_OtherPlayerInfo/Hero/PlayerName_Label";
-            Play.Until(info);
-            Assert.EndsWith(" " + name, Commands.Find(info).GetComponent<UILabel>().text);
+            string info = "UI_Global/Camera/UIM_TitleBar/UIM_OtherPlayerInfo/Hero/";
+            Play.Until(info + "PlayerName_Label");
+            Assert.EndsWith(" " + name, Commands.Find(info + "PlayerName_Label").GetComponent<UILabel>().text);
+            Play.Click(info + "OtherPlayerAngelstone");
+            Play.Until(info + "SelectObject_OtherPlayerAngelstone/SelectObject/PlayerAngelstone/ScrollView/Items/UIM_OtherPlayerInfo_SkillItem");
+            Assert.Contains("SkillNameLabel \"" + fcGameText.Instance.GetText("GT_Skill_Name_2001") + "\"", Play.Screen(info + "SelectObject_OtherPlayerAngelstone"));
+            Play.Click(info + "OtherPlayerRank");
+            Host.Run(0.5f);
+            Assert.Contains(fcGameText.Instance.GetText("GT_Point").Replace("{Value}", "300") + "\\n\\n" + fcGameText.Instance.GetText("GT_Main_Rank") + " : " + rank,
+                Play.Screen(info + "SelectObject_OtherPlayerRank"));
         }
         finally
         {

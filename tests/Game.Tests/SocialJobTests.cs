@@ -792,6 +792,13 @@ public class SocialJobTests
                 other.Click(Play.MessageBox + "Buttons/CenterButton");
                 other.Until(Guild + "/Guild_btn/Btn_Secede");
             }
+            // The Knight's blade (equip point 20) equipped on the hero screen.
+            Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Hero");
+            string inven = "UI_Root/Camera/UIM_HeroInfo_Scene_Equip/UIM_HeroInfo_View_Base/Control_Pos/Center_View/UIM_HeroInfo_View_Inven/";
+            Play.Click(ItemsJobTests.InvenCell(inven + "ScrollView_Inven/", 1006));
+            Play.Click(inven + "UIM_Popup_ItemInfo/Btn_Action");
+            RunUntil(() => fcPlayerInfo.Instance.GetBattlePoint() == 20);
             Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
             Play.Click("UI_Root/Camera/UIM_Main/Btn_Rank");
             string parts = Ranking + "/Part_ScrollView/Part_ScrollView/Grid";
@@ -808,15 +815,21 @@ public class SocialJobTests
             Assert.Contains("G" + me, board);
             Assert.Contains("Dawn", board);
 
-            // The guild part's member board lists the two members.
-            part = Row(Play.Until(parts).transform, "Part_Label", fcGameText.Instance.GetText("GT_Ranking_Tab_Guild"));
+            // The battle power part's member board: the two members by their power (the player's
+            // own row first, in its info), with the guild's level.
+            part = Row(Play.Until(parts).transform, "Part_Label", fcGameText.Instance.GetText("GT_Ranking_Tab_BattlePoint"));
             ClickRow(part, "Background");
             Host.Run(0.5f);
-            ClickRow(Row(part.Find("Tween"), "SubPart_Label", fcGameText.Instance.GetText("GT_Ranking_SubTab_GuildPointTotalGuildMember")), "Background");
+            ClickRow(Row(part.Find("Tween"), "SubPart_Label", fcGameText.Instance.GetText("GT_Ranking_SubTab_BattlePointTotalGuildMember")), "Background");
             Host.Run(1f);
-            board = Play.Screen(Ranking + "/ScrollView");
-            Assert.Contains("M" + me, board);
-            Assert.DoesNotContain("Borin", board);
+            Assert.DoesNotContain("Borin", Play.Screen(Ranking + "/ScrollView"));
+            string power = fcGameText.Instance.GetText("GT_Power_Score");
+            Transform member = Row(Commands.Find(Ranking + "/ScrollView/Grid").transform, "Player/Name_Label", "M" + me).Find("Player");
+            Assert.Equal("Lv 1 G" + me, member.Find("GuildName_Label").GetComponent<UILabel>().text);
+            Assert.Equal(power.Replace("{Value}", "0"), member.Find("Player_Point_Label").GetComponent<UILabel>().text);
+            string mine = Play.Screen(Ranking + "/Info");
+            Assert.Contains("Rank_Label \"" + fcGameText.Instance.GetText("GT_Th").Replace("{Value}", "1") + "\"", mine);
+            Assert.Contains("Point_Label \"" + power.Replace("{Value}", "20") + "\"", mine);
         }
         finally
         {

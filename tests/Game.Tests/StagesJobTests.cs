@@ -229,7 +229,9 @@ public class StagesJobTests
 
     // The PVP list's training zone: its screen and confirm start the session (StartBattleReq →
     // the battle scene); the server makes the player the host in the red team, the host's
-    // settings add a monster (AddMonsterTrainingzoneReq) and apply the teams (SetTrainingzoneHeroInfoReq).
+    // settings add a monster (AddMonsterTrainingzoneReq) and apply the teams and the kill score
+    // (SetTrainingzoneHeroInfoReq); the monsters the hero brings down count for its team up to that
+    // score, which wins the session (no mission clear).
     [Fact]
     public void TheTrainingZoneSessionStartsWithThePlayerAsHost()
     {
@@ -266,12 +268,26 @@ public class StagesJobTests
             Host.Run(1f);
             Assert.Equal(2, fcBattleManager.Instance.p_character_list.Count);
 
-            // Apply: the host goes to the blue team.
+            // Apply: the host goes to the blue team, the kill score's next entry (3) starts the scores anew.
             Click(Battle + "UIB_BattleUI_Right/BTN_Invite");
             Click(settings + "ScrollView/Grid/PracticeModePlayerInfo_Item/TeamSettingMenu1/Btn_Select");
+            Click(settings + "BTN_BattleType/BTN_BattleType");
             Click(settings + "BTN_OK");
             Host.Run(1f);
             Assert.Equal(11, fcPlayerInfo.Instance.m_PlayerHero.p_team_id);
+            string score = Battle + "TotlaKillCount/TotlaKillCount/";
+            Assert.Contains("BlueKillLabel \"0\"", Play.Screen(score.TrimEnd('/')));
+
+            // Three more monsters; the hero (attacking on the battle's clock since tutorial 1's auto) brings them down.
+            for (int i = 0; i < 3; i++)
+            {
+                Click(Battle + "UIB_BattleUI_Right/BTN_Invite");
+                Click(settings + "BTN_AIInvite/BTN_AIInvite");
+            }
+            PartyJobTests.RunUntil(() => Commands.Find(score + "BlueKillLabel").GetComponent<UILabel>().text == "3");
+            Assert.Equal("0", Commands.Find(score + "RedKillLabel").GetComponent<UILabel>().text);
+            Assert.Equal("Win", Commands.Find(Battle + "VictoryUI/ResultIcon").GetComponent<UISprite>().spriteName);
+            Assert.False(fcUIManager.Instance.p_battle_ui.IsActiveResultUI());
         }
         finally
         {

@@ -21,5 +21,11 @@ namespace GameServer
 
 		// Battle records by mission key.
 		public readonly Dictionary<int, StageRecord> StageRecords = new Dictionary<int, StageRecord>();
+
+		// The training zone's session: the hero's team (fcE_TrainingZoneTeam_Type), the kill score the
+		// host applied (0: none) and the kills of the red and the blue team.
+		public int TrainingTeam;
+		public int TrainingKillScore;
+		public readonly int[] TrainingKills = new int[2];
 	}
 }

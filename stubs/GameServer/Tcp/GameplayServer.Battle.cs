@@ -346,7 +346,8 @@ namespace GameServer
 		// last enemy is down the mission is cleared: its grade (ClearGrade, from the play time and the
 		// resurrections) goes into the player's record (UpdatePlayerBattleRecordGradeAck, the best
 		// grade kept), its rewards (MissionRewards) go to the player and the played hero, a normal
-		// mission counts for the quests, and the room state turns GameClear.
+		// mission counts for the quests, and the room state turns GameClear (a training zone's kills
+		// count for a team instead: TrainingZoneKill).
 		private void HeroAttack(Connection connection, int skillKey)
 		{
 			Player player = connection.Player;
@@ -400,6 +401,8 @@ namespace GameServer
 				}
 				Hit(player, packets, 1, target, damage, skillKey);
 				GuildWarKill(player, packets, target);
+				if (TrainingZoneKill(player, packets, target))
+					return;
 
 				bool cleared = true;
 				foreach (KeyValuePair<int, int> c in player.BattleHp)

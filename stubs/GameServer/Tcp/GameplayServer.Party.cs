@@ -1161,11 +1161,11 @@ namespace GameServer
 			return total;
 		}
 
-		// The players with points, best first.
+		// The players with points, best first, ties by number (as on the ranking boards).
 		private static List<Player> Participants(List<Player> players, Func<Player, uint> points)
 		{
 			List<Player> list = players.FindAll(p => points(p) > 0);
-			list.Sort((a, b) => points(b).CompareTo(points(a)));
+			list.Sort((a, b) => points(b) != points(a) ? points(b).CompareTo(points(a)) : a.Uid.CompareTo(b.Uid));
 			return list;
 		}
 

@@ -678,42 +678,30 @@ namespace GameServer
 		}
 
 		// GetGuildMemberRankingListReq (type) → GetGuildMemberRankingListAck pages of 10: the members
-		// of the player's guild (none without one), scored 0 (the stand-in keeps no record for these
-		// boards), by number.
+		// of the player's guild (none without one) by their score on the players' board of the same
+		// number, as on that board.
 		private void GetGuildMemberRankingList(Connection connection, byte[] frame)
 		{
 			Player player = Social(connection);
 			if (player == null)
 				return;
+			fcPacket_GetGuildMemberRankingListReq req = new fcPacket_GetGuildMemberRankingListReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.rank_type = reader.Get(req.rank_type);
 			lock (GameState.Instance.Sync)
 			{
 				Guild guild = player.GuildNo > 0 ? GameState.Instance.Guild(player.GuildNo) : null;
 				List<Player> members = guild != null ? Players(guild.Members) : new List<Player>();
-				members.Sort((x, y) => x.Uid.CompareTo(y.Uid));
+				Dictionary<Player, ulong> scores = SortByScore(members, req.rank_type);
 				int page = 0;
 				do
 				{
 					fcPacket_GetGuildMemberRankingListAck ack = new fcPacket_GetGuildMemberRankingListAck();
 					int count = Math.Min(ack.rankings.Length, members.Count - page);
 					for (int i = 0; i < ack.rankings.Length; ++i)
-					{
-						RankingInfo info = new RankingInfo();
-						if (i < count)
-						{
-							Player p = members[page + i];
-							Hero hero = p.Hero(p.LeaderHeroNo);
-							info._player_no = (ulong)p.Uid;
-							info._player_name = Text.Chars(p.Name, info._player_name.Length);
-							info._rank = (ulong)(page + i + 1);
-							info._hero_key = hero != null ? (short)hero.Key : (short)0;
-							info._guild_name = Text.Chars(guild.Name, info._guild_name.Length);
-							info._nation_code = (int)p.NationCode;
-							info._player_level = (short)p.Level;
-							info._character_frame = p.FrameNo;
-							info._hero_no = hero != null ? (ulong)hero.Uid : 0;
-						}
-						ack.rankings[i] = info;
-					}
+						ack.rankings[i] = i < count ? RankingRow(members[page + i], page + i + 1, scores[members[page + i]]) : new RankingInfo();
 					ack.ranking_count = count;
 					ack.start = page == 0;
 					page += ack.rankings.Length;

@@ -121,8 +121,7 @@ namespace GameServer
 			}
 		}
 
-		// GetHeroSkillListReq (owner, hero) → GetHeroSkillListAck: the stand-in keeps no skill records
-		// for heroes, so the list is empty.
+		// GetHeroSkillListReq (owner, hero) → GetHeroSkillListAck: the owner's skill stones (up to 50).
 		private void GetHeroSkillList(Connection connection, byte[] frame)
 		{
 			if (Social(connection) == null)
@@ -138,12 +137,17 @@ namespace GameServer
 			ack.hero_no = req.hero_no;
 			ack.start = true;
 			ack.end = true;
+			lock (GameState.Instance.Sync)
+			{
+				Player owner = GameState.Instance.PlayerByNo((long)req.owner_player_no);
+				if (owner != null)
+					foreach (SkillInfo skill in owner.SkillStones.Values)
+						if (ack.skill_info_count < ack.skill_info.Length)
+							ack.skill_info[ack.skill_info_count++] = skill;
+			}
 			AckWriter writer = new AckWriter(ack, fcPacketType.Packet_GetHeroSkillListAck).Put(ack.tmp1).Put(ack.hero_no).Put(ack.start).Put(ack.end).Put(ack.skill_info_count);
 			foreach (SkillInfo info in ack.skill_info)
-			{
-				SkillInfo empty = info ?? new SkillInfo();
-				writer.Put(s => empty.Serialize(ref s));
-			}
+				writer.Put(s => info.Serialize(ref s));
 			connection.Send(writer.Bytes());
 		}
 
@@ -155,24 +159,40 @@ namespace GameServer
 			return reader.Get((ulong)0);
 		}
 
-		// GetPlayerRankingReq → GetPlayerRankingAck: no world boss or deathmatch record (0) for the player.
+		// GetPlayerRankingReq → GetPlayerRankingAck: the player's world boss points (all bosses) and
+		// rank among the world's players with points, and its deathmatch rating and rank once rated
+		// (0 without).
 		private void GetPlayerRanking(Connection connection, byte[] frame)
 		{
 			if (Social(connection) == null)
 				return;
 			fcPacket_GetPlayerRankingAck ack = new fcPacket_GetPlayerRankingAck();
 			ack.ranking_player_no = ReadRankedPlayer(new fcPacket_GetPlayerRankingReq(), frame);
+			List<Player> ranks = DeathMatchRanks();
+			lock (GameState.Instance.Sync)
+			{
+				Player other = GameState.Instance.PlayerByNo((long)ack.ranking_player_no);
+				if (other != null)
+				{
+					ack.world_boss_score = (int)TotalPoints(other);
+					ack.world_boss_ranking = RankOf(GameState.Instance.PlayersInWorld(_world_no), other, TotalPoints);
+					ack.death_match_ranking = ranks.IndexOf(other) + 1;
+					ack.death_match_score = ack.death_match_ranking > 0 ? other.DeathMatchRating : 0;
+				}
+			}
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_GetPlayerRankingAck).Put(ack.tmp1).Put(ack.ranking_player_no)
 				.Put(ack.world_boss_ranking).Put(ack.world_boss_score).Put(ack.death_match_ranking).Put(ack.death_match_score).Bytes());
 		}
 
-		// GetPlayerRankingMatchReq → GetPlayerRankingMatchAck: no ranking match record (0).
+		// GetPlayerRankingMatchReq → GetPlayerRankingMatchAck: the player's ranking match rank.
 		private void GetPlayerRankingMatch(Connection connection, byte[] frame)
 		{
 			if (Social(connection) == null)
 				return;
 			fcPacket_GetPlayerRankingMatchAck ack = new fcPacket_GetPlayerRankingMatchAck();
 			ack.ranking_player_no = ReadRankedPlayer(new fcPacket_GetPlayerRankingMatchReq(), frame);
+			Player other = GameState.Instance.PlayerByNo((long)ack.ranking_player_no);
+			ack.ranking_no = (uint)(GameState.Instance.RankingMatchRanks(_world_no).IndexOf(other) + 1);
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_GetPlayerRankingMatchAck).Put(ack.tmp1).Put(ack.ranking_player_no).Put(ack.ranking_no).Bytes());
 		}
 

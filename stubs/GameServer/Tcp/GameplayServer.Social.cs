@@ -721,39 +721,14 @@ namespace GameServer
 			{
 				GameState.Instance.Residents(_world_no);
 				List<Player> board = GameState.Instance.PlayersOf(_world_no);
-				Dictionary<Player, ulong> scores = new Dictionary<Player, ulong>();
-				foreach (Player p in board)
-					scores[p] = RankScore(p, req.rank_type);
-				Func<Player, ulong> score = p => scores[p];
-				board.Sort((x, y) => score(x) != score(y) ? score(y).CompareTo(score(x)) : x.Uid.CompareTo(y.Uid));
+				Dictionary<Player, ulong> scores = SortByScore(board, req.rank_type);
 				int first = Math.Max(0, req.page_no - 1) * ack.rankings.Length;
 				ack.total_count = board.Count;
 				ack.start = true;
 				ack.end = true;
 				for (int i = 0; i < ack.rankings.Length && first + i < board.Count; ++i)
 				{
-					Player p = board[first + i];
-					Hero hero = p.Hero(p.LeaderHeroNo);
-					RankingInfo info = ack.rankings[i];
-					info._player_no = (ulong)p.Uid;
-					info._player_name = Text.Chars(p.Name, info._player_name.Length);
-					info._rank = (ulong)(first + i + 1);
-					info._hero_key = hero != null ? (short)hero.Key : (short)0;
-					info._score = score(p);
-					info._guild_name = Text.Chars(GuildName(p), info._guild_name.Length);
-					Guild guild = GuildOf(p);
-					if (guild != null)
-					{
-						info._guild_mark1 = guild.Symbol[0];
-						info._guild_mark2 = guild.Symbol[1];
-						info._guild_mark3 = guild.Symbol[2];
-						info._guild_mark4 = guild.Symbol[3];
-						info._guild_level = guild.Level;
-					}
-					info._nation_code = (int)p.NationCode;
-					info._player_level = (short)p.Level;
-					info._character_frame = p.FrameNo;
-					info._hero_no = hero != null ? (ulong)hero.Uid : 0;
+					ack.rankings[i] = RankingRow(board[first + i], first + i + 1, scores[board[first + i]]);
 					ack.ranking_count = i + 1;
 				}
 			}
@@ -762,6 +737,43 @@ namespace GameServer
 			foreach (RankingInfo info in ack.rankings)
 				writer.Put(s => info.Serialize(ref s));
 			connection.Send(writer.Bytes());
+		}
+
+		// The players by their score on the board (RankScore, worked out once for each), ties by number.
+		private Dictionary<Player, ulong> SortByScore(List<Player> board, int type)
+		{
+			Dictionary<Player, ulong> scores = new Dictionary<Player, ulong>();
+			foreach (Player p in board)
+				scores[p] = RankScore(p, type);
+			board.Sort((x, y) => scores[x] != scores[y] ? scores[y].CompareTo(scores[x]) : x.Uid.CompareTo(y.Uid));
+			return scores;
+		}
+
+		// A player's row on a board: its rank and score, its leader hero, its guild with its level.
+		private static RankingInfo RankingRow(Player p, int rank, ulong score)
+		{
+			Hero hero = p.Hero(p.LeaderHeroNo);
+			RankingInfo info = new RankingInfo();
+			info._player_no = (ulong)p.Uid;
+			info._player_name = Text.Chars(p.Name, info._player_name.Length);
+			info._rank = (ulong)rank;
+			info._hero_key = hero != null ? (short)hero.Key : (short)0;
+			info._score = score;
+			info._guild_name = Text.Chars(GuildName(p), info._guild_name.Length);
+			Guild guild = GuildOf(p);
+			if (guild != null)
+			{
+				info._guild_mark1 = guild.Symbol[0];
+				info._guild_mark2 = guild.Symbol[1];
+				info._guild_mark3 = guild.Symbol[2];
+				info._guild_mark4 = guild.Symbol[3];
+				info._guild_level = guild.Level;
+			}
+			info._nation_code = (int)p.NationCode;
+			info._player_level = (short)p.Level;
+			info._character_frame = p.FrameNo;
+			info._hero_no = hero != null ? (ulong)hero.Uid : 0;
+			return info;
 		}
 
 		// GetPlayerSkillRankListReq (hero type, deck type) → GetPlayerSkillRankListAck: the skills in

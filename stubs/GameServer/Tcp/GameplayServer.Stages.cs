@@ -218,7 +218,8 @@ namespace GameServer
 		}
 
 		// A training zone's session: the player who starts it is its host (SetTrainingzoneHostUidAck
-		// with the hero's battle id 1) and the hero stands in the red team (SetTrainingzoneHeroInfoAck).
+		// with the hero's battle id 1) and the hero stands in the red team (SetTrainingzoneHeroInfoAck),
+		// no kill score set and no kills yet.
 		private void StartTrainingZone(Connection connection)
 		{
 			Player player = connection.Player;
@@ -226,17 +227,60 @@ namespace GameServer
 				return;
 			lock (GameState.Instance.Sync)
 			{
-				Dictionary<string, string> mission = player.BattleMission != 0 ? GameState.SheetRow("Mission", player.BattleMission) : null;
-				if (mission == null || mission["MissionType"] != "TrainingZone")
+				if (!TrainingZone(player))
 					return;
+				player.TrainingTeam = 10; // fcE_TrainingZoneTeam_Type.Red
+				player.TrainingKillScore = 0;
+				Array.Clear(player.TrainingKills, 0, player.TrainingKills.Length);
 			}
 			fcPacket_SetTrainingzoneHostUidAck host = new fcPacket_SetTrainingzoneHostUidAck();
 			host.host_uid = 1;
 			connection.Send(new AckWriter(host, fcPacketType.Packet_SetTrainingzoneHostUidAck).Put(host.tmp1).Put(host.host_uid).Bytes());
 			TrainingzoneHeroInfoData red = new TrainingzoneHeroInfoData();
 			red.battle_uid = 1;
-			red.team_id = 10; // fcE_TrainingZoneTeam_Type.Red
+			red.team_id = (short)player.TrainingTeam;
 			connection.Send(TrainingzoneHeroInfoAck(new[] { red }, true, true));
+		}
+
+		private static bool TrainingZone(Player player)
+		{
+			Dictionary<string, string> mission = player.BattleMission != 0 ? GameState.SheetRow("Mission", player.BattleMission) : null;
+			return mission != null && mission["MissionType"] == "TrainingZone";
+		}
+
+		// In a training zone a character that the hero brings down counts for the hero's team (red,
+		// blue; an observer's count for none) and the battle goes on, with no clear:
+		// NotifyUpdateTeamScoreAck with the two teams' kills and, once a team's kills reach the kill
+		// score the host applied, that team as the winner; the round is then over and the kills stay
+		// until the host applies the settings again. False when the battle is no training zone.
+		private static bool TrainingZoneKill(Player player, List<byte[]> packets, int target)
+		{
+			if (!TrainingZone(player))
+				return false;
+			int team = player.TrainingTeam - 10;
+			if (player.BattleHp[target] > 0 || team < 0 || team > 1 || TrainingZoneWinner(player) != 0)
+				return true;
+			player.TrainingKills[team]++;
+			packets.Add(TeamScoreAck(player.TrainingKills, TrainingZoneWinner(player)));
+			return true;
+		}
+
+		// The team whose kills have reached the kill score (0: none).
+		private static int TrainingZoneWinner(Player player)
+		{
+			for (int team = 0; team < player.TrainingKills.Length; team++)
+				if (player.TrainingKillScore > 0 && player.TrainingKills[team] >= player.TrainingKillScore)
+					return 10 + team;
+			return 0;
+		}
+
+		private static byte[] TeamScoreAck(int[] kills, int winner)
+		{
+			fcPacket_NotifyUpdateTeamScoreAck ack = new fcPacket_NotifyUpdateTeamScoreAck();
+			ack.win_team_id = winner;
+			ack.is_process_score = winner != 0;
+			return new AckWriter(ack, fcPacketType.Packet_NotifyUpdateTeamScoreAck).Put(ack.tmp1)
+				.Put(kills[0]).Put(kills[1]).Put(ack.win_team_id).Put(ack.is_process_score).Bytes();
 		}
 
 		private static byte[] TrainingzoneHeroInfoAck(TrainingzoneHeroInfoData[] list, bool start, bool end)
@@ -251,10 +295,14 @@ namespace GameServer
 			return writer.Put((byte)list.Length).Put(start).Put(end).Bytes();
 		}
 
-		// SetTrainingzoneHeroInfoReq (the host's teams, ten heroes a packet) → the same teams in
-		// SetTrainingzoneHeroInfoAck to the session.
+		// SetTrainingzoneHeroInfoReq (the host's teams, ten heroes a packet, and the kill score) → the
+		// same teams in SetTrainingzoneHeroInfoAck to the session; the hero's team and the kill score
+		// are kept and the first packet starts a new round: no kills (NotifyUpdateTeamScoreAck).
 		private void SetTrainingzoneHeroInfo(Connection connection, byte[] frame)
 		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
 			fcPacket_SetTrainingzoneHeroInfoReq req = new fcPacket_SetTrainingzoneHeroInfoReq();
 			ReqReader reader = new ReqReader(req, frame);
 			req.tmp1 = reader.Get(req.tmp1);
@@ -271,7 +319,22 @@ namespace GameServer
 			req.is_end = reader.Get(req.is_end);
 			TrainingzoneHeroInfoData[] list = new TrainingzoneHeroInfoData[Math.Min((int)req.info_count, req.info_list.Length)];
 			Array.Copy(req.info_list, list, list.Length);
+			byte[] score;
+			lock (GameState.Instance.Sync)
+			{
+				foreach (TrainingzoneHeroInfoData info in list)
+					if (info.battle_uid == 1)
+						player.TrainingTeam = info.team_id;
+				if (req.is_start)
+				{
+					player.TrainingKillScore = req.kill_count;
+					Array.Clear(player.TrainingKills, 0, player.TrainingKills.Length);
+				}
+				score = TeamScoreAck(player.TrainingKills, 0);
+			}
 			connection.Send(TrainingzoneHeroInfoAck(list, req.is_start, req.is_end));
+			if (req.is_start)
+				connection.Send(score);
 		}
 
 		// AddMonsterTrainingzoneReq → the monster (its Character row) joins the battle in the
