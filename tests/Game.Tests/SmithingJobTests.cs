@@ -269,7 +269,19 @@ public class SmithingJobTests
             Play.Click(StonePopup + "SkillReinforceInfo/Btn_OK");
             RunUntil(() => Stone(2001).p_reinforce_level == 1, "stone 2001 engraved +1");
             RunUntil(() => Owned(1503) == null && fcPlayerInfo.Instance.p_base_info.m_gold == 0, "the stone and 30 gold paid");
-            Play.Until(StonePopup + "UIM_HeroInfo_View_SkillSmithingResult/Center_Result");
+            // The result's tweens write +1 and its attack bonus (SkillAddValuePerReinforce 5); a touch closes it.
+            string result = StonePopup + "UIM_HeroInfo_View_SkillSmithingResult";
+            string attack = fcGameText.Instance.GetText("GT_Skill_Reinforce_Increase_Attack").Replace("{Value}", "5");
+            RunUntil(() => Play.Screen(result).Contains("SkillReinforce \"+1\"") && Play.Screen(result).Contains("Label_SmithingInfo \"" + attack + "\""), "+1 and its bonus shown");
+            Play.Click(result + "/Center_Result");
+            RunUntil(() => !Play.Screen(StonePopup.TrimEnd('/')).Contains("SkillSmithingResult"), "the result closed");
+
+            // The second engraving (grade 1's last) shows +2.
+            Grant(1503);
+            GiveGold(30);
+            Play.Click(StonePopup + "Btn_Reinforce");
+            Play.Click(StonePopup + "SkillReinforceInfo/Btn_OK");
+            RunUntil(() => Play.Screen(result).Contains("SkillReinforce \"+2\""), "+2 shown");
         }
         finally
         {
@@ -474,7 +486,7 @@ public class SmithingJobTests
     }
 
     [Fact]
-    public void RankUpSixKnightCoatsIntoAMantle()
+    public void RankUpSixKnightCoatsIntoAMantleByHandThenAuto()
     {
         Start("smithj11");
         try
@@ -500,6 +512,18 @@ public class SmithingJobTests
             Play.Click(view + "Btn_Process");
             RunUntil(() => Owned(1511) != null, "a Knight Mantle");
             RunUntil(() => Owned(1510) == null && fcPlayerInfo.Instance.p_base_info.m_gold == 0, "the coats and 80 gold taken");
+
+            // Six more coats and 80 gold; the auto rank-up of grade B makes a mantle, shown in its panel's first slot.
+            for (int i = 0; i < coats.Length; ++i)
+                coats[i] = Grant(1510);
+            GiveGold(80);
+            Play.Click(view + "Btn_Auto_B");
+            Play.Click(view + "Btn_AutoDismantle");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            RunUntil(() => Count(1511) == 2 && Owned(1510) == null, "a second mantle");
+            Assert.Equal(1511, Play.Until(Smithing + "UIM_AutoAvatarRankUp/Slot_1/UIM_ItemSlot").GetComponent<fcUIM_ItemSlot>().p_item_info.p_key);
+            Play.Click(Smithing + "UIM_AutoAvatarRankUp/Btn_Ok");
+            RunUntil(() => !Play.Screen(Smithing.TrimEnd('/')).Contains("UIM_AutoAvatarRankUp"), "the panel closed");
         }
         finally
         {
