@@ -220,6 +220,9 @@ public class PartyJobTests
                 SocialJobTests.ConnectChat();
                 ToRaidLobby();
                 Invite(friend);
+                // The friend's slot waits for the answer with the game's text.
+                string inviting = "Inviting_Label \"" + fcGameText.Instance.GetText("GT_Raid_Party_Loding").Replace("{Value}", friend) + "\"";
+                RunUntil(() => Play.Screen(Raid + "PlayerList").Contains(inviting));
                 // The invitation's popup on the other device: OK; its game joins the party (the
                 // other device runs its frames only while it takes a command).
                 other.Click(TopMessageBox + "OKButton");
@@ -227,6 +230,7 @@ public class PartyJobTests
                 RunUntil(() => fcPartyManager.Instance.p_party_info.p_member_info.Count == 2);
                 Host.Run(0.5f);
                 Assert.Contains(friend + "\"", Play.Screen(Raid + "PlayerList"));
+                RunUntil(() => Play.Screen(Raid + "PlayerList").Contains("Reading_Label \"" + fcGameText.Instance.GetText("GT_Reading") + "\""));
                 other.Until(Raid + "Btn_Start");
 
                 // Start while the member is not ready: the game's own check refuses.

@@ -84,6 +84,10 @@ public class SocialJobTests
             Play.Until(received);
             Host.Run(0.5f);
             Assert.Contains("Name_Label \"Lv.25 Borin\"", Play.Screen(Friend + "/Friend_Notify/ReceiveList_ScrollView"));
+            // The part's tabs, the search field's hint and its buttons carry their texts.
+            string notify = Play.Screen(Friend + "/Friend_Notify");
+            foreach (string key in new[] { "GT_Friend_RecommendList", "GT_Friend_ReceiveList", "GT_Friend_RequestList", "GT_Input_UserName", "GT_Search", "GT_Refresh" })
+                Assert.Contains("Label \"" + fcGameText.Instance.GetText(key) + "\"", notify);
             for (int i = 0; i < 2; ++i)
             {
                 Play.Click(received + "/BG");
