@@ -173,8 +173,8 @@ public class fcPacketHandler_Party : fcPacketHandler
 		fcPacket_RemoveRaidPartyPlayerReq fcPacket_RemoveRaidPartyPlayerReq = new fcPacket_RemoveRaidPartyPlayerReq();
 		fcPacket_RemoveRaidPartyPlayerReq.party_no = fcSingleton<fcPartyManager>.Instance.p_party_info._no;
 		fcPacket_RemoveRaidPartyPlayerReq.reason = 0;
-		// Clears local state before sending, so the party number is read first; swapping these two
-		// lines would send the cleared value.
+		// Clears the members and mission before sending; the party number goes when the removal
+		// comes back (fcGM_Packet_RemovePartyPlayerAck).
 		fcSingleton<fcPartyManager>.Instance.Clear();
 		fcSingleton<fcNetManager>.Instance.Send(fcPacket_RemoveRaidPartyPlayerReq.PacketToByte(), false, 10f);
 	}

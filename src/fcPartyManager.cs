@@ -108,11 +108,14 @@ public class fcPartyManager : fcSingleton<fcPartyManager>
 	#endregion
 
 	/// <summary>
-	/// Leaves the party locally: no party number, members, mission or ready state.
+	/// No members, mission or ready state; the party number stays (the game asks for the members
+	/// of its party after this, and clears p_party_info itself, or the number, where it leaves).
 	/// </summary>
 	public void Clear()
 	{
-		_party_info.Clear();
+		_party_info.p_member_info.Clear();
+		_party_info._mission = null;
+		_party_info.p_my_party_info = null;
 		is_ready = false;
 	}
 

@@ -205,7 +205,7 @@ public class PartyJobTests
     // A raid lobby gets a second player: another device signed in as another account is invited,
     // accepts in its popup and joins; start before it is ready is refused with the game's
     // message; it presses Ready, the party's battle starts with both heroes, and the lobby after
-    // the battle lists both.
+    // the battle lists the party as it stands, which exit asks before leaving.
     [Fact]
     public void RaidLobbyGetsASecondPlayerWhoPressesReadyAndListsBothAfterTheBattle()
     {
@@ -260,8 +260,10 @@ public class PartyJobTests
                     Host.Run(0.3f);
                 }
                 Assert.Equal(fcE_BATTLEROOM_STATE.GameClear, fcBattleManager.Instance.p_battle_room_state);
-                // OK on the game's result (it ignores a press within a second, real time, of the last).
+                // OK on the game's result (it ignores a press within a second, real time, of the last),
+                // whose clear time is the server's time of the leader's battle.
                 Play.Until(Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Ok");
+                Assert.True(fcUIManager.Instance.p_battle_ui.p_normal_play_time > 0f);
                 System.Threading.Thread.Sleep(1100);
                 Host.Run(5f);
                 Play.Click(Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Ok");
@@ -272,6 +274,24 @@ public class PartyJobTests
                 string lobby = Play.Screen(Raid + "PlayerList");
                 Assert.Contains("Name_Label \"Lv.1 " + me + "\"", lobby);
                 Assert.Contains("Name_Label \"Lv.1 " + friend + "\"", lobby);
+                // The party as it stands: its number, and the member's Ready spent on the battle,
+                // here and in the member's own lobby.
+                Assert.Equal(GameState.Instance.PartyOf(GameState.Instance.PlayerByName(me)).No, fcPartyManager.Instance.p_party_info._no);
+                string notReady = "\\bReady\\s+Name_Label \"Lv\\.1 " + friend + "\"";
+                Assert.DoesNotMatch(notReady, lobby);
+                other.Click(Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Ok");
+                for (int i = 0; i < 40 && !(lobby = other.Screen(Raid + "PlayerList")).Contains(me + "\""); i++)
+                    other.Do("wait 0.5");
+                Assert.Contains(me + "\"", lobby);
+                Assert.DoesNotMatch(notReady, lobby);
+
+                // Exit asks first; OK: the leader leaves the server's party, which keeps the member.
+                Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Exit");
+                Play.Until(Play.MessageBox + "Buttons/OKButton");
+                Assert.Contains(fcGameText.Instance.GetText("GT_Raid_Quit_Message"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+                Play.Click(Play.MessageBox + "Buttons/OKButton");
+                RunUntil(() => fcPartyManager.Instance.p_party_info._no == 0);
+                Assert.Equal(new[] { GameState.Instance.PlayerByName(friend) }, GameState.Instance.PartyOf(GameState.Instance.PlayerByName(friend)).Members);
             }
         }
         finally

@@ -8,7 +8,7 @@ namespace GameServer
 		public readonly ulong No;
 		public readonly int MapKey;
 		public readonly List<Player> Members = new List<Player>();
-		// The members who pressed Ready (a deathmatch party's).
+		// The members who are ready: who pressed Ready, and residents a raid matched in.
 		public readonly HashSet<Player> Ready = new HashSet<Player>();
 
 		public Party(ulong no, int mapKey)

@@ -346,7 +346,8 @@ namespace GameServer
 		// last enemy is down the mission is cleared: its grade (ClearGrade, from the play time and the
 		// resurrections) goes into the player's record (UpdatePlayerBattleRecordGradeAck, the best
 		// grade kept), its rewards (MissionRewards) go to the player and the played hero, a normal
-		// mission counts for the quests, and the room state turns GameClear.
+		// mission counts for the quests, the play time goes to the result (SetNormalPlayTimeAck) and
+		// the room state turns GameClear.
 		private void HeroAttack(Connection connection, int skillKey)
 		{
 			Player player = connection.Player;
@@ -424,6 +425,9 @@ namespace GameServer
 					MissionRewards(player, packets, mission, rewards);
 					if (mission["MissionType"].Trim() == "Normal")
 						CountQuests(player, "NormalMissionClear", 1);
+					fcPacket_SetNormalPlayTimeAck played = new fcPacket_SetNormalPlayTimeAck();
+					played.normal_play_time = time;
+					packets.Add(new AckWriter(played, fcPacketType.Packet_SetNormalPlayTimeAck).Put(played.tmp1).Put(played.normal_play_time).Bytes());
 					packets.Add(RoomState(fcE_BATTLEROOM_STATE.GameClear));
 					StopBattleClock(player);
 				}

@@ -71,13 +71,6 @@ namespace GameServer
 			}
 		}
 
-		// The raid party a request names, or the player's own party when it names none: the game
-		// forgets its party number when it asks for the members (fcPacketHandler_Party.cs:150).
-		private static Party RaidPartyOf(Player player, ulong no)
-		{
-			return no != 0 ? PartyByNo(no) : player != null ? GameState.Instance.PartyOf(player) : null;
-		}
-
 		// The game link of a player that is signed in, or null.
 		private Connection LinkOf(Player player)
 		{
@@ -191,7 +184,7 @@ namespace GameServer
 		// GetRaidPartyPlayersReq → GetRaidPartyPlayersAck: the party's members, the master first.
 		private void GetRaidPartyPlayers(Connection connection, byte[] frame)
 		{
-			Party party = RaidPartyOf(connection.Player, PartyNo(frame));
+			Party party = PartyByNo(PartyNo(frame));
 			if (connection.Player == null || party == null)
 				return;
 			fcPacket_GetRaidPartyPlayersAck ack = new fcPacket_GetRaidPartyPlayersAck();
@@ -219,7 +212,7 @@ namespace GameServer
 			req.tmp2 = reader.Get(req.tmp2);
 			req.party_no = reader.Get(req.party_no);
 			req.ready = reader.Get(req.ready);
-			Party party = RaidPartyOf(connection.Player, req.party_no);
+			Party party = PartyByNo(req.party_no);
 			if (party == null || !party.Members.Contains(player))
 				return;
 			fcPacket_RaidPartyPlayerReadyAck ack = new fcPacket_RaidPartyPlayerReadyAck();
@@ -271,7 +264,7 @@ namespace GameServer
 			Player player = connection.Player;
 			if (player == null)
 				return;
-			Party party = RaidPartyOf(connection.Player, PartyNo(frame));
+			Party party = PartyByNo(PartyNo(frame));
 			fcPacket_FindRaidPartyPlayersAck ack = new fcPacket_FindRaidPartyPlayersAck();
 			ack.result = (byte)(party != null && party.Members.Contains(player)
 				? fcPacket_FindRaidPartyPlayersAck.result_type.success : fcPacket_FindRaidPartyPlayersAck.result_type.no_gameplay_server);
@@ -282,8 +275,15 @@ namespace GameServer
 			fcPacket_StartRaidBattleAck notice = new fcPacket_StartRaidBattleAck();
 			SendToParty(party, new AckWriter(notice, fcPacketType.Packet_NotifyFindingRaidPartyPlayersAck).Put(notice.tmp1).Put(notice.result).Bytes());
 
+			// A resident who waits for a match joins ready.
 			foreach (Player other in Waiting(RaidPartySize - party.Members.Count))
+			{
+				lock (GameState.Instance.Sync)
+				{
+					party.Ready.Add(other);
+				}
 				AddRaidPartyPlayer(party, other);
+			}
 			if (party.Members.Count >= RaidPartySize)
 			{
 				StartPartyBattle(party.MapKey, party.Members, new List<Player>());
@@ -322,7 +322,7 @@ namespace GameServer
 		// help no more.
 		private void CancelFindingRaidPartyPlayers(Connection connection, byte[] frame)
 		{
-			Party party = RaidPartyOf(connection.Player, PartyNo(frame));
+			Party party = PartyByNo(PartyNo(frame));
 			lock (GameState.Instance.Sync)
 			{
 				GameState.Instance.RaidHelpAsked.Remove(party);
@@ -338,7 +338,7 @@ namespace GameServer
 			Player player = connection.Player;
 			if (player == null)
 				return;
-			Party party = RaidPartyOf(connection.Player, PartyNo(frame));
+			Party party = PartyByNo(PartyNo(frame));
 			fcPacket_StartRaidBattleAck ack = new fcPacket_StartRaidBattleAck();
 			ack.result = (byte)(party != null && party.Members[0] == player
 				? fcPacket_StartRaidBattleAck.result_type.success : fcPacket_StartRaidBattleAck.result_type.no_gameplay_server);
@@ -357,7 +357,8 @@ namespace GameServer
 
 		// Each member signed in starts the stage battle of the map (the answer to StartBattleReq),
 		// then gets the other members' heroes beside its own (team 1) and the opponents' heroes
-		// against it (team 2, fought as the map's enemies are) in CharacterListAck.
+		// against it (team 2, fought as the map's enemies are) in CharacterListAck. Its Ready is
+		// spent: its game is not ready when it is back in the lobby (fcPartyManager.Clear).
 		private void StartPartyBattle(int mapKey, List<Player> team, List<Player> opponents)
 		{
 			fcPacket_StartBattleReq start = new fcPacket_StartBattleReq();
@@ -371,6 +372,9 @@ namespace GameServer
 				List<CharacterBattleInfo> heroes = new List<CharacterBattleInfo>();
 				lock (GameState.Instance.Sync)
 				{
+					Party party = GameState.Instance.PartyOf(member);
+					if (party != null)
+						party.Ready.Remove(member);
 					int id = 10;
 					foreach (Player other in team)
 					{
@@ -875,7 +879,7 @@ namespace GameServer
 			Player player = connection.Player;
 			if (player == null)
 				return;
-			Party party = RaidPartyOf(connection.Player, PartyNo(frame));
+			Party party = PartyByNo(PartyNo(frame));
 			if (party == null || !party.Members.Contains(player))
 				return;
 			fcPacket_RemoveRaidPartyPlayerAck ack = new fcPacket_RemoveRaidPartyPlayerAck();
