@@ -3,6 +3,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 public static class Commands
@@ -139,7 +140,8 @@ public static class Commands
         return n;
     }
 
-    // The screen: the active hierarchy with each label's text.
+    // The screen: the active hierarchy with each label's text, each toggle's state, each slider's value and the page
+    // (address and text) that a shown web view holds.
     public static void Show(Transform t, int depth, TextWriter output)
     {
         if (!t.gameObject.activeInHierarchy)
@@ -148,6 +150,15 @@ public static class Commands
         UILabel label = t.GetComponent<UILabel>();
         if (label != null && !string.IsNullOrEmpty(label.text))
             line += " \"" + label.text.Replace("\n", "\\n") + "\"";
+        UIToggle toggle = t.GetComponent<UIToggle>();
+        if (toggle != null)
+            line += toggle.value ? " [on]" : " [off]";
+        UISlider slider = t.GetComponent<UISlider>();
+        if (slider != null)
+            line += " [" + slider.value.ToString(CultureInfo.InvariantCulture) + "]";
+        WebViewObject view = t.GetComponent<WebViewObject>();
+        if (view != null && view.Visible)
+            line += " " + view.Url + " \"" + Regex.Replace(Regex.Replace(view.Content, "<[^>]*>", " "), @"\s+", " ").Trim() + "\"";
         output.WriteLine(line);
         for (int i = 0; i < t.childCount; i++)
             Show(t.GetChild(i), depth + 1, output);

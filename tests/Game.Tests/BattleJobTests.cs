@@ -49,7 +49,7 @@ public class BattleJobTests
             Play.Click(result + "UI/ClearButton/Type_1/BTN_Ok");
 
             Play.Until("MainSceneObject");
-            Host.Run(2f);
+            RunUntil(() => Play.Screen("UI_Global/Camera/UIM_TitleBar").Contains("Label_Money \"750\""));
             Assert.Equal(fcE_GAMESCENE_TYPE.MainScene, fcGameManager.Instance.p_eCurrentGameSceneType);
             // With the mission gold event's bonus (AClearDuringTheGoldEventShowsItsBonus).
             Assert.Equal(750, fcPlayerInfo.Instance.p_base_info.m_gold);

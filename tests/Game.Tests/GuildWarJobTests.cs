@@ -72,8 +72,7 @@ public class GuildWarJobTests
                 other.Click(SelectSkill + "Btn_OK");
                 other.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
                 PartyJobTests.ReopenGuildMatch();
-                Play.Until(enter + "Enemy_ScrollView/Grid/UIM_GuildMatch_EnterPlayer_Item");
-                Host.Run(0.2f);
+                PartyJobTests.RunUntil(() => Play.Screen(enter + "Enemy_ScrollView").Contains(rival2 + "\""));
                 string rival1 = GameState.Instance.PlayerByNo(GameState.Instance.Guilds.Find(g => g.Name == "R" + me).MasterNo).Name;
                 string involved = fcGameText.Instance.GetText("GT_Involved_Member");
                 string screen = Play.Screen(enter.TrimEnd('/'));

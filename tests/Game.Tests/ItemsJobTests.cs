@@ -212,9 +212,7 @@ public class ItemsJobTests
             Play.Click(Skills + "Btn_Save");
             Message(fcGameText.Instance.GetText("GT_PlayerSkill_Save_Comment"));
             Play.Click(Play.MessageBox + "Buttons/OKButton");
-            RunUntil(() => fcPlayerInfo.Instance.p_player_skill[fcE_PLAYERSKILL_TYPE.Attack]._point == 1, "Power at 1");
-            Host.Run(0.1f);
-            Assert.Contains("Count_Label \"[ffffff]1/5\"", Play.Screen(SkillItem.TrimEnd('/')));
+            RunUntil(() => Play.Screen(SkillItem.TrimEnd('/')).Contains("Count_Label \"[ffffff]1/5\""), "Power at 1");
 
             // The reset costs 100 gold (SkillInitializationCash): sell the Short Sword for it first.
             Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
@@ -542,17 +540,14 @@ public class ItemsJobTests
             Play.Type(Input + "Input", fcGameText.Instance.GetText("GT_OK"));
             if (Commands.Find(Input + "Buttons/OKButton").activeInHierarchy)
                 Play.Click(Input + "Buttons/OKButton");
-            RunUntil(() => fcPlayerInfo.Instance.GetHeroInfo(knight)._remain_time > 0, "the Knight waits to be deleted");
-            Host.Run(0.1f);
-            Assert.Contains(fcGameText.Instance.GetText("GT_Delete_RemainTime").Replace("{time}", fcGameText.Instance.GetText("GT_Days").Replace("{Value}", "1")), Play.Screen(SelectHero.TrimEnd('/')));
+            RunUntil(() => Play.Screen(SelectHero.TrimEnd('/')).Contains(fcGameText.Instance.GetText("GT_Delete_RemainTime").Replace("{time}", fcGameText.Instance.GetText("GT_Days").Replace("{Value}", "1"))), "the Knight waits to be deleted");
 
             // A click on it offers the restore.
             ClickHeroSlot(knight);
             Message(fcGameText.Instance.GetText("GT_Cancel_DeleteHero"));
             Play.Click(Play.MessageBox + "Buttons/OKButton");
-            RunUntil(() => fcPlayerInfo.Instance.GetHeroInfo(knight)._remain_time == 0, "the Knight restored");
-            Host.Run(0.1f);
-            Assert.DoesNotContain(fcGameText.Instance.GetText("GT_Delete_RemainTime").Replace("{time}", ""), Play.Screen(SelectHero.TrimEnd('/')));
+            RunUntil(() => !Play.Screen(SelectHero.TrimEnd('/')).Contains(fcGameText.Instance.GetText("GT_Delete_RemainTime").Replace("{time}", "")), "the Knight restored");
+            Assert.Equal(0ul, fcPlayerInfo.Instance.GetHeroInfo(knight)._remain_time);
         }
         finally
         {

@@ -40,16 +40,14 @@ public class NoticesJobTests
             // The new present comes first; opening it adds its gold.
             int gold = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold;
             Play.Click(Main + "Btn_MailBox");
-            Play.Until(Mail + "MailBox_ScrollView/Grid/MailBox_Item");
-            Host.Run(0.1f);
+            ItemsJobTests.RunUntil(() => Play.Screen(Mail + "MailBox_ScrollView").Contains("Reward_Value \" X500\""), "the 500 gold present");
             string list = Play.Screen(Mail + "MailBox_ScrollView");
             Assert.Contains("Contents_Label \"" + fcGameText.Instance.GetText("GT_MailBox_Message_5500") + "\"", list);
             Assert.Contains("Reward_Value \" X500\"", list);
             Assert.Equal(3, fcSingleton<fcUIManager>.Instance.p_mailbax_ui.p_present_list.Count);
             Play.Click(Mail + "MailBox_ScrollView/Grid/MailBox_Item/Btn_Get");
             Play.Until("UI_Global/Camera/UIG_RewardPopup/UI");
-            Host.Run(0.1f);
-            Assert.Equal(gold + 500, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
+            ItemsJobTests.RunUntil(() => fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold == gold + 500, "the 500 gold");
             Assert.Equal(2, GameServer.GameState.Instance.PlayerByName(me).Presents.Count);
         }
         finally

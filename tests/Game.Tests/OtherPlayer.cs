@@ -54,17 +54,17 @@ class OtherPlayer : IDisposable
         throw new Exception("the other Player did not answer " + command + "\n" + output + _errors);
     }
 
-    // Waits until the object at the path is on its screen; returns that screen.
-    public string Until(string path, float seconds = 60f)
+    // Waits until the object at the path is on its screen (showing the text, if one is given); returns that screen.
+    public string Until(string path, string text = "", float seconds = 60f)
     {
         for (float t = 0f; t < seconds; t += 0.5f)
         {
             string shown = Do("show " + path);
-            if (shown.Length > 0 && !shown.StartsWith("no object"))
+            if (shown.Length > 0 && !shown.StartsWith("no object") && shown.Contains(text))
                 return shown;
             Do("wait 0.5");
         }
-        throw new Exception("the other Player does not show " + path + "\n" + Do("show") + _errors);
+        throw new Exception("the other Player does not show " + path + " " + text + "\n" + Do("show") + _errors);
     }
 
     public void Click(string path)

@@ -67,8 +67,7 @@ public class PartyJobTests
         {
             OpenTile("Btn_PVP", "GT_Mission_3001_Name");
             string part = Stage + "UIM_Stage_RankingMatch/Ani/";
-            Play.Until(part + "MyInfo");
-            Host.Run(0.2f);
+            RunUntil(() => Play.Screen(part + "MyInfo").Contains("Name_Label \"Lv.1 " + me + "\""));
             // The player's own entry (its rank among the players of the world) and the players
             // ranked just above it as opponents.
             string mine = Play.Screen(part + "MyInfo");
@@ -85,9 +84,7 @@ public class PartyJobTests
 
             // The battle history window asks the server for the player's records (none yet).
             Play.Click(part + "Btn_BattleHistory");
-            Play.Until(part + "BattleHistoryWindow/BG/ScrollView");
-            Host.Run(0.2f);
-            Assert.Contains("HistoryTitle_Label \"" + fcGameText.Instance.GetText("GT_BattleHistory") + "\"", Play.Screen(part + "BattleHistoryWindow"));
+            RunUntil(() => Play.Screen(part + "BattleHistoryWindow").Contains("HistoryTitle_Label \"" + fcGameText.Instance.GetText("GT_BattleHistory") + "\""));
         }
         finally
         {
@@ -103,8 +100,7 @@ public class PartyJobTests
         {
             OpenTile("Btn_PVE", "GT_Mission_3000_Name");
             string part = Stage + "UIM_Stage_WorldBoss/UI_Left/Ani/";
-            Play.Until(part + "Btn_Enter");
-            Host.Run(0.5f);
+            RunUntil(() => Play.Screen(Stage + "UIM_Stage_WorldBoss").Contains("WorldBossRank_Label \"" + fcGameText.Instance.GetText("GT_Th").Replace("{Value}", "-") + "\""));
             string screen = Play.Screen(Stage + "UIM_Stage_WorldBoss");
             Assert.Contains(fcGameText.Instance.GetText("GT_Mission_3000_Name"), screen);
             // The server's record: no points yet (rank "-"), the boss of map key 3000 in slot 1.
@@ -132,9 +128,8 @@ public class PartyJobTests
         {
             OpenTile("Btn_PVP", "GT_Mission_3003_Name");
             string part = Stage + "UIM_Stage_DeathMatch/Ani/";
-            Play.Until(part + "Btn_Enter");
-            Host.Run(0.5f);
             // The server's record of a player who has played no match: no wins, rank 0.
+            RunUntil(() => Play.Screen(part + "Labels").Contains("lbl_WinRate \"" + fcGameText.Instance.GetText("GT_DeathMatch_Win_Rate").Replace("{n}", "0").Replace("{r}", "0") + "\""));
             string labels = Play.Screen(part + "Labels");
             Assert.Contains("lbl_WinRate \"" + fcGameText.Instance.GetText("GT_DeathMatch_Win_Rate").Replace("{n}", "0").Replace("{r}", "0") + "\"", labels);
             Assert.Equal(2, fcPlayerInfo.Instance.p_death_match_reward_type);
@@ -223,11 +218,9 @@ public class PartyJobTests
                 // The invitation's popup on the other device: OK; its game joins the party (the
                 // other device runs its frames only while it takes a command).
                 other.Click(TopMessageBox + "OKButton");
-                other.Do("wait 2");
-                RunUntil(() => fcPartyManager.Instance.p_party_info.p_member_info.Count == 2);
-                Host.Run(0.5f);
-                Assert.Contains(friend + "\"", Play.Screen(Raid + "PlayerList"));
                 other.Until(Raid + "Btn_Start");
+                RunUntil(() => Play.Screen(Raid + "PlayerList").Contains(friend + "\""));
+                Assert.Equal(2, fcPartyManager.Instance.p_party_info.p_member_info.Count);
 
                 // Start while the member is not ready: the game's own check refuses.
                 Play.Click(Raid + "AutoWindow/AutoToggle_Off");
@@ -240,9 +233,9 @@ public class PartyJobTests
                 // The member presses Ready on its device (its skill deck): the lobby shows it ready.
                 other.Click(Raid + "Btn_Start");
                 other.Click(SelectSkillOk);
-                other.Do("wait 2");
                 ulong member = (ulong)GameState.Instance.PlayerByName(friend).Uid;
-                RunUntil(() => fcPartyManager.Instance.p_party_info.p_member_info[member].player_info.ready);
+                for (int i = 0; i < 40 && !fcPartyManager.Instance.p_party_info.p_member_info[member].player_info.ready; i++)
+                    other.Do("wait 0.5");
                 Assert.Matches("\\bReady\\s+Name_Label \"Lv\\.1 " + friend + "\"", Play.Screen(Raid + "PlayerList"));
 
                 // Start: the party is not full, the game asks; OK: the raid battle of both heroes.
@@ -267,8 +260,7 @@ public class PartyJobTests
                 Play.Click(Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Ok");
                 Play.Until("MainSceneObject");
                 Play.Until(Raid + "PlayerList/Grid/UIM_Party_PlayerItem");
-                RunUntil(() => fcPartyManager.Instance.p_party_info.p_member_info.Count == 2);
-                Host.Run(0.5f);
+                RunUntil(() => Play.Screen(Raid + "PlayerList").Contains("Name_Label \"Lv.1 " + friend + "\""));
                 string lobby = Play.Screen(Raid + "PlayerList");
                 Assert.Contains("Name_Label \"Lv.1 " + me + "\"", lobby);
                 Assert.Contains("Name_Label \"Lv.1 " + friend + "\"", lobby);
@@ -313,8 +305,7 @@ public class PartyJobTests
             }
             // The battle: the player's hero, the two others' heroes beside it and the map's goblin.
             Play.Until("UI_Root/Camera/UIB_Battle_Common/UIB_BattleUI_Right/NormalAttack");
-            Host.Run(0.5f);
-            Assert.Equal(4, fcBattleManager.Instance.p_character_list.Count);
+            RunUntil(() => fcBattleManager.Instance.p_character_list.Count == 4);
         }
         finally
         {
@@ -415,10 +406,8 @@ public class PartyJobTests
             // Back on the deathmatch screen: the record of one match lost, rated now (the data's
             // one placement match is played); its season reward is the first row's (rank 1): the
             // artifact and 100 carat.
-            Play.Until(part + "Btn_Enter");
-            Host.Run(0.5f);
+            RunUntil(() => Play.Screen(part + "Labels").Contains("lbl_Rating \"990\""));
             string labels = Play.Screen(part + "Labels");
-            Assert.Contains("lbl_Rating \"990\"", labels);
             Assert.Contains("lbl_WinRate \"" + fcGameText.Instance.GetText("GT_DeathMatch_Win_Rate").Replace("{n}", "0").Replace("{r}", "0") + "\"", labels);
             Assert.Equal(0, fcPlayerInfo.Instance.p_death_match_reward_type);
             int carat = fcPlayerInfo.Instance.p_base_info.m_carat;
@@ -491,8 +480,7 @@ public class PartyJobTests
     internal static string RankingMatchSlotOf(string name)
     {
         OpenTile("Btn_PVP", "GT_Mission_3001_Name");
-        Play.Until(RankingMatch + "MyInfo");
-        Host.Run(0.3f);
+        RunUntil(() => Play.Screen(RankingMatch.TrimEnd('/')).Contains(name + "\""));
         for (int i = 1; i <= 4; i++)
         {
             string slot = RankingMatch + "Enemy" + i;
@@ -662,9 +650,7 @@ public class PartyJobTests
                 RequestGuildMatch();
                 ReopenGuildMatch();
                 string wait = Stage + "UIM_Stage_GuildMatch/WaitGame";
-                Play.Until(wait + "/EnemyGuild");
-                Host.Run(0.2f);
-                Assert.Contains("GuildName_Label \"R" + me + "\"", Play.Screen(wait + "/EnemyGuild"));
+                RunUntil(() => Play.Screen(wait + "/EnemyGuild").Contains("GuildName_Label \"R" + me + "\""));
                 Assert.Equal(GameState.Instance.Guilds.Find(g => g.Name == "R" + me).No, GameState.Instance.GuildWarMatches[guild].Opponent);
                 Assert.Equal(fcE_GuildMatch_UI_Type.wait, fcUIManager.Instance.p_stage_ui.p_guild_match.p_state);
                 Assert.True(fcPlayerInfo.Instance.p_guild_info._is_guildmatch_start);
@@ -674,9 +660,7 @@ public class PartyJobTests
                 UntilMatchTime(guild);
                 ReopenGuildMatch();
                 string enter = Stage + "UIM_Stage_GuildMatch/EnterGame";
-                Play.Until(enter + "/Enemy_GuildName_Label");
-                Host.Run(0.2f);
-                Assert.Contains("Enemy_GuildName_Label \"R" + me + "\"", Play.Screen(enter));
+                RunUntil(() => Play.Screen(enter).Contains("Enemy_GuildName_Label \"R" + me + "\""));
                 Assert.Equal(fcE_GuildMatch_UI_Type.enter, fcUIManager.Instance.p_stage_ui.p_guild_match.p_state);
             }
         }

@@ -38,6 +38,7 @@ public class QuestsJobTests
             Play.Click(Option + "Sound");
             Play.Click(Option + "Option_Sound/MuteToggle");
             Assert.True(fcSingleton<fcUserConfig>.Instance._option_info._sound_mute);
+            Assert.Contains("MuteToggle [on]", Play.Screen(Option + "Option_Sound"));
 
             // The screen hides its language tab; the part is opened as the tab would open it.
             fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Option, (int)fcE_UI_PART.Language);
@@ -99,9 +100,7 @@ public class QuestsJobTests
             Click(Main + "Btn_Achievement");
             const string grid = "UI_Root/Camera/UIM_Quest/ScrollView/Grid";
             Play.Until(grid + "/Quest_Item");
-            for (int i = 0; i < 500 && !fcSingleton<fcQuestManager>.Instance.p_quest_list.ContainsKey(fcE_QUEST_TYPE.UseRandomBox); i++)
-                Host.Run(EngineHost.FrameStep);
-            Host.Run(0.1f);
+            PartyJobTests.RunUntil(() => Play.Screen(grid).Contains("ProgressLabel \"1/3\""));
             string list = Play.Screen(grid);
             Assert.Contains("Title_Label \"" + fcGameText.Instance.GetText("GT_Quest_6001").Replace("{Value}", "1") + "\"", list);
             Assert.Contains("ProgressLabel \"1/3\"", list);
@@ -180,9 +179,8 @@ public class QuestsJobTests
             Begin("Chain1");
             Click(Main + "QuestInfo/Btn_ContinuityQuest");
             const string row = "UI_Root/Camera/UIM_ContinuityQuest/ScrollView/Grid/UIG_ContinuityQuest_Item";
-            Play.Until(row);
-            Host.Run(0.1f);
             // The first quest of the chain (reinforce an item once), not yet done.
+            PartyJobTests.RunUntil(() => Play.Screen(row).Contains("Complete_Label \"0/1\""));
             string quest = Play.Screen(row);
             Assert.Contains("Title_Label \"" + fcGameText.Instance.GetText("GT_Quest_ItemReinforce").Replace("{Value}", "1") + "\"", quest);
             Assert.Contains("Complete_Label \"0/1\"", quest);
@@ -223,10 +221,7 @@ public class QuestsJobTests
             Play.Type(input + "Input", "Renamed1");
             Click(input + "Buttons/OKButton");
             Click(Play.MessageBox + "Buttons/OKButton");
-            for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_name != "Renamed1"; i++)
-                Host.Run(EngineHost.FrameStep);
-            Host.Run(0.1f);
-            Assert.Contains("PlayerName_Label \"Renamed1\"", Play.Screen("UI_Root/Camera/UIM_Main"));
+            PartyJobTests.RunUntil(() => Play.Screen("UI_Root/Camera/UIM_Main").Contains("PlayerName_Label \"Renamed1\""));
             Assert.NotNull(GameServer.GameState.Instance.PlayerByName("Renamed1"));
         }
         finally
@@ -311,8 +306,7 @@ public class QuestsJobTests
             // The button shows while a web event is in its notice period.
             Click(Main + "Btn_Event");
             const string grid = "UI_Root/Camera/UIM_Notify/Notify_ScrollView/Grid";
-            Play.Until(grid + "/UIM_Notify_Item");
-            Host.Run(0.1f);
+            PartyJobTests.RunUntil(() => Commands.Find(grid) != null && Commands.Find(grid).transform.childCount == 2);
             string list = Play.Screen(grid);
             Assert.Equal(2, Commands.Find(grid).transform.childCount);
             Assert.Contains("Title_Label \"" + fcGameText.Instance.GetText("GT_Event_Title_AddMissionGold") + "\"", list);
@@ -437,13 +431,15 @@ public class QuestsJobTests
             // The newest notice number (web API) differs from the one last seen: the mark shows.
             Play.Until(Main + "Btn_Notice/NewNotice");
             Click(Main + "Btn_Notice");
-            WebViewObject view = Commands.Find("WebViewObject").GetComponent<WebViewObject>();
-            Assert.True(view.Visible);
-            Assert.EndsWith("Board/Notice/BoardList/" + fcSingleton<fcPlayerInfo>.Instance.p_world_no, view.Url);
-            Assert.Contains("New heroes", view.Content);
-            Assert.Contains("Server maintenance", view.Content);
+            string page = Play.Screen("WebViewObject");
+            Assert.Contains("Board/Notice/BoardList/" + fcSingleton<fcPlayerInfo>.Instance.p_world_no + " \"", page);
+            Assert.Contains("New heroes", page);
+            Assert.Contains("Server maintenance", page);
             Assert.Equal(GameServer.GameState.Instance.NewestNoticeNo(), fcSingleton<fcUserConfig>.Instance.p_new_notice_number);
             Assert.False(Commands.Find(Main + "Btn_Notice/NewNotice").activeSelf);
+            // The web view's close button hides the page.
+            Commands.Execute("click OnGUI/" + fcGameText.Instance.GetText("GT_Close"), Play.Output);
+            Assert.DoesNotContain("New heroes", Play.Screen("WebViewObject"));
         }
         finally
         {
@@ -566,8 +562,7 @@ public class QuestsJobTests
             const string select = "UI_Root/Camera/UIS_ServerSelect/";
             Play.Click(select + "Btn_ChangeServer");
             Transform worlds = Play.Until(select + "ChangeWindow/Base/ScrollView/Items/UIS_ServerItem").transform.parent;
-            Host.Run(0.3f);
-            Assert.Equal(2, worlds.childCount);
+            PartyJobTests.RunUntil(() => worlds.childCount == 2);
             Assert.Contains("Name_Label \"Group 1 World 2\"", Play.Screen(select + "ChangeWindow/Base/ScrollView"));
             Click(select + "ChangeWindow/Base/ScrollView/Items/UIS_ServerItem[1]/SelectBG");
             Play.Click(select + "ChangeWindow/Base/Btn_SelectEnter");
@@ -577,8 +572,7 @@ public class QuestsJobTests
             Play.Click("UI_Root/Camera/UIM_CreateHero/BTN_Create");
             // A new player: its first battle is tutorial 1.
             Play.Tutorial1();
-            Play.Until(Main + "StartButton");
-            Host.Run(0.5f);
+            PartyJobTests.RunUntil(() => Play.Screen(Main + "CharacterInfo").Contains("Server \"Group 1 World 2\""));
             string info = Play.Screen(Main + "CharacterInfo");
             Assert.Contains("ID \"Lv.1 Select2\"", info);
             Assert.Contains("Server \"Group 1 World 2\"", info);
@@ -588,16 +582,13 @@ public class QuestsJobTests
             Click(Main + "Tween_PlayerInfo/PlayerInfo/Btn_ServerChange");
             Play.Click(select + "Btn_ServerSearch");
             string players = select + "SearchServerWindow/Base/ScrollView/Grid";
-            Play.Until(players + "/UIS_SearchServerItem");
-            Host.Run(0.5f);
+            PartyJobTests.RunUntil(() => Play.Screen(players).Contains("Character_Label \"Select2\""));
             string list = Play.Screen(players);
             Assert.Contains("Character_Label \"Select1\"", list);
             Assert.Contains("Character_Label \"Select2\"", list);
             Play.Click(players + "/UIS_SearchServerItem/Btn_Start");
             Play.Until(Main + "StartButton");
-            for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_name != "Select1"; i++)
-                Host.Run(EngineHost.FrameStep);
-            Host.Run(0.5f);
+            PartyJobTests.RunUntil(() => Play.Screen(Main + "CharacterInfo").Contains("Server \"Group 1 World 1\""));
             info = Play.Screen(Main + "CharacterInfo");
             Assert.Contains("ID \"Lv.1 Select1\"", info);
             Assert.Contains("Server \"Group 1 World 1\"", info);
@@ -647,9 +638,7 @@ public class QuestsJobTests
             Assert.False(grid.GetChild(0).Find("Disable").gameObject.activeSelf);
 
             Play.Click(Play.PathOf(grid.GetChild(0).Find("BTN_Get")));
-            for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold != gold + 1000; i++)
-                Host.Run(EngineHost.FrameStep);
-            Host.Run(0.1f);
+            PartyJobTests.RunUntil(() => fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold == gold + 1000 && Commands.Find(part + "Slot1/Check").activeSelf);
             Assert.Equal(gold + 1000, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
             Assert.True(fcSingleton<fcPlayerInfo>.Instance.p_attendance_info._new_is_attendance);
             Assert.True(Commands.Find(part + "Slot1/Check").activeSelf);
@@ -680,8 +669,7 @@ public class QuestsJobTests
 
             Click(Main + "RewardTable/Btn_UseCarat");
             const string grid = "UI_Root/Camera/UIM_Reward/Part_UseCaratQuest/ScrollView/Grid";
-            Play.Until(grid + "/Quest_Item");
-            Host.Run(0.1f);
+            PartyJobTests.RunUntil(() => Play.Screen(grid).Contains("ProgressLabel \"100/100\""));
             string list = Play.Screen(grid);
             Assert.Contains("Title_Label \"" + fcGameText.Instance.GetText("GT_Quest_6003").Replace("{Value}", "100") + "\"", list);
             Assert.Contains("ProgressLabel \"100/100\"", list);

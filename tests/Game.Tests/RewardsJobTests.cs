@@ -93,9 +93,7 @@ public class RewardsJobTests
 
             // Nothing bought: the first purchase's button sends to the shop.
             Click(Play.Until(Main + "RewardTable/Btn_FirstPurchase"));
-            Play.Until(first + "Btn_GetReward");
-            Host.Run(0.3f);
-            Assert.Contains("Label \"" + sendShop + "\"", Play.Screen(first + "Btn_GetReward"));
+            ItemsJobTests.RunUntil(() => Play.Screen(first + "Btn_GetReward").Contains("Label \"" + sendShop + "\""), "the shop's button");
             Click(Commands.Find(first + "Btn_GetReward"));
             Play.Until("UI_Root/Camera/UIM_Shop/ScrollView/Grid/UIM_Shop_Item");
             Assert.False(player.Quests.ContainsKey(6511));
@@ -172,9 +170,7 @@ public class RewardsJobTests
             // Bought with money (the billing answers paid): the cover goes.
             Click(Commands.Find(package + "Btn_Purchase"));
             Play.Click("UI_Global/Camera/UIG_Purchase/PurchaseWindow/BG/Btn_Ok");
-            ItemsJobTests.RunUntil(() => fcSingleton<fcPlayerInfo>.Instance.p_shop_package_purchase_list.ContainsKey(6501), "the package bought");
-            Host.Run(0.3f);
-            Assert.False(Commands.Find(package + "Disble").activeSelf);
+            ItemsJobTests.RunUntil(() => !Commands.Find(package + "Disble").activeSelf, "the package bought");
             Assert.Contains(6501, player.ShopPackages);
             Play.Click(Play.MessageBox + "Buttons/CenterButton");
 

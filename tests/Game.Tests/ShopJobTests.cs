@@ -114,8 +114,7 @@ public class ShopJobTests
             ClickChild(Tabs, 2, "Background");
             Play.Click(Offers + "/UIM_Shop_Item/Btn_Purchase");
             Play.Click(Counting + "/BTN_Ok");
-            Host.Run(1f);
-            Assert.Equal(40, fcPlayerInfo.Instance.p_base_info.m_carat);
+            ItemsJobTests.RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_carat == 40, "40 carat");
             Assert.Equal(1u, Stock(player, 4002));
 
             // Back on the gold tab, as many crystals as the 700 gold buys (Btn_Max): two for 500.
@@ -126,8 +125,7 @@ public class ShopJobTests
             Host.Run(0.3f);
             Assert.Contains("Cost_Label \"500\"", Play.Screen(Counting));
             Play.Click(Counting + "/BTN_Ok");
-            Host.Run(1f);
-            Assert.Equal(200, fcPlayerInfo.Instance.p_base_info.m_gold);
+            ItemsJobTests.RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == 200, "200 gold");
             Assert.Equal(3u, Stock(player, 4002));
             Assert.True(fcNetManager.Instance.IsConnected());
         }
@@ -256,8 +254,7 @@ public class ShopJobTests
         {
             // The random tab (fourth): the server draws one offer per slot row; slot 1 is two herbs for 15 carat.
             ClickChild(Tabs, 3, "Background");
-            Play.Until(Offers + "/UIM_Shop_Item");
-            Host.Run(0.3f);
+            ItemsJobTests.RunUntil(() => Play.Screen(Offers).Contains("Buy_Label \"20\""), "the random offers");
             string offers = Play.Screen(Offers);
             Assert.Contains("Name_Label \"" + fcGameText.Instance.GetText("GT_SHOP_NAME_4001") + " X2\"", offers);
             Assert.Contains("Buy_Label \"15\"", offers);
@@ -266,7 +263,7 @@ public class ShopJobTests
             // Buy slot 1 through the purchase popup.
             ClickChild(Offers, 0, "Btn_Purchase");
             Play.Click(Purchase + "/Btn_Ok");
-            Host.Run(1f);
+            ItemsJobTests.RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_carat == 85 && Play.Screen(Offers).Contains("SoldOut"), "slot 1 sold");
             Assert.Equal(85, player.CaratReward);
             Assert.Equal(85, fcPlayerInfo.Instance.p_base_info.m_carat);
             Assert.Equal(2u, Stock(player, 4001));
@@ -276,7 +273,7 @@ public class ShopJobTests
             // Refresh (5 carat): new offers, slot 1 for sale again, one refresh used.
             Play.Click(Shop + "/RandomUI/Btn_Reset");
             Play.Click(Purchase + "/Btn_Ok");
-            Host.Run(1f);
+            ItemsJobTests.RunUntil(() => fcPlayerInfo.Instance.p_shopitem_init_count == 1 && !Play.Screen(Offers).Contains("SoldOut"), "the offers refreshed");
             Assert.Equal(80, player.CaratReward);
             Assert.Equal(1, player.RandomShopRefreshes);
             Assert.Equal(1, fcPlayerInfo.Instance.p_shopitem_init_count);
@@ -315,7 +312,7 @@ public class ShopJobTests
             Assert.Contains("Name_Label \"" + fcGameText.Instance.GetText("GT_SHOP_NAME_4004") + "\"", Play.Screen(Offers));
             ClickChild(Offers, 2, "Btn_Purchase");
             Play.Click(Purchase + "/Btn_Ok");
-            Host.Run(1f);
+            ItemsJobTests.RunUntil(() => fcPlayerInfo.Instance.p_shop_package_purchase_list.ContainsKey(4004), "the pack bought");
             Assert.Equal(150, player.GoldReward);
             Assert.Equal(5u, Stock(player, 4002));
             Assert.True(player.ShopPackageEnds.ContainsKey(4004));
@@ -363,8 +360,8 @@ public class ShopJobTests
 
             Play.Click(Offers + "/UIM_Shop_Item/Btn_Purchase");
             Play.Click(Purchase + "/Btn_Ok");
-            Host.Run(1f);
             // PurchaseCashItemReq → the SDK's Pay → unpaid → FailPurchaseCashItemReq.
+            ItemsJobTests.RunUntil(() => player.FailedCashPurchases == 1, "the failed purchase told");
             Assert.Equal(payments + 1, activity.Payments.Count);
             Assert.Equal("carat_4011", activity.Payments[payments][1]);
             Assert.Equal(6, activity.Payments[payments][3]);
@@ -469,7 +466,7 @@ public class ShopJobTests
             Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Shop_Check_Purchase") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
             Assert.Null(fcUIManager.Instance.p_shop_ui);
             Play.Click(Play.MessageBox + "Buttons/CenterButton");
-            Host.Run(1f);
+            ItemsJobTests.RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_purchase_carat == 60, "the purchase consumed");
             Assert.Equal(60, player.CaratPurchase);
             Assert.Equal(60, fcPlayerInfo.Instance.p_base_info.m_purchase_carat);
             Assert.False(fcUserConfig.Instance.Check_PurchaseAnySDK());
@@ -500,10 +497,6 @@ public class ShopJobTests
         else
             Play.Type(Chat + "/ChatUI/InputChat", command);
         click(Chat + "/ChatUI/Btn_Close");
-        if (other != null)
-            other.Do("wait 1");
-        else
-            Host.Run(1f);
     }
 
     // The sell part's registration: the first tradable item, released for its red carat when the
@@ -543,6 +536,7 @@ public class ShopJobTests
             Player seller = GameState.Instance.PlayerByName("Trade3");
             Operator("@carat 0 10");
             Operator("@gold 100");
+            ItemsJobTests.RunUntil(() => Play.Screen("UI_Global/Camera/UIM_TitleBar").Contains("Label_Money \"100\""), "the gold");
             Play.Click("UI_Root/Camera/UIM_Main/Btn_Trade");
             ClickChild(TradeMarket + "/Part_ScrollView/Grid", 1, "Background");
 
@@ -567,7 +561,7 @@ public class ShopJobTests
             Play.Until(Play.MessageBox + "Buttons/CenterButton");
             Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Trade_Registration_Complete") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
             Play.Click(Play.MessageBox + "Buttons/CenterButton");
-            Host.Run(0.5f);
+            ItemsJobTests.RunUntil(() => Play.Screen(Sell).Contains("Price_Label \"60\""), "the sale listed");
             Assert.Equal(60, Assert.Single(GameState.Instance.Trades.FindAll(t => t.SellerNo == seller.Uid)).Price);
             Assert.Equal(0, seller.GoldReward);
             string list = Play.Screen(Sell);
@@ -577,7 +571,7 @@ public class ShopJobTests
             // Taken back, it returns tradable: its popup asks for the price at once.
             Play.Click(Sell + "/ScrollView/Grid/UIM_SellItem/Btn_SellCancel");
             Play.Click(Play.MessageBox + "Buttons/OKButton");
-            Host.Run(1f);
+            ItemsJobTests.RunUntil(() => Stock(seller, 1001) == 1u, "the sword back");
             Assert.Empty(GameState.Instance.Trades.FindAll(t => t.SellerNo == seller.Uid));
             Assert.Equal(1u, Stock(seller, 1001));
             Play.Click(Sell + "/Btn_Registration");
@@ -602,6 +596,7 @@ public class ShopJobTests
             Player seller = GameState.Instance.PlayerByName("Trade1");
             Operator("@carat 0 20");
             Operator("@gold 200");
+            ItemsJobTests.RunUntil(() => Play.Screen("UI_Global/Camera/UIM_TitleBar").Contains("Label_Money \"200\""), "the gold");
             Play.Click("UI_Root/Camera/UIM_Main/Btn_Trade");
             ClickChild(TradeMarket + "/Part_ScrollView/Grid", 1, "Background");
             Register("30");
@@ -614,6 +609,7 @@ public class ShopJobTests
                 string buyer = "B" + Guid.NewGuid().ToString("N").Substring(0, 6);
                 other.ToMainMenu(buyer);
                 Operator("@carat 0 25", other);
+                other.Until("UI_Global/Camera/UIM_TitleBar", "Label_RedCarat \"25\"");
                 Tap(other, "UI_Root/Camera/UIM_Main/Btn_Trade");
                 Tap(other, Market + "/Btn_Item");
                 Tap(other, Market + "/Btn_Item/List/Btn_Item_Equip");
@@ -625,14 +621,14 @@ public class ShopJobTests
 
                 // By price, the cap (20) comes first; the weapons alone: the sword.
                 Tap(other, Market + "/Sort/Btn_Price");
-                other.Do("wait 1");
-                rows = other.Screen(Market + "/ScrollView");
+                for (int i = 0; i < 20 && (rows = other.Screen(Market + "/ScrollView")).IndexOf(cap) > rows.IndexOf(sword); i++)
+                    other.Do("wait 0.5");
                 Assert.True(rows.IndexOf(cap) < rows.IndexOf(sword), rows);
                 Tap(other, Market + "/Btn_Parts_Equip");
                 Tap(other, Market + "/Btn_Parts_Equip/List/Btn_Equip_Weapon");
                 Tap(other, Market + "/Btn_Search");
-                other.Do("wait 1");
-                rows = other.Screen(Market + "/ScrollView");
+                for (int i = 0; i < 20 && (rows = other.Screen(Market + "/ScrollView")).Contains(cap); i++)
+                    other.Do("wait 0.5");
                 Assert.Contains(sword, rows);
                 Assert.DoesNotContain(cap, rows);
 
@@ -649,7 +645,8 @@ public class ShopJobTests
                 Tap(other, Market + "/Btn_Parts_Equip/List/Btn_Equip_None");
                 Tap(other, Market + "/Btn_Search");
                 Tap(other, Market + "/Sort/Btn_Price");
-                other.Do("wait 1");
+                for (int i = 0; i < 20 && ((rows = other.Screen(Market + "/ScrollView")).IndexOf(cap) < 0 || rows.IndexOf(cap) > rows.IndexOf(sword)); i++)
+                    other.Do("wait 0.5");
                 Tap(other, Market + "/ScrollView/Grid/UIM_PurchaseItem");
                 Tap(other, popup + "Btn_Purchase");
                 Assert.Contains(fcGameText.Instance.GetText("GT_Trade_Buy_Complete"), other.Until(Play.MessageBox + "Buttons/CenterButton") + other.Screen(Play.MessageBox.TrimEnd('/')));
@@ -659,8 +656,8 @@ public class ShopJobTests
                 Assert.Equal(19, seller.CaratPurchase);
                 Assert.Single(GameState.Instance.Trades.FindAll(t => t.SellerNo == seller.Uid));
                 ClickChild(TradeMarket + "/Part_ScrollView/Grid", 2, "Background");
-                Host.Run(0.5f);
-                Assert.Contains(cap + "[-]" + fcGameText.Instance.GetText("GT_Trade_History_Log_Sell").Replace("{0}", buyer).Replace("{2}", "20").Split("{1}")[1].Split('{')[0], Play.Screen(TradeMarket + "/RecentHistory"));
+                string sold = cap + "[-]" + fcGameText.Instance.GetText("GT_Trade_History_Log_Sell").Replace("{0}", buyer).Replace("{2}", "20").Split("{1}")[1].Split('{')[0];
+                ItemsJobTests.RunUntil(() => Play.Screen(TradeMarket + "/RecentHistory").Contains(sold), "the sale in the history");
             }
         }
         finally

@@ -54,7 +54,7 @@ public class SocialJobTests
             // The newest (gold) present comes first; opening it shows the reward and removes the row.
             Play.Click(Mail + "/MailBox_ScrollView/Grid/MailBox_Item/Btn_Get");
             Play.Until("UI_Global/Camera/UIG_RewardPopup/UI");
-            Host.Run(0.1f);
+            RunUntil(() => fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold == 1000);
             Assert.Single(fcSingleton<fcUIManager>.Instance.p_mailbax_ui.p_present_list);
             Assert.Equal(1000, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
             Assert.Single(GameState.Instance.PlayerByName(me).Presents);
@@ -82,20 +82,20 @@ public class SocialJobTests
             Play.Click(Friend + "/Friend_Notify/Tab_ReceiveList");
             string received = Friend + "/Friend_Notify/ReceiveList_ScrollView/Grid/UIM_Friend_Player_Item";
             Play.Until(received);
-            Host.Run(0.5f);
             Assert.Contains("Name_Label \"Lv.25 Borin\"", Play.Screen(Friend + "/Friend_Notify/ReceiveList_ScrollView"));
+            // The tab draws the requests it holds, and draws them again when the server's list comes.
+            Host.Run(0.5f);
             for (int i = 0; i < 2; ++i)
             {
                 Play.Click(received + "/BG");
                 Play.Click(Friend + "/UIM_Friend_Popup/Btn_Accept");
-                Host.Run(0.5f);
+                RunUntil(() => Play.Screen(Friend + "/Friend_Notify/ReceiveList_ScrollView/Grid").Split("UIM_Friend_Player_Item").Length == 2 - i);
             }
             Assert.Empty(fcSingleton<fcPlayerInfo>.Instance.p_friend_info._receive_friend_list);
 
             // The friends tab lists both.
             Play.Click(Friend + "/GameFriend");
-            Play.Until(Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid/UIM_Friend_Player_Item");
-            Host.Run(0.1f);
+            RunUntil(() => Play.Screen(Friend + "/Friend_GameFriend/GameFriend_ScrollView").Contains("Name_Label \"Lv.25 Borin\""));
             string friends = Play.Screen(Friend + "/Friend_GameFriend/GameFriend_ScrollView");
             Assert.Contains("Name_Label \"Lv.20 Aria\"", friends);
             Assert.Contains("Name_Label \"Lv.25 Borin\"", friends);
@@ -111,12 +111,11 @@ public class SocialJobTests
             Play.Click(Friend + "/Notify");
             Play.Click(Friend + "/Friend_Notify/Tab_RecommendFriend");
             Play.Until(Friend + "/Friend_Notify/RecommendFriend_ScrollView/Grid/UIM_Friend_Player_Item");
-            Host.Run(0.5f);
             // Borin asked already: he is not recommended.
             Assert.DoesNotContain("Borin", Play.Screen(Friend + "/Friend_Notify/RecommendFriend_ScrollView"));
             Play.Type(Friend + "/Friend_Notify/Search_Input", "Cyra");
             Play.Click(Friend + "/Friend_Notify/Btn_Search");
-            Host.Run(0.5f);
+            RunUntil(() => Play.Screen(Friend + "/Friend_Notify/RecommendFriend_ScrollView").Contains("Cyra"));
             string found = Play.Screen(Friend + "/Friend_Notify/RecommendFriend_ScrollView");
             Assert.Contains("Cyra", found);
             Assert.DoesNotContain("Borin", found);
@@ -147,7 +146,7 @@ public class SocialJobTests
             Play.Type(Chat + "/ChatUI/InputChat", "hello");
             Host.Run(1.5f);
             Play.Type(Chat + "/ChatUI/InputChat", "world");
-            Host.Run(0.5f);
+            RunUntil(() => Play.Screen(Chat + "/ChatUI/ChatView_All").Contains(me + "world\""));
             string view = Play.Screen(Chat + "/ChatUI/ChatView_All");
             Assert.Contains(me + "hello\"", view);
             Assert.Contains(me + "world\"", view);
@@ -198,7 +197,7 @@ public class SocialJobTests
 
             Play.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
             Play.Type(Chat + "/ChatUI/InputChat", "hi all");
-            Host.Run(0.5f);
+            RunUntil(() => Play.Screen(Chat + "/ChatUI/ChatView_All").Contains(nickname + "hi all\""));
             Assert.Contains(nickname + "hi all\"", Play.Screen(Chat + "/ChatUI/ChatView_All"));
         }
         finally
@@ -217,15 +216,14 @@ public class SocialJobTests
             Enter("Rk");
             Play.Click("UI_Root/Camera/UIM_Main/Btn_Rank");
             Play.Click(Ranking + "/Part_ScrollView/Part_ScrollView/Grid/UIM_Ranking_PartItem/Background");
-            Play.Until(Ranking + "/ScrollView/Grid/UIM_Ranking_Item");
-            Host.Run(0.5f);
+            RunUntil(() => Play.Screen(Ranking + "/ScrollView").Contains("Name_Label \"Borin\""));
             string board = Play.Screen(Ranking + "/ScrollView");
             Assert.Contains("Name_Label \"Aria\"", board);
             Assert.Contains("Name_Label \"Borin\"", board);
 
             // The level board ranks by level: the highest resident first.
             fcUIManager.Instance.p_ranking_ui.SelectRanking(fcE_RANKING_TYPE.PlayerLevelTotal);
-            Host.Run(1f);
+            RunUntil(() => Play.Screen(Ranking + "/ScrollView/Grid/UIM_Ranking_Item").Contains("Name_Label \"Cyra\""));
             Assert.Contains("Name_Label \"Cyra\"", Play.Screen(Ranking + "/ScrollView/Grid/UIM_Ranking_Item"));
         }
         finally
@@ -243,8 +241,7 @@ public class SocialJobTests
         {
             string me = Enter("Gd");
             Play.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
-            Play.Until(GuildList + "/Guild_ScrollView/Grid/UIM_Guild_List_Item");
-            Host.Run(0.5f);
+            RunUntil(() => Play.Screen(GuildList + "/Guild_ScrollView").Contains("GuildName_Label \"Lv 1 Iron\""));
             string list = Play.Screen(GuildList + "/Guild_ScrollView");
             Assert.Contains("GuildName_Label \"Lv 1 Dawn\"", list);
             Assert.Contains("GuildName_Label \"Lv 1 Iron\"", list);
@@ -259,7 +256,7 @@ public class SocialJobTests
             // A search by name lists only the guild found.
             Play.Type(GuildList + "/Input", "iro");
             Play.Click(GuildList + "/Btn_Search");
-            Host.Run(1f);
+            RunUntil(() => Play.Screen(GuildList + "/Guild_ScrollView").Contains("Iron") && !Play.Screen(GuildList + "/Guild_ScrollView").Contains("Dawn"));
             list = Play.Screen(GuildList + "/Guild_ScrollView");
             Assert.Contains("GuildName_Label \"Lv 1 Iron\"", list);
             Assert.DoesNotContain("Dawn", list);
@@ -292,9 +289,7 @@ public class SocialJobTests
             // A resident's guild name: the server refuses it and the game shows its message.
             Play.Type(window + "Input", "Dawn");
             Play.Click(window + "Btn_Create");
-            Play.Until(Play.MessageBox + "Buttons/CenterButton");
-            Host.Run(0.5f);
-            Assert.Contains(fcGameText.Instance.GetText("GT_Guild_Error_Message_2"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            RunUntil(() => Play.Screen(Play.MessageBox.TrimEnd('/')).Contains(fcGameText.Instance.GetText("GT_Guild_Error_Message_2")));
             Assert.Equal(0, GameState.Instance.PlayerByName(me).GuildNo);
         }
         finally
@@ -305,12 +300,16 @@ public class SocialJobTests
     const string Guild = "UI_Root/Camera/UIM_Guild/Part_GuildInfo";
 
     // Another player of this world: an account of its own, signed in on another device up to the
-    // main menu (a new hero and tutorial 1), then gone.
+    // main menu (a new hero and tutorial 1), then gone (the server notes when its link closed).
     static Player Other(string name)
     {
+        DateTime left;
         using (OtherPlayer other = new OtherPlayer("j16-" + Guid.NewGuid().ToString("N")))
+        {
             other.ToMainMenu(name);
-        Host.Run(0.5f);
+            left = DateTime.UtcNow;
+        }
+        RunUntil(() => GameState.Instance.PlayerByName(name).LastLogout > left);
         return GameState.Instance.PlayerByName(name);
     }
 
@@ -324,7 +323,7 @@ public class SocialJobTests
         Play.Type(GuildList + "/CreateWindow/BG/Input", "G" + me);
         Play.Click(GuildList + "/CreateWindow/BG/Btn_Create");
         Play.Until(Guild + "/Guild_ScrollView/Grid/UIM_Guild_PlayerList_Item");
-        Host.Run(0.2f);
+        RunUntil(() => Play.Screen(Guild).Contains("GuildMasterName_Label \"" + me + "\""));
         return GameState.Instance.Guild(GameState.Instance.PlayerByName(me).GuildNo);
     }
 
@@ -346,7 +345,7 @@ public class SocialJobTests
             string option = Guild + "/Option/Base/";
             Play.Type(option + "Input", "5");
             Play.Click(option + "Btn_Save");
-            Host.Run(0.5f);
+            RunUntil(() => Play.Screen(Guild).Contains(" 5 Lv\""));
             Assert.Equal(5, guild.AcceptableLevel);
             Assert.Contains(" 5 Lv\"", Play.Screen(Guild));
 
@@ -377,8 +376,7 @@ public class SocialJobTests
                     Play.Click(Guild + "/Guild_btn/Btn_Option");
                 Play.Type(option + "Input", "1");
                 Play.Click(option + "Btn_Save");
-                Host.Run(0.5f);
-                Assert.Equal(1, guild.AcceptableLevel);
+                RunUntil(() => guild.AcceptableLevel == 1);
                 ask();
                 other.Click(Play.MessageBox + "Buttons/CenterButton");
 
@@ -386,11 +384,10 @@ public class SocialJobTests
                 RunUntil(() => fcPlayerInfo.Instance.p_guild_info._new_guild_request);
                 Play.Click(Guild + "/Guild_btn/Btn_RequestList");
                 string rows = Guild + "/Request/BG/Request_ScrollView/Grid";
-                Play.Until(rows + "/UIM_Guild_Request_List_Item");
-                Host.Run(0.2f);
+                RunUntil(() => Play.Screen(rows).Contains("Contents_Label \"let me in\""));
                 Assert.Contains("Contents_Label \"let me in\"", Play.Screen(rows));
                 Play.Click(rows + "/UIM_Guild_Request_List_Item/Btn_Ok");
-                Host.Run(0.5f);
+                RunUntil(() => fcUIManager.Instance.p_guild_ui.p_guild_info.p_request_list.p_scroll.p_item_list.Count == 0);
                 Assert.Empty(fcUIManager.Instance.p_guild_ui.p_guild_info.p_request_list.p_scroll.p_item_list);
                 Assert.Equal(guild.No, GameState.Instance.PlayerByName("B" + me).GuildNo);
 
@@ -406,8 +403,7 @@ public class SocialJobTests
                     Host.Run(0.1f);
                 Assert.True(Play.Screen(Chat + "/ChatUI/ChatView_Guild").Contains("B" + me + "hello guild"), Play.Screen(Chat) + "\n----\n" + other.Screen(Chat));
                 Play.Type(Chat + "/ChatUI/InputChat", "welcome");
-                other.Do("wait 1");
-                Assert.Contains(me + "welcome", other.Screen(Chat + "/ChatUI/ChatView_Guild"));
+                Assert.Contains(me + "welcome", other.Until(Chat + "/ChatUI/ChatView_Guild", me + "welcome"));
             }
             Play.Click(Chat + "/ChatUI/Btn_Close");
 
@@ -415,7 +411,7 @@ public class SocialJobTests
             Play.Click(Guild + "/Request/BG/Btn_back");
             Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
             Play.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
-            Host.Run(0.5f);
+            RunUntil(() => Play.Screen(Guild).Contains("GuildPersonsCount_Label \"2/50\""));
             info = Play.Screen(Guild);
             Assert.Contains("GuildPersonsCount_Label \"2/50\"", info);
             Assert.Contains("B" + me, info);
@@ -490,21 +486,16 @@ public class SocialJobTests
 
             // The main menu fetches the guild's log from the web API: the chat shows who joined.
             Play.Until("UI_Root/Camera/UIM_Main");
-            Host.Run(0.5f);
             Play.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
-            Play.Until(Chat + "/ChatUI/ChatView_All");
-            string log = Play.Screen(Chat + "/ChatUI/ChatView_All");
-            Assert.Contains(fcGameText.Instance.GetText("GT_Guild_System_Message_CAST_ADD_GUILD_MEMBER").Replace("{Value}", "S" + me), log);
+            RunUntil(() => Play.Screen(Chat + "/ChatUI/ChatView_All").Contains(fcGameText.Instance.GetText("GT_Guild_System_Message_CAST_ADD_GUILD_MEMBER").Replace("{Value}", "S" + me)));
             Play.Click(Chat + "/ChatUI/Btn_Close");
             Play.Until(Chat + "/SimpleChatUI");
             Play.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
-            Host.Run(0.5f);
-            Assert.Contains("GuildPersonsCount_Label \"2/50\"", Play.Screen(Guild));
+            RunUntil(() => Play.Screen(Guild).Contains("GuildPersonsCount_Label \"2/50\""));
 
             // The guild's rank tab lists the other by guild points, the player's own entry apart.
             Play.Click("UI_Root/Camera/UIM_Guild/GuildRank");
-            Play.Until("UI_Root/Camera/UIM_Guild/Part_GuildRank/ScrollView/Grid/UIM_Guild_RankItem");
-            Host.Run(0.2f);
+            RunUntil(() => Play.Screen("UI_Root/Camera/UIM_Guild/Part_GuildRank").Contains("Player_Label \"" + me + "\""));
             string rank = Play.Screen("UI_Root/Camera/UIM_Guild/Part_GuildRank");
             Assert.Contains("S" + me, rank);
             Assert.Contains("Player_Label \"" + me + "\"", rank);
@@ -515,7 +506,7 @@ public class SocialJobTests
             Play.Click(Guild + "/Notice_Input/ScrollView/Notice");
             Play.Type(Guild + "/Notice_Input", "Raid at nine");
             Play.Click(Guild + "/Btn_IntroSave");
-            Host.Run(0.5f);
+            RunUntil(() => guild.Notice == "Raid at nine");
             Assert.Equal("Raid at nine", guild.Notice);
             Assert.Contains("Notice \"Raid at nine\"", Play.Screen(Guild + "/Notice_Input"));
 
@@ -526,9 +517,7 @@ public class SocialJobTests
             Play.Click(Guild + "/ClassChange/BG/Btn_PartMaster");
             Play.Click(Guild + "/ClassChange/BG/Btn_Confirm");
             Play.Click(Play.MessageBox + "Buttons/OKButton");
-            Play.Until(Play.MessageBox + "Buttons/CenterButton");
-            Host.Run(0.2f);
-            Assert.Equal((byte)fcE_GUILD_MEMBER_GRADE.STAFF, staff.GuildGrade);
+            RunUntil(() => staff.GuildGrade == (byte)fcE_GUILD_MEMBER_GRADE.STAFF);
             Play.Click(Play.MessageBox + "Buttons/CenterButton");
 
             // The master hands the guild over to the staff member and becomes staff.
@@ -537,7 +526,7 @@ public class SocialJobTests
             Play.Click(Guild + "/ClassChange/BG/Btn_Master");
             Play.Click(Guild + "/ClassChange/BG/Btn_Confirm");
             Play.Click(Play.MessageBox + "Buttons/OKButton");
-            Host.Run(0.5f);
+            RunUntil(() => fcUIManager.Instance.p_guild_ui.p_my_grade == fcE_GUILD_MEMBER_GRADE.STAFF);
             Assert.Equal(staff.Uid, guild.MasterNo);
             Assert.Equal(fcE_GUILD_MEMBER_GRADE.STAFF, fcUIManager.Instance.p_guild_ui.p_my_grade);
         }
@@ -561,9 +550,7 @@ public class SocialJobTests
 
             // The guild by approval: a visit, the register window, a message; the request waits.
             ClickRow(rows, "GuildName_Label", "Iron", "BG");
-            Play.Until(Guild + "/Btn_Register");
-            Host.Run(0.5f);
-            Assert.Contains("Welcome to Iron.", Play.Screen(Guild + "/Introduction_Input"));
+            RunUntil(() => Play.Screen(Guild + "/Introduction_Input").Contains("Welcome to Iron."));
             Play.Click(Guild + "/Btn_Register");
             Play.Type(Guild + "/RegisterWindow/BG/Input", "hello Iron");
             Play.Click(Guild + "/RegisterWindow/BG/Btn_Send");
@@ -582,8 +569,7 @@ public class SocialJobTests
             Play.Click(Guild + "/Btn_Register");
             Play.Until(Play.MessageBox + "Buttons/CenterButton");
             Play.Click(Play.MessageBox + "Buttons/CenterButton");
-            Play.Until(Guild + "/Guild_btn/Btn_Secede");
-            Host.Run(0.5f);
+            RunUntil(() => Play.Screen(Guild + "/Guild_ScrollView").Contains(me));
             GameServer.Guild dawn = GameState.Instance.Guild(mine.GuildNo);
             Assert.Equal("Dawn", dawn.Name);
             Assert.DoesNotContain(iron.Requests, r => r.PlayerNo == mine.Uid);
@@ -593,8 +579,7 @@ public class SocialJobTests
             // A member leaves the guild and is back at the main menu without one.
             Play.Click(Guild + "/Guild_btn/Btn_Secede");
             Play.Click(Play.MessageBox + "Buttons/OKButton");
-            Play.Until("UI_Root/Camera/UIM_Main");
-            Host.Run(0.2f);
+            RunUntil(() => fcPlayerInfo.Instance.p_guild_info._guild_no == 0);
             Assert.Equal(0, mine.GuildNo);
             Assert.DoesNotContain(mine.Uid, dawn.Members);
             Assert.Equal(0, fcPlayerInfo.Instance.p_guild_info._guild_no);
@@ -615,8 +600,7 @@ public class SocialJobTests
             Play.Until(Play.MessageBox + "Buttons/OKButton");
             Assert.Contains(fcGameText.Instance.GetText("GT_Guild_Message_9"), Play.Screen(Play.MessageBox.TrimEnd('/')));
             Play.Click(Play.MessageBox + "Buttons/OKButton");
-            Play.Until("UI_Root/Camera/UIM_Main");
-            Host.Run(0.2f);
+            RunUntil(() => fcPlayerInfo.Instance.p_guild_info._guild_no == 0);
             Assert.Null(GameState.Instance.Guild(guild.No));
             Assert.Equal(0, GameState.Instance.PlayerByName(me).GuildNo);
             Assert.Equal(0, fcPlayerInfo.Instance.p_guild_info._guild_no);
@@ -648,7 +632,7 @@ public class SocialJobTests
             string purchase = "UI_Global/Camera/UIG_Purchase/PurchaseWindow/BG/";
             Play.Click(skills + "/Btn_LevelUp");
             Play.Click(purchase + "Btn_Ok");
-            Host.Run(0.5f);
+            RunUntil(() => Play.Screen(skills).Contains("Level_Label \"Lv.2\""));
             Assert.Equal(2, guild.Level);
             Assert.Contains("Level_Label \"Lv.2\"", Play.Screen(skills));
             Assert.Contains("Point_Label \"200\"", Play.Screen(skills));
@@ -656,7 +640,7 @@ public class SocialJobTests
             // The skill's first level costs 100.
             Play.Click(skills + "/ScrollView/Items/UIM_Guild_GuildSkill_Item/Plus/Btn_Plus");
             Play.Click(skills + "/PurchaseWindow/BG/Btn_Ok");
-            Host.Run(0.5f);
+            RunUntil(() => Play.Screen(skills).Contains("Count_Label \"1 / 3\""));
             Assert.Equal((ushort)1, guild.Skills[5001]);
             Assert.Equal(100, guild.Point);
             Assert.Contains("Count_Label \"1 / 3\"", Play.Screen(skills));
@@ -674,14 +658,20 @@ public class SocialJobTests
         }
     }
     // The chat socket opens once tutorial 1 is complete (Play.ToMainMenu runs it on each device):
-    // the game connects by itself on the main menu.
+    // the game connects by itself on the main menu, and its chat's world view tells the channel entered.
     internal static void ConnectChat(OtherPlayer other = null)
     {
+        string entered = fcGameText.Instance.GetText("GT_Enter_Chat_Channel").Split('{')[0];
         if (other != null)
-            other.Do("wait 2");
-        else
-            RunUntil(() => fcNetManager.Instance._net_client_chat.p_IsConnected);
-        Host.Run(1f);
+        {
+            other.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
+            other.Until(Chat + "/ChatUI/ChatView_All", entered);
+            other.Click(Chat + "/ChatUI/Btn_Close");
+            return;
+        }
+        Play.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
+        RunUntil(() => Play.Screen(Chat + "/ChatUI/ChatView_All").Contains(entered));
+        Play.Click(Chat + "/ChatUI/Btn_Close");
     }
 
     [Fact]
@@ -693,14 +683,12 @@ public class SocialJobTests
             ConnectChat();
             // A new guild registers the player's chat link to the guild's group.
             CreateGuild(me, "Btn_Auto");
-            Host.Run(0.5f);
 
             Play.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
             Play.Click(Chat + "/ChatUI/Tabs/Btn_Guild");
             Play.Until(Chat + "/ChatUI/ChatView_Guild");
             Play.Type(Chat + "/ChatUI/InputChat", "hello guild");
-            Host.Run(0.5f);
-            Assert.Contains(me + "hello guild", Play.Screen(Chat + "/ChatUI/ChatView_Guild"));
+            RunUntil(() => Play.Screen(Chat + "/ChatUI/ChatView_Guild").Contains(me + "hello guild"));
 
             // A whisper to a player who is not online: the server says so and the game shows it.
             Play.Click(Chat + "/ChatUI/Tabs/Btn_Whisper");
@@ -741,26 +729,23 @@ public class SocialJobTests
             // Refuse Aria's request, accept Borin's.
             ClickRow(received, "Name_Label", "Aria", "BG");
             Play.Click(Friend + "/UIM_Friend_Popup/Btn_Refuse");
-            Host.Run(0.5f);
+            RunUntil(() => !Play.Screen(received).Contains("Aria"));
             string list = Play.Screen(received);
             Assert.DoesNotContain("Aria", list);
             Assert.Contains("Borin", list);
             Assert.DoesNotContain(GameState.Instance.PlayerByName("Aria").Uid, mine.BuddyRequestsReceived);
             ClickRow(received, "Name_Label", "Borin", "BG");
             Play.Click(Friend + "/UIM_Friend_Popup/Btn_Accept");
-            Host.Run(0.5f);
-            Assert.Single(mine.Buddies);
+            RunUntil(() => mine.Buddies.Count == 1);
 
             // The friends tab lists Borin only; deleting him empties it.
             Play.Click(Friend + "/GameFriend");
             string friends = Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid";
-            Play.Until(friends + "/UIM_Friend_Player_Item");
-            Host.Run(0.2f);
-            Assert.Contains("Borin", Play.Screen(friends));
+            RunUntil(() => Play.Screen(friends).Contains("Borin"));
             Assert.DoesNotContain("Aria", Play.Screen(friends));
             ClickRow(friends, "Name_Label", "Borin", "BG");
             Play.Click(Friend + "/UIM_Friend_Popup/Btn_Delete");
-            Host.Run(0.5f);
+            RunUntil(() => fcPlayerInfo.Instance.p_game_friend_list.Count == 0);
             Assert.Empty(mine.Buddies);
             Assert.Empty(fcPlayerInfo.Instance.p_game_friend_list);
             Assert.DoesNotContain("Borin", Play.Screen(friends));
@@ -803,7 +788,7 @@ public class SocialJobTests
             ClickRow(part, "Background");
             Host.Run(0.5f);
             ClickRow(Row(part.Find("Tween"), "SubPart_Label", fcGameText.Instance.GetText("GT_Ranking_SubTab_PlayerLevelGuild")), "Background");
-            Host.Run(1f);
+            RunUntil(() => Play.Screen(Ranking + "/ScrollView").Contains("G" + me));
             string board = Play.Screen(Ranking + "/ScrollView");
             Assert.Contains("G" + me, board);
             Assert.Contains("Dawn", board);
@@ -813,7 +798,7 @@ public class SocialJobTests
             ClickRow(part, "Background");
             Host.Run(0.5f);
             ClickRow(Row(part.Find("Tween"), "SubPart_Label", fcGameText.Instance.GetText("GT_Ranking_SubTab_GuildPointTotalGuildMember")), "Background");
-            Host.Run(1f);
+            RunUntil(() => Play.Screen(Ranking + "/ScrollView").Contains("M" + me));
             board = Play.Screen(Ranking + "/ScrollView");
             Assert.Contains("M" + me, board);
             Assert.DoesNotContain("Borin", board);
@@ -840,8 +825,7 @@ public class SocialJobTests
             Play.Click(Friend + "/UIM_Friend_Popup/Btn_Info");
 
             string window = "UI_Global/Camera/UIM_TitleBar/UIM_OtherPlayerInfo";
-            Play.Until(window + "/Hero");
-            Host.Run(0.5f);
+            RunUntil(() => Play.Screen(window).Contains("GuildName_Label \"Dawn\""));
             string info = Play.Screen(window);
             Assert.Contains("PlayerName_Label \"Lv.20 Aria\"", info);
             Assert.Contains("GuildName_Label \"Dawn\"", info);
@@ -904,7 +888,7 @@ public class SocialJobTests
             Host.Run(0.5f);
             ClickRow(received, "Name_Label", "H" + me, "BG");
             Play.Click(Friend + "/UIM_Friend_Popup/Btn_Accept");
-            Host.Run(0.5f);
+            RunUntil(() => mine.Buddies.Count == 1);
 
             // The new friend helps this player; this player helps back, then takes the help.
             Helps(other);
@@ -914,11 +898,10 @@ public class SocialJobTests
             Host.Run(0.2f);
             Transform row = Row(Play.Until(friends).transform, "Name_Label", "H" + me);
             ClickRow(row.Find("FriendList"), "Btn_Send");
-            Host.Run(0.5f);
-            Assert.True(row.Find("FriendList/Btn_Receive").gameObject.activeInHierarchy);
+            RunUntil(() => row.Find("FriendList/Btn_Receive").gameObject.activeInHierarchy);
             ClickRow(row.Find("FriendList"), "Btn_Receive");
-            Host.Run(0.5f);
             int help = fcDataManager.Instance._other_data._friend_help_point;
+            RunUntil(() => fcPlayerInfo.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.BuddyPoint) == help);
             Assert.Equal(help, fcPlayerInfo.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.BuddyPoint));
             Assert.Contains(fcGameText.Instance.GetText("GT_Friend_FriendPoint") + " " + help + " / ", Play.Screen(Friend + "/Friend_GameFriend/Reward_Label"));
             Assert.Empty(mine.HelpWaiting);
@@ -942,7 +925,7 @@ public class SocialJobTests
             Play.Type(option + "NameInput", "N" + me);
             Play.Click(option + "Btn_GuildNameSave");
             Play.Click("UI_Global/Camera/UIG_Purchase/PurchaseWindow/BG/Btn_Ok");
-            Host.Run(0.5f);
+            RunUntil(() => Play.Screen(Guild).Contains("GuildName_Label \"Lv.1 N" + me + "\""));
             Assert.Equal("N" + me, guild.Name);
             Assert.Contains("GuildName_Label \"Lv.1 N" + me + "\"", Play.Screen(Guild));
 
@@ -984,13 +967,11 @@ public class SocialJobTests
             Play.Click(Guild + "/Btn_Register");
             Play.Until(Play.MessageBox + "Buttons/CenterButton");
             Play.Click(Play.MessageBox + "Buttons/CenterButton");
-            Host.Run(0.5f);
-            Play.Until(Guild + "/Guild_ScrollView/Grid/UIM_Guild_PlayerList_Item");
+            RunUntil(() => Play.Screen(Guild + "/Guild_btn").Contains("Btn_ChangeMaster"));
             Assert.True(Commands.Find(Guild + "/Guild_btn/Btn_ChangeMaster").activeInHierarchy, Play.Screen(Guild));
             Play.Click(Guild + "/Guild_btn/Btn_ChangeMaster");
             Play.Click(Play.MessageBox + "Buttons/OKButton");
-            Play.Until(Play.MessageBox + "Buttons/CenterButton");
-            Host.Run(0.2f);
+            RunUntil(() => fcUIManager.Instance.p_guild_ui.p_my_grade == fcE_GUILD_MEMBER_GRADE.MASTER);
             Assert.Equal(GameState.Instance.PlayerByName(me).Uid, guild.MasterNo);
             Assert.Equal((byte)1, master.GuildGrade);
             Assert.Equal(fcE_GUILD_MEMBER_GRADE.MASTER, fcUIManager.Instance.p_guild_ui.p_my_grade);
@@ -1017,8 +998,7 @@ public class SocialJobTests
                 Play.Type(Chat + "/ChatUI/ChatUI_Whisper/InputName", "K" + me);
                 Host.Run(1.5f);
                 Play.Type(Chat + "/ChatUI/InputChat", "hi there");
-                Host.Run(0.5f);
-                Assert.Contains("hi there", Play.Screen(Chat + "/ChatUI/ChatView_Whisper"));
+                RunUntil(() => Play.Screen(Chat + "/ChatUI/ChatView_Whisper").Contains("hi there"));
 
                 other.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
                 other.Click(Chat + "/ChatUI/Tabs/Btn_Whisper");
@@ -1026,8 +1006,7 @@ public class SocialJobTests
                 other.Type(Chat + "/ChatUI/ChatUI_Whisper/InputName", me);
                 other.Do("wait 1.5");
                 other.Type(Chat + "/ChatUI/InputChat", "hello back");
-                other.Do("wait 0.5");
-                Assert.Contains("hello back", Play.Screen(Chat + "/ChatUI/ChatView_Whisper"));
+                RunUntil(() => Play.Screen(Chat + "/ChatUI/ChatView_Whisper").Contains("hello back"));
             }
         }
         finally
@@ -1056,14 +1035,12 @@ public class SocialJobTests
             Play.Click("UI_Root/Camera/UIM_Raid/Btn_Start");
             Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
             Play.Until("BattleSceneObject");
-            Host.Run(1f);
-            Assert.NotEqual(0ul, fcPartyManager.Instance.p_party_info._no);
+            RunUntil(() => fcPartyManager.Instance.p_party_info._no != 0);
 
             Play.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
             Play.Click(Chat + "/ChatUI/Tabs/Btn_Party");
             Play.Type(Chat + "/ChatUI/InputPartyChat", "go go");
-            Host.Run(0.5f);
-            Assert.Contains(me + "go go", Play.Screen(Chat + "/ChatUI/ChatView_Party"));
+            RunUntil(() => Play.Screen(Chat + "/ChatUI/ChatView_Party").Contains(me + "go go"));
         }
         finally
         {
@@ -1185,8 +1162,7 @@ public class SocialJobTests
             // The sent-requests tab lists both; cancelling X's leaves Y's.
             Play.Click(Notify + "/Tab_RequestList");
             string sent = Notify + "/RequestList_ScrollView/Grid";
-            Play.Until(sent + "/UIM_Friend_Player_Item");
-            Host.Run(0.5f);
+            RunUntil(() => Names(sent).Contains("Y" + me));
             Assert.Contains("X" + me, Names(sent));
             Assert.Contains("Y" + me, Names(sent));
             ClickRow(sent, "Name_Label", x.Name, "BG");
@@ -1290,7 +1266,7 @@ public class SocialJobTests
             Host.Run(0.5f);
             ClickRow(Friend + "/Friend_Notify/ReceiveList_ScrollView/Grid", "Name_Label", "D" + me, "BG");
             Play.Click(Friend + "/UIM_Friend_Popup/Btn_Accept");
-            Host.Run(0.5f);
+            RunUntil(() => mine.Buddies.Count == 1);
             Helps(other);
             Play.Click(Friend + "/GameFriend");
             string friends = Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid";
@@ -1299,8 +1275,8 @@ public class SocialJobTests
             ClickRow(friends, "Name_Label", "D" + me, "FriendList/Btn_Send");
             Host.Run(0.5f);
             ClickRow(friends, "Name_Label", "D" + me, "FriendList/Btn_Receive");
-            Host.Run(0.5f);
             int cost = fcDataManager.Instance._other_data._friend_gamble_point;
+            RunUntil(() => fcPlayerInfo.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.BuddyPoint) == cost);
             Assert.Equal(cost, fcPlayerInfo.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.BuddyPoint));
 
             // Enough points: the draw's button is not covered; the draw spends them for one prize of its group.
@@ -1308,7 +1284,7 @@ public class SocialJobTests
             Assert.False(Play.Until(RewardWindow + "/Ani/Reward/Btn_UsePoint").transform.parent.Find("Rock").gameObject.activeSelf);
             Play.Click(RewardWindow + "/Ani/Reward/Btn_UsePoint");
             Play.Until(RewardWindow + "/Ani/GetRewardWindow");
-            Host.Run(0.1f);
+            RunUntil(() => Play.Screen(RewardWindow).Contains("Point_Label \"0\""));
             bool gold = mine.GoldReward > 0;
             Assert.True(gold ? mine.CaratReward == 0 && fcPlayerInfo.Instance.p_base_info.m_gold == 300 : mine.CaratReward == 5);
             string prize = Play.Screen(RewardWindow);

@@ -31,7 +31,7 @@ public class StagesJobTests
         try
         {
             Begin("Stamina1");
-            Host.Run(0.5f);
+            PartyJobTests.RunUntil(() => Play.Screen("UI_Global/Camera/UIM_TitleBar").Contains("Label_Stamina \"60/60\""));
             Assert.Equal(60, fcSingleton<fcPlayerInfo>.Instance.p_base_info._stamina[(int)fcE_STAMINA_TYPE.Normal]);
             Assert.Contains("Label_Stamina \"60/60\"", Play.Screen("UI_Global/Camera/UIM_TitleBar"));
         }
@@ -119,7 +119,7 @@ public class StagesJobTests
             Assert.Contains("CountLabel \"3\"", Play.Screen(Skip.TrimEnd('/')));
             Click(Skip + "Btn_SkipTicket");
             Play.Until(Stage + "Center/UIB_RewardUI/UI/ClearButton");
-            Host.Run(1f);
+            PartyJobTests.RunUntil(() => fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold == 750 + 750 && fcSingleton<fcPlayerInfo>.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.Skip) == 2);
 
             Assert.Equal(500, fcSingleton<fcPlayerInfo>.Instance.p_drop_gold);
             Assert.Equal(750 + 750, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
@@ -184,7 +184,7 @@ public class StagesJobTests
             Click(popup + "Btn_Up");
             Assert.Contains("Count_Label \"20\"", Play.Screen(popup + "Table"));
             Click(popup + "BTN_Ok");
-            Host.Run(1f);
+            PartyJobTests.RunUntil(() => Play.Screen(Skip.TrimEnd('/')).Contains("CountLabel \"2\""));
 
             Assert.Equal(2, fcSingleton<fcPlayerInfo>.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.Skip));
             Assert.Equal(30, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_carat);
@@ -263,14 +263,14 @@ public class StagesJobTests
             Play.Until(settings + "ScrollView/Grid/PracticeModePlayerInfo_Item");
             Assert.Contains("Name_Label \"Lv.1 ", Play.Screen(settings + "ScrollView"));
             Click(settings + "BTN_AIInvite/BTN_AIInvite");
-            Host.Run(1f);
+            PartyJobTests.RunUntil(() => fcBattleManager.Instance.p_character_list.Count == 2);
             Assert.Equal(2, fcBattleManager.Instance.p_character_list.Count);
 
             // Apply: the host goes to the blue team.
             Click(Battle + "UIB_BattleUI_Right/BTN_Invite");
             Click(settings + "ScrollView/Grid/PracticeModePlayerInfo_Item/TeamSettingMenu1/Btn_Select");
             Click(settings + "BTN_OK");
-            Host.Run(1f);
+            PartyJobTests.RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_team_id == 11);
             Assert.Equal(11, fcPlayerInfo.Instance.m_PlayerHero.p_team_id);
         }
         finally

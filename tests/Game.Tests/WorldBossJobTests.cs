@@ -59,8 +59,7 @@ public class WorldBossJobTests
             Play.Click(result + "Btn_Finish");
             // The game takes the player back to the world boss screen, which asks the server again.
             Play.Until("MainSceneObject");
-            Play.Until(Part + "Btn_Enter");
-            Host.Run(0.5f);
+            PartyJobTests.RunUntil(() => Play.Screen(Stage + "UIM_Stage_WorldBoss").Contains("Step_Label \"2\""));
             string screen = Play.Screen(Stage + "UIM_Stage_WorldBoss");
             Assert.Contains("WorldBossPoint_Label \"" + Points(300) + "\"", screen);
             Assert.Contains("Step_Label \"2\"", screen);

@@ -1,4 +1,5 @@
-// Stand-in for the web view plug-in's WebViewObject component: draws nothing, holds what it is given and the page it loaded.
+// Stand-in for the web view plug-in's WebViewObject component: holds what it is given and the page it loaded; of the
+// native view it draws only the close button (IMGUI), which hides the page.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,6 +10,7 @@ public class WebViewObject : MonoBehaviour
     public static string OpenedURL { get; private set; }
 
     Action<string> _callback;
+    int _closeWidth, _closeHeight;
     readonly List<string> _scripts = new List<string>();
 
     static readonly System.Net.Http.HttpClient Http = new System.Net.Http.HttpClient();
@@ -71,6 +73,15 @@ public class WebViewObject : MonoBehaviour
     public void AddCloseButton(string text, int width, int height)
     {
         CloseButtonText = text;
+        _closeWidth = width;
+        _closeHeight = height;
+    }
+
+    // The close button at the view's top right corner while the page is shown.
+    void OnGUI()
+    {
+        if (Visible && CloseButtonText != null && GUI.Button(new Rect(Screen.width - MarginRight - _closeWidth, MarginTop, _closeWidth, _closeHeight), CloseButtonText))
+            Visible = OneDayVisible = false;
     }
 
     public void AddOneDayButton(string text, int width, int height)
