@@ -141,7 +141,7 @@ public partial class fcOtherData
     private Dictionary<fcE_SUB_MISSION_TYPE, int> _mission_clear_time = new Dictionary<fcE_SUB_MISSION_TYPE, int>();
     private Dictionary<fcE_SUB_MISSION_TYPE, bool> _mission_auto_replay = new Dictionary<fcE_SUB_MISSION_TYPE, bool>();
     private Dictionary<fcE_SUB_MISSION_TYPE, bool> _mission_auto_resurrection = new Dictionary<fcE_SUB_MISSION_TYPE, bool>();
-    private List<fcIntParams> _rankingmatch_ranking_reward = new List<fcIntParams>();
+    public List<fcIntParams> _rankingmatch_ranking_reward = new List<fcIntParams>();
     private Dictionary<int, fcIntParams> _rankingmatch_matching_rate = new Dictionary<int, fcIntParams>();
     private List<fcRankingMatchDummy> _rankingmatch_dummy_list = new List<fcRankingMatchDummy>();
     private Dictionary<fcE_RANKING_TYPE, fcRankingResetTime> _ranking_reset_time = new Dictionary<fcE_RANKING_TYPE, fcRankingResetTime>();

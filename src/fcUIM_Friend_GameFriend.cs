@@ -138,8 +138,8 @@ public class fcUIM_Friend_GameFriend : fcUIPart
         }
         else if (strName == _btn_all_point)
         {
-            // _is_receive is set by SetAllPointBtn. When true, the label reads "GT_AllSend" but a
-            // receive-all request is sent, so the flag and the label must be changed together.
+            // _is_receive is set by SetAllPointBtn with the label: true under "GT_AllReceive" (a
+            // receive-all request), false under "GT_AllSend" (help sent to all).
             if (_is_receive == true)
             {
                 // The expected total is the help point times the number of friends with stamina to
@@ -203,10 +203,10 @@ public class fcUIM_Friend_GameFriend : fcUIPart
 
         var receive = _gamefriend_scrollview.CheckReceive();
         if (receive == true)
-            fcSingleton<fcUIManager>.Instance.SetUILabelButton(this.gameObject, _btn_all_point, "GT_AllReceive");
+            fcSingleton<fcUIManager>.Instance.SetUILabelButton(this.gameObject, _btn_all_point, "GT_AllSend");
         else if (_gamefriend_scrollview.CheckSend() == true)
         {
-            fcSingleton<fcUIManager>.Instance.SetUILabelButton(this.gameObject, _btn_all_point, "GT_AllSend");
+            fcSingleton<fcUIManager>.Instance.SetUILabelButton(this.gameObject, _btn_all_point, "GT_AllReceive");
             _is_receive = true;
         }
         else

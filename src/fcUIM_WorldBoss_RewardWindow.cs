@@ -57,6 +57,10 @@ public class fcUIM_WorldBoss_RewardWindow : MonoBehaviour
         {
             rewards.AddRange(other_data._deathmatch_ranking_reward);
         }
+        else if (part == (int)fcE_UI_PART.RankingMatch)
+        {
+            rewards.AddRange(other_data._rankingmatch_ranking_reward);
+        }
 
         if (_grid == null)
             return;

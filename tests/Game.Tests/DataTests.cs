@@ -214,4 +214,21 @@ public class DataTests
         for (int t = 0; t < (int)fcE_GUILD_ICON_TYPE.Count; t++)
             Assert.Contains(icons, r => r[2] == ((fcE_GUILD_ICON_TYPE)t).ToString());
     }
+
+    // Every piece of equipment is for a hero class (fcItemInfo.IsCanEquip compares the hero's), the
+    // CharacterLevel sheet has a row for each level up to MaxHeroLevel (a skill stone's level-up reads
+    // each), and a tutorial that waits for a hero level also waits for the main menu (condition 2).
+    [Fact]
+    public void EquipmentHasAClassEachHeroLevelARowAndLevelTutorialsWaitForTheMainMenu()
+    {
+        string sheets = Path.Combine(GameRun.RepoRoot(), "Assets", "Data", "Sheets");
+        System.Func<string, string[][]> rows = name => File.ReadAllLines(Path.Combine(sheets, name + ".txt")).Select(l => l.Split('\t')).ToArray();
+        string[][] items = rows("Item");
+        int type = System.Array.IndexOf(items[0], "ItemType"), hero = System.Array.IndexOf(items[0], "CharacterType");
+        Assert.DoesNotContain(items, r => r[type] == "Equip" && r[hero] == "None");
+        int max = int.Parse(rows("OtherDataOne").Single(r => r[1] == "MaxHeroLevel")[2]);
+        Assert.Equal(Enumerable.Range(1, max).Select(l => l.ToString()), rows("CharacterLevel").Skip(2).Select(r => r[0]));
+        string[] levels = rows("TutorialCondition").Where(r => r[1] == "HeroLevel").Select(r => r[0]).ToArray();
+        Assert.All(rows("Tutorial").Skip(2).Where(r => r.Skip(2).Take(3).Any(levels.Contains)), r => Assert.Contains("2", r.Skip(2).Take(3)));
+    }
 }

@@ -4,8 +4,8 @@ using Xunit;
 
 // Jobs of issue 12 (items, heroes, smithing, skill stones, player skills), run from the main menu
 // through the Player's commands; a new hero starts with a Short Sword (1001), a Leather Cap (1002),
-// Leather Armour (1003), an Iron Helm (1004), a Knight Blade (1006, knights only) and five Reinforce
-// Stones (1005) in its inventory.
+// Leather Armour (1003), an Iron Helm (1004), a Knight Blade (1006), all for knights, and five
+// Reinforce Stones (1005) in its inventory.
 public class ItemsJobTests
 {
     const string Equip = "UI_Root/Camera/UIM_HeroInfo_Scene_Equip/";
@@ -405,6 +405,8 @@ public class ItemsJobTests
             Assert.Equal(0, fcPlayerInfo.Instance.p_base_info.m_gold);
             Assert.Equal(1u, fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1005)._stack_count);
             Assert.Contains("Reinforce \"+2\"", Play.Screen(SmithingCell(1006)));
+            // Each level adds the ItemReinforceValue row's 3 (grade B, attack) to the blade's 30.
+            Assert.Contains("Label_ReinforceValue \"" + fcGameText.Instance.GetText("GT_ITEM_HERO_STATUS_Attack") + ": 36\"", Play.Screen(ReinforceView.TrimEnd('/')));
         }
         finally
         {
@@ -534,11 +536,13 @@ public class ItemsJobTests
             RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_leader_hero_no == ranger, "the Ranger leads");
             Assert.Equal(ranger, fcUIManager.Instance.p_select_hero_ui.leader_hero_info._no);
 
-            // Delete the Knight: the confirm box wants the OK text typed.
+            // Delete the Knight: the confirm box wants the OK text typed, and names it.
             ClickHeroSlot(knight);
             RunUntil(() => fcUIManager.Instance.p_select_hero_ui.select_hero._no == knight, "the Knight chosen");
             Play.Click(SelectHero + "BTN_Delete");
             const string Input = "UI_Global/Camera/UIG_InputBox/UI/";
+            Play.Until(Input + "Message");
+            Assert.Contains(fcGameText.Instance.GetText("GT_OK"), Play.Screen(Input + "Message"));
             Play.Type(Input + "Input", fcGameText.Instance.GetText("GT_OK"));
             if (Commands.Find(Input + "Buttons/OKButton").activeInHierarchy)
                 Play.Click(Input + "Buttons/OKButton");

@@ -88,6 +88,11 @@ public class PartyJobTests
             Play.Until(part + "BattleHistoryWindow/BG/ScrollView");
             Host.Run(0.2f);
             Assert.Contains("HistoryTitle_Label \"" + fcGameText.Instance.GetText("GT_BattleHistory") + "\"", Play.Screen(part + "BattleHistoryWindow"));
+
+            // The reward list shows the RankingMatchRankingReward rows (up to rank 10: 300 points).
+            Play.Click(part + "Btn_RankingReward");
+            Play.Until(part + "UIM_WorldBoss_RewardWindow/BG/ScrollView/Grid/UIM_WorldBoss_RewardItem");
+            Assert.Contains("Point_Label \"300\"", Play.Screen(part + "UIM_WorldBoss_RewardWindow"));
         }
         finally
         {

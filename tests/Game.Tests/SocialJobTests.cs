@@ -906,7 +906,8 @@ public class SocialJobTests
             Play.Click(Friend + "/UIM_Friend_Popup/Btn_Accept");
             Host.Run(0.5f);
 
-            // The new friend helps this player; this player helps back, then takes the help.
+            // The new friend helps this player; this player helps back, then takes the help with the
+            // all-points button, which now says it collects.
             Helps(other);
             Play.Click(Friend + "/GameFriend");
             string friends = Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid";
@@ -916,10 +917,10 @@ public class SocialJobTests
             ClickRow(row.Find("FriendList"), "Btn_Send");
             Host.Run(0.5f);
             Assert.True(row.Find("FriendList/Btn_Receive").gameObject.activeInHierarchy);
-            ClickRow(row.Find("FriendList"), "Btn_Receive");
-            Host.Run(0.5f);
+            RunUntil(() => Play.Screen(Friend + "/Friend_GameFriend/Btn_AllPoint").Contains("Label \"" + fcGameText.Instance.GetText("GT_AllReceive") + "\""));
+            Play.Click(Friend + "/Friend_GameFriend/Btn_AllPoint");
             int help = fcDataManager.Instance._other_data._friend_help_point;
-            Assert.Equal(help, fcPlayerInfo.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.BuddyPoint));
+            RunUntil(() => fcPlayerInfo.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.BuddyPoint) == help);
             Assert.Contains(fcGameText.Instance.GetText("GT_Friend_FriendPoint") + " " + help + " / ", Play.Screen(Friend + "/Friend_GameFriend/Reward_Label"));
             Assert.Empty(mine.HelpWaiting);
         }
