@@ -85,6 +85,11 @@ public class PartyJobTests
             // The battle history window asks the server for the player's records (none yet).
             Play.Click(part + "Btn_BattleHistory");
             RunUntil(() => Play.Screen(part + "BattleHistoryWindow").Contains("HistoryTitle_Label \"" + fcGameText.Instance.GetText("GT_BattleHistory") + "\""));
+
+            // The reward list shows the RankingMatchRankingReward rows (up to rank 10: 300 points).
+            Play.Click(part + "Btn_RankingReward");
+            Play.Until(part + "UIM_WorldBoss_RewardWindow/BG/ScrollView/Grid/UIM_WorldBoss_RewardItem");
+            Assert.Contains("Point_Label \"300\"", Play.Screen(part + "UIM_WorldBoss_RewardWindow"));
         }
         finally
         {

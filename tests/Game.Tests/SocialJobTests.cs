@@ -907,7 +907,8 @@ public class SocialJobTests
             Play.Click(Friend + "/UIM_Friend_Popup/Btn_Accept");
             RunUntil(() => mine.Buddies.Count == 1);
 
-            // The new friend helps this player; this player helps back, then takes the help.
+            // The new friend helps this player; this player helps back, then takes the help with the
+            // all-points button, which now says it collects.
             Helps(other);
             Play.Click(Friend + "/GameFriend");
             string friends = Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid";
@@ -916,10 +917,10 @@ public class SocialJobTests
             Transform row = Row(Play.Until(friends).transform, "Name_Label", "H" + me);
             ClickRow(row.Find("FriendList"), "Btn_Send");
             RunUntil(() => row.Find("FriendList/Btn_Receive").gameObject.activeInHierarchy);
-            ClickRow(row.Find("FriendList"), "Btn_Receive");
+            RunUntil(() => Play.Screen(Friend + "/Friend_GameFriend/Btn_AllPoint").Contains("Label \"" + fcGameText.Instance.GetText("GT_AllReceive") + "\""));
+            Play.Click(Friend + "/Friend_GameFriend/Btn_AllPoint");
             int help = fcDataManager.Instance._other_data._friend_help_point;
             RunUntil(() => fcPlayerInfo.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.BuddyPoint) == help);
-            Assert.Equal(help, fcPlayerInfo.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.BuddyPoint));
             Assert.Contains(fcGameText.Instance.GetText("GT_Friend_FriendPoint") + " " + help + " / ", Play.Screen(Friend + "/Friend_GameFriend/Reward_Label"));
             Assert.Empty(mine.HelpWaiting);
         }
