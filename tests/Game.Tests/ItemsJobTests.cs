@@ -107,8 +107,9 @@ public class ItemsJobTests
             OpenHeroInfo("Items1");
             Assert.Contains("Label_InventoryCount \"6 / 30\"", Play.Screen(Inven.TrimEnd('/')));
 
-            // Iron Helm: the popup offers Equip; the server's answer puts it in the helmet slot.
+            // Iron Helm: the popup lists its one option and offers Equip; the server's answer puts it in the helmet slot.
             Play.Click(InvenCell(1004));
+            Assert.Contains(Assert.Single(SlotItem(InvenCell(1004)).p_options).ToGameText_ItemOption(), Play.Screen(InvenPopup + "ScrollView_OptionInfo"));
             Assert.Contains("Label_Name", Play.Screen(InvenPopup + "Label_Name"));
             Assert.Contains(fcGameText.Instance.GetText("GT_ITEM_EQUIP"), Play.Screen(InvenPopup + "Btn_Action"));
             Play.Click(InvenPopup + "Btn_Action");

@@ -651,16 +651,24 @@ public class ShopJobTests
                 Tap(other, Market + "/Sort/Btn_Price");
                 other.Do("wait 1");
                 Tap(other, Market + "/ScrollView/Grid/UIM_PurchaseItem");
+                DateTime before = DateTime.Now;
                 Tap(other, popup + "Btn_Purchase");
                 Assert.Contains(fcGameText.Instance.GetText("GT_Trade_Buy_Complete"), other.Until(Play.MessageBox + "Buttons/CenterButton") + other.Screen(Play.MessageBox.TrimEnd('/')));
+                DateTime after = DateTime.Now;
                 Assert.Contains("Label_RedCarat \"5\"", other.Screen("UI_Global/Camera/UIM_TitleBar"));
 
-                // The seller gets the price less the 5 % fee; its history part shows the sale.
+                // The seller gets the price less the 5 % fee; its history part, looked at once the
+                // clock has left the minute of the sale, shows the sale at its time.
                 Assert.Equal(19, seller.CaratPurchase);
                 Assert.Single(GameState.Instance.Trades.FindAll(t => t.SellerNo == seller.Uid));
+                for (int s = 0; s < 70 && DateTime.Now.Minute == after.Minute; s++)
+                    Host.Run(1f);
                 ClickChild(TradeMarket + "/Part_ScrollView/Grid", 2, "Background");
                 Host.Run(0.5f);
-                Assert.Contains(cap + "[-]" + fcGameText.Instance.GetText("GT_Trade_History_Log_Sell").Replace("{0}", buyer).Replace("{2}", "20").Split("{1}")[1].Split('{')[0], Play.Screen(TradeMarket + "/RecentHistory"));
+                string history = Play.Screen(TradeMarket + "/RecentHistory");
+                Assert.Contains(cap + "[-]" + fcGameText.Instance.GetText("GT_Trade_History_Log_Sell").Replace("{0}", buyer).Replace("{2}", "20").Split("{1}")[1].Split('{')[0], history);
+                Func<DateTime, string> time = t => string.Format("（{0}/{1}/{2} {3}:{4}）", t.Year, t.Month, t.Day, t.Hour, t.Minute);
+                Assert.True(history.Contains(time(before)) || history.Contains(time(after)), history);
             }
         }
         finally

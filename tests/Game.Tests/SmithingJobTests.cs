@@ -480,11 +480,10 @@ public class SmithingJobTests
         try
         {
             OpenSmithy("SmithJ11");
-            // Six Knight Coats (grade B costumes) and 80 gold (AvatarUpgradeCost of grade B).
-            long[] coats = new long[6];
-            for (int i = 0; i < coats.Length; ++i)
-                coats[i] = Grant(1510);
-            RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)coats[5]) != null, "six coats");
+            // Six Knight Coats (grade B costumes, six pieces from one command) and 80 gold (AvatarUpgradeCost of grade B).
+            Admin("@item 1510 6");
+            System.Collections.Generic.List<long> coats = null;
+            RunUntil(() => (coats = fcPlayerInfo.Instance.p_inven_item_manamger.p_item_list.FindAll(i => i.p_key == 1510).ConvertAll(i => (long)i.p_uid)).Count == 6, "six coats");
             GiveGold(80);
 
             Play.Click(Menu + "Btn_Tab_03");
@@ -493,12 +492,13 @@ public class SmithingJobTests
             Play.Click(CellOf(coats[0]));
             Play.Click(Smithing + "UIM_Popup_ItemInfo/Btn_Action_Long");
             RunUntil(() => fcUIManager.Instance.p_smithing_ui.HasSmithingItemUID((ulong)coats[0]), "the first coat chosen");
-            for (int i = 1; i < coats.Length; ++i)
+            for (int i = 1; i < coats.Count; ++i)
                 Play.Click(CellOf(coats[i]));
             RunUntil(() => Play.Screen(view + "Label_Price").Contains("\"80\""), "five materials, 80 gold asked");
 
             Play.Click(view + "Btn_Process");
             RunUntil(() => Owned(1511) != null, "a Knight Mantle");
+            Assert.Equal(2, Owned(1511).p_option_count);
             RunUntil(() => Owned(1510) == null && fcPlayerInfo.Instance.p_base_info.m_gold == 0, "the coats and 80 gold taken");
         }
         finally

@@ -45,13 +45,14 @@ namespace GameServer
 		public int Price;
 	}
 
-	// A line of a player's trade history (1 bought, 2 sold).
+	// A line of a player's trade history (1 bought, 2 sold), with the time of the sale.
 	public class TradeRecord
 	{
 		public byte Type;
 		public string Opponent;
 		public int ItemKey;
 		public int Price;
+		public System.DateTime Time = System.DateTime.UtcNow;
 	}
 
 	public partial class GameState

@@ -44,7 +44,11 @@ namespace GameServer
 				{
 					Hero hero = player.Heroes[player.Heroes.Count - 1];
 					foreach (int key in ItemTable.Starting)
-						player.Items.Add(new Item(GameState.Instance.NewUid(), key, hero.Uid));
+					{
+						Item item = new Item(GameState.Instance.NewUid(), key, hero.Uid);
+						player.Items.Add(item);
+						player.ItemOptions[item.Uid] = GrantOptions(key);
+					}
 					Item stones = new Item(GameState.Instance.NewUid(), ItemTable.ReinforceStone, hero.Uid);
 					stones.StackCount = ItemTable.StartingStones;
 					player.Items.Add(stones);
@@ -67,8 +71,8 @@ namespace GameServer
 				StartMission(connection, map);
 		}
 
-		// ItemListAck in chunks of 20: the played hero's items and the warehouse's; start on the
-		// first chunk, end on the last.
+		// ItemListAck in chunks of 20: the played hero's items and the warehouse's, with their options
+		// (SmithProperty); start on the first chunk, end on the last.
 		private void SendItemList(Connection connection)
 		{
 			SendItemDecks(connection);
@@ -85,7 +89,7 @@ namespace GameServer
 					ack.start = index == 0;
 					int count = Math.Min(items.Count - index, ack.item_list.Length);
 					for (int i = 0; i < ack.item_list.Length; ++i)
-						ack.item_list[i] = i < count ? items[index + i].Property() : new ItemProperty();
+						ack.item_list[i] = i < count ? SmithProperty(player, items[index + i]) : new ItemProperty();
 					index += count;
 					ack.item_count = (byte)count;
 					ack.end = index >= items.Count;

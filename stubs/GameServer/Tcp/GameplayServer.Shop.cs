@@ -844,7 +844,8 @@ namespace GameServer
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_CancelTradeAck).Put(ack.tmp1).Put(ack.result).Bytes());
 		}
 
-		// GetTradeHistoryReq → GetTradeHistoryAck: the player's last trades, newest first.
+		// GetTradeHistoryReq → GetTradeHistoryAck: the player's last trades, newest first, each with the
+		// minutes from now to the minute of its sale (negative: the client adds them to its clock).
 		private void GetTradeHistory(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -866,6 +867,7 @@ namespace GameServer
 						info._item_key = record.ItemKey;
 						info._trade_type = record.Type;
 						info._price = record.Price;
+						info._update_time_minutes = (int)(record.Time.Ticks / System.TimeSpan.TicksPerMinute - System.DateTime.UtcNow.Ticks / System.TimeSpan.TicksPerMinute);
 						ack.history_count++;
 					}
 					ack.histories[i] = info;

@@ -28,24 +28,30 @@ namespace GameServer
 		}
 
 		// The server's grant of an item to the played hero (as the operator's item command does), told
-		// to its client, with the options a new piece gets (GrantOptions).
+		// to its client, with the options a new piece gets (GrantOptions); what does not stack comes
+		// as count pieces.
 		private static void SmithGrant(Player player, int key, uint count)
 		{
-			Item item;
-			lock (GameState.Instance.Sync)
+			Dictionary<string, string> data = GameState.SheetRow("Item", key);
+			uint each = data != null && data["StackCountMax"].Trim() == "1" ? 1 : count;
+			for (uint given = 0; given < count; given += each)
 			{
-				item = SmithGive(player, key, count);
-				ItemOption[] options = GrantOptions(key);
-				if (options.Length > 0)
-					player.ItemOptions[item.Uid] = options;
-			}
-			GameplayServer server = _smithing_server;
-			if (server != null)
-			{
-				foreach (Connection connection in server.Connections())
+				Item item;
+				lock (GameState.Instance.Sync)
 				{
-					if (connection.Player == player)
-						connection.Send(SmithAddItemAck(player, item, fcE_CHANGE_ITEM_REASON.ADD_ADMIN));
+					item = SmithGive(player, key, each);
+					ItemOption[] options = GrantOptions(key);
+					if (options.Length > 0)
+						player.ItemOptions[item.Uid] = options;
+				}
+				GameplayServer server = _smithing_server;
+				if (server != null)
+				{
+					foreach (Connection connection in server.Connections())
+					{
+						if (connection.Player == player)
+							connection.Send(SmithAddItemAck(player, item, fcE_CHANGE_ITEM_REASON.ADD_ADMIN));
+					}
 				}
 			}
 		}
@@ -799,7 +805,8 @@ namespace GameServer
 		// CostumeGradeUpReq (the costume, five material costumes of its grade) → the grade's
 		// AvatarUpgradeCost gold and all six are taken (GetPlayerAdditoryInfoAck, RemoveItemAck); a
 		// costume of the next grade for the same class and place is made (its first in the item
-		// sheet) and CostumeGradeUpAck carries it (the client adds it itself).
+		// sheet) with the options a new piece gets (GrantOptions) and CostumeGradeUpAck carries it (the
+		// client adds it itself).
 		private void CostumeGradeUp(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -844,6 +851,7 @@ namespace GameServer
 				connection.Send(AdditoryInfoAck(player));
 				Item made = new Item(GameState.Instance.NewUid(), result, item.HeroNo);
 				player.Items.Add(made);
+				player.ItemOptions[made.Uid] = GrantOptions(result);
 				fcPacket_CostumeGradeUpAck ack = new fcPacket_CostumeGradeUpAck();
 				ack.auto_combination = req.auto_combination;
 				ack.new_item_no = SmithProperty(player, made);

@@ -82,7 +82,7 @@ namespace GameServer
 					fcPacket_GetHeroEquipItemListAck items = new fcPacket_GetHeroEquipItemListAck();
 					int count = Math.Min(items.item_list.Length, equipped.Count - page);
 					for (int i = 0; i < items.item_list.Length; ++i)
-						items.item_list[i] = i < count ? equipped[page + i].Property() : new ItemProperty();
+						items.item_list[i] = i < count ? SmithProperty(other, equipped[page + i]) : new ItemProperty();
 					items.owner_player_no = req.receiver_player_no;
 					items.item_count = (byte)count;
 					items.start = page == 0;
