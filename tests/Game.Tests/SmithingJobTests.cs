@@ -514,8 +514,8 @@ public class SmithingJobTests
             RunUntil(() => Owned(1510) == null && fcPlayerInfo.Instance.p_base_info.m_gold == 0, "the coats and 80 gold taken");
 
             // Six more coats and 80 gold; the auto rank-up of grade B makes a mantle, shown in its panel's first slot.
-            for (int i = 0; i < coats.Length; ++i)
-                coats[i] = Grant(1510);
+            Admin("@item 1510 6");
+            RunUntil(() => Count(1510) == 6, "six more coats");
             GiveGold(80);
             Play.Click(view + "Btn_Auto_B");
             Play.Click(view + "Btn_AutoDismantle");
