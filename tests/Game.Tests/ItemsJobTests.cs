@@ -10,7 +10,7 @@ public class ItemsJobTests
 {
     const string Equip = "UI_Root/Camera/UIM_HeroInfo_Scene_Equip/";
     const string Center = Equip + "UIM_HeroInfo_View_Base/Control_Pos/Center_View/";
-    const string Inven = Center + "UIM_HeroInfo_View_Inven/";
+    internal const string Inven = Center + "UIM_HeroInfo_View_Inven/";
     const string Cells = Inven + "ScrollView_Inven/";
     const string InvenPopup = Inven + "UIM_Popup_ItemInfo/";
     const string EquipView = Center + "UIM_HeroInfo_View_Equip/";

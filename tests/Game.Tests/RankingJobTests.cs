@@ -97,6 +97,7 @@ public class RankingJobTests
             Play.Click(info + "OtherPlayerAngelstone");
             Play.Until(info + "SelectObject_OtherPlayerAngelstone/SelectObject/PlayerAngelstone/ScrollView/Items/UIM_OtherPlayerInfo_SkillItem");
             Assert.Contains("SkillNameLabel \"" + fcGameText.Instance.GetText("GT_Skill_Name_2001") + "\"", Play.Screen(info + "SelectObject_OtherPlayerAngelstone"));
+            Assert.Contains("AngelStonePoint_Label \"" + fcGameText.Instance.GetText("GT_Skill_Battle_Point") + "\\n10\"", Play.Screen(info + "SelectObject_OtherPlayerAngelstone"));
             Play.Click(info + "OtherPlayerRank");
             Host.Run(0.5f);
             Assert.Contains(fcGameText.Instance.GetText("GT_Point").Replace("{Value}", "300") + "\\n\\n" + fcGameText.Instance.GetText("GT_Main_Rank") + " : " + rank,

@@ -540,13 +540,13 @@ public class ShopJobTests
             Play.Click("UI_Root/Camera/UIM_Main/Btn_Trade");
             ClickChild(TradeMarket + "/Part_ScrollView/Grid", 1, "Background");
 
-            // The sword isn't tradable yet: the popup offers its release for 10 red carat.
+            // The Knight's blade isn't tradable yet: the popup offers its release for 10 red carat.
             string reg = Sell + "/UIM_RegistrationPopup", check = reg + "/RegistrationPopup";
             Play.Click(Sell + "/Btn_Registration");
             Play.Click(reg + "/UIM_HeroInfo_View_Inven/ScrollView_Inven/UIM_ItemSlot0");
             Play.Click(reg + "/UIM_Popup_ItemInfo/Btn_Action_Long");
             Play.Until(check);
-            Assert.Contains("Label_Name \"[FFFFFF]" + fcGameText.Instance.GetText("GT_ITEM_NAME_1001") + "[-]\"", Play.Screen(check));
+            Assert.Contains("Label_Name \"[CCFF33]" + fcGameText.Instance.GetText("GT_ITEM_NAME_1006") + "[-]\"", Play.Screen(check));
             Assert.Contains("Price_Release \"10\"", Play.Screen(check));
             Assert.Contains("ItemRelease", Play.Screen(check));
             Play.Click(check + "/Btn_Release");
@@ -571,9 +571,9 @@ public class ShopJobTests
             // Taken back, it returns tradable: its popup asks for the price at once.
             Play.Click(Sell + "/ScrollView/Grid/UIM_SellItem/Btn_SellCancel");
             Play.Click(Play.MessageBox + "Buttons/OKButton");
-            ItemsJobTests.RunUntil(() => Stock(seller, 1001) == 1u, "the sword back");
+            ItemsJobTests.RunUntil(() => Stock(seller, 1006) == 1u, "the blade back");
             Assert.Empty(GameState.Instance.Trades.FindAll(t => t.SellerNo == seller.Uid));
-            Assert.Equal(1u, Stock(seller, 1001));
+            Assert.Equal(1u, Stock(seller, 1006));
             Play.Click(Sell + "/Btn_Registration");
             Play.Click(reg + "/UIM_HeroInfo_View_Inven/ScrollView_Inven/UIM_ItemSlot0");
             Play.Click(reg + "/UIM_Popup_ItemInfo/Btn_Action_Long");
@@ -591,7 +591,7 @@ public class ShopJobTests
         NewLaunch("Trade1");
         try
         {
-            // The seller releases and puts up its sword for 30 and its cap for 20 red carat.
+            // The seller releases and puts up its Knight's blade for 30 and its Iron Helm for 20 red carat.
             Play.ToMainMenu("Trade1");
             Player seller = GameState.Instance.PlayerByName("Trade1");
             Operator("@carat 0 20");
@@ -602,6 +602,7 @@ public class ShopJobTests
             Register("30");
             Register("20");
             Assert.Equal(2, GameState.Instance.Trades.FindAll(t => t.SellerNo == seller.Uid).Count);
+            ItemOption option = GameState.Instance.Trades.Find(t => t.SellerNo == seller.Uid && t.ItemKey == 1004).Options[0];
 
             using (OtherPlayer other = new OtherPlayer("buyer-" + Guid.NewGuid().ToString("N")))
             {
@@ -616,23 +617,23 @@ public class ShopJobTests
                 Tap(other, Market + "/Btn_Search");
                 other.Until(Market + "/ScrollView/Grid/UIM_PurchaseItem");
                 string rows = other.Screen(Market + "/ScrollView");
-                string sword = fcGameText.Instance.GetText("GT_ITEM_NAME_1001"), cap = fcGameText.Instance.GetText("GT_ITEM_NAME_1002");
-                Assert.True(rows.IndexOf(sword) < rows.IndexOf(cap), rows);
+                string blade = fcGameText.Instance.GetText("GT_ITEM_NAME_1006"), helm = fcGameText.Instance.GetText("GT_ITEM_NAME_1004");
+                Assert.True(rows.IndexOf(blade) < rows.IndexOf(helm), rows);
 
-                // By price, the cap (20) comes first; the weapons alone: the sword.
+                // By price, the helm (20) comes first; the weapons alone: the blade.
                 Tap(other, Market + "/Sort/Btn_Price");
-                for (int i = 0; i < 20 && (rows = other.Screen(Market + "/ScrollView")).IndexOf(cap) > rows.IndexOf(sword); i++)
+                for (int i = 0; i < 20 && (rows = other.Screen(Market + "/ScrollView")).IndexOf(helm) > rows.IndexOf(blade); i++)
                     other.Do("wait 0.5");
-                Assert.True(rows.IndexOf(cap) < rows.IndexOf(sword), rows);
+                Assert.True(rows.IndexOf(helm) < rows.IndexOf(blade), rows);
                 Tap(other, Market + "/Btn_Parts_Equip");
                 Tap(other, Market + "/Btn_Parts_Equip/List/Btn_Equip_Weapon");
                 Tap(other, Market + "/Btn_Search");
-                for (int i = 0; i < 20 && (rows = other.Screen(Market + "/ScrollView")).Contains(cap); i++)
+                for (int i = 0; i < 20 && (rows = other.Screen(Market + "/ScrollView")).Contains(helm); i++)
                     other.Do("wait 0.5");
-                Assert.Contains(sword, rows);
-                Assert.DoesNotContain(cap, rows);
+                Assert.Contains(blade, rows);
+                Assert.DoesNotContain(helm, rows);
 
-                // The sword's 30 is more than the 25 red carat: the popup's own check refuses.
+                // The blade's 30 is more than the 25 red carat: the popup's own check refuses.
                 string popup = Market + "/UIM_PurchasePopup/Popup_Tween/";
                 Tap(other, Market + "/ScrollView/Grid/UIM_PurchaseItem");
                 Tap(other, popup + "Btn_Purchase");
@@ -640,12 +641,12 @@ public class ShopJobTests
                 Tap(other, Play.MessageBox + "Buttons/CloseButton");
                 Tap(other, popup + "BTN_Close");
 
-                // All parts again: the cap is bought.
+                // All parts again: the helm is bought.
                 Tap(other, Market + "/Btn_Parts_Equip");
                 Tap(other, Market + "/Btn_Parts_Equip/List/Btn_Equip_None");
                 Tap(other, Market + "/Btn_Search");
                 Tap(other, Market + "/Sort/Btn_Price");
-                for (int i = 0; i < 20 && ((rows = other.Screen(Market + "/ScrollView")).IndexOf(cap) < 0 || rows.IndexOf(cap) > rows.IndexOf(sword)); i++)
+                for (int i = 0; i < 20 && ((rows = other.Screen(Market + "/ScrollView")).IndexOf(helm) < 0 || rows.IndexOf(helm) > rows.IndexOf(blade)); i++)
                     other.Do("wait 0.5");
                 Tap(other, Market + "/ScrollView/Grid/UIM_PurchaseItem");
                 DateTime before = DateTime.Now;
@@ -654,6 +655,13 @@ public class ShopJobTests
                 DateTime after = DateTime.Now;
                 Assert.Contains("Label_RedCarat \"5\"", other.Screen("UI_Global/Camera/UIM_TitleBar"));
 
+                // The helm comes with the option it was sold with: its popup in the buyer's inventory (the new piece first) lists it.
+                Tap(other, Play.MessageBox + "Buttons/CenterButton");
+                Tap(other, "UI_Global/Camera/UIM_TitleBar/Btn_Home");
+                Tap(other, "UI_Root/Camera/UIM_Main/Btn_Hero");
+                Tap(other, ItemsJobTests.Inven + "ScrollView_Inven/UIM_ItemSlot0");
+                Assert.Contains(fcDataManager.Instance.GetDataInfo<fcDataInfoItemOption>(option.item_option_no, fcE_DATAINFO_TYPE.ItemOption).ToGameText_Option(option.item_option_value, false), other.Until(ItemsJobTests.Inven + "UIM_Popup_ItemInfo/ScrollView_OptionInfo"));
+
                 // The seller gets the price less the 5 % fee; its history part, looked at once the
                 // clock has left the minute of the sale, shows the sale at its time.
                 Assert.Equal(19, seller.CaratPurchase);
@@ -661,7 +669,7 @@ public class ShopJobTests
                 for (int s = 0; s < 70 && DateTime.Now.Minute == after.Minute; s++)
                     Host.Run(1f);
                 ClickChild(TradeMarket + "/Part_ScrollView/Grid", 2, "Background");
-                string sold = cap + "[-]" + fcGameText.Instance.GetText("GT_Trade_History_Log_Sell").Replace("{0}", buyer).Replace("{2}", "20").Split("{1}")[1].Split('{')[0];
+                string sold = helm + "[-]" + fcGameText.Instance.GetText("GT_Trade_History_Log_Sell").Replace("{0}", buyer).Replace("{2}", "20").Split("{1}")[1].Split('{')[0];
                 ItemsJobTests.RunUntil(() => Play.Screen(TradeMarket + "/RecentHistory").Contains(sold), "the sale in the history");
                 string history = Play.Screen(TradeMarket + "/RecentHistory");
                 Func<DateTime, string> time = t => string.Format("（{0}/{1}/{2} {3}:{4}）", t.Year, t.Month, t.Day, t.Hour, t.Minute);

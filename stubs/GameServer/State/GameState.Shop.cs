@@ -33,7 +33,7 @@ namespace GameServer
 		public int Count;
 	}
 
-	// An item put up for sale on the trade market.
+	// An item put up for sale on the trade market, with its options (null: none).
 	public class TradeEntry
 	{
 		public ulong TradeNo;
@@ -43,6 +43,7 @@ namespace GameServer
 		public int ItemKey;
 		public byte Reinforce;
 		public int Price;
+		public ItemOption[] Options;
 	}
 
 	// A line of a player's trade history (1 bought, 2 sold), with the time of the sale.

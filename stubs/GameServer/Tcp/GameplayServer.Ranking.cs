@@ -212,7 +212,8 @@ namespace GameServer
 		// the equip points (Item EquipPoint) of what the hero wears, equipment of an ability,
 		// artifacts and avatars, with a reinforced piece's ItemReinforceBattlePoint (OtherDataList by
 		// grade: Param2 equipment, Param3 artifact) or, for an avatar, a tenth of its points rounded
-		// up per level; and the player's level times BattlePointValue (OtherDataOne).
+		// up per level; and the player's level times BattlePointValue (OtherDataOne). Skills count only
+		// for the decks that row names: there is none, so none count.
 		private static int BattlePower(Player player)
 		{
 			int power = player.Level * GameState.Instance.OtherDataInt("BattlePointValue");

@@ -553,7 +553,7 @@ namespace GameServer
 
 		// GetTradeListReq → GetTradeListAck: the open sales whose item is of the category (item type)
 		// and of the sub-type (0: any), in the order asked, the page asked for, in one chunk
-		// (TradeInfoLoadCount entries, the unused ones empty).
+		// (TradeInfoLoadCount entries, the unused ones empty), each with its options' rate.
 		private void GetTradeList(Connection connection, byte[] frame)
 		{
 			if (connection.Player == null)
@@ -594,6 +594,7 @@ namespace GameServer
 						info._seller_player_no = (ulong)trade.SellerNo;
 						info._item_no = trade.ItemNo;
 						info._reinforce_level = trade.Reinforce;
+						info._option_value = TradeOptionRate(trade);
 						info._price = trade.Price;
 						info._end_time_minute = 24 * 60;
 						ack.trade_item_count++;
@@ -624,13 +625,14 @@ namespace GameServer
 
 		// The sales in the market's sort (fcUIM_TradeMarket_Purchase: 1/2 name, 3/4 option, 5/6
 		// reinforce, 7/8 grade, 9/10 price, odd ascending, even descending; 0 oldest first). The
-		// name is the item row's Name (the server holds no texts); sold items carry no options.
+		// name is the item row's Name (the server holds no texts).
 		private static List<TradeEntry> TradeSorted(List<TradeEntry> trades, int sortMethod)
 		{
 			System.Func<TradeEntry, System.IComparable> key;
 			switch ((sortMethod + 1) / 2)
 			{
 				case 1: key = t => GameState.SheetRow("Item", t.ItemKey)["Name"]; break;
+				case 2: key = t => TradeOptionRate(t); break;
 				case 3: key = t => t.Reinforce; break;
 				case 4: key = t => (int)fcDataType.GetItemGrade(GameState.SheetRow("Item", t.ItemKey)["ItemGrade"].Trim()); break;
 				case 5: key = t => t.Price; break;
@@ -639,7 +641,19 @@ namespace GameServer
 			return new List<TradeEntry>(sortMethod % 2 == 1 ? System.Linq.Enumerable.OrderBy(trades, key) : System.Linq.Enumerable.OrderByDescending(trades, key));
 		}
 
-		// GetTradeItemReq → GetTradeItemAck with the sale's item (no options) and its time left.
+		// The sale's options' rate as the client shows an item's (fcItemInfo.GetOptionRate): each value,
+		// to a tenth, in percent of its option's MaxValue, summed over the option count of grade R.
+		private static float TradeOptionRate(TradeEntry trade)
+		{
+			float rate = 0;
+			if (trade.Options == null || trade.Options.Length == 0)
+				return rate;
+			foreach (ItemOption option in trade.Options)
+				rate += (float)System.Math.Round(option.item_option_value, 1) * 100 / float.Parse(GameState.SheetRow("ItemOption", option.item_option_no)["MaxValue"], System.Globalization.CultureInfo.InvariantCulture);
+			return rate / SmithOptionCount(GameState.SheetRow("Item", trade.ItemKey)["ItemType"].Trim(), (int)fcE_ITEM_GRADE.Grade_R);
+		}
+
+		// GetTradeItemReq → GetTradeItemAck with the sale's item, its options and its time left.
 		private void GetTradeItem(Connection connection, byte[] frame)
 		{
 			if (connection.Player == null)
@@ -658,6 +672,8 @@ namespace GameServer
 				if (trade != null)
 				{
 					ack.trade_item._item_key = trade.ItemKey;
+					if (trade.Options != null)
+						trade.Options.CopyTo(ack.trade_item._options, 0);
 					ack.trade_item._end_time_minutes = 24 * 60;
 				}
 			}
@@ -667,8 +683,8 @@ namespace GameServer
 
 		// BuyTradeItemReq → the price in purchased (red) carat goes from the buyer to the seller, less
 		// the market's fee (OtherDataOne TradeMarketBaseInfo Float1 percent, as the game shows it), the
-		// item to the buyer (AddItemAck, reason ADD_TRADE_RESULT), both get a history line, then
-		// BuyTradeItemAck 0; a sale no longer open answers 1 (sold out), too little carat 2.
+		// item with its options to the buyer (AddItemAck, reason ADD_TRADE_RESULT), both get a history
+		// line, then BuyTradeItemAck 0; a sale no longer open answers 1 (sold out), too little carat 2.
 		private void BuyTradeItem(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -720,8 +736,10 @@ namespace GameServer
 					Item item = new Item((long)trade.ItemNo, trade.ItemKey, player.HeroNo);
 					item.Reinforce = trade.Reinforce;
 					player.Items.Add(item);
+					if (trade.Options != null)
+						player.ItemOptions[item.Uid] = trade.Options;
 					connection.Send(AdditoryInfoAck(player));
-					connection.Send(ShopAddItemAck(item, (byte)fcE_CHANGE_ITEM_REASON.ADD_TRADE_RESULT));
+					connection.Send(SmithAddItemAck(player, item, fcE_CHANGE_ITEM_REASON.ADD_TRADE_RESULT));
 				}
 			}
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_BuyTradeItemAck).Put(ack.tmp1).Put(ack.result).Bytes());
@@ -729,8 +747,9 @@ namespace GameServer
 
 		// SellTradeItemReq → the register charge (OtherDataOne TradeMarketBaseInfo Float2) is taken in
 		// gold, the item (one of the player's items) leaves the player (RemoveItemAck,
-		// REMOVE_TRADE_SELL) and is put up for sale at the price: GetPlayerAdditoryInfoAck,
-		// SellTradeItemAck 0; an item the player does not have or too little gold answers 1.
+		// REMOVE_TRADE_SELL) and is put up for sale at the price with its options:
+		// GetPlayerAdditoryInfoAck, SellTradeItemAck 0; an item the player does not have or too little
+		// gold answers 1.
 		private void SellTradeItem(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -762,6 +781,7 @@ namespace GameServer
 					trade.ItemKey = item.Key;
 					trade.Reinforce = item.Reinforce;
 					trade.Price = req.price;
+					player.ItemOptions.TryGetValue(item.Uid, out trade.Options);
 					GameState.Instance.Trades.Add(trade);
 					connection.Send(AdditoryInfoAck(player));
 					fcPacket_RemoveItemAck removed = new fcPacket_RemoveItemAck();
@@ -808,8 +828,8 @@ namespace GameServer
 			connection.Send(writer.Bytes());
 		}
 
-		// CancelTradeReq → the player's own sale is taken off the market and its item given back
-		// (AddItemAck, ADD_TRADE_CANCEL): CancelTradeAck 0; a sale no longer open answers 1.
+		// CancelTradeReq → the player's own sale is taken off the market and its item given back with
+		// its options (AddItemAck, ADD_TRADE_CANCEL): CancelTradeAck 0; a sale no longer open answers 1.
 		private void CancelTrade(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -838,7 +858,7 @@ namespace GameServer
 					// It was on sale, so it comes back tradable.
 					item.State = 1;
 					player.Items.Add(item);
-					connection.Send(ShopAddItemAck(item, (byte)fcE_CHANGE_ITEM_REASON.ADD_TRADE_CANCEL));
+					connection.Send(SmithAddItemAck(player, item, fcE_CHANGE_ITEM_REASON.ADD_TRADE_CANCEL));
 				}
 			}
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_CancelTradeAck).Put(ack.tmp1).Put(ack.result).Bytes());

@@ -57,19 +57,16 @@ namespace GameServer
 		}
 
 		// The options of a new piece of equipment or costume, by the client's rule: as many as its grade
-		// gives (equipment B 1, A 2, R and above 3; costumes C 1, A and R 2, SR and above 3) of the
-		// ItemOption rows of its OptionGroupKey group, all of them in order when the group holds that
-		// many, else drawn by their rates; each value between the option's MinValue and MaxValue.
+		// gives (SmithOptionCount) of the ItemOption rows of its OptionGroupKey group, all of them in
+		// order when the group holds that many, else drawn by their rates; each value between the
+		// option's MinValue and MaxValue.
 		private static ItemOption[] GrantOptions(int key)
 		{
 			Dictionary<string, string> data = GameState.SheetRow("Item", key);
 			List<RandomGroupRow> group = data != null ? GameState.Instance.RandomGroup(int.Parse(data["OptionGroupKey"])).FindAll(r => r.Type == "ItemOption") : new List<RandomGroupRow>();
 			if (group.Count == 0)
 				return new ItemOption[0];
-			int grade = (int)System.Enum.Parse(typeof(fcE_ITEM_GRADE), data["ItemGrade"].Trim());
-			int count = data["ItemType"].Trim() == "Equip"
-				? (grade >= (int)fcE_ITEM_GRADE.Grade_R ? 3 : grade == (int)fcE_ITEM_GRADE.Grade_A ? 2 : grade == (int)fcE_ITEM_GRADE.Grade_B ? 1 : 0)
-				: (grade >= (int)fcE_ITEM_GRADE.Grade_SR ? 3 : grade >= (int)fcE_ITEM_GRADE.Grade_A ? 2 : grade == (int)fcE_ITEM_GRADE.Grade_C ? 1 : 0);
+			int count = SmithOptionCount(data["ItemType"].Trim(), (int)System.Enum.Parse(typeof(fcE_ITEM_GRADE), data["ItemGrade"].Trim()));
 			List<ItemOption> options = new List<ItemOption>();
 			while (options.Count < count && group.Count > 0)
 			{
@@ -94,6 +91,15 @@ namespace GameServer
 				options.Add(new ItemOption { item_option_no = (ushort)row.Value, item_option_value = (float)System.Math.Round(min + _smithing_dice.NextDouble() * (max - min), 1) });
 			}
 			return options.ToArray();
+		}
+
+		// How many options a piece of the item type and grade gets (equipment B 1, A 2, R and above 3;
+		// costumes C 1, A and R 2, SR and above 3).
+		private static int SmithOptionCount(string type, int grade)
+		{
+			return type == "Equip"
+				? (grade >= (int)fcE_ITEM_GRADE.Grade_R ? 3 : grade == (int)fcE_ITEM_GRADE.Grade_A ? 2 : grade == (int)fcE_ITEM_GRADE.Grade_B ? 1 : 0)
+				: (grade >= (int)fcE_ITEM_GRADE.Grade_SR ? 3 : grade >= (int)fcE_ITEM_GRADE.Grade_A ? 2 : grade == (int)fcE_ITEM_GRADE.Grade_C ? 1 : 0);
 		}
 
 		// The item as the acks carry it, with the options and transcendence the player's record keeps for it.
