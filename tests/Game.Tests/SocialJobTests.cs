@@ -810,8 +810,8 @@ public class SocialJobTests
             ClickRow(part, "Background");
             Host.Run(0.5f);
             ClickRow(Row(part.Find("Tween"), "SubPart_Label", fcGameText.Instance.GetText("GT_Ranking_SubTab_BattlePointTotalGuildMember")), "Background");
-            RunUntil(() => Play.Screen(Ranking + "/ScrollView").Contains("M" + me));
-            Assert.DoesNotContain("Borin", Play.Screen(Ranking + "/ScrollView"));
+            // (the total board, asked for when the part opened, may come first: it lists the residents)
+            RunUntil(() => Play.Screen(Ranking + "/ScrollView").Contains("M" + me) && !Play.Screen(Ranking + "/ScrollView").Contains("Borin"));
             string power = fcGameText.Instance.GetText("GT_Power_Score");
             Transform member = Row(Commands.Find(Ranking + "/ScrollView/Grid").transform, "Player/Name_Label", "M" + me).Find("Player");
             Assert.Equal("Lv 1 G" + me, member.Find("GuildName_Label").GetComponent<UILabel>().text);
