@@ -199,8 +199,11 @@ public class DataTests
         }
     }
 
-    // The artifact book reads the artifacts of every grade (fcUIM_Artifact_Collection.SetData) and
-    // the emblem maker icon 1 and a part of each layer (fcUIM_Guild_GuildIcon): the sheets hold them.
+    // The artifact book reads the artifacts of every grade and lists on each tab the upgrade chains
+    // (ChangeItemKey) of its kind (fcUIM_Artifact_Collection.SetData); the emblem maker icon 1 and a
+    // part of each layer (fcUIM_Guild_GuildIcon); the exact lookups of a skill stone's engraving limit
+    // by grade (SkillReinforceMaxLevel) and of each VIP right at the level below (fcUIG_Shop_VIPBenefit):
+    // the sheets hold them.
     [Fact]
     public void TheSheetsHoldAnArtifactOfEachGradeAndAnEmblemPartOfEachLayer()
     {
@@ -209,6 +212,15 @@ public class DataTests
         int type = System.Array.IndexOf(items[0], "ItemType"), grade = System.Array.IndexOf(items[0], "ItemGrade");
         for (int g = 0; g < (int)fcE_ITEM_GRADE.Count; g++)
             Assert.Contains(items, r => r[type] == "Artifact" && r[grade] == ((fcE_ITEM_GRADE)g).ToString());
+        for (int k = 1; k < (int)fcE_ITEM_ARTIFACT_TYPE.Count; k++)
+            Assert.Contains(items, r => r[type] == "Artifact" && r[3] == ((fcE_ITEM_ARTIFACT_TYPE)k).ToString() && r[11] != "0" && r[17] != "0");
+        string[][] other = File.ReadAllLines(Path.Combine(sheets, "OtherDataList.txt")).Select(l => l.Split('\t')).ToArray();
+        int grades = int.Parse(File.ReadAllLines(Path.Combine(sheets, "OtherDataOne.txt")).First(l => l.Contains("\tMaxSkillGrade\t")).Split('\t')[2]);
+        for (int g = 1; g <= grades; g++)
+            Assert.Contains(other, r => r[1] == "SkillReinforceMaxLevel" && r[2] == g.ToString());
+        string[][] vip = File.ReadAllLines(Path.Combine(sheets, "VIP.txt")).Skip(2).Select(l => l.Split('\t')).ToArray();
+        foreach (string[] right in vip.Where(r => r[1] != "0"))
+            Assert.Contains(vip, r => r[1] == (int.Parse(right[1]) - 1).ToString() && r[2] == right[2]);
         string[][] icons = File.ReadAllLines(Path.Combine(sheets, "GuildIcon.txt")).Skip(2).Select(l => l.Split('\t')).ToArray();
         Assert.Contains(icons, r => r[0] == "1");
         for (int t = 0; t < (int)fcE_GUILD_ICON_TYPE.Count; t++)

@@ -207,6 +207,13 @@ public class ItemsJobTests
 
             // Level 1 gives one Attack point: put it on Power and save.
             Assert.Contains("SkillPoint_Label \"1 / 1\"", Play.Screen(Skills.TrimEnd('/')));
+            // The Resource and Contents tabs list their skills (no point at level 1).
+            Play.Click(Skills + "Resource");
+            RunUntil(() => Play.Screen(Skills + "ScrollView").Contains(fcGameText.Instance.GetText("GT_PSKILL_NAME_1004")), "its skill listed");
+            Play.Click(Skills + "Contents");
+            RunUntil(() => Play.Screen(Skills + "ScrollView").Contains(fcGameText.Instance.GetText("GT_PSKILL_NAME_1005")), "its skill listed");
+            Play.Click(Skills + "Attack");
+            RunUntil(() => Play.Screen(Skills + "ScrollView").Contains(fcGameText.Instance.GetText("GT_PSKILL_NAME_1001")), "Power listed");
             Play.Click(SkillItem + "Btn_Plus");
             Assert.Contains("SkillPoint_Label \"0 / 1\"", Play.Screen(Skills.TrimEnd('/')));
             Play.Click(Skills + "Btn_Save");
@@ -660,6 +667,15 @@ public class ItemsJobTests
             Assert.Equal(1011, view.GetEquipItemSlot(fcE_ITEM_ARTIFACT_TYPE.Relic).p_item_info.p_key);
             Assert.NotNull(fcPlayerInfo.Instance.p_hero_equip_manamger.FindItem(1011));
             Assert.Null(fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1011));
+
+            // The artifact book lists on each tab an upgrade chain of its kind.
+            Play.Click("UI_Root/Camera/UIM_HeroInfo_Scene_Artifact/Btn_Collection");
+            string book = "UI_Root/Camera/UIM_HeroInfo_Scene_Artifact/UIM_HeroInfo_View_Base/Control_Pos/UIM_Artifact_Collection/Artifact_Collection_Window/";
+            foreach (string tab in new[] { "Collections", "Relic", "Decor", "Statue", "Machine" })
+            {
+                Play.Click(book + "Tab/Tab_" + tab);
+                Play.Until(book + "ScrollView_" + tab.TrimEnd('s') + "/Grid/Artifact_Collection_Item");
+            }
         }
         finally
         {

@@ -105,7 +105,7 @@ public class QuestsJobTests
             string list = Play.Screen(grid);
             Assert.Contains("Title_Label \"" + fcGameText.Instance.GetText("GT_Quest_6001").Replace("{Value}", "1") + "\"", list);
             Assert.Contains("ProgressLabel \"1/3\"", list);
-            Assert.Equal(2, Commands.Find(grid).transform.childCount);
+            Assert.Equal(3, Commands.Find(grid).transform.childCount);
 
             // The done quest comes first and can be taken; the other is still in progress.
             Assert.Contains("Label \"" + fcGameText.Instance.GetText("GT_Playing") + "\"", list);
@@ -114,6 +114,13 @@ public class QuestsJobTests
                 Host.Run(EngineHost.FrameStep);
             Assert.Equal(1, fcSingleton<fcQuestManager>.Instance.p_quest_list[fcE_QUEST_TYPE.NormalMissionClear].reward_step);
             Assert.Equal(gold + 500, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
+
+            // The day's stamina row (DailyStaminaTime: all day, 30) is taken once.
+            Click(Play.PathOf(fcUIManager.Instance.p_quest_ui.p_scr.p_daily_stamina.transform) + "/Btn_GetReward");
+            for (int i = 0; i < 500 && fcSingleton<fcPlayerInfo>.Instance.p_base_info._stamina[(int)fcE_STAMINA_TYPE.Normal] != 90; i++)
+                Host.Run(EngineHost.FrameStep);
+            Assert.Equal(90, fcSingleton<fcPlayerInfo>.Instance.p_base_info._stamina[(int)fcE_STAMINA_TYPE.Normal]);
+            Assert.Null(fcSingleton<fcPlayerInfo>.Instance.p_daily_stamina_data);
         }
         finally
         {

@@ -466,6 +466,10 @@ public class SmithingJobTests
             Play.Click(view + "Btn_Process");
             RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)garb).p_reinforce_level == 1, "the garb at +1");
             RunUntil(() => fcPlayerInfo.Instance.FindItem((ulong)tunic) == null && fcPlayerInfo.Instance.p_base_info.m_gold == 0, "the second garb and 60 gold taken");
+            // The next level's row: 80 gold at 80 %, Defense 25 → 30 (AvatarReinforceAddValue 5 a level).
+            RunUntil(() => Play.Screen(view + "Label_Price").Contains("80\""), "80 gold asked for +2");
+            Assert.Contains("25 → [00ff00]30", Play.Screen(view + "Label_Info"));
+            Assert.Contains("80%", Play.Screen(view + "Label_Count"));
         }
         finally
         {

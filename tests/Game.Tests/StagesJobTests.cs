@@ -126,6 +126,9 @@ public class StagesJobTests
             Assert.Equal(2, fcSingleton<fcPlayerInfo>.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.Skip));
             lock (GameState.Instance.Sync)
                 Assert.Equal(2u, player.Items.Find(i => i.Key == 2501).StackCount);
+            // The clear and the skip count in the mission's plays (its ClearCountGroupKey).
+            string plays = "Count \"" + fcGameText.Instance.GetText("GT_Mission_Count").Replace("{c}", "8").Replace("{m}", "10");
+            ItemsJobTests.RunUntil(() => Play.Screen(Stage + "Mission_Info").Contains(plays), "8 of 10 plays left");
         }
         finally
         {
@@ -133,8 +136,9 @@ public class StagesJobTests
         }
     }
 
-    // The series skip runs as many skips as the tickets allow (at most 10), one request each;
-    // the result lists each run and adds up the gold.
+    // The series skip runs as many skips as the tickets allow (at most 10), one request each, from
+    // VIP level 1 (its SkipCardUse10 right; below, the game refuses with its message); the result
+    // lists each run and adds up the gold.
     [Fact]
     public void AClearedMissionIsSkippedOnceForEachTicket()
     {
@@ -144,6 +148,12 @@ public class StagesJobTests
             GameServer.Player player = Cleared("Skip3", 3);
 
             ToMission();
+            Click(Skip + "Btn_Skip10Ticket");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_VIP_Use_Desc").Replace("{0}", "1"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Click(Play.MessageBox + "Buttons/CenterButton");
+            ItemsJobTests.Admin("@vip 1");
+            ItemsJobTests.RunUntil(() => fcSingleton<fcPlayerInfo>.Instance.p_base_info._vip == 1, "VIP level 1");
             Assert.Contains("Label \"" + fcGameText.Instance.GetText("GT_Skip_Mission_10").Replace("{0}", "3") + "\"", Play.Screen(Skip + "Btn_Skip10Ticket"));
             Click(Skip + "Btn_Skip10Ticket");
             const string result = Stage + "Center/UIM_SkipResult/";
@@ -220,6 +230,53 @@ public class StagesJobTests
             Assert.Equal(750, fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold);
             lock (GameState.Instance.Sync)
                 Assert.Equal(750, player.GoldReward);
+        }
+        finally
+        {
+            ItemsJobTests.Stop();
+        }
+    }
+
+    // The world map's other parts: each opens from its row of the list (its part of the stage
+    // screen) and starts its battle (StartBattleReq), which the hero clears; a clear of the daily
+    // dungeon counts in its group's plays, and an endless floor opens the next.
+    [Fact]
+    public void EachStagePartOpensFromItsRowAndStartsItsBattle()
+    {
+        const string Battle = "UI_Root/Camera/UIB_Battle_Common/";
+        try
+        {
+            Begin("Parts1");
+            ItemsJobTests.Admin("@hlevel 60");
+            ItemsJobTests.RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_level == 60, "a level-60 hero");
+            string[][] parts = {
+                new[] { "DailyDungeon", "MissionItem", "UIM_DailyDungeon", "2101" },
+                new[] { "SingleDungeon", "SingleDungeonItem[5]", "UIM_Stage_SingleDungeon", "5001" },
+                new[] { "Goblin", "MissionItem", "UIM_Stage_GoblinDungeon", "2901" },
+                new[] { "PVP", "MissionItem[1]", "UIM_Stage_BattleZone", "2401" },
+                new[] { "Crack", "MissionItem", "UI_Stage_Normal", "2801" } };
+            foreach (string[] part in parts)
+            {
+                Play.Click(Main + "StartButton");
+                Click(Stage + "SV_WorldMap/WorldMap/" + part[0]);
+                Click(Stage + "UI_Mission/UI/SV_Mission/Grid/" + part[1]);
+                Play.Until(Stage + part[2]);
+                Click(Stage + "UI_Confirm/PopupAni/OKButton");
+                Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+                Play.Until("BattleSceneObject");
+                Assert.Equal(int.Parse(part[3]), (int)fcBattleManager.Instance._mission_data._key);
+                for (int i = 0; i < 40 && fcBattleManager.Instance.p_battle_room_state != fcE_BATTLEROOM_STATE.GameClear; i++)
+                {
+                    Play.Click(Battle + "UIB_BattleUI_Right/NormalAttack");
+                    Host.Run(0.5f);
+                }
+                Play.Until(Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Ok", 120f);
+                BattleJobTests.LeaveResult();
+                Play.Until(Stage + part[2]);
+                Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
+            }
+            Assert.Equal(2, fcBattleRecordManager.Instance.GetMissionPlayableCount(2101));
+            Assert.Equal(1, fcPlayerInfo.Instance.p_endless_dungeon_step);
         }
         finally
         {

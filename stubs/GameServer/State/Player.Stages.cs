@@ -21,5 +21,9 @@ namespace GameServer
 
 		// Battle records by mission key.
 		public readonly Dictionary<int, StageRecord> StageRecords = new Dictionary<int, StageRecord>();
+
+		// The endless dungeon's deepest floor cleared and the play time (seconds) of that clear.
+		public ushort EndlessStep;
+		public uint EndlessClearTime;
 	}
 }

@@ -345,8 +345,10 @@ namespace GameServer
 		// DamageValue and DamageValueLevel a level above 1) less the target's defense (at least 1); when the
 		// last enemy is down the mission is cleared: its grade (ClearGrade, from the play time and the
 		// resurrections) goes into the player's record (UpdatePlayerBattleRecordGradeAck, the best
-		// grade kept), its rewards (MissionRewards) go to the player and the played hero, a normal
-		// mission counts for the quests, and the room state turns GameClear.
+		// grade kept), a mission with a group counts the play (CountPlay), an endless dungeon's deeper
+		// floor becomes the player's (GetPlayerExpandableInfoAck), its rewards (MissionRewards) go to the
+		// player and the played hero, a normal mission counts for the quests, and the room state turns
+		// GameClear.
 		private void HeroAttack(Connection connection, int skillKey)
 		{
 			Player player = connection.Player;
@@ -421,6 +423,13 @@ namespace GameServer
 					grade.grade = record.Grade;
 					packets.Add(new AckWriter(grade, fcPacketType.Packet_UpdatePlayerBattleRecordGradeAck)
 						.Put(grade.tmp1).Put(grade.mission_key).Put(grade.grade).Bytes());
+					CountPlay(player, packets, mission);
+					if (mission["MissionType"].Trim() == "EndlessDungeon" && int.Parse(mission["MissionIndex"]) > player.EndlessStep)
+					{
+						player.EndlessStep = ushort.Parse(mission["MissionIndex"]);
+						player.EndlessClearTime = (uint)time;
+						packets.Add(ExpandableInfoAck(player));
+					}
 					MissionRewards(player, packets, mission, rewards);
 					if (mission["MissionType"].Trim() == "Normal")
 						CountQuests(player, "NormalMissionClear", 1);
@@ -469,7 +478,8 @@ namespace GameServer
 		}
 
 		// A mission's rewards (a clear or a skip): its gold and experience, with an active event's share
-		// of each (AddMissionGold, AddExp: its value in per cent), go to the player and the played hero:
+		// of each (AddMissionGold, AddExp: its value in per cent), go to the player and the played hero,
+		// and the hero's share of the player's AddHeroExp skills (per cent) to the hero:
 		// BattleRewardListAck, BattleRewardExpAck, the player's currency and the hero's level and experience.
 		private static void MissionRewards(Player player, List<byte[]> packets, Dictionary<string, string> mission, fcPacket_BattleRewardListAck rewards)
 		{
@@ -478,17 +488,18 @@ namespace GameServer
 			rewards.total_gold = gold;
 			rewards.event_gold = gold * GameState.Instance.ActiveEventValue(fcE_EVENT_REWARD_TYPE.AddMissionGold) / 100;
 			int eventExp = exp * GameState.Instance.ActiveEventValue(fcE_EVENT_REWARD_TYPE.AddExp) / 100;
+			int skillExp = (int)(exp * PlayerSkillValue(player, "AddHeroExp") / 100);
 			player.GoldReward += gold + rewards.event_gold;
 			player.Exp += (uint)(exp + eventExp);
-			AddRewards(packets, rewards, exp, eventExp);
+			AddRewards(packets, rewards, exp, eventExp, skillExp);
 			packets.Add(AdditoryInfoAck(player));
-			byte[] hero = HeroExpGrant(player, exp + eventExp);
+			byte[] hero = HeroExpGrant(player, exp + eventExp + skillExp);
 			if (hero != null)
 				packets.Add(hero);
 		}
 
 		// BattleRewardListAck and BattleRewardExpAck of a mission's rewards (a clear or a skip).
-		private static void AddRewards(List<byte[]> packets, fcPacket_BattleRewardListAck rewards, int exp, int eventExp)
+		private static void AddRewards(List<byte[]> packets, fcPacket_BattleRewardListAck rewards, int exp, int eventExp, int skillExp)
 		{
 			packets.Add(new AckWriter(rewards, fcPacketType.Packet_BattleRewardListAck)
 				.Put(rewards.tmp1).Put(rewards.reward_type).Put(rewards.clear_grade).Put(rewards.total_gold)
@@ -498,6 +509,7 @@ namespace GameServer
 			fcPacket_BattleRewardExpAck expAck = new fcPacket_BattleRewardExpAck();
 			expAck.mission_add_exp = exp;
 			expAck.event_exp = eventExp;
+			expAck.player_skill_exp = skillExp;
 			packets.Add(new AckWriter(expAck, fcPacketType.Packet_BattleRewardExpAck)
 				.Put(expAck.tmp1).Put(expAck.mission_add_exp).Put(expAck.event_exp).Put(expAck.guild_skill_exp)
 				.Put(expAck.player_skill_exp).Bytes());

@@ -92,6 +92,19 @@ namespace GameServer
 			return points;
 		}
 
+		// What the player's skills of a type give: their points times the row's Value.
+		private static float PlayerSkillValue(Player player, string type)
+		{
+			float value = 0f;
+			foreach (KeyValuePair<int, int> skill in player.PlayerSkills)
+			{
+				Dictionary<string, string> row = GameState.SheetRow("PlayerSkill", skill.Key);
+				if (row != null && row["Type"].Trim() == type)
+					value += skill.Value * float.Parse(row["Value"], System.Globalization.CultureInfo.InvariantCulture);
+			}
+			return value;
+		}
+
 		// A title's share of the player's level.
 		private static int TitleShare(Player player, string title)
 		{

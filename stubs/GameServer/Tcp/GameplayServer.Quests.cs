@@ -399,7 +399,7 @@ namespace GameServer
 				System.Array.Clear(player.StaminaPurchases, 0, player.StaminaPurchases.Length);
 				foreach (KeyValuePair<int, StageRecord> record in player.StageRecords)
 				{
-					record.Value.PlayCount = int.Parse(GameState.SheetRow("Mission", record.Key)["MaxClearCount"]);
+					record.Value.PlayCount = MaxPlays(player, record.Key);
 					record.Value.InitCount = 0;
 				}
 				player.PurchaseDay = System.DateTime.MinValue;

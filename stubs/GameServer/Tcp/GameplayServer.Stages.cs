@@ -11,15 +11,21 @@ namespace GameServer
 			Handle(fcPacketType.Packet_GetLatestActivityReq, (c, f) => { if (c.Player != null) c.Send(LatestActivityListAck(c.Player)); });
 			Handle(fcPacketType.Packet_SkipMissionReq, SkipMission);
 			Handle(fcPacketType.Packet_PurchaseSkipCntReq, PurchaseSkipCount);
+			Handle(fcPacketType.Packet_BattleRecordInitReq, BattleRecordInit);
+			Handle(fcPacketType.Packet_ReceiveStaminaReq, ReceiveStamina);
 			Handle(fcPacketType.Packet_SetTrainingzoneHeroInfoReq, SetTrainingzoneHeroInfo);
 			Handle(fcPacketType.Packet_AddMonsterTrainingzoneReq, AddMonsterTrainingzone);
 		}
 
 		// At entry: the player's stamina of every type (GetLatestActivityListAck) and battle records
-		// (GetPlayerBattleRecordAck, 60 a page). Called with the state locked.
+		// (GetPlayerBattleRecordAck, 60 a page; the treasure missions' always, their plays come from the
+		// VIP level). Called with the state locked.
 		private static void SendStageInfo(Connection connection, Player player)
 		{
 			connection.Send(LatestActivityListAck(player));
+			foreach (Dictionary<string, string> row in GameState.SheetRows("Mission"))
+				if (row["SubMissionType"].Trim() == "Treasure")
+					Record(player, int.Parse(row["Key"]));
 			List<BattleRecordInfo> records = new List<BattleRecordInfo>();
 			foreach (KeyValuePair<int, StageRecord> r in player.StageRecords)
 				records.Add(new BattleRecordInfo { mission_key = r.Key, grade = r.Value.Grade, play_count = r.Value.PlayCount, init_count = r.Value.InitCount });
@@ -48,10 +54,18 @@ namespace GameServer
 			StageRecord record;
 			if (!player.StageRecords.TryGetValue(mission, out record))
 			{
-				record = new StageRecord { PlayCount = int.Parse(GameState.SheetRow("Mission", mission)["MaxClearCount"]) };
+				record = new StageRecord { PlayCount = MaxPlays(player, mission) };
 				player.StageRecords[mission] = record;
 			}
 			return record;
+		}
+
+		// A mission's plays a day: its MaxClearCount; a treasure mission's, the VIP level's GoblinDungeon right.
+		private static int MaxPlays(Player player, int mission)
+		{
+			Dictionary<string, string> row = GameState.SheetRow("Mission", mission);
+			Dictionary<string, string> right = GameState.VipRight(GameState.VipLevel(player), "GoblinDungeon");
+			return int.Parse(row["SubMissionType"].Trim() == "Treasure" && right != null ? right["Param1"] : row["MaxClearCount"]);
 		}
 
 		private static byte[] LatestActivityListAck(Player player)
@@ -106,13 +120,42 @@ namespace GameServer
 			};
 		}
 
+		// The missions that share a mission's plays: those of its ClearCountGroupKey (none without one).
+		private static List<int> PlayGroup(Dictionary<string, string> mission)
+		{
+			List<int> keys = new List<int>();
+			if (int.Parse(mission["ClearCountGroupKey"]) > 0)
+				foreach (Dictionary<string, string> row in GameState.SheetRows("Mission"))
+					if (row["ClearCountGroupKey"].Trim() == mission["ClearCountGroupKey"].Trim())
+						keys.Add(int.Parse(row["Key"]));
+			return keys;
+		}
+
+		// A play (a clear or a skip) of a mission with a group: each mission of the group has one play
+		// less (UpdatePlayerBattleRecordPlayCountAck).
+		private static void CountPlay(Player player, List<byte[]> packets, Dictionary<string, string> mission)
+		{
+			fcPacket_UpdatePlayerBattleRecordPlayCountAck plays = new fcPacket_UpdatePlayerBattleRecordPlayCountAck();
+			int count = 0, left = 0;
+			foreach (int key in PlayGroup(mission))
+			{
+				left = --Record(player, key).PlayCount;
+				if (count < plays.mission_key.Length)
+					plays.mission_key[count++] = key;
+			}
+			if (count > 0)
+				packets.Add(new AckWriter(plays, fcPacketType.Packet_UpdatePlayerBattleRecordPlayCountAck)
+					.Put(plays.tmp1).Put(plays.mission_key).Put((byte)count).Put(left).Bytes());
+		}
+
 		// SkipMissionReq (one run; skip_count 0 for a single skip, else the run's number in a
-		// series of skips, which the client asks for one by one) of a mission cleared with grade B or
-		// better → the run costs a skip ticket (or, without one, the PurchaseSkipCost in carats) and
-		// the mission's stamina, and brings its rewards: the ticket's RemoveItemAck, the stamina
-		// (GetLatestActivityAck), the plays left, the rewards (MissionRewards: BattleRewardListAck
-		// (SKIP, with the run's number), BattleRewardExpAck, the player's currency, the hero's level
-		// and experience) and UpdatePlayerLevelAndExpAck, which lets the result show.
+		// series of skips, which the client asks for one by one, from the VIP level whose
+		// SkipCardUse10 is on) of a mission cleared with grade B or better → the run costs a skip
+		// ticket (or, without one, the PurchaseSkipCost in carats) and the mission's stamina, and
+		// brings its rewards: the ticket's RemoveItemAck, the stamina (GetLatestActivityAck), the plays
+		// left (CountPlay), the rewards (MissionRewards: BattleRewardListAck (SKIP, with the run's
+		// number), BattleRewardExpAck, the player's currency, the hero's level and experience) and
+		// UpdatePlayerLevelAndExpAck, which lets the result show.
 		private void SkipMission(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -134,12 +177,13 @@ namespace GameServer
 					return;
 				fcE_STAMINA_TYPE staminaType = fcDataType.GetStaminaType(mission["StaminaType"]);
 				int staminaCost = int.Parse(mission["StaminaValue"]);
-				bool counted = int.Parse(mission["ClearCountGroupKey"]) > 0;
+				bool counted = PlayGroup(mission).Count > 0;
 				int ticketKey = int.Parse(GameState.OtherDataListRow("GamePointType", "Skip")["Param2"]);
 				Item ticket = player.Items.Find(i => i.Key == ticketKey);
 				int caratCost = ticket == null ? GameState.Instance.OtherDataInt("PurchaseSkipCost") : 0;
 				if (Activity(player, staminaType).activity < staminaCost || (counted && record.PlayCount <= 0)
-					|| player.CaratReward + player.CaratPurchase < caratCost)
+					|| player.CaratReward + player.CaratPurchase < caratCost
+					|| (req.skip_count > 0 && GameState.VipLevel(player) < GameState.VipTrueLevel("SkipCardUse10")))
 					return;
 
 				if (ticket != null)
@@ -155,14 +199,7 @@ namespace GameServer
 					player.Stamina[(int)staminaType] -= staminaCost;
 					packets.Add(LatestActivityAck(player, staminaType));
 				}
-				if (counted)
-				{
-					record.PlayCount -= 1;
-					fcPacket_UpdatePlayerBattleRecordPlayCountAck plays = new fcPacket_UpdatePlayerBattleRecordPlayCountAck();
-					plays.mission_key[0] = req.mission_key;
-					packets.Add(new AckWriter(plays, fcPacketType.Packet_UpdatePlayerBattleRecordPlayCountAck)
-						.Put(plays.tmp1).Put(plays.mission_key).Put((byte)1).Put(record.PlayCount).Bytes());
-				}
+				CountPlay(player, packets, mission);
 
 				fcPacket_BattleRewardListAck rewards = new fcPacket_BattleRewardListAck();
 				rewards.reward_type = (byte)BATTLE_REWARD_TYPE.SKIP;
@@ -215,6 +252,86 @@ namespace GameServer
 			}
 			foreach (byte[] packet in packets)
 				connection.Send(packet);
+		}
+
+		// BattleRecordInitReq (a mission, the inits bought) → within the VIP level's
+		// NormalMissionInitRight, for the MissionInitCost carats of each (the mission's sub type, a daily
+		// dungeon's group, else All's; past the last count its last price), the missions of its group
+		// get their plays back: the carats (GetPlayerAdditoryInfoAck) and
+		// UpdatePlayerBattleRecordInitCountAck with the inits and the plays. Else no answer.
+		private void BattleRecordInit(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			fcPacket_BattleRecordInitReq req = new fcPacket_BattleRecordInitReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.mission_key = reader.Get(req.mission_key);
+			req.add_init_count = reader.Get(req.add_init_count);
+
+			lock (GameState.Instance.Sync)
+			{
+				Dictionary<string, string> mission = GameState.SheetRow("Mission", req.mission_key);
+				Dictionary<string, string> right = GameState.VipRight(GameState.VipLevel(player), "NormalMissionInitRight");
+				if (mission == null || PlayGroup(mission).Count == 0 || right == null || req.add_init_count <= 0)
+					return;
+				StageRecord record = Record(player, req.mission_key);
+				string sub = mission["SubMissionType"].Trim();
+				string group = sub == "DailyDungeon" ? mission["ClearCountGroupKey"].Trim() : "0";
+				List<Dictionary<string, string>> costs = GameState.SheetRows("OtherDataList").FindAll(r => r["Type"].Trim() == "MissionInitCost" && r["Param1"].Trim() == sub && r["Param2"].Trim() == group);
+				if (costs.Count == 0)
+					costs = GameState.SheetRows("OtherDataList").FindAll(r => r["Type"].Trim() == "MissionInitCost" && r["Param1"].Trim() == "All");
+				int cost = 0;
+				for (int i = 1; i <= req.add_init_count; i++)
+					cost += int.Parse((costs.Find(r => r["Param3"].Trim() == (record.InitCount + i).ToString()) ?? costs[costs.Count - 1])["Param4"]);
+				if (record.InitCount + req.add_init_count > int.Parse(right["Param1"]) || !ShopPay(player, "Carat", cost))
+					return;
+				fcPacket_UpdatePlayerBattleRecordInitCountAck ack = new fcPacket_UpdatePlayerBattleRecordInitCountAck();
+				int inits = record.InitCount + req.add_init_count;
+				foreach (int key in PlayGroup(mission))
+				{
+					StageRecord r = Record(player, key);
+					r.InitCount = inits;
+					r.PlayCount = MaxPlays(player, key);
+					if (ack.info_count < ack.mission_key.Length)
+						ack.mission_key[ack.info_count++] = key;
+				}
+				ack.init_count = record.InitCount;
+				ack.play_count = record.PlayCount;
+				connection.Send(AdditoryInfoAck(player));
+				connection.Send(new AckWriter(ack, fcPacketType.Packet_UpdatePlayerBattleRecordInitCountAck)
+					.Put(ack.tmp1).Put(ack.mission_key).Put(ack.info_count).Put(ack.play_count).Put(ack.init_count).Bytes());
+			}
+		}
+
+		// ReceiveStaminaReq → the DailyStaminaTime row whose hours hold the hour now (from Param1, for
+		// Param3 hours) gives its stamina (Param2) to the normal stamina once a day: the stamina
+		// (GetLatestActivityAck), the row taken (GetPlayerExpandableInfoAck: the day and its hour, as
+		// the client keys it) and ReceiveStaminaAck. Outside the hours or taken: no answer.
+		private void ReceiveStamina(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			DateTime now = DateTime.UtcNow;
+			lock (GameState.Instance.Sync)
+			{
+				Dictionary<string, string> row = GameState.SheetRows("OtherDataList").Find(r => r["Type"].Trim() == "DailyStaminaTime"
+					&& now.Hour >= int.Parse(r["Param1"]) && now.Hour < int.Parse(r["Param1"]) + int.Parse(r["Param3"]));
+				int taken = row != null ? int.Parse(now.ToString("yyyyMMdd") + row["Param1"].Trim()) : 0;
+				if (row == null || player.LastReceivedStamina == taken)
+					return;
+				player.LastReceivedStamina = taken;
+				fcPacket_ReceiveStaminaAck ack = new fcPacket_ReceiveStaminaAck();
+				ack.add_stamina = int.Parse(row["Param2"]);
+				ack.ret_stamina = Activity(player, fcE_STAMINA_TYPE.Normal).activity + ack.add_stamina;
+				player.Stamina[(int)fcE_STAMINA_TYPE.Normal] = ack.ret_stamina;
+				connection.Send(LatestActivityAck(player, fcE_STAMINA_TYPE.Normal));
+				connection.Send(ExpandableInfoAck(player));
+				connection.Send(new AckWriter(ack, fcPacketType.Packet_ReceiveStaminaAck).Put(ack.tmp1).Put(ack.add_stamina).Put(ack.ret_stamina).Bytes());
+			}
 		}
 
 		// A training zone's session: the player who starts it is its host (SetTrainingzoneHostUidAck

@@ -246,6 +246,8 @@ namespace GameServer
 			fcPacket_GetPlayerExpandableInfoAck ack = new fcPacket_GetPlayerExpandableInfoAck();
 			ack.max_hero_slot = player.MaxHeroSlot;
 			ack.last_received_stamina = player.LastReceivedStamina;
+			ack.endless_dungeon_step = player.EndlessStep;
+			ack.endless_dungeon_clear_time = player.EndlessClearTime;
 			ack.frame_no = player.FrameNo;
 			ack.ranking_match_time = (ulong)RankingMatchWait(player);
 			return new AckWriter(ack, fcPacketType.Packet_GetPlayerExpandableInfoAck)
