@@ -27,5 +27,9 @@ namespace GameServer
 		public int TrainingTeam;
 		public int TrainingKillScore;
 		public readonly int[] TrainingKills = new int[2];
+
+		// The endless dungeon's deepest floor cleared and the play time (seconds) of that clear.
+		public ushort EndlessStep;
+		public uint EndlessClearTime;
 	}
 }
