@@ -1079,7 +1079,9 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
 
 		if (fcSingleton<fcGameManager>.Instance.p_eCurrentGameSceneType == fcE_GAMESCENE_TYPE.BattleScene)
 		{
-			if (_move_guide.CheckShow() == true)
+			// Not on the battle's loading screen: its preload holds the guide's prefab (a synchronous
+			// load of it gives null), and the loading shows the guide when it ends.
+			if (_move_guide.CheckShow() == true && fcSingleton<fcUIManager>.Instance.m_iCurUIType != (int)fcE_UI_TYPE.B_Loading)
 			{
 				// The move guide appears after more than 3 seconds of frame time in which
 				// CheckShow stays true. The counter then starts again from zero.

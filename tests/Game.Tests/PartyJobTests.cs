@@ -234,40 +234,49 @@ public class PartyJobTests
                 Assert.Contains(fcGameText.Instance.GetText("GT_Raid_System_Message_11"), Play.Screen(Play.MessageBox.TrimEnd('/')));
                 Play.Click(Play.MessageBox + "Buttons/CenterButton");
 
-                // The member presses Ready on its device (its skill deck): the lobby shows it ready.
-                other.Click(Raid + "Btn_Start");
-                other.Click(SelectSkillOk);
-                ulong member = (ulong)GameState.Instance.PlayerByName(friend).Uid;
-                for (int i = 0; i < 40 && !fcPartyManager.Instance.p_party_info.p_member_info[member].player_info.ready; i++)
-                    other.Do("wait 0.5");
-                Assert.Matches("\\bReady\\s+Name_Label \"Lv\\.1 " + friend + "\"", Play.Screen(Raid + "PlayerList"));
-
-                // Start: the party is not full, the game asks; OK: the raid battle of both heroes.
-                Play.Click(Raid + "Btn_Start");
-                Play.Click(SelectSkillOk);
-                Play.Click(Play.MessageBox + "Buttons/OKButton");
-                Play.Until("BattleSceneObject");
-                RunUntil(() => fcBattleManager.Instance.p_character_list.Count == 3);
-                other.Until("UI_Root/Camera/UIB_Battle_Common/UIB_BattleUI_Right/NormalAttack");
-
-                // The map's goblin brought down ends the battle; back in the lobby the server lists both.
-                for (int i = 0; i < 40 && fcBattleManager.Instance.p_battle_room_state != fcE_BATTLEROOM_STATE.GameClear; i++)
+                // The member presses Ready on its device (its skill deck), the lobby shows it ready;
+                // start: the party is not full, the game asks; OK: the raid battle of both heroes,
+                // until the map's goblin is down; OK on each device's result, back in the lobby.
+                string PlayRaid()
                 {
-                    Play.Click(Battle + "UIB_BattleUI_Right/NormalAttack");
-                    Host.Run(0.3f);
+                    other.Click(Raid + "Btn_Start");
+                    other.Click(SelectSkillOk);
+                    ulong member = (ulong)GameState.Instance.PlayerByName(friend).Uid;
+                    for (int i = 0; i < 40 && !fcPartyManager.Instance.p_party_info.p_member_info[member].player_info.ready; i++)
+                        other.Do("wait 0.5");
+                    Assert.Matches("\\bReady\\s+Name_Label \"Lv\\.1 " + friend + "\"", Play.Screen(Raid + "PlayerList"));
+
+                    Play.Click(Raid + "AutoWindow/AutoToggle_Off");
+                    Play.Click(Raid + "Btn_Start");
+                    Play.Click(SelectSkillOk);
+                    Play.Click(Play.MessageBox + "Buttons/OKButton");
+                    Play.Until("BattleSceneObject");
+                    RunUntil(() => fcBattleManager.Instance.p_character_list.Count == 3);
+                    other.Until("UI_Root/Camera/UIB_Battle_Common/UIB_BattleUI_Right/NormalAttack");
+
+                    for (int i = 0; i < 40 && fcBattleManager.Instance.p_battle_room_state != fcE_BATTLEROOM_STATE.GameClear; i++)
+                    {
+                        Play.Click(Battle + "UIB_BattleUI_Right/NormalAttack");
+                        Host.Run(0.3f);
+                    }
+                    Assert.Equal(fcE_BATTLEROOM_STATE.GameClear, fcBattleManager.Instance.p_battle_room_state);
+                    // OK on the game's result (it ignores a press within a second, real time, of the last),
+                    // whose clear time is the server's time of the leader's battle.
+                    Play.Until(Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Ok");
+                    Assert.True(fcUIManager.Instance.p_battle_ui.p_normal_play_time > 0f);
+                    System.Threading.Thread.Sleep(1100);
+                    Host.Run(5f);
+                    Play.Click(Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Ok");
+                    Play.Until("MainSceneObject");
+                    Play.Until(Raid + "PlayerList/Grid/UIM_Party_PlayerItem");
+                    RunUntil(() => Play.Screen(Raid + "PlayerList").Contains("Name_Label \"Lv.1 " + friend + "\""));
+                    other.Click(Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Ok");
+                    string shown = "";
+                    for (int i = 0; i < 40 && !(shown = other.Screen(Raid + "PlayerList")).Contains(me + "\""); i++)
+                        other.Do("wait 0.5");
+                    return shown;
                 }
-                Assert.Equal(fcE_BATTLEROOM_STATE.GameClear, fcBattleManager.Instance.p_battle_room_state);
-                // OK on the game's result (it ignores a press within a second, real time, of the last),
-                // whose clear time is the server's time of the leader's battle.
-                Play.Until(Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Ok");
-                Assert.True(fcUIManager.Instance.p_battle_ui.p_normal_play_time > 0f);
-                System.Threading.Thread.Sleep(1100);
-                Host.Run(5f);
-                Play.Click(Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Ok");
-                Play.Until("MainSceneObject");
-                Play.Until(Raid + "PlayerList/Grid/UIM_Party_PlayerItem");
-                RunUntil(() => Play.Screen(Raid + "PlayerList").Contains("Name_Label \"Lv.1 " + friend + "\""));
-                string lobby = Play.Screen(Raid + "PlayerList");
+                string theirs = PlayRaid(), lobby = Play.Screen(Raid + "PlayerList");
                 Assert.Contains("Name_Label \"Lv.1 " + me + "\"", lobby);
                 Assert.Contains("Name_Label \"Lv.1 " + friend + "\"", lobby);
                 // The party as it stands: its number, and the member's Ready spent on the battle,
@@ -275,11 +284,10 @@ public class PartyJobTests
                 Assert.Equal(GameState.Instance.PartyOf(GameState.Instance.PlayerByName(me)).No, fcPartyManager.Instance.p_party_info._no);
                 string notReady = "\\bReady\\s+Name_Label \"Lv\\.1 " + friend + "\"";
                 Assert.DoesNotMatch(notReady, lobby);
-                other.Click(Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Ok");
-                for (int i = 0; i < 40 && !(lobby = other.Screen(Raid + "PlayerList")).Contains(me + "\""); i++)
-                    other.Do("wait 0.5");
-                Assert.Contains(me + "\"", lobby);
-                Assert.DoesNotMatch(notReady, lobby);
+                Assert.Contains(me + "\"", theirs);
+                Assert.DoesNotMatch(notReady, theirs);
+                // The same party's second raid.
+                PlayRaid();
 
                 // Exit asks first; OK: the leader leaves the server's party, which keeps the member.
                 Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Exit");
@@ -288,6 +296,8 @@ public class PartyJobTests
                 Play.Click(Play.MessageBox + "Buttons/OKButton");
                 RunUntil(() => fcPartyManager.Instance.p_party_info._no == 0);
                 Assert.Equal(new[] { GameState.Instance.PlayerByName(friend) }, GameState.Instance.PartyOf(GameState.Instance.PlayerByName(friend)).Members);
+                // The member left is the party's master: its lobby offers Start.
+                other.Until(Raid + "Btn_Start", "Label \"" + fcGameText.Instance.GetText("GT_Start") + "\"");
             }
         }
         finally
@@ -426,6 +436,8 @@ public class PartyJobTests
             Assert.Contains("AddRating_Label \"-10\"", result);
             Play.Click(Battle + "UIB_DeathMatch_Result/Btn_Ok");
             Play.Until("MainSceneObject");
+            // The match's partners, residents of the world, have left the player's party.
+            Assert.Equal(new[] { GameState.Instance.PlayerByName(me) }, GameState.Instance.PartyOf(GameState.Instance.PlayerByName(me)).Members);
 
             // Back on the deathmatch screen: the record of one match lost, rated now (the data's
             // one placement match is played); its season reward is the first row's (rank 1): the

@@ -702,7 +702,9 @@ namespace GameServer
 			return writer.Put((byte)1).Bytes();
 		}
 
-		// FinishBattleReq → FinishBattleAck: the battle is over, the client returns to the main scene.
+		// FinishBattleReq → FinishBattleAck: the battle is over, the client returns to the main scene;
+		// the residents a deathmatch matched into the player's party (members without a link) leave
+		// it with the match, while the party stays the player's until it leaves it.
 		private void FinishBattle(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -715,6 +717,8 @@ namespace GameServer
 				ack.mission_type = mission != null ? (byte)fcDataType.GetMissionType(mission["MissionType"]) : (byte)0;
 				if (ack.mission_type == (byte)fcE_MISSION_TYPE.WorldBoss)
 					WorldBossRecord(player);
+				if (ack.mission_type == (byte)fcE_MISSION_TYPE.DeathMatch && GameState.Instance.PartyOf(player) != null)
+					GameState.Instance.PartyOf(player).Members.RemoveAll(m => LinkOf(m) == null);
 				player.BattleMission = 0;
 				StopBattleClock(player);
 			}

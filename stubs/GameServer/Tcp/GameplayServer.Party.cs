@@ -638,16 +638,27 @@ namespace GameServer
 		}
 
 		// The player leaves the party: its ready state goes, and a party with no member signed
-		// in is gone.
+		// in is gone; a master who leaves makes the next member the master
+		// (NotifyPartyMasterChangedAck to the members).
 		private void LeaveParty(Party party, Player player)
 		{
+			bool master;
 			lock (GameState.Instance.Sync)
 			{
+				master = party.Members.IndexOf(player) == 0;
 				party.Members.Remove(player);
 				party.Ready.Remove(player);
 				if (party.Members.Find(m => LinkOf(m) != null) == null)
 					GameState.Instance.Parties.Remove(party);
 			}
+			if (!master || party.Members.Count == 0)
+				return;
+			fcPacket_NotifyPartyMasterChangedAck notice = new fcPacket_NotifyPartyMasterChangedAck();
+			notice.player_no = (ulong)player.Uid;
+			notice.party_no = party.No;
+			notice.master_player_no = (ulong)party.Members[0].Uid;
+			SendToParty(party, new AckWriter(notice, fcPacketType.Packet_NotifyPartyMasterChangedAck)
+				.Put(notice.player_no).Put(notice.party_no).Put(notice.master_player_no).Bytes());
 		}
 
 		// The guild of the player, or null.
