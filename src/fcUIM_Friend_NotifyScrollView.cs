@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// One list of the friend request part: recommended players (or search results), received
-/// friend requests, or requests this player sent. Rows are friend rows; DeleteItem drops a row and
-/// its entry in the player's list once the server has answered.
+/// friend requests, or requests this player sent. Request rows are friend rows; DeleteItem drops
+/// a row and its entry in the player's list once the server has answered.
 /// </summary>
 public class fcUIM_Friend_NotifyScrollView : fcUIScrollView
 {
@@ -44,12 +44,20 @@ public class fcUIM_Friend_NotifyScrollView : fcUIScrollView
     }
 
     /// <summary>
-    /// Shows the players a name search found.
+    /// Shows the players a name search found, in the recommended players' rows: each row offers
+    /// the friend request (a friend's row would offer help points).
     /// </summary>
     public void AddSearchItem(List<BuddyInfo> list)
     {
         _Clear();
-        _AddBuddies(list);
+        foreach (BuddyInfo info in list)
+        {
+            fcUIM_Friend_Item item = AddItem<fcUIM_Friend_Item>(_item_prefab);
+            item.SetData(new RecommendBuddyInfo { buddy_player_no = info.player_no, hero_no = info.hero_no, name = info.name, player_level = info.player_level,
+                leader_key = info.image, level = info.level, guild_name = info.guild_name, symbol = info.symbol, guild_no = info.guild_no,
+                nation_code = info.nation_code, vip_point = info.vip_point, frame_no = info.frame_no });
+            _rows.Add(item);
+        }
         AfterDo(UIWidget.Pivot.Top);
     }
 
@@ -60,8 +68,7 @@ public class fcUIM_Friend_NotifyScrollView : fcUIScrollView
     {
         fcSingleton<fcPlayerInfo>.Instance.p_recommend_friend_list.Remove(name);
 
-        fcUIM_Friend_Item row = _rows.Find(item => item.p_recommend_friend_name == name
-            || (item.p_friend_name != null && fcNetManager.ConvertString(item.p_friend_name) == name));
+        fcUIM_Friend_Item row = _rows.Find(item => item.p_recommend_friend_name == name);
         _RemoveRow(row);
     }
 

@@ -356,13 +356,6 @@ public class fcUIM_Party_PlayerList_Item : MonoBehaviour
                 return;
             }
             fcSingleton<fcPartyManager>.Instance.p_party_view.CreateCharacter(_member_info, _index, _mission_type);
-
-            fcSingleton<fcUIManager>.Instance.SetUILabel(this.gameObject, "Name_Label", "Lv." + _member_info.character.p_level + " " + _member_info.character.p_color_name, false);
-            fcSingleton<fcUIManager>.Instance.SetUILabel(this.gameObject, "Fame_Label", _member_info.character.p_player_level.ToString(), false);
-            
-            _go_player_level.SetActive(_member_info.character.p_player_level <= 0 ? false :  true);
-
-            fcSingleton<fcUIManager>.Instance.SetFlagDataUI(_flag, _member_info.flag);
         }
 
         // Battle takes priority over Ready, and Ready over the plain info view.
@@ -378,6 +371,14 @@ public class fcUIM_Party_PlayerList_Item : MonoBehaviour
         {
             SetUI(fcE_Party_Player_State.PlayerInfo);
         }
+
+        // The member's labels are written once its view (and the fame badge) is shown: SetUILabel
+        // skips inactive objects.
+        fcSingleton<fcUIManager>.Instance.SetUILabel(this.gameObject, "Name_Label", "Lv." + _member_info.character.p_level + " " + _member_info.character.p_color_name, false);
+        _go_player_level.SetActive(_member_info.character.p_player_level <= 0 ? false :  true);
+        fcSingleton<fcUIManager>.Instance.SetUILabel(this.gameObject, "Fame_Label", _member_info.character.p_player_level.ToString(), false);
+
+        fcSingleton<fcUIManager>.Instance.SetFlagDataUI(_flag, _member_info.flag);
     }
 
     public void IsReady(bool is_ready)
@@ -408,6 +409,28 @@ public class fcUIM_Party_PlayerList_Item : MonoBehaviour
             _go_reading.SetActive(false);
         }
 
+        // The state's view is shown before its labels are written: SetUILabel skips inactive objects.
+        string name = _state.ToString();
+
+        // Ready has no panel of its own. It reuses the PlayerInfo panel and adds only the ready
+        // marker.
+        if (_state == fcE_Party_Player_State.Ready)
+        {
+            name = fcE_Party_Player_State.PlayerInfo.ToString();
+        }
+
+        for (int i = 0; i < _go.Count; ++i)
+        {
+            if(_go[i].name == name)
+            {
+                _go[i].SetActive(true);
+            }
+            else
+            {
+                _go[i].SetActive(false);
+            }
+        }
+
         if (_state == fcE_Party_Player_State.Inviting ||
             _state == fcE_Party_Player_State.Loading)
         {
@@ -416,15 +439,6 @@ public class fcUIM_Party_PlayerList_Item : MonoBehaviour
         else
         {
             _loading.SetActive(false);
-        }
-
-        string name = _state.ToString();
-
-        // Ready has no panel of its own. It reuses the PlayerInfo panel and adds only the ready
-        // marker.
-        if (_state == fcE_Party_Player_State.Ready)
-        {
-            name = fcE_Party_Player_State.PlayerInfo.ToString();
         }
 
         // This needs _member_info to be set, so Battle is only entered for a filled slot.
@@ -437,18 +451,6 @@ public class fcUIM_Party_PlayerList_Item : MonoBehaviour
             else
             {
                 fcSingleton<fcUIManager>.Instance.SetUILabel(this.gameObject, "Battle_Label", "GT_Party_GameOff", true);
-            }
-        }
-
-        for (int i = 0; i < _go.Count; ++i)
-        {
-            if(_go[i].name == name)
-            {
-                _go[i].SetActive(true);
-            }
-            else
-            {
-                _go[i].SetActive(false);
             }
         }
     }

@@ -249,7 +249,7 @@ public class PartyJobTests
                     ulong member = (ulong)GameState.Instance.PlayerByName(friend).Uid;
                     for (int i = 0; i < 40 && !fcPartyManager.Instance.p_party_info.p_member_info[member].player_info.ready; i++)
                         other.Do("wait 0.5");
-                    Assert.Matches("\\bReady\\s+Name_Label \"Lv\\.1 " + friend + "\"", Play.Screen(Raid + "PlayerList"));
+                    Assert.Matches("\\bReady\\s+PlayerInfo\\s+Name_Label \"Lv\\.1 " + friend + "\"", Play.Screen(Raid + "PlayerList"));
 
                     Play.Click(Raid + "AutoWindow/AutoToggle_Off");
                     Play.Click(Raid + "Btn_Start");
@@ -287,7 +287,7 @@ public class PartyJobTests
                 // The party as it stands: its number, and the member's Ready spent on the battle,
                 // here and in the member's own lobby.
                 Assert.Equal(GameState.Instance.PartyOf(GameState.Instance.PlayerByName(me)).No, fcPartyManager.Instance.p_party_info._no);
-                string notReady = "\\bReady\\s+Name_Label \"Lv\\.1 " + friend + "\"";
+                string notReady = "\\bReady\\s+PlayerInfo\\s+Name_Label \"Lv\\.1 " + friend + "\"";
                 Assert.DoesNotMatch(notReady, lobby);
                 Assert.Contains(me + "\"", theirs);
                 Assert.DoesNotMatch(notReady, theirs);
@@ -303,6 +303,10 @@ public class PartyJobTests
                 Assert.Equal(new[] { GameState.Instance.PlayerByName(friend) }, GameState.Instance.PartyOf(GameState.Instance.PlayerByName(friend)).Members);
                 // The member left is the party's master: its lobby offers Start.
                 other.Until(Raid + "Btn_Start", "Label \"" + fcGameText.Instance.GetText("GT_Start") + "\"");
+                // The leader's slot there is empty: only the member's own flag, master icon and fame show.
+                string left = other.Screen(Raid + "PlayerList");
+                Assert.DoesNotContain(me + "\"", left);
+                Assert.Equal(3, System.Text.RegularExpressions.Regex.Matches(left, "\\b(Flag|Master_Icon|FameBG)\\b").Count);
             }
         }
         finally

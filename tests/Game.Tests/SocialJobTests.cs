@@ -119,12 +119,10 @@ public class SocialJobTests
             Assert.DoesNotContain("Borin", Play.Screen(Friend + "/Friend_Notify/RecommendFriend_ScrollView"));
             Play.Type(Friend + "/Friend_Notify/Search_Input", "Cyra");
             Play.Click(Friend + "/Friend_Notify/Btn_Search");
-            RunUntil(() => Play.Screen(Friend + "/Friend_Notify/RecommendFriend_ScrollView").Contains("Cyra"));
-            string found = Play.Screen(Friend + "/Friend_Notify/RecommendFriend_ScrollView");
-            Assert.Contains("Cyra", found);
-            Assert.DoesNotContain("Borin", found);
-            Play.Click(Friend + "/Friend_Notify/RecommendFriend_ScrollView/Grid/UIM_Friend_Player_Item/BG");
-            Play.Click(Friend + "/UIM_Friend_Popup/Btn_Friend");
+            // The list shows the one found (the recommended players, Cyra among them, until the answer comes).
+            RunUntil(() => Names(Recommended) == "Lv.30 Cyra;");
+            // The found player's row offers the request.
+            Play.Click(Friend + "/Friend_Notify/RecommendFriend_ScrollView/Grid/UIM_Friend_Player_Item/RecommendFriend/Btn_FriendRequest");
             Play.Until(Play.MessageBox + "Buttons/CenterButton");
             Assert.Contains("Cyra" + fcGameText.Instance.GetText("GT_Friend_RequestContents"), Play.Screen(Play.MessageBox.TrimEnd('/')));
             Player cyra = GameState.Instance.PlayerByName("Cyra");
