@@ -1980,7 +1980,8 @@ public class fcUIB_Battle :fcUIScene {
         label.text = string.Empty;
 
         UISprite team_appeal = null;
-        fcGameObject.FindComponent<UISprite>(victory_ui, "Sprite", ref team_appeal, false);
+        // Inactive included: a victory before this one hid the team sprite.
+        fcGameObject.FindComponent<UISprite>(victory_ui, "Sprite", ref team_appeal, true);
         team_appeal.gameObject.SetActive(false);
 
         string result = "Draw";

@@ -345,6 +345,17 @@ public class StagesJobTests
             Assert.Equal("0", Commands.Find(score + "RedKillLabel").GetComponent<UILabel>().text);
             Assert.Equal("Win", Commands.Find(Battle + "VictoryUI/ResultIcon").GetComponent<UISprite>().spriteName);
             Assert.False(fcUIManager.Instance.p_battle_ui.IsActiveResultUI());
+
+            // Applied again, a new round: its third kill is shown and wins too.
+            Click(Battle + "UIB_BattleUI_Right/BTN_Invite");
+            Click(settings + "BTN_OK");
+            PartyJobTests.RunUntil(() => Commands.Find(score + "BlueKillLabel").GetComponent<UILabel>().text == "0");
+            for (int i = 0; i < 3; i++)
+            {
+                Click(Battle + "UIB_BattleUI_Right/BTN_Invite");
+                Click(settings + "BTN_AIInvite/BTN_AIInvite");
+            }
+            PartyJobTests.RunUntil(() => Commands.Find(score + "BlueKillLabel").GetComponent<UILabel>().text == "3");
         }
         finally
         {
