@@ -343,8 +343,9 @@ public class StagesJobTests
             }
             PartyJobTests.RunUntil(() => Commands.Find(score + "BlueKillLabel").GetComponent<UILabel>().text == "3");
             Assert.Equal("0", Commands.Find(score + "RedKillLabel").GetComponent<UILabel>().text);
-            Assert.Equal("Win", Commands.Find(Battle + "VictoryUI/ResultIcon").GetComponent<UISprite>().spriteName);
+            Assert.Equal("Win", Commands.Find(Battle + "BattleState/VictoryUI/VictoryUI/ResultIcon").GetComponent<UISprite>().spriteName);
             Assert.False(fcUIManager.Instance.p_battle_ui.IsActiveResultUI());
+            PartyJobTests.RunUntil(() => !Commands.Find(Battle + "BattleState/VictoryUI").activeInHierarchy);
 
             // Applied again, a new round: its third kill is shown and wins too.
             Click(Battle + "UIB_BattleUI_Right/BTN_Invite");
