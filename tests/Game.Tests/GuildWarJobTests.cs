@@ -24,9 +24,7 @@ public class GuildWarJobTests
             member.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
             member.Type(GuildList + "Input", guildName);
             member.Click(GuildList + "Btn_Search");
-            for (int i = 0; i < 20 && !member.Screen(GuildList + "Guild_ScrollView/Grid").Contains(guildName); i++)
-                member.Do("wait 0.5");
-            member.Do("wait 1");
+            member.Until(GuildList + "Guild_ScrollView/Grid/UIM_Guild_List_Item", guildName);
             member.Click(GuildList + "Guild_ScrollView/Grid/UIM_Guild_List_Item/BG");
             member.Click(GuildInfo + "Btn_Register");
             member.Type(GuildInfo + "RegisterWindow/BG/Input", "hi");
@@ -246,8 +244,9 @@ public class GuildWarJobTests
             Play.Click(HelperButton);
             Play.Until(SelectSkill + "Btn_OK");
             others[1].Click(Loading + "Btn_Cancel");
-            others[1].Do("wait 1");
-            PartyJobTests.RunUntil(() => !GameState.Instance.RaidHelpAsked.Contains(PartyOf(a)));
+            for (int i = 0; i < 20 && GameState.Instance.RaidHelpAsked.Contains(PartyOf(a)); i++)
+                others[1].Do("wait 0.5");
+            Assert.DoesNotContain(PartyOf(a), GameState.Instance.RaidHelpAsked);
             Play.Click(SelectSkill + "Btn_OK");
             Play.Until(Play.MessageBox + "Buttons/CenterButton");
             Assert.Contains(fcGameText.Instance.GetText("GT_Helper_Request_Error"), Play.Screen(Play.MessageBox.TrimEnd('/')));

@@ -77,10 +77,10 @@ public class PartyJobTests
             string above = RankedAbove(me);
             Assert.Contains(above + "\"", Play.Screen(Stage + "UIM_Stage_RankingMatch"));
 
-            // Refresh asks again and shows the same players.
+            // Refresh asks again (the game covers the screen for a second meanwhile) and shows the same players.
             Play.Click(part + "Btn_Reflesh");
-            Host.Run(1.5f);
-            Assert.Contains(above + "\"", Play.Screen(Stage + "UIM_Stage_RankingMatch"));
+            Play.Until(part + "Disble");
+            RunUntil(() => !Commands.Find(part + "Disble").activeSelf && Play.Screen(Stage + "UIM_Stage_RankingMatch").Contains(above + "\""));
 
             // The battle history window asks the server for the player's records (none yet).
             Play.Click(part + "Btn_BattleHistory");

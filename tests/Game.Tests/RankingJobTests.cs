@@ -79,12 +79,16 @@ public class RankingJobTests
             foreach (Transform part in Commands.Find(ranking + "Part_ScrollView/Part_ScrollView/Grid").transform)
                 if (part.Find("Part_Label").GetComponent<UILabel>().text == fcGameText.Instance.GetText("GT_Ranking_Tab_WorldBoss"))
                     Play.Click(Play.PathOf(part.Find("Background")));
-            Play.Until(ranking + "ScrollView/Grid/UIM_Ranking_Item");
-            Host.Run(0.5f);
+            // The board's rows from the server: the player's row with its 300 points.
+            string points = fcGameText.Instance.GetText("GT_Point").Replace("{Value}", "300");
             Transform row = null;
-            foreach (Transform item in Commands.Find(ranking + "ScrollView/Grid").transform)
-                if (item.Find("Player/Name_Label").GetComponent<UILabel>().text == name)
-                    row = item;
+            PartyJobTests.RunUntil(() =>
+            {
+                foreach (Transform item in Commands.Find(ranking + "ScrollView/Grid").transform)
+                    if (item.Find("Player/Name_Label").GetComponent<UILabel>().text == name && item.Find("Player/Player_Point_Label").GetComponent<UILabel>().text == points)
+                        row = item;
+                return row != null;
+            });
             string rank = row.Find("Rank_Label").GetComponent<UILabel>().text;
             Play.Click(Play.PathOf(row.Find("ClickBG")));
             Play.Until(ranking + "UIM_Rank_Popup/BG/Btn_Info");
@@ -99,9 +103,8 @@ public class RankingJobTests
             Assert.Contains("SkillNameLabel \"" + fcGameText.Instance.GetText("GT_Skill_Name_2001") + "\"", Play.Screen(info + "SelectObject_OtherPlayerAngelstone"));
             Assert.Contains("AngelStonePoint_Label \"" + fcGameText.Instance.GetText("GT_Skill_Battle_Point") + "\\n10\"", Play.Screen(info + "SelectObject_OtherPlayerAngelstone"));
             Play.Click(info + "OtherPlayerRank");
-            Host.Run(0.5f);
-            Assert.Contains(fcGameText.Instance.GetText("GT_Point").Replace("{Value}", "300") + "\\n\\n" + fcGameText.Instance.GetText("GT_Main_Rank") + " : " + rank,
-                Play.Screen(info + "SelectObject_OtherPlayerRank"));
+            string shown = points + "\\n\\n" + fcGameText.Instance.GetText("GT_Main_Rank") + " : " + rank;
+            PartyJobTests.RunUntil(() => Play.Screen(info + "SelectObject_OtherPlayerRank").Contains(shown));
         }
         finally
         {
@@ -320,9 +323,15 @@ public class RankingJobTests
             string ranking = "UI_Root/Camera/UIM_Ranking/";
             Play.Click("UI_Root/Camera/UIM_Main/Btn_Rank");
             Play.Click(ranking + "Part_ScrollView/Part_ScrollView/Grid/UIM_Ranking_PartItem/Background");
-            Host.Run(1f);
-            for (int page = 1; page < 50 && !Commands.Find(ranking + "Info/Player").activeInHierarchy; page++, Host.Run(1f))
+            // A page has come once its number shows and its rows are built, or the player's own row.
+            GameObject mine = Commands.Find(ranking + "Info/Player");
+            for (int page = 1; ; page++)
+            {
+                PartyJobTests.RunUntil(() => mine.activeInHierarchy || Play.Screen(ranking + "PageUI").Contains("\"" + page + " / ") && Commands.Find(ranking + "ScrollView/Grid").transform.childCount > 0);
+                if (mine.activeInHierarchy)
+                    break;
                 Play.Click(ranking + "PageUI/Btn_Next");
+            }
             Assert.Contains("Point_Label \"" + fcGameText.Instance.GetText("GT_Power_Score").Replace("{Value}", "20") + "\"", Play.Screen(ranking + "Info"));
         }
         finally

@@ -516,7 +516,7 @@ public class ShopJobTests
         Play.Until(Play.MessageBox + "Buttons/CenterButton");
         Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Trade_Registration_Complete") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
         Play.Click(Play.MessageBox + "Buttons/CenterButton");
-        Host.Run(0.5f);
+        ItemsJobTests.RunUntil(() => Play.Screen(Sell).Contains("Price_Label \"" + price + "\""), "the sale listed");
     }
 
     // A touch on the other's screen, and the half second its game takes to answer it.
