@@ -81,14 +81,14 @@ public class SocialJobTests
             Play.Click(Friend + "/Notify");
             Play.Click(Friend + "/Friend_Notify/Tab_ReceiveList");
             string received = Friend + "/Friend_Notify/ReceiveList_ScrollView/Grid/UIM_Friend_Player_Item";
-            Play.Until(received);
+            GameObject held = Play.Until(received);
             Assert.Contains("Name_Label \"Lv.25 Borin\"", Play.Screen(Friend + "/Friend_Notify/ReceiveList_ScrollView"));
             // The part's tabs, the search field's hint and its buttons carry their texts.
             string notify = Play.Screen(Friend + "/Friend_Notify");
             foreach (string key in new[] { "GT_Friend_RecommendList", "GT_Friend_ReceiveList", "GT_Friend_RequestList", "GT_Input_UserName", "GT_Search", "GT_Refresh" })
                 Assert.Contains("Label \"" + fcGameText.Instance.GetText(key) + "\"", notify);
             // The tab draws the requests it holds, and draws them again when the server's list comes.
-            Host.Run(0.5f);
+            RunUntil(() => held == null);
             for (int i = 0; i < 2; ++i)
             {
                 Play.Click(received + "/BG");
@@ -360,7 +360,8 @@ public class SocialJobTests
                 other.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
                 other.Type(GuildList + "/Input", "G" + me);
                 other.Click(GuildList + "/Btn_Search");
-                other.Do("wait 1");
+                for (int i = 0; i < 20 && other.Screen(GuildList + "/Guild_ScrollView/Grid").Split("UIM_Guild_List_Item").Length != 2; i++)
+                    other.Do("wait 0.5");
                 other.Click(GuildList + "/Guild_ScrollView/Grid/UIM_Guild_List_Item/BG");
                 Action ask = () =>
                 {
@@ -394,10 +395,15 @@ public class SocialJobTests
                 Assert.Equal(guild.No, GameState.Instance.PlayerByName("B" + me).GuildNo);
 
                 // The new member writes in the guild's chat and the master reads it; the master answers.
-                other.Do("wait 1");
+                // Its game learns it from the server's notice: the chat offers the guild tab, drawn as a tab is chosen.
                 other.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
+                for (int i = 0; i < 20 && !other.Screen(Chat + "/ChatUI/Tabs").Contains("Btn_Guild"); i++)
+                {
+                    other.Do("wait 0.5");
+                    other.Click(Chat + "/ChatUI/Tabs/Btn_" + (i % 2 == 0 ? "Whisper" : "All"));
+                }
                 other.Click(Chat + "/ChatUI/Tabs/Btn_Guild");
-                other.Do("wait 0.5");
+                other.Until(Chat + "/ChatUI/ChatView_Guild");
                 other.Type(Chat + "/ChatUI/InputChat", "hello guild");
                 Play.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
                 Play.Click(Chat + "/ChatUI/Tabs/Btn_Guild");
@@ -477,7 +483,8 @@ public class SocialJobTests
                 other.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
                 other.Type(GuildList + "/Input", "G" + me);
                 other.Click(GuildList + "/Btn_Search");
-                other.Do("wait 1");
+                for (int i = 0; i < 20 && other.Screen(GuildList + "/Guild_ScrollView/Grid").Split("UIM_Guild_List_Item").Length != 2; i++)
+                    other.Do("wait 0.5");
                 other.Click(GuildList + "/Guild_ScrollView/Grid/UIM_Guild_List_Item/BG");
                 other.Click(Guild + "/Btn_Register");
                 other.Click(Play.MessageBox + "Buttons/CenterButton");
@@ -545,8 +552,7 @@ public class SocialJobTests
             string me = Enter("Gj");
             Play.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
             string rows = GuildList + "/Guild_ScrollView/Grid";
-            Play.Until(rows + "/UIM_Guild_List_Item");
-            Host.Run(0.5f);
+            RunUntil(() => Play.Screen(rows).Contains("Iron"));
             Player mine = GameState.Instance.PlayerByName(me);
             GameServer.Guild iron = GameState.Instance.Guild(GameState.Instance.PlayerByName("Borin").GuildNo);
 
@@ -565,8 +571,7 @@ public class SocialJobTests
             // The open guild takes the player at once and opens as the player's own.
             Play.Click("UI_Global/Camera/UIM_TitleBar/Btn_Home");
             Play.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
-            Play.Until(rows + "/UIM_Guild_List_Item");
-            Host.Run(0.5f);
+            RunUntil(() => Play.Screen(rows).Contains("Dawn"));
             ClickRow(rows, "GuildName_Label", "Dawn", "BG");
             Play.Click(Guild + "/Btn_Register");
             Play.Until(Play.MessageBox + "Buttons/CenterButton");
@@ -725,8 +730,8 @@ public class SocialJobTests
             Play.Click(Friend + "/Notify");
             Play.Click(Friend + "/Friend_Notify/Tab_ReceiveList");
             string received = Friend + "/Friend_Notify/ReceiveList_ScrollView/Grid";
-            Play.Until(received + "/UIM_Friend_Player_Item");
-            Host.Run(0.5f);
+            GameObject held = Play.Until(received + "/UIM_Friend_Player_Item");
+            RunUntil(() => held == null);
 
             // Refuse Aria's request, accept Borin's.
             ClickRow(received, "Name_Label", "Aria", "BG");
@@ -771,9 +776,8 @@ public class SocialJobTests
                 other.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
                 other.Type(GuildList + "/Input", "G" + me);
                 other.Click(GuildList + "/Btn_Search");
-                for (int i = 0; i < 20 && !other.Screen(GuildList + "/Guild_ScrollView/Grid").Contains("G" + me); i++)
+                for (int i = 0; i < 20 && other.Screen(GuildList + "/Guild_ScrollView/Grid").Split("UIM_Guild_List_Item").Length != 2; i++)
                     other.Do("wait 0.5");
-                other.Do("wait 1");
                 other.Click(GuildList + "/Guild_ScrollView/Grid/UIM_Guild_List_Item/BG");
                 other.Click(Guild + "/Btn_Register");
                 other.Click(Play.MessageBox + "Buttons/CenterButton");
@@ -834,8 +838,8 @@ public class SocialJobTests
             Play.Click(Friend + "/Notify");
             Play.Click(Friend + "/Friend_Notify/Tab_ReceiveList");
             string received = Friend + "/Friend_Notify/ReceiveList_ScrollView/Grid";
-            Play.Until(received + "/UIM_Friend_Player_Item");
-            Host.Run(0.5f);
+            GameObject held = Play.Until(received + "/UIM_Friend_Player_Item");
+            RunUntil(() => held == null);
             ClickRow(received, "Name_Label", "Aria", "BG");
             Play.Click(Friend + "/UIM_Friend_Popup/Btn_Info");
 
@@ -867,9 +871,8 @@ public class SocialJobTests
         other.Click(Friend + "/Friend_Notify/Tab_RecommendFriend");
         other.Type(Friend + "/Friend_Notify/Search_Input", me);
         other.Click(Friend + "/Friend_Notify/Btn_Search");
-        for (int i = 0; i < 20 && !other.Screen(Friend + "/Friend_Notify/RecommendFriend_ScrollView").Contains(me); i++)
+        for (int i = 0; i < 20 && other.Screen(Friend + "/Friend_Notify/RecommendFriend_ScrollView/Grid").Split("UIM_Friend_Player_Item").Length != 2; i++)
             other.Do("wait 0.5");
-        other.Do("wait 1");
         other.Click(Friend + "/Friend_Notify/RecommendFriend_ScrollView/Grid/UIM_Friend_Player_Item/BG");
         other.Click(Friend + "/UIM_Friend_Popup/Btn_Friend");
         other.Click(Play.MessageBox + "Buttons/CenterButton");
@@ -881,7 +884,6 @@ public class SocialJobTests
     {
         other.Click(Friend + "/GameFriend");
         other.Until(Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid/UIM_Friend_Player_Item");
-        other.Do("wait 1");
         other.Click(Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid/UIM_Friend_Player_Item/FriendList/Btn_Send");
         other.Until(Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid/UIM_Friend_Player_Item/FriendList/Blind");
     }
@@ -899,8 +901,8 @@ public class SocialJobTests
             Play.Click(Friend + "/Notify");
             Play.Click(Friend + "/Friend_Notify/Tab_ReceiveList");
             string received = Friend + "/Friend_Notify/ReceiveList_ScrollView/Grid";
-            Play.Until(received + "/UIM_Friend_Player_Item");
-            Host.Run(0.5f);
+            GameObject held = Play.Until(received + "/UIM_Friend_Player_Item");
+            RunUntil(() => held == null);
             ClickRow(received, "Name_Label", "H" + me, "BG");
             Play.Click(Friend + "/UIM_Friend_Popup/Btn_Accept");
             RunUntil(() => mine.Buddies.Count == 1);
@@ -910,8 +912,7 @@ public class SocialJobTests
             Helps(other);
             Play.Click(Friend + "/GameFriend");
             string friends = Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid";
-            Play.Until(friends + "/UIM_Friend_Player_Item");
-            Host.Run(0.2f);
+            RunUntil(() => Play.Screen(friends).Contains("H" + me));
             Transform row = Row(Play.Until(friends).transform, "Name_Label", "H" + me);
             ClickRow(row.Find("FriendList"), "Btn_Send");
             RunUntil(() => row.Find("FriendList/Btn_Receive").gameObject.activeInHierarchy);
@@ -978,7 +979,7 @@ public class SocialJobTests
             Play.Until(GuildList + "/Guild_ScrollView/Grid/UIM_Guild_List_Item");
             Play.Type(GuildList + "/Input", "W" + me);
             Play.Click(GuildList + "/Btn_Search");
-            Host.Run(1f);
+            RunUntil(() => Play.Screen(GuildList + "/Guild_ScrollView/Grid").Split("UIM_Guild_List_Item").Length == 2);
             ClickRow(GuildList + "/Guild_ScrollView/Grid", "GuildName_Label", "W" + me, "BG");
             Play.Click(Guild + "/Btn_Register");
             Play.Until(Play.MessageBox + "Buttons/CenterButton");
@@ -1074,7 +1075,6 @@ public class SocialJobTests
         Play.Until(Friend + "/Friend_GameFriend");
         Play.Click(Friend + "/Notify");
         Play.Until(Recommended + "/UIM_Friend_Player_Item");
-        Host.Run(0.5f);
     }
 
     // The texts of the shown rows' names, in order.
@@ -1278,18 +1278,16 @@ public class SocialJobTests
             Play.Until(Friend + "/Friend_GameFriend");
             Play.Click(Friend + "/Notify");
             Play.Click(Friend + "/Friend_Notify/Tab_ReceiveList");
-            Play.Until(Friend + "/Friend_Notify/ReceiveList_ScrollView/Grid/UIM_Friend_Player_Item");
-            Host.Run(0.5f);
+            GameObject held = Play.Until(Friend + "/Friend_Notify/ReceiveList_ScrollView/Grid/UIM_Friend_Player_Item");
+            RunUntil(() => held == null);
             ClickRow(Friend + "/Friend_Notify/ReceiveList_ScrollView/Grid", "Name_Label", "D" + me, "BG");
             Play.Click(Friend + "/UIM_Friend_Popup/Btn_Accept");
             RunUntil(() => mine.Buddies.Count == 1);
             Helps(other);
             Play.Click(Friend + "/GameFriend");
             string friends = Friend + "/Friend_GameFriend/GameFriend_ScrollView/Grid";
-            Play.Until(friends + "/UIM_Friend_Player_Item");
-            Host.Run(0.2f);
+            RunUntil(() => Play.Screen(friends).Contains("D" + me));
             ClickRow(friends, "Name_Label", "D" + me, "FriendList/Btn_Send");
-            Host.Run(0.5f);
             ClickRow(friends, "Name_Label", "D" + me, "FriendList/Btn_Receive");
             int cost = fcDataManager.Instance._other_data._friend_gamble_point;
             RunUntil(() => fcPlayerInfo.Instance.FindItemCount(fcE_ITEM_GAMEPOINT_TYPE.BuddyPoint) == cost);
