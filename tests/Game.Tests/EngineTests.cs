@@ -39,6 +39,8 @@ static class GameRun
         // A new launch: its own device activity and the handlers the new fcNetManager registers.
         com.unity3d.player.UnityPlayer.currentActivity = new com.unity3d.player.UnityPlayerActivity();
         typeof(fcJalvetixSDK).GetField("_Activity", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        // The game's log sends each type once a launch.
+        typeof(WebApiValrelioLogPacket).GetField("_send_log", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, new bool[(int)WebApiValrelioLogPacket.WebLogType.Count]);
         fcNetManager.m_HandlerList.Clear();
         Host.Start(new string[0]);
     }

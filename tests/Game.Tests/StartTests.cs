@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -191,6 +192,31 @@ public class StartTests
         {
             Play.Until(login);
             Assert.DoesNotContain("UIS_MessageBox", Play.Screen());
+        }
+        finally
+        {
+            GameRun.Stop();
+        }
+    }
+
+    [Fact]
+    public void TheStartsDownloadStepsReachTheLogServersStandIn()
+    {
+        int before;
+        lock (GameServer.GameState.Instance.Sync) before = GameServer.GameState.Instance.LogEntries.Count;
+        Play.Start();
+        try
+        {
+            // Before it asks to download, the game logs the download's start (WebApiValrelioLogPacket).
+            GameServer.LogEntry entry = null;
+            PartyJobTests.RunUntil(() =>
+            {
+                lock (GameServer.GameState.Instance.Sync)
+                    entry = GameServer.GameState.Instance.LogEntries.Skip(before).FirstOrDefault(e => e.Type == "ResDown_Start");
+                return entry != null;
+            });
+            Assert.Equal("Android", entry.Platform);
+            Assert.Equal(SystemInfo.deviceModel, entry.DeviceModel);
         }
         finally
         {

@@ -2,6 +2,7 @@
 // shapes the client's WebApiPacket classes deserialize, {"data": ...} or {"error": {code, subcode, message}}.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Globalization;
 using System.Text;
 using System.Text.Json;
@@ -22,6 +23,7 @@ namespace GameServer
             public Match Path;
             public string Bearer;
             public JsonElement Body;
+            public NameValueCollection Query;
 
             public string Seg(int i) { return Path.Groups[i].Value; }
             public int IntSeg(int i) { return int.Parse(Path.Groups[i].Value, CultureInfo.InvariantCulture); }
@@ -107,8 +109,8 @@ namespace GameServer
             Add("GET", @"/InGame/NoticeList/(-?\d+)", c => Data(Obj("NoticeMessage", State.OperatorTexts("TopNotices.txt"))));
             Add("GET", @"/Board/Notice/BoardList/(-?\d+)", c => new Reply { ContentType = "text/html", Body = State.NoticeBoardHtml() });
 
-            // log: empty success
-            Add("GET", @"/Entry", c => new Reply { Body = string.Empty });
+            // log: each entry kept in the state, empty success
+            Add("GET", @"/Entry", LogEntry);
         }
 
         void Add(string method, string pattern, Func<Call, Reply> handler)
@@ -117,7 +119,7 @@ namespace GameServer
         }
 
         // PUT, DELETE ... arrive as POST to path + "/action/<METHOD>" (WebComponent.request).
-        public Reply Handle(string method, string path, string authorization, string body)
+        public Reply Handle(string method, string path, string authorization, string body, NameValueCollection query)
         {
             Match action = Regex.Match(path, "^(.*)/action/([A-Z]+)$");
             if (method == "POST" && action.Success)
@@ -134,7 +136,7 @@ namespace GameServer
                 if (!m.Success)
                     continue;
 
-                Call call = new Call { Path = m };
+                Call call = new Call { Path = m, Query = query };
                 if (authorization != null && authorization.StartsWith("Bearer "))
                     call.Bearer = authorization.Substring("Bearer ".Length);
                 call.Body = body.Trim().Length > 0 ? JsonDocument.Parse(body).RootElement : default(JsonElement);
@@ -445,6 +447,13 @@ namespace GameServer
                 }
             }
             return Data(Obj("player_worlds", list));
+        }
+
+        // WebApiValrelioLogPacket's parameters: the log type, the device's platform, the player's country, the device model.
+        Reply LogEntry(Call c)
+        {
+            State.AddLogEntry(c.Query["type"], c.Query["platform"], c.Query["country"], c.Query["device_model"]);
+            return new Reply { Body = string.Empty };
         }
 
         Reply EventsComing(Call c)

@@ -42,6 +42,21 @@ namespace UnityEngine
             else Task.Run(() => Fetch(null, null));
         }
 
+        // The game's log server (the fixed address of WebApiValrelioLogPacket) resolves to the servers' stand-in's
+        // HTTP port on this machine (STANDIN_HOST, STANDIN_PORT), as an entry of the device's hosts file would.
+        static string OnThisMachine(string url)
+        {
+            UriBuilder uri = new UriBuilder(url);
+            if (uri.Host != "api.game-log.example")
+                return url;
+            string host = Environment.GetEnvironmentVariable("STANDIN_HOST");
+            string port = Environment.GetEnvironmentVariable("STANDIN_PORT");
+            uri.Scheme = "http";
+            uri.Host = string.IsNullOrEmpty(host) ? "127.0.0.1" : host;
+            uri.Port = int.Parse(string.IsNullOrEmpty(port) ? "18100" : port);
+            return uri.Uri.AbsoluteUri;
+        }
+
         async Task Fetch(byte[] postData, Dictionary<string, string> headers)
         {
             byte[] bytes = null;
@@ -55,7 +70,7 @@ namespace UnityEngine
                 }
                 else
                 {
-                    HttpRequestMessage req = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, _url);
+                    HttpRequestMessage req = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, OnThisMachine(_url));
                     if (postData != null)
                     {
                         req.Content = new ByteArrayContent(postData);
