@@ -222,4 +222,26 @@ public class RewardsJobTests
             ItemsJobTests.Stop();
         }
     }
+
+    // Issue 35, point 1: with the hero at MaxHeroLevel the result shows the player's level; a clear's
+    // experience (the mission's 100 and the event's share) passes level 1's 100 (PlayerLevel): the
+    // player's level rises to 2.
+    [Fact]
+    public void AClearAtTheMaxHeroLevelRaisesThePlayersLevel()
+    {
+        ItemsJobTests.Start("j35a-" + System.Guid.NewGuid().ToString("N"));
+        try
+        {
+            Play.ToMainMenu("Rw3501");
+            HeroLevel(60);
+            string result = BattleJobTests.ClearFirstMission();
+            ItemsJobTests.RunUntil(() => Play.Screen(result + "Value_HeroLevel").Contains("\"2\""), "the player's level 2 on the result");
+            Assert.Contains("Label_HeroLevel \"" + fcGameText.Instance.GetText("GT_Clear_Player_Level") + "\"", Play.Screen(result));
+            Assert.Equal(2, fcPlayerInfo.Instance.p_base_info.p_level);
+        }
+        finally
+        {
+            ItemsJobTests.Stop();
+        }
+    }
 }

@@ -496,12 +496,27 @@ namespace GameServer
 			int eventExp = exp * GameState.Instance.ActiveEventValue(fcE_EVENT_REWARD_TYPE.AddExp) / 100;
 			int skillExp = (int)(exp * PlayerSkillValue(player, "AddHeroExp") / 100);
 			player.GoldReward += gold + rewards.event_gold;
-			player.Exp += (uint)(exp + eventExp);
+			PlayerExpGrant(player, exp + eventExp);
 			AddRewards(packets, rewards, exp, eventExp, skillExp);
 			packets.Add(AdditoryInfoAck(player));
 			byte[] hero = HeroExpGrant(player, exp + eventExp + skillExp);
 			if (hero != null)
 				packets.Add(hero);
+		}
+
+		// Experience for the player (a clear, a skip): each full Exp of its level (the PlayerLevel sheet)
+		// raises it a level, up to MaxPlayerLevel; the experience kept is that within the level, as the
+		// client reads it against its level's row (m_max_exp). The player's skill points follow from the level.
+		private static void PlayerExpGrant(Player player, int exp)
+		{
+			player.Exp += (uint)exp;
+			Dictionary<string, string> row;
+			while (player.Level < GameState.Instance.OtherDataInt("MaxPlayerLevel") && (row = GameState.SheetRow("PlayerLevel", player.Level)) != null
+				&& player.Exp >= uint.Parse(row["Exp"]))
+			{
+				player.Exp -= uint.Parse(row["Exp"]);
+				player.Level += 1;
+			}
 		}
 
 		// BattleRewardListAck and BattleRewardExpAck of a mission's rewards (a clear or a skip).
