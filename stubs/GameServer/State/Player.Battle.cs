@@ -28,6 +28,11 @@ namespace GameServer
 		public int BattleMana;
 		// When each skill was last used in this battle, by skill key.
 		public readonly Dictionary<int, System.DateTime> BattleSkillUsed = new Dictionary<int, System.DateTime>();
+		// The players whose heroes fight in that battle, by battle id (1: the player's own); the
+		// characters the player's hero has brought down in its battle and the gold it has won there.
+		public readonly Dictionary<int, Player> BattleFighters = new Dictionary<int, Player>();
+		public int BattleKills;
+		public int BattleGold;
 		// The skill decks, by deck type.
 		public readonly Dictionary<ushort, SkillDeckListInfo> SkillDecks = new Dictionary<ushort, SkillDeckListInfo>();
 	}

@@ -18,6 +18,7 @@ namespace GameServer
 			Handle(fcPacketType.Packet_ResurrectionReq, Resurrection);
 			Handle(fcPacketType.Packet_UsePotionReq, UsePotion);
 			Handle(fcPacketType.Packet_SetBattleSpeedReq, SetBattleSpeed);
+			Handle(fcPacketType.Packet_BattleScoreReq, BattleScoreAsked);
 		}
 
 		// SetBattleSpeedReq (no ack): Stop holds the battle's clock (the game's menu, a tutorial's
@@ -59,6 +60,7 @@ namespace GameServer
 				Hit(player, packets, 0, 1, player.BattleHp[1], 0);
 				if (!RankingMatchOver(player, packets, false))
 				{
+					packets.AddRange(BattleScores(player));
 					packets.Add(RoomState(fcE_BATTLEROOM_STATE.GameOver));
 					StopBattleClock(player);
 				}
@@ -181,6 +183,10 @@ namespace GameServer
 				player.BattleResurrections = 0;
 				player.BattleMana = 100;
 				player.BattleSkillUsed.Clear();
+				player.BattleFighters.Clear();
+				player.BattleFighters[1] = player;
+				player.BattleKills = 0;
+				player.BattleGold = 0;
 
 				Hero hero = player.Hero(player.HeroNo);
 				StageCharacter self = GameState.Character(hero != null ? hero.Key : 0);
@@ -291,7 +297,7 @@ namespace GameServer
 	
 		// BattleClientStateReq(LoadComplete) → BattleRunAck (the battle screen), then the room
 		// state GameStart and Run; the battle's clock (and its play time) starts and the enemies walk
-		// up to the hero.
+		// up to the hero; a battle zone's or guild match's scores (BattleScores) at its start.
 		private void BattleClientState(Connection connection, byte[] frame)
 		{
 			fcPacket_BattleClientStateReq req = new fcPacket_BattleClientStateReq();
@@ -315,6 +321,8 @@ namespace GameServer
 					foreach (int id in new List<int>(connection.Player.BattleCharacters.Keys))
 						if (id != 1 && WalkToHero(connection.Player, id) is byte[] walk)
 							connection.Send(walk);
+					foreach (byte[] score in BattleScores(connection.Player))
+						connection.Send(score);
 				}
 		}
 
@@ -434,6 +442,8 @@ namespace GameServer
 						packets.Add(ExpandableInfoAck(player));
 					}
 					MissionRewards(player, packets, mission, rewards);
+					player.BattleGold += rewards.total_gold;
+					BattleScoreChanged(player, player, packets);
 					if (mission["MissionType"].Trim() == "Normal")
 						CountQuests(player, "NormalMissionClear", 1);
 					fcPacket_SetNormalPlayTimeAck played = new fcPacket_SetNormalPlayTimeAck();
@@ -541,6 +551,7 @@ namespace GameServer
 						Hit(player, packets, c.Key, 1, System.Math.Max(1, c.Value.Attack - hero.Defense), 0);
 				if (player.BattleHp[1] == 0 && !RankingMatchOver(player, packets, false))
 				{
+					packets.AddRange(BattleScores(player));
 					packets.Add(RoomState(fcE_BATTLEROOM_STATE.GameOver));
 					StopBattleClock(player);
 				}
@@ -602,7 +613,8 @@ namespace GameServer
 		}
 
 		// One hit: AttackListAck with the target's HP after it, and the target's Dead state
-		// (CharacterAIInfoAck, the killer in ai_param1) when that is 0.
+		// (CharacterAIInfoAck, the killer in ai_param1) when that is 0; a fighter's hero that brings
+		// it down counts the kill in its score (BattleScoreChanged).
 		private static void Hit(Player player, List<byte[]> packets, int attacker, int target, int damage, int skillKey)
 		{
 			int hp = System.Math.Max(0, player.BattleHp[target] - damage);
@@ -623,6 +635,12 @@ namespace GameServer
 			packets.Add(writer.Put((byte)1).Bytes());
 			if (hp == 0)
 				packets.Add(AIInfo(player, target, fcE_AI_STATE.Dead, 0, 0, attacker));
+			Player killer;
+			if (hp == 0 && player.BattleFighters.TryGetValue(attacker, out killer))
+			{
+				killer.BattleKills++;
+				BattleScoreChanged(player, killer, packets);
+			}
 			if (hp == 0 && target != 1)
 			{
 				player.BattlePotions++;
@@ -736,6 +754,63 @@ namespace GameServer
 			}
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_FinishBattleAck)
 				.Put(ack.tmp1).Put(ack.result).Put(ack.mission_type).Bytes());
+		}
+
+		// BattleScoreReq (the score board opened, a hero brought down) → the battle's scores.
+		private void BattleScoreAsked(Connection connection, byte[] frame)
+		{
+			if (connection.Player == null)
+				return;
+			List<byte[]> packets;
+			lock (GameState.Instance.Sync)
+			{
+				packets = BattleScores(connection.Player);
+			}
+			foreach (byte[] packet in packets)
+				connection.Send(packet);
+		}
+
+		// A fighter's score changed in the viewer's battle: the scores go again to each player signed
+		// in whose battle has that fighter (the viewer's with its packets).
+		private static void BattleScoreChanged(Player viewer, Player fighter, List<byte[]> packets)
+		{
+			foreach (Connection online in new List<Connection>(Online.Values))
+				if (online.Player != null && online.Player.BattleFighters.ContainsValue(fighter))
+				{
+					if (online.Player == viewer)
+						packets.AddRange(BattleScores(viewer));
+					else
+						foreach (byte[] packet in BattleScores(online.Player))
+							online.Send(packet);
+				}
+		}
+
+		// BattleScoreAck of a battle zone's or a guild match's battle (none in another): each
+		// fighter's kills and gold by its battle id in the viewer's battle, ten a packet, the first
+		// marked start (the client's list anew) and the last end (the board drawn again).
+		private static List<byte[]> BattleScores(Player viewer)
+		{
+			List<byte[]> packets = new List<byte[]>();
+			Dictionary<string, string> mission = viewer.BattleMission != 0 ? GameState.SheetRow("Mission", viewer.BattleMission) : null;
+			if (mission == null || (mission["MissionType"].Trim() != "BattleZone" && mission["MissionType"].Trim() != "GuildMatch"))
+				return packets;
+			List<BattleScore> scores = new List<BattleScore>();
+			foreach (KeyValuePair<int, Player> fighter in viewer.BattleFighters)
+				scores.Add(new BattleScore { battle_uid = (ushort)fighter.Key, kill = (ushort)fighter.Value.BattleKills, gold = (uint)fighter.Value.BattleGold });
+			for (int first = 0; first < scores.Count; first += 10)
+			{
+				fcPacket_BattleScoreAck ack = new fcPacket_BattleScoreAck();
+				ack.start = first == 0;
+				ack.end = first + 10 >= scores.Count;
+				AckWriter writer = new AckWriter(ack, fcPacketType.Packet_BattleScoreAck).Put(ack.tmp1).Put(ack.start).Put(ack.end);
+				for (int i = 0; i < 10; i++)
+				{
+					BattleScore score = first + i < scores.Count ? scores[first + i] : new BattleScore();
+					writer.Put(s => score.Serialize(ref s));
+				}
+				packets.Add(writer.Put((byte)System.Math.Min(10, scores.Count - first)).Bytes());
+			}
+			return packets;
 		}
 
 		private static byte[] RoomState(fcE_BATTLEROOM_STATE state)

@@ -413,6 +413,7 @@ namespace GameServer
 			info.hero_no = (ulong)owner.HeroNo;
 			info.level = hero.Level;
 			info.name = Text.Chars(owner.Name, info.name.Length);
+			viewer.BattleFighters[battleId] = owner;
 			if (team == 2)
 			{
 				viewer.BattleHp[battleId] = info.hp;
