@@ -149,6 +149,39 @@ public class BattleJobTests
         }
     }
 
+    // The battle zone (the PVP list's second row, open at level 60): the server sends the
+    // fighters' scores (BattleScoreAck) at the start and at each kill; the score board, held open
+    // by its button, shows the hero's row with its kills, and the result shows the kills made.
+    [Fact]
+    public void TheBattleZoneShowsTheHerosKillsOnItsScoreBoardAndResult()
+    {
+        try
+        {
+            Begin("J13Zone");
+            ItemsJobTests.Admin("@hlevel 60");
+            RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_level == 60);
+            Play.Click("UI_Root/Camera/UIM_Main/StartButton");
+            Play.Click(Stage + "SV_WorldMap/WorldMap/PVP");
+            Play.Click(Stage + "UI_Mission/UI/SV_Mission/Grid/MissionItem[1]");
+            Play.Click(Stage + "UI_Confirm/PopupAni/OKButton");
+            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+            Play.Until(Battle + "UIB_BattleUI_Right/BattleStateInfo");
+            int enemies = fcBattleManager.Instance.p_character_list.Count - 1;
+            Commands.Find(Battle + "UIB_BattleUI_Right/BattleStateInfo").SendMessage("OnPress", true);
+            string row = Battle + "BattleState/UIB_BattleState/Player1/";
+            RunUntil(() => Play.Screen(row + "Kill").Contains("\"" + enemies + "\""), 30f);
+            Assert.Contains("Kill \"" + enemies + "\"", Play.Screen(row + "Kill"));
+            Assert.Contains("J13Zone", Play.Screen(row + "Name"));
+            Commands.Find(Battle + "UIB_BattleUI_Right/BattleStateInfo").SendMessage("OnPress", false);
+            Play.Until(Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Ok", 120f);
+            Assert.Contains("Value_HeroKill \"" + enemies + "\"", Play.Screen(Battle + "GameResult/UIB_RewardUI/UI/Value_HeroKill"));
+        }
+        finally
+        {
+            ItemsJobTests.Stop();
+        }
+    }
+
     static void RunUntil(Func<bool> done, float seconds = 10f)
     {
         for (float t = 0f; t < seconds && !done(); t += 0.1f)

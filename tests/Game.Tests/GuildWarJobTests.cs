@@ -109,6 +109,9 @@ public class GuildWarJobTests
                 Assert.Equal("1", Commands.Find(Battle + "RedGuildKill_Label").GetComponent<UILabel>().text);
                 Assert.Equal("0", Commands.Find(Battle + "BlueGuildKill_Label").GetComponent<UILabel>().text);
                 Assert.Equal(1, GameState.Instance.GuildWarKills[guildNo]);
+                // The player's score (BattleScoreAck) holds the kill too.
+                PartyJobTests.RunUntil(() => fcBattleManager.Instance.GetFindScore(fcPlayerInfo.Instance.m_PlayerHero.p_battle_uid)?._kill == 1);
+                Assert.Equal(1, fcBattleManager.Instance.GetFindScore(fcPlayerInfo.Instance.m_PlayerHero.p_battle_uid)._kill);
             }
         }
         finally
