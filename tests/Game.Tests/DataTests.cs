@@ -166,6 +166,26 @@ public class DataTests
         }
     }
 
+    // The emoticon list as the loading screen reads it (fcUIManager.LoadDataEmoticonList): a mark for each
+    // emoticon type, its rows in the enum's order (a type past the list's end throws).
+    [Fact]
+    public void EachEmoticonTypeHasItsMarkInTheList()
+    {
+        GameRun.Start();
+        try
+        {
+            Host.Run(0.1f);
+            Download(Path.Combine(GameRun.RepoRoot(), "Assets", "Data", "Lists", "EmoticonList.txt"));
+            Assert.True(fcSingleton<fcUIManager>.Instance.LoadDataEmoticonList());
+            foreach (fcE_EMOTICON_TYPE type in System.Enum.GetValues(typeof(fcE_EMOTICON_TYPE)))
+                Assert.NotEqual("", fcSingleton<fcUIManager>.Instance.GetEmoticon(type));
+        }
+        finally
+        {
+            GameRun.Stop();
+        }
+    }
+
     [Fact]
     public void StageManagerReadsTheMapDataAndMapInfoXml()
     {

@@ -148,10 +148,10 @@ public class SocialJobTests
             Play.Type(Chat + "/ChatUI/InputChat", "hello");
             Host.Run(1.5f);
             Play.Type(Chat + "/ChatUI/InputChat", "world");
-            RunUntil(() => Play.Screen(Chat + "/ChatUI/ChatView_All").Contains(me + "world\""));
+            RunUntil(() => Play.Screen(Chat + "/ChatUI/ChatView_All").Contains(me + "：world\""));
             string view = Play.Screen(Chat + "/ChatUI/ChatView_All");
-            Assert.Contains(me + "hello\"", view);
-            Assert.Contains(me + "world\"", view);
+            Assert.Contains(me + "：hello\"", view);
+            Assert.Contains(me + "：world\"", view);
 
             // A second line within the second is refused with the game's own notice.
             Play.Type(Chat + "/ChatUI/InputChat", "again");
@@ -199,8 +199,8 @@ public class SocialJobTests
 
             Play.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
             Play.Type(Chat + "/ChatUI/InputChat", "hi all");
-            RunUntil(() => Play.Screen(Chat + "/ChatUI/ChatView_All").Contains(nickname + "hi all\""));
-            Assert.Contains(nickname + "hi all\"", Play.Screen(Chat + "/ChatUI/ChatView_All"));
+            RunUntil(() => Play.Screen(Chat + "/ChatUI/ChatView_All").Contains(nickname + "：hi all\""));
+            Assert.Contains(nickname + "：hi all\"", Play.Screen(Chat + "/ChatUI/ChatView_All"));
         }
         finally
         {
@@ -407,11 +407,11 @@ public class SocialJobTests
                 other.Type(Chat + "/ChatUI/InputChat", "hello guild");
                 Play.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
                 Play.Click(Chat + "/ChatUI/Tabs/Btn_Guild");
-                for (int i = 0; i < 50 && !Play.Screen(Chat + "/ChatUI/ChatView_Guild").Contains("B" + me + "hello guild"); ++i)
+                for (int i = 0; i < 50 && !Play.Screen(Chat + "/ChatUI/ChatView_Guild").Contains("B" + me + "：hello guild"); ++i)
                     Host.Run(0.1f);
-                Assert.True(Play.Screen(Chat + "/ChatUI/ChatView_Guild").Contains("B" + me + "hello guild"), Play.Screen(Chat) + "\n----\n" + other.Screen(Chat));
+                Assert.True(Play.Screen(Chat + "/ChatUI/ChatView_Guild").Contains("B" + me + "：hello guild"), Play.Screen(Chat) + "\n----\n" + other.Screen(Chat));
                 Play.Type(Chat + "/ChatUI/InputChat", "welcome");
-                Assert.Contains(me + "welcome", other.Until(Chat + "/ChatUI/ChatView_Guild", me + "welcome"));
+                Assert.Contains(me + "：welcome", other.Until(Chat + "/ChatUI/ChatView_Guild", me + "：welcome"));
             }
             Play.Click(Chat + "/ChatUI/Btn_Close");
 
@@ -695,7 +695,7 @@ public class SocialJobTests
             Play.Click(Chat + "/ChatUI/Tabs/Btn_Guild");
             Play.Until(Chat + "/ChatUI/ChatView_Guild");
             Play.Type(Chat + "/ChatUI/InputChat", "hello guild");
-            RunUntil(() => Play.Screen(Chat + "/ChatUI/ChatView_Guild").Contains(me + "hello guild"));
+            RunUntil(() => Play.Screen(Chat + "/ChatUI/ChatView_Guild").Contains(me + "：hello guild"));
 
             // A whisper to a player who is not online: the server says so and the game shows it.
             Play.Click(Chat + "/ChatUI/Tabs/Btn_Whisper");
@@ -1057,7 +1057,7 @@ public class SocialJobTests
             Play.Click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
             Play.Click(Chat + "/ChatUI/Tabs/Btn_Party");
             Play.Type(Chat + "/ChatUI/InputPartyChat", "go go");
-            RunUntil(() => Play.Screen(Chat + "/ChatUI/ChatView_Party").Contains(me + "go go"));
+            RunUntil(() => Play.Screen(Chat + "/ChatUI/ChatView_Party").Contains(me + "：go go"));
         }
         finally
         {
