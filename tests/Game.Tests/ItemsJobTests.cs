@@ -3,9 +3,9 @@ using UnityEngine;
 using Xunit;
 
 // Jobs of issue 12 (items, heroes, smithing, skill stones, player skills), run from the main menu
-// through the Player's commands; a new hero starts with a Short Sword (1001), a Leather Cap (1002),
-// Leather Armour (1003), an Iron Helm (1004), a Knight Blade (1006), all for knights, and five
-// Reinforce Stones (1005) in its inventory.
+// through the Player's commands; a new Knight starts with a Short Sword (1001), a Leather Cap (1002),
+// Leather Armour (1003), an Iron Helm (1004), a Knight Blade (1006), and five Reinforce Stones
+// (1005) in its inventory; a hero of another class with its own class's pieces of those kinds.
 public class ItemsJobTests
 {
     const string Equip = "UI_Root/Camera/UIM_HeroInfo_Scene_Equip/";
@@ -129,6 +129,35 @@ public class ItemsJobTests
             Play.Click(EquipPopup + "Btn_Action");
             RunUntil(() => SlotItem(HelmetSlot) == null, "helmet slot empty");
             Assert.Contains("Label_InventoryCount \"6 / 30\"", Play.Screen(Inven.TrimEnd('/')));
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    // A new Ranger (the class picked on the hero screen) starts with its class's piece of the
+    // Knight's starting kinds, the Hunting Bow (1007, Item.txt's one Ranger piece), and wears it.
+    [Fact]
+    public void ANewRangerStartsWithItsOwnClasssEquipmentAndWearsIt()
+    {
+        Start("items-ranger");
+        try
+        {
+            Play.ToMainMenu("Ranger1", path =>
+            {
+                if (path.EndsWith("UIM_CreateHero/BTN_Create"))
+                    Play.Click("UI_Root/Camera/UIM_CreateHero/Ranger");
+                Play.Click(path);
+            });
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Hero");
+            RunUntil(() => fcPlayerInfo.Instance.p_inven_item_manamger.p_item_list.Count == 2, "the starting items");
+            Assert.Equal(fcE_CHARACTER_TYPE.Ranger, fcPlayerInfo.Instance.m_PlayerHero.p_character_type);
+            Assert.Null(fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1006));
+            Play.Click(InvenCell(1007));
+            Assert.DoesNotContain("888888", Play.Screen(InvenPopup + "Label_ReqLV"));
+            Play.Click(InvenPopup + "Btn_Action");
+            RunUntil(() => SlotItem(EquipView + "Slot_Weapon/Slot/UIM_ItemSlot") != null && SlotItem(EquipView + "Slot_Weapon/Slot/UIM_ItemSlot").p_key == 1007, "Hunting Bow worn");
         }
         finally
         {

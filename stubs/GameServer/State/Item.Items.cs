@@ -44,10 +44,28 @@ namespace GameServer
 	// ReinforceCost rows).
 	public static class ItemTable
 	{
-		// The equipment a new hero starts with (in its inventory), and its reinforce stones.
+		// The equipment a new Knight starts with (in its inventory), and a new hero's reinforce stones.
 		public static readonly int[] Starting = { 1001, 1002, 1003, 1004, 1006 };
 		public const int ReinforceStone = 1005;
 		public const uint StartingStones = 5;
+
+		// The equipment a new hero of this character (Character's key) starts with: for each of the
+		// Knight's pieces, the piece of the hero's class (Item's CharacterType) of the same item type,
+		// slot (SubType) and grade in Item's rows; none where the class has no such piece.
+		public static List<int> StartingOf(int characterKey)
+		{
+			string type = GameState.SheetRow("Character", characterKey)["CharacterType"].Trim();
+			List<int> keys = new List<int>();
+			foreach (int key in Starting)
+			{
+				Dictionary<string, string> piece = GameState.SheetRow("Item", key);
+				Dictionary<string, string> own = piece["CharacterType"].Trim() == type ? piece : GameState.SheetRows("Item").Find(row => row["CharacterType"].Trim() == type
+					&& row["ItemType"] == piece["ItemType"] && row["SubType"] == piece["SubType"] && row["ItemGrade"] == piece["ItemGrade"]);
+				if (own != null)
+					keys.Add(int.Parse(own["Key"]));
+			}
+			return keys;
+		}
 
 		// The OtherDataList row of this type for the item's grade (null if none).
 		public static Dictionary<string, string> GradeRow(string type, int itemKey)

@@ -43,7 +43,7 @@ namespace GameServer
 				if (player.Heroes.Count > before)
 				{
 					Hero hero = player.Heroes[player.Heroes.Count - 1];
-					foreach (int key in ItemTable.Starting)
+					foreach (int key in ItemTable.StartingOf(hero.Key))
 					{
 						Item item = new Item(GameState.Instance.NewUid(), key, hero.Uid);
 						player.Items.Add(item);
