@@ -10,6 +10,8 @@ namespace GameServer
 		public readonly List<Player> Members = new List<Player>();
 		// The members who are ready: who pressed Ready, and residents a raid matched in.
 		public readonly HashSet<Player> Ready = new HashSet<Player>();
+		// A deathmatch party's opposing party of residents while its match runs (null: none).
+		public Party Rivals;
 
 		public Party(ulong no, int mapKey)
 		{

@@ -716,7 +716,8 @@ namespace GameServer
 
 		// FinishBattleReq → FinishBattleAck: the battle is over, the client returns to the main scene;
 		// the residents a deathmatch matched into the player's party (members without a link) leave
-		// it with the match, while the party stays the player's until it leaves it.
+		// it with the match, as the residents of its rivals are free of it, while the party stays the
+		// player's until it leaves it.
 		private void FinishBattle(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -730,7 +731,10 @@ namespace GameServer
 				if (ack.mission_type == (byte)fcE_MISSION_TYPE.WorldBoss)
 					WorldBossRecord(player);
 				if (ack.mission_type == (byte)fcE_MISSION_TYPE.DeathMatch && GameState.Instance.PartyOf(player) != null)
+				{
 					GameState.Instance.PartyOf(player).Members.RemoveAll(m => LinkOf(m) == null);
+					GameState.Instance.PartyOf(player).Rivals = null;
+				}
 				player.BattleMission = 0;
 				StopBattleClock(player);
 			}

@@ -275,14 +275,14 @@ namespace GameServer
 			fcPacket_StartRaidBattleAck notice = new fcPacket_StartRaidBattleAck();
 			SendToParty(party, new AckWriter(notice, fcPacketType.Packet_NotifyFindingRaidPartyPlayersAck).Put(notice.tmp1).Put(notice.result).Bytes());
 
-			// A resident who waits for a match joins ready.
-			foreach (Player other in Waiting(RaidPartySize - party.Members.Count))
+			// A resident who waits for a match joins ready, under the lock it is found in.
+			lock (GameState.Instance.Sync)
 			{
-				lock (GameState.Instance.Sync)
+				foreach (Player other in Waiting(RaidPartySize - party.Members.Count))
 				{
 					party.Ready.Add(other);
+					AddRaidPartyPlayer(party, other);
 				}
-				AddRaidPartyPlayer(party, other);
 			}
 			if (party.Members.Count >= RaidPartySize)
 			{
@@ -296,8 +296,9 @@ namespace GameServer
 			}
 		}
 
-		// Up to count resident players of the world who wait for a match: with a hero, and in no
-		// party of a signed-in player; each leaves the party it was in.
+		// Up to count resident players of the world who wait for a match: with a hero, in no party
+		// of a signed-in player nor the rivals of one in its match; each leaves the party it was in.
+		// The caller holds the lock until those found have joined their match.
 		private List<Player> Waiting(int count)
 		{
 			List<Player> found = new List<Player>();
@@ -306,7 +307,8 @@ namespace GameServer
 				if (found.Count >= count)
 					break;
 				Party busy = GameState.Instance.PartyOf(other);
-				if (other.Hero(other.HeroNo) == null || LinkOf(other) != null || (busy != null && busy.Members.Exists(m => LinkOf(m) != null)))
+				if (other.Hero(other.HeroNo) == null || LinkOf(other) != null || (busy != null && (busy.Members.Exists(m => LinkOf(m) != null)
+					|| GameState.Instance.Parties.Exists(p => p.Rivals == busy && p.Members.Exists(m => LinkOf(m) != null)))))
 					continue;
 				lock (GameState.Instance.Sync)
 				{
@@ -462,17 +464,23 @@ namespace GameServer
 			fcPacket_NotifyFindingDeathMatchPartyAck notice = new fcPacket_NotifyFindingDeathMatchPartyAck();
 			SendToParty(party, new AckWriter(notice, fcPacketType.Packet_NotifyFindingDeathMatchPartyAck).Put(notice.tmp1).Bytes());
 
-			List<Player> found = Waiting(2 * DeathMatchPartySize - party.Members.Count);
-			if (found.Count == 0)
-				return;
-			int partners = Math.Min(DeathMatchPartySize - party.Members.Count, found.Count - 1);
-			Party rivals = new Party((ulong)GameState.Instance.NewUid(), DeathMatchMapKey);
+			List<Player> found;
+			Party rivals;
 			fcPacket_DeathMatchCharacterListAck list = new fcPacket_DeathMatchCharacterListAck();
+			// Those found join under the lock they are found in: another match finds them taken. The
+			// party's last match is over (its rivals free) when it looks for another.
 			lock (GameState.Instance.Sync)
 			{
+				party.Rivals = null;
+				found = Waiting(2 * DeathMatchPartySize - party.Members.Count);
+				if (found.Count == 0)
+					return;
+				int partners = Math.Min(DeathMatchPartySize - party.Members.Count, found.Count - 1);
+				rivals = new Party((ulong)GameState.Instance.NewUid(), DeathMatchMapKey);
 				for (int i = 0; i < found.Count; ++i)
 					(i < partners ? party : rivals).Members.Add(found[i]);
 				GameState.Instance.Parties.Add(rivals);
+				party.Rivals = rivals;
 				List<Player> seats = new List<Player>(party.Members);
 				seats.AddRange(rivals.Members);
 				for (int i = 0; i < seats.Count && i < list.players.Length; ++i)
