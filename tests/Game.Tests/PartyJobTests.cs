@@ -468,6 +468,45 @@ public class PartyJobTests
         }
     }
 
+    // A resident is in one match at a time: while the player's deathmatch (two residents beside
+    // it, the third against it) runs, another device's deathmatch finds no resident who waits;
+    // the gold of an operator command it types next, answered on the same connection after the
+    // match was looked for, shows the server has looked.
+    [Fact]
+    public void AnotherDeathmatchFindsNoResidentOfTheRunningMatch()
+    {
+        string me = Nick("Dm"), name = Nick("Do");
+        ToMainMenu(me);
+        try
+        {
+            using (OtherPlayer other = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
+            {
+                other.ToMainMenu(name);
+                string part = Stage + "UIM_Stage_DeathMatch/Ani/";
+                OpenTile("Btn_PVP", "GT_Mission_3003_Name");
+                Play.Click(part + "Btn_Enter");
+                Play.Click(SelectSkillOk);
+                Play.Until("BattleSceneObject");
+                Party mine = GameState.Instance.PartyOf(GameState.Instance.PlayerByName(me));
+                Assert.Equal(4, mine.Members.Count + mine.Rivals.Members.Count);
+
+                OpenTile(other, "Btn_PVP", "GT_Mission_3003_Name");
+                other.Click(part + "Btn_Enter");
+                other.Click(SelectSkillOk);
+                other.Until("UI_Global/Camera/UIG_Party_Loading/Base");
+                ShopJobTests.Operator("@gold 100", other);
+                Player them = GameState.Instance.PlayerByName(name);
+                RunUntil(() => them.GoldReward >= 100);
+                Assert.Equal(4, mine.Members.Count + mine.Rivals.Members.Count);
+                Assert.Equal(new[] { them }, GameState.Instance.PartyOf(them).Members);
+            }
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
     const string Battle = "UI_Root/Camera/UIB_Battle_Common/";
     const string TopMessageBox = "UI_Global/Camera/UIG_TopMessageBox/UI/";
 

@@ -488,7 +488,7 @@ public class ShopJobTests
     const string Chat = "UI_Global/Camera/UIG_Chat";
 
     // The game's own operator command, typed in the chat at the main menu (of this game or the other's).
-    static void Operator(string command, OtherPlayer other = null)
+    internal static void Operator(string command, OtherPlayer other = null)
     {
         Action<string> click = other != null ? (Action<string>)other.Click : Play.Click;
         click(Chat + "/SimpleChatUI/Btn_ShowChatUI");
