@@ -202,7 +202,7 @@ public class SmithingJobTests
     }
 
     [Fact]
-    public void LearnASkillStoneThenLevelItUpOnceTheHeroIsAhead()
+    public void LearnASkillStoneLevelItUpOnceTheHeroIsAheadThenGradeItUpToThree()
     {
         Start("smithj4");
         try
@@ -238,6 +238,27 @@ public class SmithingJobTests
             Play.Click(StonePopup + "Btn_LevelUP");
             RunUntil(() => Stone(2001).p_skill_level == 2, "stone 2001 at level 2");
             RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == 0, "20 gold paid");
+
+            // A graded stone grades up from level 5 (MAX: three levels for 30 + 40 + 50 gold). Grade 2
+            // takes its row's 4 points and 100 gold; the grade-2 stone's grade-up asks the grade-3
+            // row's 150 gold and OK takes it and its 6 points.
+            Admin("@hlevel 5");
+            RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_level == 5, "a level-5 hero");
+            Admin("@skill 2001 9");
+            RunUntil(() => Stone(2001).p_skill_point == 10, "ten points of stone 2001");
+            GiveGold(120 + 100 + 150);
+            Play.Click(StonePopup + "BTN_Max");
+            Play.Click(StonePopup + "Btn_LevelUP");
+            RunUntil(() => Stone(2001).p_skill_level == 5, "stone 2001 at level 5");
+            Play.Click(StonePopup + "Btn_GradeUP");
+            Play.Click(StonePopup + "GradeCompare/Btn_OK");
+            RunUntil(() => Stone(2001).p_skill_grade == 2, "stone 2001 at grade 2");
+            Play.Click(StonePopup + "Btn_GradeUP");
+            string cost = fcGameText.Instance.GetText("GT_Hero_Info_View_Skill_Grade_Up_Cost").Replace("{Value}", "150");
+            RunUntil(() => Play.Screen(StonePopup + "GradeCompare/Desc").Contains(cost), "the grade-3 cost asked");
+            Play.Click(StonePopup + "GradeCompare/Btn_OK");
+            RunUntil(() => Stone(2001).p_skill_grade == 3, "stone 2001 at grade 3");
+            RunUntil(() => Stone(2001).p_skill_point == 0 && fcPlayerInfo.Instance.p_base_info.m_gold == 0, "6 points and 150 gold paid");
         }
         finally
         {
