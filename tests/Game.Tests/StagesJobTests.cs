@@ -150,7 +150,7 @@ public class StagesJobTests
             ToMission();
             Click(Skip + "Btn_Skip10Ticket");
             Play.Until(Play.MessageBox + "Buttons/CenterButton");
-            Assert.Contains(fcGameText.Instance.GetText("GT_VIP_Use_Desc").Replace("{0}", "1"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Assert.Contains("VIP1及以上可以扫荡10次。", Play.Screen(Play.MessageBox.TrimEnd('/')));
             Click(Play.MessageBox + "Buttons/CenterButton");
             ItemsJobTests.Admin("@vip 1");
             ItemsJobTests.RunUntil(() => fcSingleton<fcPlayerInfo>.Instance.p_base_info._vip == 1, "VIP level 1");
