@@ -96,6 +96,8 @@ public class fcUIM_Friend_NotifyScrollView : fcUIScrollView
         {
             fcUIM_Friend_Item item = AddItem<fcUIM_Friend_Item>(_item_prefab);
             item.SetData(info);
+            // A request is no friend yet: its row has no help points to send or receive.
+            fcGameObject.FindChild(item.gameObject, "FriendList").SetActive(false);
             _rows.Add(item);
         }
     }

@@ -89,6 +89,9 @@ public class SocialJobTests
                 Assert.Contains("Label \"" + fcGameText.Instance.GetText(key) + "\"", notify);
             // The tab draws the requests it holds, and draws them again when the server's list comes.
             RunUntil(() => held == null);
+            // A request's row offers no help points (the friends' Btn_Send).
+            RunUntil(() => Play.Screen(Friend + "/Friend_Notify/ReceiveList_ScrollView").Contains("Lv.25 Borin"));
+            Assert.DoesNotContain("Btn_Send", Play.Screen(Friend + "/Friend_Notify/ReceiveList_ScrollView"));
             for (int i = 0; i < 2; ++i)
             {
                 Play.Click(received + "/BG");
