@@ -365,6 +365,23 @@ public class BattleJobTests
         }
     }
 
+    // A stage battle is seen through the camera its map names (MapInfo Camera), as the tutorial's
+    // is: the battle's main camera (Camera.main), which a goblin's dropped potion starts from.
+    [Fact]
+    public void AStageBattleIsSeenThroughItsMapsCamera()
+    {
+        try
+        {
+            ToBattle("J13Camera");
+            Assert.Contains("Main Camera", Play.Screen("BattleCamera"));
+            Assert.Same(Commands.Find("BattleCamera/Main Camera").GetComponent<Camera>(), Camera.main);
+        }
+        finally
+        {
+            ItemsJobTests.Stop();
+        }
+    }
+
     // After a clear the result's Again button (StartBattleReq with is_restart) starts the same
     // mission anew: the goblins stand again with their full HP and can be brought down again.
     [Fact]
