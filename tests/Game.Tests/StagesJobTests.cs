@@ -284,6 +284,47 @@ public class StagesJobTests
         }
     }
 
+    // The daily trial's three plays (its result's Again twice) used up: back on the stage screen
+    // its row shows 0 plays left, and its entry is refused with the game's message.
+    [Fact]
+    public void TheDailyTrialWithItsPlaysUsedUpIsRefused()
+    {
+        const string again = "UI_Root/Camera/UIB_Battle_Common/GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Again";
+        try
+        {
+            Begin("Daily1");
+            ItemsJobTests.Admin("@hlevel 60");
+            ItemsJobTests.RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_level == 60, "a level-60 hero");
+            Play.Click(Main + "StartButton");
+            Click(Stage + "SV_WorldMap/WorldMap/DailyDungeon");
+            Click(Stage + "UI_Mission/UI/SV_Mission/Grid/MissionItem");
+            Click(Stage + "UI_Confirm/PopupAni/OKButton");
+            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+            // The hero fights in auto (kept on since tutorial 1).
+            for (int play = 1; play < 3; play++)
+            {
+                Play.Until(again, 120f);
+                System.Threading.Thread.Sleep(1100);
+                Host.Run(5f);
+                Play.Click(again);
+                PartyJobTests.RunUntil(() => fcBattleManager.Instance.p_battle_room_state == fcE_BATTLEROOM_STATE.Run);
+            }
+            Play.Until(again, 120f);
+            BattleJobTests.LeaveResult();
+            string plays = "Count \"" + fcGameText.Instance.GetText("GT_Mission_Count").Replace("{c}", "[ff0000]0[-]").Replace("{m}", "3");
+            ItemsJobTests.RunUntil(() => Play.Screen(Stage + "Mission_Info").Contains(plays), "0 of 3 plays left");
+
+            Click(Stage + "UI_Mission/UI/SV_Mission/Grid/MissionItem");
+            Click(Stage + "UI_Confirm/PopupAni/OKButton");
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Max_Over_Play_Count") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
+        }
+        finally
+        {
+            ItemsJobTests.Stop();
+        }
+    }
+
     // The PVP list's training zone: its screen and confirm start the session (StartBattleReq →
     // the battle scene); the server makes the player the host in the red team, the host's
     // settings add a monster (AddMonsterTrainingzoneReq) and apply the teams and the kill score
