@@ -23,6 +23,14 @@ public class StagesJobTests
         Play.ToMainMenu(nickname);
     }
 
+    // A new player whose hero the operator raised to level 60, where every part of the world map is open.
+    static void BeginAtLevel60(string nickname)
+    {
+        Begin(nickname);
+        ItemsJobTests.Admin("@hlevel 60");
+        ItemsJobTests.RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_level == 60, "a level-60 hero");
+    }
+
     // The game server sends the stamina of each type at entry: a new player has the full normal
     // stamina of the data (60), which the title bar shows.
     [Fact]
@@ -246,9 +254,7 @@ public class StagesJobTests
         const string Battle = "UI_Root/Camera/UIB_Battle_Common/";
         try
         {
-            Begin("Parts1");
-            ItemsJobTests.Admin("@hlevel 60");
-            ItemsJobTests.RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_level == 60, "a level-60 hero");
+            BeginAtLevel60("Parts1");
             string[][] parts = {
                 new[] { "DailyDungeon", "MissionItem", "UIM_DailyDungeon", "2101" },
                 new[] { "SingleDungeon", "SingleDungeonItem[5]", "UIM_Stage_SingleDungeon", "5001" },
@@ -292,9 +298,7 @@ public class StagesJobTests
         const string again = "UI_Root/Camera/UIB_Battle_Common/GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Again";
         try
         {
-            Begin("Daily1");
-            ItemsJobTests.Admin("@hlevel 60");
-            ItemsJobTests.RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_level == 60, "a level-60 hero");
+            BeginAtLevel60("Daily1");
             Play.Click(Main + "StartButton");
             Click(Stage + "SV_WorldMap/WorldMap/DailyDungeon");
             Click(Stage + "UI_Mission/UI/SV_Mission/Grid/MissionItem");
