@@ -49,11 +49,9 @@ namespace UnityEngine
             UriBuilder uri = new UriBuilder(url);
             if (uri.Host != "api.game-log.example")
                 return url;
-            string host = Environment.GetEnvironmentVariable("STANDIN_HOST");
-            string port = Environment.GetEnvironmentVariable("STANDIN_PORT");
             uri.Scheme = "http";
-            uri.Host = string.IsNullOrEmpty(host) ? "127.0.0.1" : host;
-            uri.Port = int.Parse(string.IsNullOrEmpty(port) ? "18100" : port);
+            uri.Host = StandIn.StandinSettings.Host;
+            uri.Port = StandIn.StandinSettings.Port;
             return uri.Uri.AbsoluteUri;
         }
 

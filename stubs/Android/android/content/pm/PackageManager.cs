@@ -5,7 +5,7 @@ namespace android.content.pm
     {
         public PackageInfo getPackageInfo(string packageName, int flags)
         {
-            return new PackageInfo(packageName, StandIn.Android.StandinSettings.AppVersion);
+            return new PackageInfo(packageName, StandIn.StandinSettings.AppVersion);
         }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the game's Android activity (UnityPlayer.currentActivity): the sign-in and billing SDK calls of fcJalvetixSDK and the package calls of fcGetPhoneStatus.
 using System.Collections.Generic;
 using android.content.pm;
-using StandIn.Android;
+using StandIn;
 
 namespace com.unity3d.player
 {

@@ -1,9 +1,9 @@
-// Stand-in helper: the one machine setting (STANDIN_HOST, STANDIN_PORT, STANDIN_ACCOUNT, STANDIN_APP_VERSION) that the device stand-ins read.
+// Stand-in helper: the one machine setting (STANDIN_HOST, STANDIN_PORT, STANDIN_ACCOUNT, STANDIN_APP_VERSION) that the stand-ins read.
 using System;
 
-namespace StandIn.Android
+namespace StandIn
 {
-    static class StandinSettings
+    public static class StandinSettings
     {
         public static string Host { get { return Get("STANDIN_HOST", "127.0.0.1"); } }
         public static int Port { get { return int.Parse(Get("STANDIN_PORT", "18100")); } }
