@@ -70,33 +70,51 @@ public class UICamera : MonoBehaviour
     // A touch on target, as the Player's `click` gives it: press, release and click, as NGUI sends them.
     public static void SimulateClick(GameObject target)
     {
-        if (target == null || !target.activeInHierarchy) return;
+        if (SimulatePress(target)) SimulateRelease(true);
+    }
+
+    // A touch pressed and held on target, as the Player's `press` gives it: OnPress(true); false where it gets none.
+    public static bool SimulatePress(GameObject target)
+    {
+        if (target == null || !target.activeInHierarchy) return false;
         // NGUI's ray hits only an enabled collider: a button whose collider the game turned off gets no touch.
         Collider collider = target.GetComponent<Collider>();
-        if (collider != null && !collider.enabled) return;
+        if (collider != null && !collider.enabled) return false;
 
-        current = FindCameraForLayer(target.layer);
-        currentCamera = current != null ? current.cachedCamera : null;
-        currentTouchID = 0;
-        currentTouch = GetTouch(0);
-        currentTouch.pos = currentCamera != null ? (Vector2)currentCamera.WorldToScreenPoint(target.transform.position) : Vector2.zero;
-        currentTouch.current = target;
+        SetCurrent(target);
         currentTouch.pressed = target;
-        hoveredObject = target;
         isDragging = false;
-
         target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         selectedObject = target;
+        SetCurrent(null);
+        return true;
+    }
+
+    // The held touch let go, as the Player's `release` gives it: OnPress(false), then OnClick where click.
+    public static void SimulateRelease(bool click)
+    {
+        GameObject target = GetTouch(0).pressed;
+        if (target == null) return;
+        SetCurrent(target);
         if (target.activeInHierarchy)
             target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
-        if (target.activeInHierarchy)
+        if (click && target.activeInHierarchy)
             target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-
         currentTouch.pressed = null;
-        currentTouch = null;
-        currentTouchID = -100;
-        current = null;
-        currentCamera = null;
+        SetCurrent(null);
+    }
+
+    // NGUI's current camera and touch (id 0) while it sends a touch's messages on target; none (null) between them.
+    static void SetCurrent(GameObject target)
+    {
+        current = target != null ? FindCameraForLayer(target.layer) : null;
+        currentCamera = current != null ? current.cachedCamera : null;
+        currentTouchID = target != null ? 0 : -100;
+        currentTouch = target != null ? GetTouch(0) : null;
+        if (target == null) return;
+        currentTouch.pos = currentCamera != null ? (Vector2)currentCamera.WorldToScreenPoint(target.transform.position) : Vector2.zero;
+        currentTouch.current = target;
+        hoveredObject = target;
     }
 
     // Text typed into the input on target, as the Player's `type` gives it: the value changes, then it is submitted.

@@ -1,4 +1,4 @@
-// The start: the Player's typed commands (wait, click, type, show, quit) in place of a touch screen.
+// The start: the Player's typed commands (wait, click, press, release, type, show, quit) in place of a touch screen.
 using System;
 using System.Globalization;
 using System.IO;
@@ -46,6 +46,18 @@ public static class Commands
                     }
                     Host.Run(EngineHost.FrameStep);
                 }
+                break;
+            case "press":
+                {
+                    GameObject go = Find(parts[1]);
+                    if (go == null || !go.activeInHierarchy) output.WriteLine("no object " + parts[1]);
+                    else UICamera.SimulatePress(go);
+                    Host.Run(EngineHost.FrameStep);
+                }
+                break;
+            case "release":
+                EngineHost.ReleaseMouse(() => UICamera.SimulateRelease(false));
+                Host.Run(EngineHost.FrameStep);
                 break;
             case "type":
                 {

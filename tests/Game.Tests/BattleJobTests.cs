@@ -167,12 +167,13 @@ public class BattleJobTests
             Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
             Play.Until(Battle + "UIB_BattleUI_Right/BattleStateInfo");
             int enemies = fcBattleManager.Instance.p_character_list.Count - 1;
-            Commands.Find(Battle + "UIB_BattleUI_Right/BattleStateInfo").SendMessage("OnPress", true);
+            Commands.Execute("press " + Battle + "UIB_BattleUI_Right/BattleStateInfo", Play.Output);
             string row = Battle + "BattleState/UIB_BattleState/Player1/";
             RunUntil(() => Play.Screen(row + "Kill").Contains("\"" + enemies + "\""), 30f);
             Assert.Contains("Kill \"" + enemies + "\"", Play.Screen(row + "Kill"));
             Assert.Contains("J13Zone", Play.Screen(row + "Name"));
-            Commands.Find(Battle + "UIB_BattleUI_Right/BattleStateInfo").SendMessage("OnPress", false);
+            Commands.Execute("release", Play.Output);
+            Assert.DoesNotContain("Kill", Play.Screen(Battle + "BattleState"));
             Play.Until(Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Ok", 120f);
             Assert.Contains("Value_HeroKill \"" + enemies + "\"", Play.Screen(Battle + "GameResult/UIB_RewardUI/UI/Value_HeroKill"));
         }
