@@ -120,6 +120,39 @@ public class GuildWarJobTests
         }
     }
 
+    // The guild's master launches the game again (its account and data) and goes straight to the
+    // guild match: the guild's info and members come at entry, so the map offers the request, the
+    // main menu marks the request to join that waits, and the enter view names the guild.
+    [Fact]
+    public void AMasterLaunchedAgainFindsItsGuildInTheGuildMatchWithoutTheGuildScreen()
+    {
+        string me = PartyJobTests.Nick("Ge");
+        PartyJobTests.ToMainMenu(me);
+        try
+        {
+            long guildNo = PartyJobTests.CreateGuild(me);
+            Player asker = GameState.Instance.Residents(1)[2];
+            GameState.Instance.Guild(guildNo).Requests.Add(new GuildJoinRequest { PlayerNo = asker.Uid });
+            GameRun.Stop(keepData: true);
+            GameRun.Start(GameRun.Data);
+            Play.Click("UI_Root/Camera/UIL_JalvetixLogin/View_Login/Btn_ChanceLogin");
+            Play.Until("UI_Root/Camera/UIM_Main/Btn_Guild/NewGuild");
+            PartyJobTests.OpenTile("Btn_PVE", "GT_Mission_3004_Name");
+            PartyJobTests.RequestGuildMatch();
+
+            // A resident's guild is paired with it and the match has begun.
+            Guild rival = new Guild(GameState.Instance.NewUid(), "R" + me, asker.Uid);
+            GameState.Instance.Guilds.Add(rival);
+            GameState.Instance.GuildWarMatches[guildNo] = new GuildWarMatch { Opponent = rival.No, Start = DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
+            PartyJobTests.ReopenGuildMatch();
+            PartyJobTests.RunUntil(() => Play.Screen(Stage + "UIM_Stage_GuildMatch/EnterGame").Contains("GuildName_Label \"G" + me + "\""));
+        }
+        finally
+        {
+            PartyJobTests.Stop();
+        }
+    }
+
     const string HelperButton = "UI_Root/Camera/UIM_Main/Helper/ButtonIcon/Btn_HelperReq";
     const string SelectSkill = "UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/";
     const string Raid = "UI_Root/Camera/UIM_Raid/";

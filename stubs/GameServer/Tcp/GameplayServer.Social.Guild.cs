@@ -67,8 +67,7 @@ namespace GameServer
 			return info;
 		}
 
-		// GetGuildInfoReq → GetGuildInfoAck (result 1 for a guild that is not there), then the
-		// guild's members in GetGuildMemberListAck pages of 5.
+		// GetGuildInfoReq → the guild's info and members (SendGuildInfo).
 		private void GetGuildInfo(Connection connection, byte[] frame)
 		{
 			Player player = Social(connection);
@@ -79,10 +78,36 @@ namespace GameServer
 			req.tmp1 = reader.Get(req.tmp1);
 			req.tmp2 = reader.Get(req.tmp2);
 			req.guild_no = reader.Get(req.guild_no);
+			SendGuildInfo(connection, req.guild_no);
+		}
 
+		// At entry, a player in a guild gets its info and members, and its master or staff whether
+		// requests to join it wait (after the members, whose list gives the game the player's grade).
+		private static void SendEntryGuild(Connection connection, Player player)
+		{
+			Guild guild = GuildOf(player);
+			if (guild == null)
+				return;
+			SendGuildInfo(connection, guild.No);
+			if (player.GuildGrade >= GradeStaff)
+				SendNewRequest(connection, guild.Requests.Count > 0);
+		}
+
+		// GetNewRequestToJoinGuildAck: whether requests to join the guild wait.
+		private static void SendNewRequest(Connection connection, bool waiting)
+		{
+			fcPacket_GetNewRequestToJoinGuildAck notice = new fcPacket_GetNewRequestToJoinGuildAck();
+			notice.new_request = waiting;
+			connection.Send(new AckWriter(notice, fcPacketType.Packet_GetNewRequestToJoinGuildAck).Put(notice.tmp1).Put(notice.new_request).Bytes());
+		}
+
+		// GetGuildInfoAck (result 1 for a guild that is not there), then the guild's members in
+		// GetGuildMemberListAck pages of 5 and its skills.
+		private static void SendGuildInfo(Connection connection, long guildNo)
+		{
 			lock (GameState.Instance.Sync)
 			{
-				Guild guild = GameState.Instance.Guild(req.guild_no);
+				Guild guild = GameState.Instance.Guild(guildNo);
 				fcPacket_GetGuildInfoAck ack = new fcPacket_GetGuildInfoAck();
 				ack.result = guild != null ? (byte)0 : (byte)1;
 				if (guild != null)
@@ -262,11 +287,7 @@ namespace GameServer
 					// The master, when online, learns of the new request.
 					Connection master;
 					if (Online.TryGetValue(guild.MasterNo, out master) && master.Player != null && master.Player.Uid == guild.MasterNo)
-					{
-						fcPacket_GetNewRequestToJoinGuildAck notice = new fcPacket_GetNewRequestToJoinGuildAck();
-						notice.new_request = true;
-						master.Send(new AckWriter(notice, fcPacketType.Packet_GetNewRequestToJoinGuildAck).Put(notice.tmp1).Put(notice.new_request).Bytes());
-					}
+						SendNewRequest(master, true);
 				}
 				return 0;
 			}

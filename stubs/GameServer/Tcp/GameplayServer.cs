@@ -161,7 +161,8 @@ namespace GameServer
 
 		// GetPlayerBasicInfoReq → the player's info as the game server pushes it at entry:
 		// TutorialCompleteListAck, GetPlayerBasicInfoAck, GetPlayerAdditoryInfoAck,
-		// GetPlayerExpandableInfoAck, the hero's AddHeroAck (when it has one), PlayerInfoFinishAck.
+		// GetPlayerExpandableInfoAck, the hero's AddHeroAck (when it has one), the guild's info
+		// (when the player is in one), PlayerInfoFinishAck.
 		private void GetPlayerBasicInfo(Connection connection, byte[] frame)
 		{
 			if (connection.Account == null)
@@ -200,6 +201,7 @@ namespace GameServer
 				SendStageInfo(connection, player);
 				SendPackagePurchaseList(connection, player);
 				SendAnnouncements(connection);
+				SendEntryGuild(connection, player);
 				fcPacket_PlayerInfoFinishAck finish = new fcPacket_PlayerInfoFinishAck();
 				connection.Send(new AckWriter(finish, fcPacketType.Packet_PlayerInfoFinishAck).Put(finish.tmp1).Bytes());
 			}
