@@ -11,7 +11,7 @@ public static class Program
         if (args.Length > 0 && args[0] == "server")
         {
             GameServer.StandIn.Start(Host.FindAssets());
-            Console.WriteLine("servers' stand-in at " + GameServer.StandIn.HttpBase);
+            Console.WriteLine("servers' stand-in at " + StandIn.StandinSettings.HttpBase);
             System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
         }
         // STANDIN_FRAME_MS: the real milliseconds a frame lasts (default its game time), as the tests pace their game.

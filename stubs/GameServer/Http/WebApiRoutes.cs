@@ -7,6 +7,7 @@ using System.Globalization;
 using System.Text;
 using System.Text.Json;
 using System.Text.RegularExpressions;
+using StandIn;
 
 namespace GameServer
 {
@@ -335,7 +336,7 @@ namespace GameServer
         Dictionary<string, object> WorldEntry(World w)
         {
             return Obj("world_no", w.WorldNo, "group_name", w.GroupName, "world_name", w.WorldName,
-                "host_address", StandIn.Host, "host_port", TcpServers.LoadBalancerPort(w.WorldNo),
+                "host_address", StandinSettings.Host, "host_port", TcpServers.LoadBalancerPort(w.WorldNo),
                 "ready", w.Ready, "is_new", w.IsNew, "is_create_limit", w.IsCreateLimit,
                 "maintenance", w.Maintenance, "maintenance_end_time", Date(DateTime.Now));
         }

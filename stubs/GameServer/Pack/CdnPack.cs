@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
+using StandIn;
 
 namespace GameServer
 {
@@ -99,10 +100,10 @@ namespace GameServer
         // app version, so the chain ends here and no client update is asked for.
         static string VersionFile(int dataVersion, int textVersion)
         {
-            string web = StandIn.HttpBase;
+            string web = StandinSettings.HttpBase;
             StringBuilder v = new StringBuilder();
             v.Append("; version file of the servers' stand-in\n");
-            v.Append("version=Android,").Append(StandIn.AppVersion).Append(',').Append(VersionFileName).Append('\n');
+            v.Append("version=Android,").Append(StandinSettings.AppVersion).Append(',').Append(VersionFileName).Append('\n');
             v.Append("data=").Append(dataVersion).Append('\n');
             v.Append("data_cdn=").Append(web).Append("/\n");
             v.Append("text_ver=").Append(textVersion).Append('\n');
@@ -113,7 +114,7 @@ namespace GameServer
             v.Append("relay_base_address=").Append(web).Append('\n');
             v.Append("board_base_address=").Append(web).Append('\n');
             v.Append("event_base_address=").Append(web).Append('\n');
-            v.Append("community_port=").Append(StandIn.Port + 3).Append('\n');
+            v.Append("community_port=").Append(StandinSettings.Port + 3).Append('\n');
             return v.ToString();
         }
 

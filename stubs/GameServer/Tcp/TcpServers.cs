@@ -2,6 +2,7 @@
 // game server (+2), the community manager (+3) and chat server (+4) all worlds share, then each further
 // world's load balancer and game server (+5 and +6 for the second world, and so on).
 using System.Collections.Generic;
+using StandIn;
 
 namespace GameServer
 {
@@ -17,7 +18,7 @@ namespace GameServer
 		public static int LoadBalancerPort(short worldNo)
 		{
 			int index = GameState.Instance.Worlds.FindIndex(w => w.WorldNo == worldNo);
-			return StandIn.Port + (index <= 0 ? 1 : 3 + 2 * index);
+			return StandinSettings.Port + (index <= 0 ? 1 : 3 + 2 * index);
 		}
 
 		// Returns once every server listens.
