@@ -200,6 +200,35 @@ public class ItemsJobTests
     }
 
     [Fact]
+    public void SellAllFromAWolfPeltsPopup()
+    {
+        Start("items11");
+        try
+        {
+            Play.ToMainMenu("Items11");
+            Admin("@item 4201 4");
+            RunUntil(() => fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(4201) != null, "the pelts");
+            Play.Click(Main + "Btn_Hero");
+            int gold = fcPlayerInfo.Instance.p_base_info.m_gold;
+
+            // Sell all: four Wolf Pelts (25 gold each) and the five starting pieces (three of grade C
+            // at 100, two of grade B at 200); the Reinforce Stones have no price and stay.
+            Play.Click(InvenCell(4201));
+            Play.Click(InvenPopup + "Btn_Sell");
+            Play.Click(InvenPopup + "SellMenu/Btn_Sell_Multi");
+            Message("800");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            RunUntil(() => fcPlayerInfo.Instance.p_base_info.m_gold == gold + 800, "800 gold for all");
+            RunUntil(() => Play.Screen(Inven.TrimEnd('/')).Contains("Label_InventoryCount \"1 / 30\""), "only the stones left");
+            Assert.NotNull(fcPlayerInfo.Instance.p_inven_item_manamger.FindItem(1005));
+        }
+        finally
+        {
+            Stop();
+        }
+    }
+
+    [Fact]
     public void ASecondItemDeckIsRefusedBelowItsVipLevel()
     {
         Start("items3");

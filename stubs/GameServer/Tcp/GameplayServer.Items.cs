@@ -17,6 +17,7 @@ namespace GameServer
 			Handle(fcPacketType.Packet_EquipOnReq, EquipOn);
 			Handle(fcPacketType.Packet_EquipOffReq, EquipOff);
 			Handle(fcPacketType.Packet_SellItemReq, SellItem);
+			Handle(fcPacketType.Packet_SellItemMultiReq, SellItemMulti);
 			Handle(fcPacketType.Packet_SellEquipItemMultiReq, SellEquipItemMulti);
 			Handle(fcPacketType.Packet_UpdateStateItemReq, UpdateStateItem);
 			Handle(fcPacketType.Packet_MoveItemPositionReq, MoveItemPosition);
@@ -215,6 +216,38 @@ namespace GameServer
 				ack.remove_count = Sell(player, item, req.item_count);
 				connection.Send(new AckWriter(ack, fcPacketType.Packet_SellItemAck)
 					.Put(ack.tmp1).Put(ack.item_no).Put(ack.remove_count).Put(ack.result).Bytes());
+				connection.Send(AdditoryInfoAck(player));
+			}
+		}
+
+		// SellItemMultiReq (no numbers: the server picks) → every item the game's IsCanSell totals (the
+		// played hero's inventory, not worn, not locked, with a sale price) is sold whole;
+		// SellItemMultiAck with their numbers in chunks of 10, then the player's new gold.
+		private void SellItemMulti(Connection connection, byte[] frame)
+		{
+			Player player = connection.Player;
+			if (player == null)
+				return;
+			lock (GameState.Instance.Sync)
+			{
+				List<Item> items = player.Items.FindAll(i => i.HeroNo == player.HeroNo && i.Position == 0 && (i.State & 0x02) == 0 && ItemTable.SalePrice(i.Key) > 0);
+				int index = 0;
+				do
+				{
+					fcPacket_SellItemMultiAck ack = new fcPacket_SellItemMultiAck();
+					ack.start = index == 0;
+					ack.item_cnt = (byte)Math.Min(items.Count - index, ack.item_no.Length);
+					for (int i = 0; i < ack.item_cnt; ++i)
+					{
+						ack.item_no[i] = (ulong)items[index + i].Uid;
+						Sell(player, items[index + i], items[index + i].StackCount);
+					}
+					index += ack.item_cnt;
+					ack.end = index >= items.Count;
+					connection.Send(new AckWriter(ack, fcPacketType.Packet_SellItemMultiAck)
+						.Put(ack.tmp1).Put(ack.start).Put(ack.end).Put(ack.item_no).Put(ack.item_cnt).Bytes());
+				}
+				while (index < items.Count);
 				connection.Send(AdditoryInfoAck(player));
 			}
 		}
