@@ -510,4 +510,43 @@ public class BattleJobTests
             ItemsJobTests.Stop();
         }
     }
+
+    // The battle zone's return (BTN_Return, BattleZoneReturnReq): the hero is in its Return state
+    // while the gauge runs out the countdown (the data's BattleZoneReturnTime) and then stands at the
+    // map's start point (WarpPositionAck), where the battle placed it, with the button back.
+    [Fact]
+    public void TheBattleZonesReturnRunsItsGaugeAndTakesTheHeroToTheStartPoint()
+    {
+        try
+        {
+            Begin("J13Return");
+            ItemsJobTests.Admin("@hlevel 60");
+            RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_level == 60);
+            Play.Click("UI_Root/Camera/UIM_Main/StartButton");
+            Play.Click(Stage + "SV_WorldMap/WorldMap/PVP");
+            Play.Click(Stage + "UI_Mission/UI/SV_Mission/Grid/MissionItem[1]");
+            Play.Click(Stage + "UI_Confirm/PopupAni/OKButton");
+            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+            Play.Until(Battle + "UIB_BattleUI_Right/BTN_Return");
+            RunUntil(() => fcBattleManager.Instance.p_battle_room_state == fcE_BATTLEROOM_STATE.Run);
+            fcCharacter hero = fcPlayerInfo.Instance.m_PlayerHero;
+            Vector3 start = hero.p_Position;
+            // Auto battle off, so that the zone is not cleared before the hero is back.
+            Play.Click(Battle + "UIB_BattleUI_Right/BTN_Auto");
+            Play.Click(Battle + "UIB_BattleUI_Right/BTN_Return");
+            string gauge = Battle + "UIB_BattleUI_Right/ReturnGaugeInfo";
+            Play.Until(gauge);
+            Assert.Equal(fcE_AI_STATE.Return, hero.p_current_ai_state);
+            Assert.Contains("ReturnLabel \"", Play.Screen(gauge));
+            Assert.Contains(" %\"", Play.Screen(gauge));
+            RunUntil(() => hero.p_current_ai_state == fcE_AI_STATE.Wait, 30f);
+            Assert.Equal("", Play.Screen(gauge));
+            Assert.Contains("BTN_Return", Play.Screen(Battle + "UIB_BattleUI_Right/BTN_Return"));
+            Assert.True((hero.p_Position - start).magnitude < 0.1f, "hero at " + hero.p_Position);
+        }
+        finally
+        {
+            ItemsJobTests.Stop();
+        }
+    }
 }

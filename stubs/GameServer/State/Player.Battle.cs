@@ -22,6 +22,8 @@ namespace GameServer
 		// The clock is held (SetBattleSpeedReq Stop) until the battle's speed is set again.
 		public bool BattleHeld;
 		public bool BattleAutoTarget;
+		// The seconds left of the hero's return to the start point (BattleZoneReturnReq; 0: none).
+		public float BattleReturnLeft;
 		// The potions the hero has picked up in this battle.
 		public int BattlePotions;
 		// The hero's mana in this battle (100 at its start).

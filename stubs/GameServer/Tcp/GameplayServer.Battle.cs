@@ -19,6 +19,7 @@ namespace GameServer
 			Handle(fcPacketType.Packet_UsePotionReq, UsePotion);
 			Handle(fcPacketType.Packet_SetBattleSpeedReq, SetBattleSpeed);
 			Handle(fcPacketType.Packet_BattleScoreReq, BattleScoreAsked);
+			Handle(fcPacketType.Packet_BattleZoneReturnReq, BattleZoneReturn);
 		}
 
 		// SetBattleSpeedReq (no ack): Stop holds the battle's clock (the game's menu, a tutorial's
@@ -177,6 +178,7 @@ namespace GameServer
 				player.BattleMission = missionKey;
 				player.BattleSector = 1;
 				player.BattleHeld = false;
+				player.BattleReturnLeft = 0f;
 				player.BattleHp.Clear();
 				player.BattleCharacters.Clear();
 				player.BattlePotions = 0;
@@ -564,6 +566,7 @@ namespace GameServer
 				foreach (KeyValuePair<int, StageCharacter> c in player.BattleCharacters)
 					if (c.Key != 1 && player.BattleHp[c.Key] > 0 && player.BattleHp[1] > 0)
 						Hit(player, packets, c.Key, 1, System.Math.Max(1, c.Value.Attack - hero.Defense), 0);
+				ReturnTick(player, packets);
 				if (player.BattleHp[1] == 0 && !RankingMatchOver(player, packets, false))
 				{
 					packets.AddRange(BattleScores(player));
