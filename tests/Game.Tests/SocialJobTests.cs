@@ -965,6 +965,85 @@ public class SocialJobTests
         }
     }
     [Fact]
+    public void TheAdvancedSearchFindsTheGuildInTheLevelRangeThenNone()
+    {
+        try
+        {
+            string me = Enter("Ga");
+            // Another player's guild that takes no one, for leader heroes of level 3 and up.
+            Player master = Other("A" + me);
+            GameServer.Guild guild = new GameServer.Guild(GameState.Instance.NewUid(), "S" + me, master.Uid);
+            guild.JoinType = 2;
+            guild.AcceptableLevel = 3;
+            master.GuildNo = guild.No;
+            master.GuildGrade = 2;
+            GameState.Instance.Guilds.Add(guild);
+            Play.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
+            Play.Until(GuildList + "/Guild_ScrollView/Grid/UIM_Guild_List_Item");
+            // The search window: guilds that take no one, levels 3 to 60, find it alone.
+            string window = GuildList + "/SearchWindow/BG/";
+            Play.Click(GuildList + "/Btn_HighSearch");
+            Play.Click(window + "DISABLE");
+            for (int min = 2; min <= 4; ++min)
+            {
+                if (min == 4)
+                {
+                    RunUntil(() => Play.Screen(GuildList + "/Guild_ScrollView/Grid").Contains("S" + me));
+                    Assert.Equal(2, Play.Screen(GuildList + "/Guild_ScrollView/Grid").Split("UIM_Guild_List_Item").Length);
+                    Play.Click(GuildList + "/Btn_HighSearch");
+                }
+                Play.Click(window + "Btn_MinPlus");
+                RunUntil(() => Play.Screen(window + "Min_Label").Contains("\"" + min + "\""));
+                if (min >= 3)
+                    Play.Click(window + "Btn_HighSearch");
+            }
+            // Levels 4 to 60: none, and the game says so.
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains(fcGameText.Instance.GetText("GT_Guild_Error_Message_10"), Play.Screen(Play.MessageBox.TrimEnd('/')));
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+    [Fact]
+    public void TheMasterSetsTheWorldFlagShownInTheGuildsInfo()
+    {
+        try
+        {
+            string me = Enter("Gn");
+            // The player's flag becomes the second nation's (the flag window), then the player's guild shows it.
+            const string flags = "UI_Root/Camera/UIM_Main/FlagChange/Base/";
+            Play.Click("UI_Root/Camera/UIM_Main/CharacterInfo/Btn_PlayerInfo");
+            Play.Click("UI_Root/Camera/UIM_Main/Tween_PlayerInfo/PlayerInfo/Btn_PlayerFlagChange");
+            Play.Click(flags + "Btn_More");
+            Play.Click(flags + "Tween/ScrollView/Grid/UIM_FlagItem[1]/BG");
+            Play.Click(flags + "Btn_Change");
+            Play.Click("UI_Global/Camera/UIG_Purchase/PurchaseWindow/BG/Btn_Ok");
+            RunUntil(() => fcPlayerInfo.Instance._user_country == 6002);
+            GameServer.Guild guild = CreateGuild(me, "Btn_Auto");
+            // The options: the world flag, saved and confirmed; opened again, they show it kept.
+            Play.Click(Guild + "/Guild_btn/Btn_Option");
+            string option = Guild + "/Option/Base/";
+            Play.Until(option + "Btn_FlagSettingSave");
+            Assert.Contains("Master_Select", Play.Screen(option + "Btn_On"));
+            Play.Click(option + "Btn_Off");
+            Play.Click(option + "Btn_FlagSettingSave");
+            Play.Click(Play.MessageBox + "Buttons/OKButton");
+            RunUntil(() => guild.NationCode == 6001);
+            Play.Click(option + "Btn_back");
+            RunUntil(() => !Commands.Find(Guild + "/Option").activeSelf);
+            Play.Click(Guild + "/Guild_btn/Btn_Option");
+            Play.Until(option + "Btn_Off/ALL_Select");
+            Assert.DoesNotContain("Master_Select", Play.Screen(option.TrimEnd('/')));
+            Assert.True(Commands.Find(Guild + "/Flag").activeInHierarchy);
+        }
+        finally
+        {
+            Leave();
+        }
+    }
+    [Fact]
     public void AMemberTakesOverAGuildWhoseMasterIsLongAway()
     {
         try

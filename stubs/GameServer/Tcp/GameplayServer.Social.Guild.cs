@@ -45,6 +45,8 @@ namespace GameServer
 			Handle(fcPacketType.Packet_TakeOverGuildMasterReq, TakeOverGuildMaster);
 			Handle(fcPacketType.Packet_GetGuildRankingListReq, GetGuildRankingList);
 			Handle(fcPacketType.Packet_GetGuildMemberRankingListReq, GetGuildMemberRankingList);
+			Handle(fcPacketType.Packet_SearchGuildAdvancedReq, SearchGuildAdvanced);
+			Handle(fcPacketType.Packet_SetGuildNationCodeReq, SetGuildNationCode);
 		}
 
 		private static GuildMemberInfo MemberInfo(Player player)
@@ -511,6 +513,74 @@ namespace GameServer
 				}
 			}
 			connection.Send(new AckWriter(ack, fcPacketType.Packet_SetGuildInfoAck).Put(ack.tmp1).Put(ack.result).Bytes());
+		}
+
+		// The world flag's key (the Flag sheet's row named "ALL"), the flag of a guild open to every nation.
+		private static uint WorldFlag()
+		{
+			return uint.Parse(GameState.SheetRows("Flag").Find(row => row["CountryName"].Contains("ALL"))["Key"]);
+		}
+
+		// SetGuildNationCodeReq (united) → SetGuildNationCodeAck: the master's guild shows the world flag
+		// or the master's nation from now on; 1 for anyone else. The ack names the guild's nation.
+		private void SetGuildNationCode(Connection connection, byte[] frame)
+		{
+			Player player = Social(connection);
+			if (player == null)
+				return;
+			fcPacket_SetGuildNationCodeReq req = new fcPacket_SetGuildNationCodeReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.united = reader.Get(req.united);
+
+			fcPacket_SetGuildNationCodeAck ack = new fcPacket_SetGuildNationCodeAck();
+			lock (GameState.Instance.Sync)
+			{
+				Guild guild = player.GuildNo > 0 ? GameState.Instance.Guild(player.GuildNo) : null;
+				ack.result = guild != null && guild.MasterNo == player.Uid ? (byte)0 : (byte)1;
+				if (ack.result == 0)
+					guild.NationCode = req.united ? WorldFlag() : player.NationCode;
+				ack.nation_code = guild != null ? guild.NationCode : 0;
+			}
+			connection.Send(new AckWriter(ack, fcPacketType.Packet_SetGuildNationCodeAck).Put(ack.tmp1).Put(ack.result).Put(ack.nation_code).Bytes());
+		}
+
+		// SearchGuildAdvancedReq (nation, leader hero level range, join rule, last_guild_no) → SearchGuildAdvancedAck
+		// pages of 5: the world's guilds of that join rule whose leader hero level (1 when they ask none) is in the
+		// range and whose flag is the nation's (any flag for the world flag or none picked), oldest first from
+		// last_guild_no (the guild after the ten the list shows) on; none: one empty page, the game says so.
+		private void SearchGuildAdvanced(Connection connection, byte[] frame)
+		{
+			Player player = Social(connection);
+			if (player == null)
+				return;
+			fcPacket_SearchGuildAdvancedReq req = new fcPacket_SearchGuildAdvancedReq();
+			ReqReader reader = new ReqReader(req, frame);
+			req.tmp1 = reader.Get(req.tmp1);
+			req.tmp2 = reader.Get(req.tmp2);
+			req.nation_code = reader.Get(req.nation_code);
+			req.acceptable_leader_hero_level_min = reader.Get(req.acceptable_leader_hero_level_min);
+			req.acceptable_leader_hero_level_max = reader.Get(req.acceptable_leader_hero_level_max);
+			req.join_type = reader.Get(req.join_type);
+			req.last_guild_no = reader.Get(req.last_guild_no);
+			bool anyNation = req.nation_code == WorldFlag() || GameState.SheetRow("Flag", (int)req.nation_code) == null;
+
+			lock (GameState.Instance.Sync)
+			{
+				GameState.Instance.Residents(_world_no);
+				List<Guild> found = new List<Guild>();
+				foreach (Guild guild in GameState.Instance.Guilds)
+				{
+					Player master = GameState.Instance.PlayerByNo(guild.MasterNo);
+					short level = Math.Max(guild.AcceptableLevel, (short)1);
+					if (master != null && master.WorldNo == _world_no && (ulong)guild.No >= req.last_guild_no && guild.JoinType == req.join_type
+						&& level >= req.acceptable_leader_hero_level_min && level <= req.acceptable_leader_hero_level_max
+						&& (anyNation || guild.NationCode == req.nation_code))
+						found.Add(guild);
+				}
+				SendGuildPages(connection, found, fcPacketType.Packet_SearchGuildAdvancedAck);
+			}
 		}
 
 		// SetGuildIntroductionReq → SetGuildIntroductionAck with the new introduction (result 1 for a member).

@@ -572,8 +572,9 @@ namespace GameServer
 			return info;
 		}
 
-		// Guild list acks in pages of 5 (start on the first, end on the last).
-		private static void SendGuildPages(Connection connection, List<Guild> guilds)
+		// Guild list acks in pages of 5 (start on the first, end on the last); also the advanced search's
+		// acks, which the game reads as it reads these.
+		private static void SendGuildPages(Connection connection, List<Guild> guilds, fcPacketType type = fcPacketType.Packet_GetGuildListAck)
 		{
 			int page = 0;
 			do
@@ -586,7 +587,7 @@ namespace GameServer
 				ack.start = page == 0;
 				page += ack.guild_public_infos.Length;
 				ack.end = page >= guilds.Count;
-				AckWriter writer = new AckWriter(ack, fcPacketType.Packet_GetGuildListAck).Put(ack.tmp1).Put(ack.start).Put(ack.end).Put(ack.guild_count);
+				AckWriter writer = new AckWriter(ack, type).Put(ack.tmp1).Put(ack.start).Put(ack.end).Put(ack.guild_count);
 				foreach (GuildPublicInfo info in ack.guild_public_infos)
 					writer.Put(s => info.Serialize(ref s));
 				connection.Send(writer.Bytes());
