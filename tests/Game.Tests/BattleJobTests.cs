@@ -510,4 +510,46 @@ public class BattleJobTests
             ItemsJobTests.Stop();
         }
     }
+
+    // The auto skill toggle (AutoSkillReq; the VIP level the VIP sheet asks for it, given by @vip)
+    // shows its new state after a touch and again in the next battle, where the hero uses its
+    // deck's skill by itself: its cooldown runs with no skill button pressed.
+    [Fact]
+    public void AutoSkillIsKeptForTheNextBattleWhereTheHeroUsesItsSkillByItself()
+    {
+        try
+        {
+            Begin("J13AutoSkill");
+            ItemsJobTests.Admin("@vip 2");
+            ItemsJobTests.Admin("@angel 2001");
+            RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.FindSkill(2001) != null && fcPlayerInfo.Instance.p_base_info._vip == 2);
+            ToMission();
+            string select = "UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/";
+            Play.Click(select + "SkillList_Grid/SkillItem1");
+            Play.Click(select + "Skill_0");
+            Play.Click(select + "Btn_OK");
+            string toggle = Battle + "UIB_BattleUI_Right/BTN_SkillAuto";
+            Play.Until(toggle);
+            RunUntil(() => fcBattleManager.Instance.p_battle_room_state == fcE_BATTLEROOM_STATE.Run);
+            Assert.Contains("BTN_SkillAuto [off]", Play.Screen(toggle));
+            Play.Click(toggle);
+            RunUntil(() => Play.Screen(toggle).Contains("[on]"), 2f);
+            Assert.Contains("BTN_SkillAuto [on]", Play.Screen(toggle));
+
+            RunUntil(() => fcBattleManager.Instance.p_battle_room_state == fcE_BATTLEROOM_STATE.GameClear, 30f);
+            Play.Until(Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Ok", 120f);
+            LeaveResult();
+            Play.Click(Stage + "UI_Confirm/PopupAni/OKButton");
+            Play.Click(select + "Btn_OK");
+            Play.Until(toggle);
+            string cooltime = Battle + "UIB_BattleUI_Right/SkillList/Skill1/Label_Cooltime";
+            RunUntil(() => Play.Screen(cooltime).Contains("Label_Cooltime \""), 5f);
+            Assert.Contains("BTN_SkillAuto [on]", Play.Screen(toggle));
+            Assert.Matches("Label_Cooltime \"[1-5]\"", Play.Screen(cooltime));
+        }
+        finally
+        {
+            ItemsJobTests.Stop();
+        }
+    }
 }

@@ -22,6 +22,10 @@ namespace GameServer
 		// The clock is held (SetBattleSpeedReq Stop) until the battle's speed is set again.
 		public bool BattleHeld;
 		public bool BattleAutoTarget;
+		// Whether the hero uses its deck's skills by itself and rises by itself (AutoSkillReq; the
+		// client's result screen then asks for the rise: ResurrectionReq).
+		public bool BattleAutoSkill;
+		public bool BattleAutoResurrection;
 		// The potions the hero has picked up in this battle.
 		public int BattlePotions;
 		// The hero's mana in this battle (100 at its start).

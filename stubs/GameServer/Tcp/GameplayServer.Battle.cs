@@ -15,6 +15,7 @@ namespace GameServer
 			Handle(fcPacketType.Packet_FinishBattleReq, FinishBattle);
 			Handle(fcPacketType.Packet_UpdateDeckInfoReq, UpdateDeckInfo);
 			Handle(fcPacketType.Packet_AutoTargetReq, AutoTarget);
+			Handle(fcPacketType.Packet_AutoSkillReq, AutoSkill);
 			Handle(fcPacketType.Packet_ResurrectionReq, Resurrection);
 			Handle(fcPacketType.Packet_UsePotionReq, UsePotion);
 			Handle(fcPacketType.Packet_SetBattleSpeedReq, SetBattleSpeed);
@@ -395,9 +396,7 @@ namespace GameServer
 				if (skill != null)
 				{
 					int mana = int.Parse(skill["UseMana"]);
-					System.DateTime used;
-					if (player.BattleMana < mana || (player.BattleSkillUsed.TryGetValue(skillKey, out used)
-						&& (System.DateTime.UtcNow - used).TotalSeconds < float.Parse(skill["Cooltime"], System.Globalization.CultureInfo.InvariantCulture)))
+					if (!SkillReady(player, skillKey, skill))
 						return;
 					player.BattleMana -= mana;
 					player.BattleSkillUsed[skillKey] = System.DateTime.UtcNow;
@@ -457,7 +456,8 @@ namespace GameServer
 
 		// The battle's clock, every half second while it runs: each enemy still standing hits the
 		// hero (its attack less the hero's defense, at least 1); with auto target on, the hero hits
-		// the first enemy still standing. The hero's HP at 0 ends the battle in GameOver.
+		// the first enemy still standing (with auto skill on, with a skill of its deck that is ready:
+		// AutoSkillKey). The hero's HP at 0 ends the battle in GameOver.
 		private static void StartBattleClock(Connection connection, Player player)
 		{
 			StopBattleClock(player);
@@ -571,7 +571,7 @@ namespace GameServer
 					StopBattleClock(player);
 				}
 				else if (player.BattleAutoTarget || RankingMatchBattle(player))
-					HeroHit(player, packets, 0);
+					HeroHit(player, packets, AutoSkillKey(player));
 			}
 			foreach (byte[] packet in packets)
 				connection.Send(packet);
@@ -591,6 +591,8 @@ namespace GameServer
 			lock (GameState.Instance.Sync)
 			{
 				player.BattleAutoTarget = req.is_atuto_target;
+				// The client's auto button turns its auto skill and auto resurrection off.
+				player.BattleAutoSkill = player.BattleAutoResurrection = false;
 			}
 		}
 
