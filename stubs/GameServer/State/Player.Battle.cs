@@ -24,6 +24,10 @@ namespace GameServer
 		public bool BattleAutoTarget;
 		// The seconds left of the hero's return to the start point (BattleZoneReturnReq; 0: none).
 		public float BattleReturnLeft;
+		// Whether the hero uses its deck's skills by itself and rises by itself (AutoSkillReq; the
+		// client's result screen then asks for the rise: ResurrectionReq).
+		public bool BattleAutoSkill;
+		public bool BattleAutoResurrection;
 		// The potions the hero has picked up in this battle.
 		public int BattlePotions;
 		// The hero's mana in this battle (100 at its start).
