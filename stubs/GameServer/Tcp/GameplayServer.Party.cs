@@ -1,6 +1,7 @@
 // Stand-in for the game server's answers to the requests of the jobs: raid, deathmatch, ranking match, world boss, guild match.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GameServer
 {
@@ -359,12 +360,23 @@ namespace GameServer
 
 		// Each member signed in starts the stage battle of the map (the answer to StartBattleReq),
 		// then gets the other members' heroes beside its own (team 1) and the opponents' heroes
-		// against it (team 2, fought as the map's enemies are) in CharacterListAck. Its Ready is
-		// spent: its game is not ready when it is back in the lobby (fcPartyManager.Clear).
+		// against it (team 2, fought as the map's enemies are) in CharacterListAck and
+		// PlayerHeroBattleInfoListAck. Its Ready is spent: its game is not ready when it is back in
+		// the lobby (fcPartyManager.Clear).
 		private void StartPartyBattle(int mapKey, List<Player> team, List<Player> opponents)
 		{
 			fcPacket_StartBattleReq start = new fcPacket_StartBattleReq();
 			start.mission_key = mapKey;
+			// The hero of a player not signed in starts this battle here: its score is this battle's.
+			lock (GameState.Instance.Sync)
+			{
+				foreach (Player other in team.Concat(opponents))
+					if (LinkOf(other) == null)
+					{
+						other.BattleKills = 0;
+						other.BattleGold = 0;
+					}
+			}
 			foreach (Player member in team.ToArray())
 			{
 				Connection link = LinkOf(member);
@@ -372,6 +384,7 @@ namespace GameServer
 					continue;
 				StartBattle(link, start.PacketToByte());
 				List<CharacterBattleInfo> heroes = new List<CharacterBattleInfo>();
+				List<KeyValuePair<int, Player>> drawn = new List<KeyValuePair<int, Player>>();
 				lock (GameState.Instance.Sync)
 				{
 					Party party = GameState.Instance.PartyOf(member);
@@ -385,6 +398,8 @@ namespace GameServer
 					}
 					foreach (Player other in opponents)
 						heroes.Add(HeroInBattle(member, other, ++id, 2));
+					foreach (CharacterBattleInfo c in heroes)
+						drawn.Add(new KeyValuePair<int, Player>(c.battle_id, member.BattleFighters[c.battle_id]));
 				}
 				for (int first = 0; first < heroes.Count; first += 5)
 				{
@@ -398,6 +413,58 @@ namespace GameServer
 					list.info_count = (byte)Math.Min(5, heroes.Count - first);
 					link.Send(writer.Put(list.info_count).Bytes());
 				}
+				SendPlayerHeroBattleInfo(link, drawn);
+			}
+		}
+
+		// PlayerHeroBattleInfoListAck (five a packet) after the CharacterListAck of other players'
+		// heroes in the battle of the player of `to`, by battle id: the skills of each hero's deck
+		// for the mission's deck type, what it wears, its guild's number, name and symbol, its
+		// nation, battle power and level. The game draws another player's hero (with its equipment
+		// and skills) only once this has come; its score board reads the guild and nation from it.
+		private static void SendPlayerHeroBattleInfo(Connection to, IEnumerable<KeyValuePair<int, Player>> heroes)
+		{
+			List<PlayerHeroBattleInfo> infos = new List<PlayerHeroBattleInfo>();
+			lock (GameState.Instance.Sync)
+			{
+				ushort deckType = (ushort)fcDataType.GetDeckType(GameState.SheetRow("Mission", to.Player.BattleMission)["DeckType"].Trim());
+				foreach (KeyValuePair<int, Player> hero in heroes)
+				{
+					Player owner = hero.Value;
+					PlayerHeroBattleInfo info = new PlayerHeroBattleInfo();
+					info.battle_id = hero.Key;
+					SkillDeckListInfo deck;
+					if (owner.SkillDecks.TryGetValue(deckType, out deck))
+						for (int i = 0; i < deck.count && info.skill_key_count < info.skill_key_list.Length; i++)
+							info.skill_key_list[info.skill_key_count++] = deck.info[i].skill_key;
+					foreach (Item item in owner.Items)
+						if (item.HeroNo == owner.HeroNo && item.Position != 0 && info.item_key_count < info.item_key_list.Length)
+							info.item_key_list[info.item_key_count++] = item.Key;
+					Guild guild = GuildOf(owner);
+					if (guild != null)
+					{
+						info.guild_no = guild.No;
+						info.guild_name = Text.Chars(guild.Name, info.guild_name.Length);
+						Array.Copy(guild.Symbol, info.guild_symbol.symbol, info.guild_symbol.symbol.Length);
+					}
+					info.nation_code = owner.NationCode;
+					info.battle_point = BattlePower(owner);
+					info.player_level = owner.Level;
+					info.rating_value = owner.DeathMatchRating;
+					infos.Add(info);
+				}
+			}
+			for (int first = 0; first < infos.Count; first += 5)
+			{
+				fcPacket_PlayerHeroBattleInfoListAck list = new fcPacket_PlayerHeroBattleInfoListAck();
+				AckWriter writer = new AckWriter(list, fcPacketType.Packet_PlayerHeroBattleInfoListAck).Put(list.tmp1);
+				for (int i = 0; i < 5; i++)
+				{
+					PlayerHeroBattleInfo info = first + i < infos.Count ? infos[first + i] : new PlayerHeroBattleInfo();
+					writer.Put(s => info.Serialize(ref s));
+				}
+				list.info_count = (byte)Math.Min(5, infos.Count - first);
+				to.Send(writer.Put(list.info_count).Bytes());
 			}
 		}
 
@@ -415,6 +482,7 @@ namespace GameServer
 			info.hero_no = (ulong)owner.HeroNo;
 			info.level = hero.Level;
 			info.name = Text.Chars(owner.Name, info.name.Length);
+			info.battle_point = BattlePower(owner);
 			viewer.BattleFighters[battleId] = owner;
 			if (team == 2)
 			{
