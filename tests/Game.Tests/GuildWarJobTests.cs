@@ -120,6 +120,55 @@ public class GuildWarJobTests
         }
     }
 
+    // A guild match against a rival who has played its tutorial, worn a piece of equipment and
+    // signed out: its hero is drawn in the battle, and the held score board shows its guild, its
+    // battle point (as its own main menu shows it) and the kills of this battle (none yet).
+    [Fact]
+    public void AGuildMatchAgainstASignedOutRivalDrawsItsHeroAndTheBoardShowsItsGuildAndThisBattlesKills()
+    {
+        string me = PartyJobTests.Nick("Gs");
+        PartyJobTests.ToMainMenu(me);
+        try
+        {
+            long guildNo = PartyJobTests.CreateGuild(me);
+            string point;
+            using (OtherPlayer other = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
+            {
+                PartyJobTests.OtherGuildRequestsMap1(other, "R" + me);
+                other.Click(Home);
+                other.Click("UI_Root/Camera/UIM_Main/Btn_Hero");
+                other.Click(ItemsJobTests.Inven + "ScrollView_Inven/UIM_ItemSlot0");
+                other.Click(ItemsJobTests.Inven + "UIM_Popup_ItemInfo/Btn_Action");
+                other.Until(ItemsJobTests.Inven + "Label_InventoryCount", "5 / 30");
+                other.Click(Home);
+                point = System.Text.RegularExpressions.Regex.Match(other.Until("UI_Root/Camera/UIM_Main/BattlePointLabel"), "\"(\\d+)\"").Groups[1].Value;
+                Assert.NotEqual("0", point);
+            }
+            string rival = GameState.Instance.PlayerByNo(GameState.Instance.Guilds.Find(g => g.Name == "R" + me).MasterNo).Name;
+            PartyJobTests.OpenTile("Btn_PVE", "GT_Mission_3004_Name");
+            PartyJobTests.RequestGuildMatch();
+            PartyJobTests.ReopenGuildMatch();
+            Play.Until(Stage + "UIM_Stage_GuildMatch/WaitGame/EnemyGuild");
+            PartyJobTests.UntilMatchTime(guildNo);
+            PartyJobTests.ReopenGuildMatch();
+            Play.Click(Stage + "UIM_Stage_GuildMatch/EnterGame/EnterMission_Btn");
+            Play.Click(SelectSkill + "Btn_OK");
+            Play.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
+            PartyJobTests.RunUntil(() => fcBattleManager.Instance.GetCharacter(rival)?.m_GameObject != null);
+            Assert.True(fcBattleManager.Instance.GetCharacter(rival).m_GameObject.activeInHierarchy);
+
+            Commands.Execute("press " + Battle + "UIB_BattleUI_Right/BattleStateInfo", Play.Output);
+            string row = "Level \"" + fcUIManager.Instance.GetEmoticon(fcE_EMOTICON_TYPE.BattleScore) + point + "\"\\s+Name \"[^\"]*" + rival
+                + "\\[-\\]\"\\s+Kill \"0\"\\s+Guild(\\s+Icon_0\\d)*\\s+Guild_Label \"R" + me + "\"";
+            PartyJobTests.RunUntil(() => System.Text.RegularExpressions.Regex.IsMatch(Play.Screen(Battle + "BattleState"), row));
+            Commands.Execute("release", Play.Output);
+        }
+        finally
+        {
+            PartyJobTests.Stop();
+        }
+    }
+
     // The guild's master launches the game again (its account and data) and goes straight to the
     // guild match: the guild's info and members come at entry, so the map offers the request, the
     // main menu marks the request to join that waits, and the enter view names the guild.
