@@ -1006,6 +1006,7 @@ public class SocialJobTests
             Leave();
         }
     }
+
     [Fact]
     public void TheMasterSetsTheWorldFlagShownInTheGuildsInfo()
     {
