@@ -68,13 +68,15 @@ public class UICamera : MonoBehaviour
     }
 
     // A touch on target, as the Player's `click` gives it: press, release and click, as NGUI sends them.
-    public static void SimulateClick(GameObject target)
+    // screen: where on the screen (default the target's centre).
+    public static void SimulateClick(GameObject target, Vector2? screen = null)
     {
-        if (SimulatePress(target)) SimulateRelease(true);
+        if (SimulatePress(target, screen)) SimulateRelease(true);
     }
 
     // A touch pressed and held on target, as the Player's `press` gives it: OnPress(true); false where it gets none.
-    public static bool SimulatePress(GameObject target)
+    // The touch is at screen (default the target's centre), and so is the device's mouse position.
+    public static bool SimulatePress(GameObject target, Vector2? screen = null)
     {
         if (target == null || !target.activeInHierarchy) return false;
         // NGUI's ray hits only an enabled collider: a button whose collider the game turned off gets no touch.
@@ -82,12 +84,23 @@ public class UICamera : MonoBehaviour
         if (collider != null && !collider.enabled) return false;
 
         SetCurrent(target);
+        currentTouch.pos = screen ?? (currentCamera != null ? (Vector2)currentCamera.WorldToScreenPoint(target.transform.position) : Vector2.zero);
+        EngineHost.SetMouse(currentTouch.pos, Input.GetMouseButton(0));
         currentTouch.pressed = target;
         isDragging = false;
         target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         selectedObject = target;
         SetCurrent(null);
         return true;
+    }
+
+    // The held touch moved by delta pixels (the Player's `press <path> <dx> <dy>`), and the mouse position with it.
+    public static void SimulateDrag(Vector2 delta)
+    {
+        MouseOrTouch touch = GetTouch(0);
+        if (touch.pressed == null) return;
+        touch.pos += delta;
+        EngineHost.SetMouse(touch.pos, Input.GetMouseButton(0));
     }
 
     // The held touch let go, as the Player's `release` gives it: OnPress(false), then OnClick where click.
@@ -112,7 +125,6 @@ public class UICamera : MonoBehaviour
         currentTouchID = target != null ? 0 : -100;
         currentTouch = target != null ? GetTouch(0) : null;
         if (target == null) return;
-        currentTouch.pos = currentCamera != null ? (Vector2)currentCamera.WorldToScreenPoint(target.transform.position) : Vector2.zero;
         currentTouch.current = target;
         hoveredObject = target;
     }

@@ -1,4 +1,4 @@
-// The start: the Player's typed commands (wait, click, press, release, type, show, quit) in place of a touch screen.
+// The start: the Player's typed commands (wait, click, press, tap, release, type, show, quit) in place of a touch screen.
 using System;
 using System.Globalization;
 using System.IO;
@@ -41,7 +41,7 @@ public static class Commands
                     {
                         EngineHost.ReleaseMouse(() => UICamera.SimulateClick(go));
                         // A world object (a collider outside the UI and its cameras) is touched on the screen.
-                        if (go.GetComponent<Collider>() != null && go.GetComponentInParent<UIRect>() == null && go.GetComponentInParent<UICamera>() == null && Camera.main != null)
+                        if (IsWorld(go) && Camera.main != null)
                             Touch(Camera.main.WorldToScreenPoint(go.transform.position));
                     }
                     Host.Run(EngineHost.FrameStep);
@@ -51,7 +51,26 @@ public static class Commands
                 {
                     GameObject go = Find(parts[1]);
                     if (go == null || !go.activeInHierarchy) output.WriteLine("no object " + parts[1]);
-                    else UICamera.SimulatePress(go);
+                    else if (UICamera.SimulatePress(go) && parts.Length > 2)
+                    {
+                        // press <path> <dx> <dy>: the touch then held that many pixels from where it was pressed.
+                        string[] offset = parts[2].Split(' ');
+                        UICamera.SimulateDrag(new Vector2(float.Parse(offset[0], CultureInfo.InvariantCulture), float.Parse(offset[1], CultureInfo.InvariantCulture)));
+                    }
+                    Host.Run(EngineHost.FrameStep);
+                }
+                break;
+            case "tap":
+                {
+                    // tap <x> <z>: a touch on the ground at that map point, where the main camera shows it; it
+                    // falls through the screens to the game's world touch (UICamera.fallThrough).
+                    string[] point = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    if (Camera.main == null || UICamera.fallThrough == null) output.WriteLine("no ground");
+                    else
+                    {
+                        Vector3 screen = Camera.main.WorldToScreenPoint(new Vector3(float.Parse(point[1], CultureInfo.InvariantCulture), 0f, float.Parse(point[2], CultureInfo.InvariantCulture)));
+                        EngineHost.ReleaseMouse(() => UICamera.SimulateClick(UICamera.fallThrough, screen));
+                    }
                     Host.Run(EngineHost.FrameStep);
                 }
                 break;
@@ -87,6 +106,12 @@ public static class Commands
                 break;
         }
         return true;
+    }
+
+    // A world object: a collider outside the UI and its cameras (a character on the map).
+    static bool IsWorld(GameObject go)
+    {
+        return go.GetComponent<Collider>() != null && go.GetComponentInParent<UIRect>() == null && go.GetComponentInParent<UICamera>() == null;
     }
 
     // A touch on the screen outside the UI: pressed for one frame, released the next.
@@ -152,8 +177,8 @@ public static class Commands
         return n;
     }
 
-    // The screen: the active hierarchy with each label's text, each toggle's state, each slider's value and the page
-    // (address and text) that a shown web view holds.
+    // The screen: the active hierarchy with each label's text, each toggle's state, each slider's value, the page
+    // (address and text) that a shown web view holds and where a world object (a character on the map) stands.
     public static void Show(Transform t, int depth, TextWriter output)
     {
         if (!t.gameObject.activeInHierarchy)
@@ -168,6 +193,8 @@ public static class Commands
         UISlider slider = t.GetComponent<UISlider>();
         if (slider != null)
             line += " [" + slider.value.ToString(CultureInfo.InvariantCulture) + "]";
+        if (IsWorld(t.gameObject))
+            line += string.Format(CultureInfo.InvariantCulture, " @ ({0:0.0}, {1:0.0}, {2:0.0})", t.position.x, t.position.y, t.position.z);
         WebViewObject view = t.GetComponent<WebViewObject>();
         if (view != null && view.Visible)
             line += " " + view.Url + " \"" + Regex.Replace(Regex.Replace(view.Content, "<[^>]*>", " "), @"\s+", " ").Trim() + "\"";

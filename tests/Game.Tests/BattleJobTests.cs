@@ -510,4 +510,34 @@ public class BattleJobTests
             ItemsJobTests.Stop();
         }
     }
+
+    // A new hero that picks the touch move type in its first battle: the touch on the ground at the
+    // tutorial's marker (MovePositionReq) walks the hero from its spawn to that point (the server's
+    // Move on its path), which ends the tutorial's first step; the rest of it leads to the main menu.
+    [Fact]
+    public void TheTutorialsTouchMoveTypeWalksTheHeroToTheTouchedPoint()
+    {
+        try
+        {
+            ItemsJobTests.Start("j13-" + Guid.NewGuid().ToString("N"));
+            Play.ToMainMenu("J13Touch", path =>
+            {
+                if (!path.EndsWith("/Btn_VirtualPad"))
+                {
+                    Play.Click(path);
+                    return;
+                }
+                Play.Click(Play.Tutorial + "UI_Tutorial_Select_MoveType/Btn_Touch");
+                Assert.Contains("Knight @ (0.0, 0.0, -5.0)", Play.Screen("Knight"));
+                Play.Click(Play.Tutorial + "Step1_Target");
+                Play.Until(Play.Tutorial + "Step2");
+                Assert.DoesNotContain("Knight @ (0.0, 0.0, -5.0)", Play.Screen("Knight"));
+            });
+            Assert.Contains("PlayerName_Label \"J13Touch\"", Play.Screen("UI_Root/Camera/UIM_Main"));
+        }
+        finally
+        {
+            ItemsJobTests.Stop();
+        }
+    }
 }

@@ -79,6 +79,25 @@ namespace GameServer
 			return new[] { 0f, 0f };
 		}
 
+		// A sector's ground (x, z of its centre, then its half width and half depth), or null.
+		public static float[] SectorArea(int missionKey, int sectorIndex)
+		{
+			Dictionary<string, string> mission = SheetRow("Mission", missionKey);
+			if (mission != null)
+				foreach (string file in Directory.GetFiles(Path.Combine(FindAssets(), "Bundles"), mission["MissionRes"], SearchOption.AllDirectories))
+				{
+					XmlDocument doc = new XmlDocument();
+					doc.Load(file);
+					foreach (XmlElement sector in doc.DocumentElement.GetElementsByTagName("Sector"))
+						if (sector.GetAttribute("Index") == sectorIndex.ToString())
+						{
+							float[] pos = Floats(sector.GetAttribute("Position")), size = Floats(sector.GetAttribute("Size"));
+							return new[] { pos[0], pos[2], size[0] / 2, size[2] / 2 };
+						}
+				}
+			return null;
+		}
+
 		// A character's stats from the Character sheet.
 		public static StageCharacter Character(int key)
 		{

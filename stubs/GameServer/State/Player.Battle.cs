@@ -26,6 +26,10 @@ namespace GameServer
 		public int BattlePotions;
 		// The hero's mana in this battle (100 at its start).
 		public int BattleMana;
+		// The hero's walk in that battle (a tap on the ground, the virtual pad held): where and when it
+		// started; it goes to the hero's kept X/Z.
+		public float WalkFromX, WalkFromZ;
+		public System.DateTime WalkStart;
 		// When each skill was last used in this battle, by skill key.
 		public readonly Dictionary<int, System.DateTime> BattleSkillUsed = new Dictionary<int, System.DateTime>();
 		// The players whose heroes fight in that battle, by battle id (1: the player's own); the

@@ -19,6 +19,7 @@ namespace GameServer
 			Handle(fcPacketType.Packet_UsePotionReq, UsePotion);
 			Handle(fcPacketType.Packet_SetBattleSpeedReq, SetBattleSpeed);
 			Handle(fcPacketType.Packet_BattleScoreReq, BattleScoreAsked);
+			HandleWalk();
 		}
 
 		// SetBattleSpeedReq (no ack): Stop holds the battle's clock (the game's menu, a tutorial's
