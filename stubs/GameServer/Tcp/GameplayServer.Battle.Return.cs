@@ -22,6 +22,7 @@ namespace GameServer
 			{
 				if (player.BattleMission == 0 || player.BattleHp[1] == 0 || player.BattleReturnLeft > 0f)
 					return;
+				HeroStop(player);
 				player.BattleReturnLeft = GameState.Instance.OtherDataInt("BattleZoneReturnTime", "Float1");
 				ack = AIInfo(player, 1, fcE_AI_STATE.Return, 0, 0, player.BattleReturnLeft);
 			}

@@ -21,6 +21,7 @@ namespace GameServer
 			Handle(fcPacketType.Packet_SetBattleSpeedReq, SetBattleSpeed);
 			Handle(fcPacketType.Packet_BattleScoreReq, BattleScoreAsked);
 			Handle(fcPacketType.Packet_BattleZoneReturnReq, BattleZoneReturn);
+			HandleWalk();
 		}
 
 		// SetBattleSpeedReq (no ack): Stop holds the battle's clock (the game's menu, a tutorial's
