@@ -753,4 +753,50 @@ public class PartyJobTests
             Stop();
         }
     }
+
+    // The host's training zone (the PVP list's fourth row) invites another device's player by name:
+    // it accepts the invitation, chooses its skills and its battle is the host's training zone with
+    // the host's hero; the host's practice list shows both heroes' rows.
+    [Fact]
+    public void TrainingZoneInvitationAcceptedPutsTheGuestInTheHostsZone()
+    {
+        string me = Nick("Th"), friend = Nick("Tg");
+        ToMainMenu(me);
+        try
+        {
+            using (OtherPlayer other = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
+            {
+                other.ToMainMenu(Nick("Tf"));
+                Rename(friend, other.Click, other.Type, path => other.Until(path));
+                SocialJobTests.ConnectChat();
+                Play.Click("UI_Root/Camera/UIM_Main/StartButton");
+                Play.Click(Stage + "SV_WorldMap/WorldMap/PVP");
+                Play.Click(Stage + "UI_Mission/UI/SV_Mission/Grid/MissionItem[3]");
+                Play.Click(Stage + "UI_Confirm/PopupAni/OKButton");
+                Play.Click(SelectSkillOk);
+                Play.Until(Battle + "UIB_BattleUI_Right/BTN_Invite");
+                Host.Run(0.3f);
+                Play.Click(Battle + "UIB_BattleUI_Right/BTN_Invite");
+                string settings = Battle + "UIB_PracticeModeSetting/";
+                Play.Click(settings + "BTN_PlayerInvite");
+                string window = settings + "UIM_Raid_FriendWindow/BG/";
+                Play.Type(window + "Input", friend);
+                Play.Click(window + "Btn_Invite");
+
+                other.Until(TopMessageBox + "Message", me);
+                other.Click(TopMessageBox + "OKButton");
+                other.Click(SelectSkillOk);
+                other.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
+                Assert.Contains(me, other.Until(Battle.TrimEnd('/'), me));
+                RunUntil(() => Play.Screen(settings + "ScrollView").Contains(friend));
+                string rows = Play.Screen(settings + "ScrollView");
+                Assert.Contains("Name_Label \"Lv.1 " + me + "\"", rows);
+                Assert.Contains("Name_Label \"Lv.1 " + friend + "\"", rows);
+            }
+        }
+        finally
+        {
+            Stop();
+        }
+    }
 }

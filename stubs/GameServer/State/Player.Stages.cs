@@ -22,8 +22,10 @@ namespace GameServer
 		// Battle records by mission key.
 		public readonly Dictionary<int, StageRecord> StageRecords = new Dictionary<int, StageRecord>();
 
-		// The training zone's session: the hero's team (fcE_TrainingZoneTeam_Type), the kill score the
+		// The training zone's session: the player who leads the training zone the player is in (the
+		// player itself in its own), the hero's team (fcE_TrainingZoneTeam_Type), the kill score the
 		// host applied (0: none) and the kills of the red and the blue team.
+		public Player TrainingHost;
 		public int TrainingTeam;
 		public int TrainingKillScore;
 		public readonly int[] TrainingKills = new int[2];

@@ -15,6 +15,7 @@ namespace GameServer
 			Handle(fcPacketType.Packet_ReceiveStaminaReq, ReceiveStamina);
 			Handle(fcPacketType.Packet_SetTrainingzoneHeroInfoReq, SetTrainingzoneHeroInfo);
 			Handle(fcPacketType.Packet_AddMonsterTrainingzoneReq, AddMonsterTrainingzone);
+			Handle(fcPacketType.Packet_EnterTrainingzoneReq, EnterTrainingzone);
 		}
 
 		// At entry: the player's stamina of every type (GetLatestActivityListAck) and battle records
@@ -346,6 +347,7 @@ namespace GameServer
 			{
 				if (!TrainingZone(player))
 					return;
+				player.TrainingHost = player;
 				player.TrainingTeam = 10; // fcE_TrainingZoneTeam_Type.Red
 				player.TrainingKillScore = 0;
 				Array.Clear(player.TrainingKills, 0, player.TrainingKills.Length);
@@ -413,8 +415,9 @@ namespace GameServer
 		}
 
 		// SetTrainingzoneHeroInfoReq (the host's teams, ten heroes a packet, and the kill score) → the
-		// same teams in SetTrainingzoneHeroInfoAck to the session; the hero's team and the kill score
-		// are kept and the first packet starts a new round: no kills (NotifyUpdateTeamScoreAck).
+		// same teams in SetTrainingzoneHeroInfoAck to the session (and to the other players of its
+		// zone: TrainingTeamsToMembers); each player's team and the kill score are kept and the
+		// first packet starts a new round: no kills (NotifyUpdateTeamScoreAck).
 		private void SetTrainingzoneHeroInfo(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -439,9 +442,10 @@ namespace GameServer
 			byte[] score;
 			lock (GameState.Instance.Sync)
 			{
+				Player fighter;
 				foreach (TrainingzoneHeroInfoData info in list)
-					if (info.battle_uid == 1)
-						player.TrainingTeam = info.team_id;
+					if (player.BattleFighters.TryGetValue(info.battle_uid, out fighter))
+						fighter.TrainingTeam = info.team_id;
 				if (req.is_start)
 				{
 					player.TrainingKillScore = req.kill_count;
@@ -452,6 +456,7 @@ namespace GameServer
 			connection.Send(TrainingzoneHeroInfoAck(list, req.is_start, req.is_end));
 			if (req.is_start)
 				connection.Send(score);
+			TrainingTeamsToMembers(player, list, req.kill_count, req.is_start, req.is_end);
 		}
 
 		// AddMonsterTrainingzoneReq → the monster (its Character row) joins the battle in the
