@@ -32,10 +32,10 @@ public class fcGM_Packet_EnterTrainingzoneAck : fcGameMessage {
 			case fcE_ENTER_TRAININGZONE_RESULT.NotFoundPlayer:
 				// The enum name is appended to a fixed prefix to build the text key passed to the
 				// message box.
-				fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage("GT_TrainingZone_Error_" + fcE_ENTER_TRAININGZONE_RESULT.NotFoundPlayer.ToString(), fcE_MESSAGE_BOX_TYPE.OK);
+				fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_TrainingZone_Error_" + fcE_ENTER_TRAININGZONE_RESULT.NotFoundPlayer.ToString(), fcE_MESSAGE_BOX_TYPE.OK);
 				break;
 			case fcE_ENTER_TRAININGZONE_RESULT.MaxPlayerCount:
-				fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage("GT_TrainingZone_Error_" + fcE_ENTER_TRAININGZONE_RESULT.MaxPlayerCount.ToString(), fcE_MESSAGE_BOX_TYPE.OK);
+				fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_TrainingZone_Error_" + fcE_ENTER_TRAININGZONE_RESULT.MaxPlayerCount.ToString(), fcE_MESSAGE_BOX_TYPE.OK);
 				break;
 		}
 		

@@ -792,6 +792,9 @@ public class PartyJobTests
                 string rows = Play.Screen(settings + "ScrollView");
                 Assert.Contains("Name_Label \"Lv.1 " + me + "\"", rows);
                 Assert.Contains("Name_Label \"Lv.1 " + friend + "\"", rows);
+                // The guest comes in the red team, as the host.
+                string red = "Label \"" + fcGameText.Instance.GetText("GT_TrainingZone_Team_Red") + "\"";
+                Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(rows, red).Count);
             }
         }
         finally

@@ -12,7 +12,8 @@ namespace GameServer
 		// the host's training zone starts (the answer to StartBattleReq) with the heroes there, and its
 		// hero enters their battles: CharacterListAck, PlayerHeroBattleInfoListAck,
 		// HeroEnterOrLeaveInfoAck, the host's battle id (SetTrainingzoneHostUidAck) and the teams
-		// (SetTrainingzoneHeroInfoAck; a hero that enters stands in the red team).
+		// (SetTrainingzoneHeroInfoAck; each hero comes in its team, and one that enters stands in the
+		// red team).
 		private void EnterTrainingzone(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -53,7 +54,7 @@ namespace GameServer
 				int id = 10;
 				foreach (Player member in members)
 				{
-					heroes.Add(HeroInBattle(player, member, ++id, 1));
+					heroes.Add(HeroInBattle(player, member, ++id, (byte)member.TrainingTeam));
 					drawn.Add(new KeyValuePair<int, Player>(id, member));
 					teams.Add(new TrainingzoneHeroInfoData { battle_uid = (short)id, team_id = (short)member.TrainingTeam });
 					if (member == host)
@@ -80,7 +81,7 @@ namespace GameServer
 					int id = 10;
 					foreach (int used in member.BattleFighters.Keys)
 						id = Math.Max(id, used);
-					info = HeroInBattle(member, player, ++id, 1);
+					info = HeroInBattle(member, player, ++id, (byte)player.TrainingTeam);
 					TrainingZoneFoes(member);
 				}
 				foreach (byte[] list in CharacterListAcks(new List<CharacterBattleInfo> { info }))
