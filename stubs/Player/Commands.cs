@@ -40,9 +40,14 @@ public static class Commands
                     else if (go != null)
                     {
                         EngineHost.ReleaseMouse(() => UICamera.SimulateClick(go));
-                        // A world object (a collider outside the UI and its cameras) is touched on the screen.
+                        // A world object (a collider outside the UI and its cameras) is touched on the screen; the touch
+                        // hits no widget, so NGUI hands it to its fallThrough object where the game has set one.
                         if (go.GetComponent<Collider>() != null && go.GetComponentInParent<UIRect>() == null && go.GetComponentInParent<UICamera>() == null && Camera.main != null)
-                            Touch(Camera.main.WorldToScreenPoint(go.transform.position));
+                        {
+                            Touch(go.transform);
+                            if (UICamera.fallThrough != null)
+                                EngineHost.ReleaseMouse(() => UICamera.SimulateClick(UICamera.fallThrough));
+                        }
                     }
                     Host.Run(EngineHost.FrameStep);
                 }
@@ -89,12 +94,13 @@ public static class Commands
         return true;
     }
 
-    // A touch on the screen outside the UI: pressed for one frame, released the next.
-    static void Touch(Vector3 screen)
+    // A touch on the screen outside the UI where the object is seen: pressed for one frame, released the next
+    // where it is seen then (the camera and the object move).
+    static void Touch(Transform seen)
     {
-        EngineHost.SetMouse(screen, true);
+        EngineHost.SetMouse(Camera.main.WorldToScreenPoint(seen.position), true);
         Host.Run(EngineHost.FrameStep);
-        EngineHost.SetMouse(screen, false);
+        EngineHost.SetMouse(Camera.main.WorldToScreenPoint(seen.position), false);
     }
 
     // A path from a root, as Transform.Find takes it: "Root/Child/Grandchild". A segment "Name[N]" is the

@@ -510,4 +510,35 @@ public class BattleJobTests
             ItemsJobTests.Stop();
         }
     }
+
+    // A tap on the second goblin (ChangeTargetReq) makes it the hero's target: the circle under
+    // it and its HP bar at the top of the screen (ChangeTargetAck); the hero's normal attacks
+    // bring it down while the first goblin keeps its full HP.
+    [Fact]
+    public void ATapOnTheSecondGoblinMakesItTheTargetOfTheHerosHits()
+    {
+        try
+        {
+            ToBattle("J13Target");
+            Play.Click(Battle + "UIB_BattleUI_Right/BTN_Auto");
+            RunUntil(() => !fcUserConfig.Instance.p_auto_target_battle, 2f);
+            fcCharacter goblin1 = Enemy(101), goblin2 = Enemy(102);
+            string tapped = Play.PathOf(goblin2.m_GameObject.transform);
+            Play.Click(tapped);
+            Play.Until(tapped + "/TagetCircle", 5f);
+            Assert.Contains("BossName \"" + goblin2.m_GameObject.name + "\"", Play.Screen(Battle + "BossGageInfo"));
+
+            for (int i = 0; i < 20 && goblin2.p_hp > 0; i++)
+            {
+                Play.Click(Battle + "UIB_BattleUI_Right/NormalAttack");
+                Host.Run(0.5f);
+            }
+            Assert.Equal(0, goblin2.p_hp);
+            Assert.Equal(150, goblin1.p_hp);
+        }
+        finally
+        {
+            ItemsJobTests.Stop();
+        }
+    }
 }

@@ -22,6 +22,9 @@ namespace GameServer
 		// The clock is held (SetBattleSpeedReq Stop) until the battle's speed is set again.
 		public bool BattleHeld;
 		public bool BattleAutoTarget;
+		// The enemy the hero's attacks go to, by battle id (ChangeTargetReq, SetNextTargetReq; 0: none
+		// chosen, the first still standing).
+		public int BattleTarget;
 		// The potions the hero has picked up in this battle.
 		public int BattlePotions;
 		// The hero's mana in this battle (100 at its start).

@@ -19,6 +19,7 @@ namespace GameServer
 			Handle(fcPacketType.Packet_UsePotionReq, UsePotion);
 			Handle(fcPacketType.Packet_SetBattleSpeedReq, SetBattleSpeed);
 			Handle(fcPacketType.Packet_BattleScoreReq, BattleScoreAsked);
+			HandleBattleTarget();
 		}
 
 		// SetBattleSpeedReq (no ack): Stop holds the battle's clock (the game's menu, a tutorial's
@@ -187,6 +188,7 @@ namespace GameServer
 				player.BattleFighters[1] = player;
 				player.BattleKills = 0;
 				player.BattleGold = 0;
+				player.BattleTarget = 0;
 
 				Hero hero = player.Hero(player.HeroNo);
 				StageCharacter self = GameState.Character(hero != null ? hero.Key : 0);
@@ -326,13 +328,13 @@ namespace GameServer
 				}
 		}
 
-		// NormalAttackTargetReq → AttackListAck: the hero hits the first enemy still standing.
+		// NormalAttackTargetReq → AttackListAck: the hero hits its target (HeroTarget).
 		private void NormalAttackTarget(Connection connection, byte[] frame)
 		{
 			HeroAttack(connection, 0);
 		}
 
-		// UseSkillReq → AttackListAck with the skill's key: the hero hits the first enemy still standing.
+		// UseSkillReq → AttackListAck with the skill's key: the hero hits its target (HeroTarget).
 		private void UseSkill(Connection connection, byte[] frame)
 		{
 			fcPacket_UseSkillReq req = new fcPacket_UseSkillReq();
@@ -384,6 +386,7 @@ namespace GameServer
 						target = c.Key;
 						break;
 					}
+				target = HeroTarget(player, target);
 				if (target == 0)
 					return;
 				int attack = player.BattleCharacters[1].Attack;
