@@ -28,6 +28,9 @@ namespace GameServer
 		// client's result screen then asks for the rise: ResurrectionReq).
 		public bool BattleAutoSkill;
 		public bool BattleAutoResurrection;
+		// The enemy the hero's attacks go to, by battle id (ChangeTargetReq, SetNextTargetReq; 0: none
+		// chosen, the first still standing).
+		public int BattleTarget;
 		// The potions the hero has picked up in this battle.
 		public int BattlePotions;
 		// The hero's mana in this battle (100 at its start).
