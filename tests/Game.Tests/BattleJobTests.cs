@@ -157,14 +157,7 @@ public class BattleJobTests
     {
         try
         {
-            Begin("J13Zone");
-            ItemsJobTests.Admin("@hlevel 60");
-            RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_level == 60);
-            Play.Click("UI_Root/Camera/UIM_Main/StartButton");
-            Play.Click(Stage + "SV_WorldMap/WorldMap/PVP");
-            Play.Click(Stage + "UI_Mission/UI/SV_Mission/Grid/MissionItem[1]");
-            Play.Click(Stage + "UI_Confirm/PopupAni/OKButton");
-            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+            ToBattleZone("J13Zone");
             Play.Until(Battle + "UIB_BattleUI_Right/BattleStateInfo");
             int enemies = fcBattleManager.Instance.p_character_list.Count - 1;
             Commands.Execute("press " + Battle + "UIB_BattleUI_Right/BattleStateInfo", Play.Output);
@@ -258,6 +251,19 @@ public class BattleJobTests
         {
             ItemsJobTests.Stop();
         }
+    }
+
+    // The battle zone (the PVP list's second row, open at level 60), entered by a new level-60 hero.
+    static void ToBattleZone(string nickname)
+    {
+        Begin(nickname);
+        ItemsJobTests.Admin("@hlevel 60");
+        RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_level == 60);
+        Play.Click("UI_Root/Camera/UIM_Main/StartButton");
+        Play.Click(Stage + "SV_WorldMap/WorldMap/PVP");
+        Play.Click(Stage + "UI_Mission/UI/SV_Mission/Grid/MissionItem[1]");
+        Play.Click(Stage + "UI_Confirm/PopupAni/OKButton");
+        Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
     }
 
     static void ToBattle(string nickname)
@@ -519,20 +525,17 @@ public class BattleJobTests
     {
         try
         {
-            Begin("J13Return");
-            ItemsJobTests.Admin("@hlevel 60");
-            RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_level == 60);
-            Play.Click("UI_Root/Camera/UIM_Main/StartButton");
-            Play.Click(Stage + "SV_WorldMap/WorldMap/PVP");
-            Play.Click(Stage + "UI_Mission/UI/SV_Mission/Grid/MissionItem[1]");
-            Play.Click(Stage + "UI_Confirm/PopupAni/OKButton");
-            Play.Click("UI_Global/Camera/UIG_SelectSkill/UI_SelectSkill/Btn_OK");
+            ToBattleZone("J13Return");
             Play.Until(Battle + "UIB_BattleUI_Right/BTN_Return");
             RunUntil(() => fcBattleManager.Instance.p_battle_room_state == fcE_BATTLEROOM_STATE.Run);
             fcCharacter hero = fcPlayerInfo.Instance.m_PlayerHero;
             Vector3 start = hero.p_Position;
             // Auto battle off, so that the zone is not cleared before the hero is back.
             Play.Click(Battle + "UIB_BattleUI_Right/BTN_Auto");
+            // The virtual pad held up walks the hero away from the start point.
+            Commands.Execute("press " + Battle + "VirtualPadPosL/VirtualPad 0 80", Play.Output);
+            RunUntil(() => (hero.p_Position - start).magnitude > 2f, 10f);
+            Commands.Execute("release", Play.Output);
             Play.Click(Battle + "UIB_BattleUI_Right/BTN_Return");
             string gauge = Battle + "UIB_BattleUI_Right/ReturnGaugeInfo";
             Play.Until(gauge);

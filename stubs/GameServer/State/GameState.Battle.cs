@@ -58,8 +58,8 @@ namespace GameServer
 			return list;
 		}
 
-		// The first spawn point of a sector (x, z).
-		public static float[] SectorSpawn(int missionKey, int sectorIndex)
+		// A sector of the mission's map file (its Sector element), or null.
+		private static XmlElement Sector(int missionKey, int sectorIndex)
 		{
 			Dictionary<string, string> mission = SheetRow("Mission", missionKey);
 			if (mission != null)
@@ -69,33 +69,33 @@ namespace GameServer
 					doc.Load(file);
 					foreach (XmlElement sector in doc.DocumentElement.GetElementsByTagName("Sector"))
 						if (sector.GetAttribute("Index") == sectorIndex.ToString())
-							foreach (XmlElement node in sector.GetElementsByTagName("Node"))
-								if (node.GetAttribute("Type") == "fcMapInfoSpawn")
-								{
-									float[] pos = Floats(node.GetAttribute("Position"));
-									return new[] { pos[0], pos[2] };
-								}
+							return sector;
 				}
+			return null;
+		}
+
+		// The first spawn point of a sector (x, z).
+		public static float[] SectorSpawn(int missionKey, int sectorIndex)
+		{
+			XmlElement sector = Sector(missionKey, sectorIndex);
+			if (sector != null)
+				foreach (XmlElement node in sector.GetElementsByTagName("Node"))
+					if (node.GetAttribute("Type") == "fcMapInfoSpawn")
+					{
+						float[] pos = Floats(node.GetAttribute("Position"));
+						return new[] { pos[0], pos[2] };
+					}
 			return new[] { 0f, 0f };
 		}
 
 		// A sector's ground (x, z of its centre, then its half width and half depth), or null.
 		public static float[] SectorArea(int missionKey, int sectorIndex)
 		{
-			Dictionary<string, string> mission = SheetRow("Mission", missionKey);
-			if (mission != null)
-				foreach (string file in Directory.GetFiles(Path.Combine(FindAssets(), "Bundles"), mission["MissionRes"], SearchOption.AllDirectories))
-				{
-					XmlDocument doc = new XmlDocument();
-					doc.Load(file);
-					foreach (XmlElement sector in doc.DocumentElement.GetElementsByTagName("Sector"))
-						if (sector.GetAttribute("Index") == sectorIndex.ToString())
-						{
-							float[] pos = Floats(sector.GetAttribute("Position")), size = Floats(sector.GetAttribute("Size"));
-							return new[] { pos[0], pos[2], size[0] / 2, size[2] / 2 };
-						}
-				}
-			return null;
+			XmlElement sector = Sector(missionKey, sectorIndex);
+			if (sector == null)
+				return null;
+			float[] pos = Floats(sector.GetAttribute("Position")), size = Floats(sector.GetAttribute("Size"));
+			return new[] { pos[0], pos[2], size[0] / 2, size[2] / 2 };
 		}
 
 		// A character's stats from the Character sheet.
