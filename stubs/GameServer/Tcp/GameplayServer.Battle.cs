@@ -67,6 +67,7 @@ namespace GameServer
 					packets.AddRange(BattleScores(player));
 					packets.Add(RoomState(fcE_BATTLEROOM_STATE.GameOver));
 					StopBattleClock(player);
+					RiseLater(connection, player);
 				}
 				foreach (byte[] packet in packets)
 					connection.Send(packet);
@@ -362,8 +363,8 @@ namespace GameServer
 		// grade kept), a mission with a group counts the play (CountPlay), an endless dungeon's deeper
 		// floor becomes the player's (GetPlayerExpandableInfoAck), its rewards (MissionRewards) go to the
 		// player and the played hero, a normal mission counts for the quests, the play time goes to the
-		// result (SetNormalPlayTimeAck) and the room state turns GameClear (a training zone's kills count
-		// for a team instead: TrainingZoneKill).
+		// result (SetNormalPlayTimeAck) and the room state turns GameClear (a training zone has no clear:
+		// its kills count for a team, TrainingZoneKill).
 		private void HeroAttack(Connection connection, int skillKey)
 		{
 			Player player = connection.Player;
@@ -415,8 +416,7 @@ namespace GameServer
 						.Put(cool.tmp1).Put(cool.skill_key_list).Put(cool.skill_time_list).Put((byte)1).Bytes());
 				}
 				Hit(player, packets, 1, target, damage, skillKey);
-				GuildWarKill(player, packets, target);
-				if (TrainingZoneKill(player, packets, target))
+				if (TrainingZone(player))
 					return;
 
 				bool cleared = true;
@@ -576,6 +576,7 @@ namespace GameServer
 					packets.AddRange(BattleScores(player));
 					packets.Add(RoomState(fcE_BATTLEROOM_STATE.GameOver));
 					StopBattleClock(player);
+					RiseLater(connection, player);
 				}
 				else if (player.BattleAutoTarget || RankingMatchBattle(player))
 					HeroHit(player, packets, AutoSkillKey(player));
@@ -603,10 +604,9 @@ namespace GameServer
 			}
 		}
 
-		// ResurrectionReq → the cost (OtherDataOne ResurrectionCost) in carat is taken, the hero
-		// stands again with its full HP at the sector's spawn (ResurrectionAck, UpdateHpAndManaAck,
-		// GetPlayerAdditoryInfoAck), the room runs again and so does its clock; the carat counts for
-		// the quests (ShopPay).
+		// ResurrectionReq → the cost in carat is taken (OtherDataOne ResurrectionCost, in a battle zone
+		// ResurrectionCostInBattlezone, as the game's result screen shows and checks it) and the hero
+		// rises (Rise); the carat counts for the quests (ShopPay).
 		private void Resurrection(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -617,28 +617,61 @@ namespace GameServer
 			{
 				if (player.BattleMission == 0 || player.BattleHp[1] > 0)
 					return;
-				if (!ShopPay(player, "Carat", int.Parse(GameState.SheetRow("OtherDataOne", 2001)["Int1"])))
+				string sub = GameState.SheetRow("Mission", player.BattleMission)["SubMissionType"].Trim();
+				int cost = GameState.Instance.OtherDataInt(sub == "BattleZone" || sub == "GuildBattleZone" ? "ResurrectionCostInBattlezone" : "ResurrectionCost");
+				if (!ShopPay(player, "Carat", cost))
 					return;
 				packets.Add(AdditoryInfoAck(player));
-				player.BattleResurrections += 1;
-				StageCharacter hero = player.BattleCharacters[1];
-				player.BattleHp[1] = hero.Hp;
-				fcPacket_ResurrectionAck ack = new fcPacket_ResurrectionAck();
-				ack.hero_uid = 1;
-				ack.pos_x = hero.X;
-				ack.pos_z = hero.Z;
-				packets.Add(new AckWriter(ack, fcPacketType.Packet_ResurrectionAck).Put(ack.tmp1).Put(ack.hero_uid).Put(ack.pos_x).Put(ack.pos_z).Bytes());
-				packets.Add(HpInfo(true, hero.Hp, 0, hero.Hp));
-				packets.Add(RoomState(fcE_BATTLEROOM_STATE.Run));
-				StartBattleClock(connection, player);
+				Rise(connection, player, packets);
 			}
 			foreach (byte[] packet in packets)
 				connection.Send(packet);
 		}
 
+		// The fallen hero stands again with its full HP where it fell (ResurrectionAck,
+		// UpdateHpAndManaAck), the room runs again and so does its clock.
+		private static void Rise(Connection connection, Player player, List<byte[]> packets)
+		{
+			player.BattleResurrections += 1;
+			StageCharacter hero = player.BattleCharacters[1];
+			player.BattleHp[1] = hero.Hp;
+			fcPacket_ResurrectionAck ack = new fcPacket_ResurrectionAck();
+			ack.hero_uid = 1;
+			ack.pos_x = hero.X;
+			ack.pos_z = hero.Z;
+			packets.Add(new AckWriter(ack, fcPacketType.Packet_ResurrectionAck).Put(ack.tmp1).Put(ack.hero_uid).Put(ack.pos_x).Put(ack.pos_z).Bytes());
+			packets.Add(HpInfo(true, hero.Hp, 0, hero.Hp));
+			packets.Add(RoomState(fcE_BATTLEROOM_STATE.Run));
+			StartBattleClock(connection, player);
+		}
+
+		// In a guild match or a training zone a fallen hero rises by itself, with no carat taken, once
+		// the time that the game's resurrection bar fills over has passed (OtherDataOne
+		// GuildMatchResurrectionTime; DeathMatchResurrectionTime for the training zone): the battle's
+		// clock waits for it until then.
+		private static void RiseLater(Connection connection, Player player)
+		{
+			string type = GameState.SheetRow("Mission", player.BattleMission)["MissionType"].Trim();
+			if (type != "GuildMatch" && type != "TrainingZone")
+				return;
+			int seconds = GameState.Instance.OtherDataInt(type == "GuildMatch" ? "GuildMatchResurrectionTime" : "DeathMatchResurrectionTime", "Float1");
+			player.BattleTimer = new System.Threading.Timer(_ =>
+			{
+				List<byte[]> packets = new List<byte[]>();
+				lock (GameState.Instance.Sync)
+				{
+					if (player.BattleMission != 0 && player.BattleHp[1] == 0)
+						Rise(connection, player, packets);
+				}
+				foreach (byte[] packet in packets)
+					connection.Send(packet);
+			}, null, seconds * 1000, System.Threading.Timeout.Infinite);
+		}
+
 		// One hit: AttackListAck with the target's HP after it, and the target's Dead state
 		// (CharacterAIInfoAck, the killer in ai_param1) when that is 0; a fighter's hero that brings
-		// it down counts the kill in its score (BattleScoreChanged).
+		// it down counts the kill in its score (BattleScoreChanged), its guild's (GuildWarKill) and
+		// its team's (TrainingZoneKill).
 		private static void Hit(Player player, List<byte[]> packets, int attacker, int target, int damage, int skillKey)
 		{
 			int hp = System.Math.Max(0, player.BattleHp[target] - damage);
@@ -664,6 +697,8 @@ namespace GameServer
 			{
 				killer.BattleKills++;
 				BattleScoreChanged(player, killer, packets);
+				GuildWarKill(player, killer, packets);
+				TrainingZoneKill(player, killer, packets);
 			}
 			if (hp == 0 && target != 1)
 			{

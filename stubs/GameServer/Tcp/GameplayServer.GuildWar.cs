@@ -110,18 +110,18 @@ namespace GameServer
 			StartPartyBattle(mission, team, opponents);
 		}
 
-		// In a guild match's battle, a hero of the other guild brought down counts for the player's
-		// guild: NotifyGuildWarKillPointAck with the guild's kills.
-		private static void GuildWarKill(Player player, List<byte[]> packets, int target)
+		// In a guild match's battle, a hero brought down by a hero of the other guild counts for the
+		// killer's guild: NotifyGuildWarKillPointAck with that guild's kills.
+		private static void GuildWarKill(Player player, Player killer, List<byte[]> packets)
 		{
 			Dictionary<string, string> mission = GameState.SheetRow("Mission", player.BattleMission);
-			if (player.BattleHp[target] > 0 || mission["MissionType"] != "GuildMatch")
+			if (mission["MissionType"] != "GuildMatch")
 				return;
 			int kills;
-			GameState.Instance.GuildWarKills.TryGetValue(player.GuildNo, out kills);
-			GameState.Instance.GuildWarKills[player.GuildNo] = ++kills;
+			GameState.Instance.GuildWarKills.TryGetValue(killer.GuildNo, out kills);
+			GameState.Instance.GuildWarKills[killer.GuildNo] = ++kills;
 			fcPacket_NotifyGuildWarKillPointAck ack = new fcPacket_NotifyGuildWarKillPointAck();
-			ack.guild_no = player.GuildNo;
+			ack.guild_no = killer.GuildNo;
 			ack.kill_point = kills;
 			packets.Add(new AckWriter(ack, fcPacketType.Packet_NotifyGuildWarKillPointAck).Put(ack.tmp1).Put(ack.guild_no).Put(ack.kill_point).Bytes());
 		}

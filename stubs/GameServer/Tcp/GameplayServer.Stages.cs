@@ -367,21 +367,18 @@ namespace GameServer
 			return mission != null && mission["MissionType"] == "TrainingZone";
 		}
 
-		// In a training zone a character that the hero brings down counts for the hero's team (red,
+		// In a training zone a character that a hero brings down counts for that hero's team (red,
 		// blue; an observer's count for none) and the battle goes on, with no clear:
 		// NotifyUpdateTeamScoreAck with the two teams' kills and, once a team's kills reach the kill
 		// score the host applied, that team as the winner; the round is then over and the kills stay
-		// until the host applies the settings again. False when the battle is no training zone.
-		private static bool TrainingZoneKill(Player player, List<byte[]> packets, int target)
+		// until the host applies the settings again.
+		private static void TrainingZoneKill(Player player, Player killer, List<byte[]> packets)
 		{
-			if (!TrainingZone(player))
-				return false;
-			int team = player.TrainingTeam - 10;
-			if (player.BattleHp[target] > 0 || team < 0 || team > 1 || TrainingZoneWinner(player) != 0)
-				return true;
+			int team = killer.TrainingTeam - 10;
+			if (!TrainingZone(player) || team < 0 || team > 1 || TrainingZoneWinner(player) != 0)
+				return;
 			player.TrainingKills[team]++;
 			packets.Add(TeamScoreAck(player.TrainingKills, TrainingZoneWinner(player)));
-			return true;
 		}
 
 		// The team whose kills have reached the kill score (0: none).

@@ -15,8 +15,8 @@ namespace GameServer
 		}
 
 		// MovePositionReq (a tap on the ground with the virtual pad off, a tap on a teammate) → the hero
-		// walks from where it has come to up to the point (Move on its path) and the enemies walk up
-		// to it there.
+		// walks from where it has come to up to the point, or that way up to the sector's edge (Move on
+		// its path), and the enemies walk up to it there.
 		private void MovePosition(Connection connection, byte[] frame)
 		{
 			Player player = connection.Player;
@@ -34,7 +34,11 @@ namespace GameServer
 				if (player.BattleMission == 0 || player.BattleHp[1] == 0)
 					return;
 				HeroStop(player);
-				HeroWalk(player, packets, req.pos_x, req.pos_z);
+				StageCharacter hero = player.BattleCharacters[1];
+				float dx = req.pos_x - hero.X, dz = req.pos_z - hero.Z;
+				float length = (float)System.Math.Sqrt(dx * dx + dz * dz);
+				float reach = length > 0f ? System.Math.Min(length, ToSectorEdge(player, hero.X, hero.Z, dx / length, dz / length)) / length : 0f;
+				HeroWalk(player, packets, hero.X + dx * reach, hero.Z + dz * reach);
 				EnemiesWalk(player, packets);
 			}
 			foreach (byte[] packet in packets)
