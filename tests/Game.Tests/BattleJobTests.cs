@@ -335,6 +335,7 @@ public class BattleJobTests
             // The result screen takes a press once its items are shown and a second (real time)
             // after the last one.
             Play.Until(rise);
+            Assert.Contains("Label \"" + fcGameText.Instance.GetText("GT_Faild_Revive").Replace("{Value}", "10") + "\"", Play.Screen(rise));
             System.Threading.Thread.Sleep(1100);
             Host.Run(5f);
             Play.Click(rise);

@@ -120,6 +120,29 @@ public class GuildWarJobTests
         }
     }
 
+    // The player's guild (made here) against the guild of a rival on another device, who asks for
+    // map 1, does what is given and signs out: the player's battle once the match has begun; the
+    // rival's name.
+    static string GuildMatchAgainstASignedOutRival(string me, Action<OtherPlayer> rivalDoes)
+    {
+        long guildNo = PartyJobTests.CreateGuild(me);
+        using (OtherPlayer other = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
+        {
+            PartyJobTests.OtherGuildRequestsMap1(other, "R" + me);
+            rivalDoes(other);
+        }
+        PartyJobTests.OpenTile("Btn_PVE", "GT_Mission_3004_Name");
+        PartyJobTests.RequestGuildMatch();
+        PartyJobTests.ReopenGuildMatch();
+        Play.Until(Stage + "UIM_Stage_GuildMatch/WaitGame/EnemyGuild");
+        PartyJobTests.UntilMatchTime(guildNo);
+        PartyJobTests.ReopenGuildMatch();
+        Play.Click(Stage + "UIM_Stage_GuildMatch/EnterGame/EnterMission_Btn");
+        Play.Click(SelectSkill + "Btn_OK");
+        Play.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
+        return GameState.Instance.PlayerByNo(GameState.Instance.Guilds.Find(g => g.Name == "R" + me).MasterNo).Name;
+    }
+
     // A guild match against a rival who has played its tutorial, worn a piece of equipment and
     // signed out: its hero is drawn in the battle, and the held score board shows its guild, its
     // battle point (as its own main menu shows it) and the kills of this battle (none yet).
@@ -130,11 +153,9 @@ public class GuildWarJobTests
         PartyJobTests.ToMainMenu(me);
         try
         {
-            long guildNo = PartyJobTests.CreateGuild(me);
-            string point;
-            using (OtherPlayer other = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
+            string point = null;
+            string rival = GuildMatchAgainstASignedOutRival(me, other =>
             {
-                PartyJobTests.OtherGuildRequestsMap1(other, "R" + me);
                 other.Click(Home);
                 other.Click("UI_Root/Camera/UIM_Main/Btn_Hero");
                 other.Click(ItemsJobTests.Inven + "ScrollView_Inven/UIM_ItemSlot0");
@@ -142,18 +163,8 @@ public class GuildWarJobTests
                 other.Until(ItemsJobTests.Inven + "Label_InventoryCount", "5 / 30");
                 other.Click(Home);
                 point = System.Text.RegularExpressions.Regex.Match(other.Until("UI_Root/Camera/UIM_Main/BattlePointLabel"), "\"(\\d+)\"").Groups[1].Value;
-                Assert.NotEqual("0", point);
-            }
-            string rival = GameState.Instance.PlayerByNo(GameState.Instance.Guilds.Find(g => g.Name == "R" + me).MasterNo).Name;
-            PartyJobTests.OpenTile("Btn_PVE", "GT_Mission_3004_Name");
-            PartyJobTests.RequestGuildMatch();
-            PartyJobTests.ReopenGuildMatch();
-            Play.Until(Stage + "UIM_Stage_GuildMatch/WaitGame/EnemyGuild");
-            PartyJobTests.UntilMatchTime(guildNo);
-            PartyJobTests.ReopenGuildMatch();
-            Play.Click(Stage + "UIM_Stage_GuildMatch/EnterGame/EnterMission_Btn");
-            Play.Click(SelectSkill + "Btn_OK");
-            Play.Until(Battle + "UIB_BattleUI_Right/NormalAttack");
+            });
+            Assert.NotEqual("0", point);
             PartyJobTests.RunUntil(() => fcBattleManager.Instance.GetCharacter(rival)?.m_GameObject != null);
             Assert.True(fcBattleManager.Instance.GetCharacter(rival).m_GameObject.activeInHierarchy);
 
@@ -162,6 +173,39 @@ public class GuildWarJobTests
                 + "\\[-\\]\"\\s+Kill \"0\"\\s+Guild(\\s+Icon_0\\d)*\\s+Guild_Label \"R" + me + "\"";
             PartyJobTests.RunUntil(() => System.Text.RegularExpressions.Regex.IsMatch(Play.Screen(Battle + "BattleState"), row));
             Commands.Execute("release", Play.Output);
+        }
+        finally
+        {
+            PartyJobTests.Stop();
+        }
+    }
+
+    // The signed-out rival's hero brings the player's hero down (auto battle off, so the hero
+    // doesn't fight back): the kill counts for the rival's guild (the blue label), the
+    // resurrection bar shows, and once the match's resurrection time has passed the hero stands
+    // again by itself with its full HP and no carat taken.
+    [Fact]
+    public void AHeroBroughtDownInAGuildMatchCountsForTheRivalsGuildAndRisesByItself()
+    {
+        string me = PartyJobTests.Nick("Gd");
+        PartyJobTests.ToMainMenu(me);
+        try
+        {
+            GuildMatchAgainstASignedOutRival(me, other => other.Click(Home));
+            fcCharacter hero = fcPlayerInfo.Instance.m_PlayerHero;
+            int carat = fcPlayerInfo.Instance.p_base_info.m_carat;
+            if (fcUserConfig.Instance.p_auto_target_battle)
+                Play.Click(Battle + "UIB_BattleUI_Right/BTN_Auto");
+            DateTime until = DateTime.UtcNow.AddMinutes(3);
+            while (hero.p_hp > 0 && DateTime.UtcNow < until)
+                Host.Run(0.5f);
+            PartyJobTests.RunUntil(() => fcUIManager.Instance.p_battle_ui.p_resurrection_ui.gameObject.activeSelf);
+            PartyJobTests.RunUntil(() => Commands.Find(Battle + "BlueGuildKill_Label").GetComponent<UILabel>().text == "1");
+            Assert.Equal("0", Commands.Find(Battle + "RedGuildKill_Label").GetComponent<UILabel>().text);
+
+            PartyJobTests.RunUntil(() => hero.p_hp == hero.p_max_hp);
+            PartyJobTests.RunUntil(() => !fcUIManager.Instance.p_battle_ui.p_resurrection_ui.gameObject.activeSelf);
+            Assert.Equal(carat, fcPlayerInfo.Instance.p_base_info.m_carat);
         }
         finally
         {
