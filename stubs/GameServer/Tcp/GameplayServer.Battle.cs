@@ -62,13 +62,7 @@ namespace GameServer
 			{
 				List<byte[]> packets = new List<byte[]>();
 				Hit(player, packets, 0, 1, player.BattleHp[1], 0);
-				if (!RankingMatchOver(player, packets, false))
-				{
-					packets.AddRange(BattleScores(player));
-					packets.Add(RoomState(fcE_BATTLEROOM_STATE.GameOver));
-					StopBattleClock(player);
-					RiseLater(connection, player);
-				}
+				HeroFell(connection, player, packets);
 				foreach (byte[] packet in packets)
 					connection.Send(packet);
 			}
@@ -571,13 +565,8 @@ namespace GameServer
 					if (c.Key != 1 && player.BattleHp[c.Key] > 0 && player.BattleHp[1] > 0)
 						Hit(player, packets, c.Key, 1, System.Math.Max(1, c.Value.Attack - hero.Defense), 0);
 				ReturnTick(player, packets);
-				if (player.BattleHp[1] == 0 && !RankingMatchOver(player, packets, false))
-				{
-					packets.AddRange(BattleScores(player));
-					packets.Add(RoomState(fcE_BATTLEROOM_STATE.GameOver));
-					StopBattleClock(player);
-					RiseLater(connection, player);
-				}
+				if (player.BattleHp[1] == 0)
+					HeroFell(connection, player, packets);
 				else if (player.BattleAutoTarget || RankingMatchBattle(player))
 					HeroHit(player, packets, AutoSkillKey(player));
 			}
@@ -643,6 +632,18 @@ namespace GameServer
 			packets.Add(HpInfo(true, hero.Hp, 0, hero.Hp));
 			packets.Add(RoomState(fcE_BATTLEROOM_STATE.Run));
 			StartBattleClock(connection, player);
+		}
+
+		// The hero is down: a ranking match or a deathmatch is over (RankingMatchOver); another battle
+		// ends in GameOver with its scores and its clock stops, until the hero rises (RiseLater).
+		private static void HeroFell(Connection connection, Player player, List<byte[]> packets)
+		{
+			if (RankingMatchOver(player, packets, false))
+				return;
+			packets.AddRange(BattleScores(player));
+			packets.Add(RoomState(fcE_BATTLEROOM_STATE.GameOver));
+			StopBattleClock(player);
+			RiseLater(connection, player);
 		}
 
 		// In a guild match or a training zone a fallen hero rises by itself, with no carat taken, once
