@@ -393,8 +393,9 @@ public class ShopJobTests
             Assert.Contains("Message \"" + fcGameText.Instance.GetText("GT_Shop_Complete_Cash") + "\"", Play.Screen(Play.MessageBox.TrimEnd('/')));
             Assert.Equal(60, player.CaratPurchase);
             Assert.Equal(60, fcPlayerInfo.Instance.p_base_info.m_purchase_carat);
+            // (The client's package list drops a product with no time left, as 4011 has, at its next
+            // second: only the server's list is asserted.)
             Assert.Contains(4011, player.ShopPackages);
-            Assert.True(fcPlayerInfo.Instance.p_shop_package_purchase_list.ContainsKey(4011));
             // The receipt saved at the payment is deleted once the server consumed it: the shop is not locked.
             Assert.False(fcUserConfig.Instance.Check_PurchaseAnySDK());
         }
