@@ -611,24 +611,27 @@ namespace GameServer
 				if (!ShopPay(player, "Carat", cost))
 					return;
 				packets.Add(AdditoryInfoAck(player));
-				Rise(connection, player, packets);
+				Rise(connection, player, packets, 1);
 			}
 			foreach (byte[] packet in packets)
 				connection.Send(packet);
 		}
 
-		// The fallen hero stands again with its full HP where it fell (ResurrectionAck,
-		// UpdateHpAndManaAck), the room runs again and so does its clock.
-		private static void Rise(Connection connection, Player player, List<byte[]> packets)
+		// A fallen character stands again with its full HP where it fell (ResurrectionAck with its
+		// battle id); the hero's HP goes to the client (UpdateHpAndManaAck), the room runs again and
+		// so does its clock.
+		private static void Rise(Connection connection, Player player, List<byte[]> packets, int id)
 		{
-			player.BattleResurrections += 1;
-			StageCharacter hero = player.BattleCharacters[1];
-			player.BattleHp[1] = hero.Hp;
+			StageCharacter hero = player.BattleCharacters[id];
+			player.BattleHp[id] = hero.Hp;
 			fcPacket_ResurrectionAck ack = new fcPacket_ResurrectionAck();
-			ack.hero_uid = 1;
+			ack.hero_uid = (short)id;
 			ack.pos_x = hero.X;
 			ack.pos_z = hero.Z;
 			packets.Add(new AckWriter(ack, fcPacketType.Packet_ResurrectionAck).Put(ack.tmp1).Put(ack.hero_uid).Put(ack.pos_x).Put(ack.pos_z).Bytes());
+			if (id != 1)
+				return;
+			player.BattleResurrections += 1;
 			packets.Add(HpInfo(true, hero.Hp, 0, hero.Hp));
 			packets.Add(RoomState(fcE_BATTLEROOM_STATE.Run));
 			StartBattleClock(connection, player);
@@ -643,36 +646,44 @@ namespace GameServer
 			packets.AddRange(BattleScores(player));
 			packets.Add(RoomState(fcE_BATTLEROOM_STATE.GameOver));
 			StopBattleClock(player);
-			RiseLater(connection, player);
+			RiseLater(connection, player, 1);
 		}
 
 		// In a guild match or a training zone a fallen hero rises by itself, with no carat taken, once
 		// the time that the game's resurrection bar fills over has passed (OtherDataOne
 		// GuildMatchResurrectionTime; DeathMatchResurrectionTime for the training zone): the battle's
-		// clock waits for it until then.
-		private static void RiseLater(Connection connection, Player player)
+		// clock waits for it until then. So does another player's hero brought down in the viewer's
+		// training zone, while the clock runs on; a rise of a battle that was left is dropped.
+		private static void RiseLater(Connection connection, Player player, int id)
 		{
 			string type = GameState.SheetRow("Mission", player.BattleMission)["MissionType"].Trim();
 			if (type != "GuildMatch" && type != "TrainingZone")
 				return;
 			int seconds = GameState.Instance.OtherDataInt(type == "GuildMatch" ? "GuildMatchResurrectionTime" : "DeathMatchResurrectionTime", "Float1");
-			player.BattleTimer = new System.Threading.Timer(_ =>
+			StageCharacter fallen = player.BattleCharacters[id];
+			System.Threading.Timer timer = null;
+			timer = new System.Threading.Timer(_ =>
 			{
 				List<byte[]> packets = new List<byte[]>();
 				lock (GameState.Instance.Sync)
 				{
-					if (player.BattleMission != 0 && player.BattleHp[1] == 0)
-						Rise(connection, player, packets);
+					StageCharacter now;
+					if (player.BattleMission != 0 && player.BattleCharacters.TryGetValue(id, out now) && now == fallen && player.BattleHp[id] == 0)
+						Rise(connection, player, packets, id);
 				}
 				foreach (byte[] packet in packets)
 					connection.Send(packet);
+				System.GC.KeepAlive(timer); // a foe's rise timer is held by nothing else until it fires
 			}, null, seconds * 1000, System.Threading.Timeout.Infinite);
+			if (id == 1)
+				player.BattleTimer = timer;
 		}
 
 		// One hit: AttackListAck with the target's HP after it, and the target's Dead state
 		// (CharacterAIInfoAck, the killer in ai_param1) when that is 0; a fighter's hero that brings
 		// it down counts the kill in its score (BattleScoreChanged), its guild's (GuildWarKill) and
-		// its team's (TrainingZoneKill).
+		// its team's (TrainingZoneKill). Another player's hero brought down in a training zone rises
+		// there later (RiseLater).
 		private static void Hit(Player player, List<byte[]> packets, int attacker, int target, int damage, int skillKey)
 		{
 			int hp = System.Math.Max(0, player.BattleHp[target] - damage);
@@ -701,6 +712,9 @@ namespace GameServer
 				GuildWarKill(player, killer, packets);
 				TrainingZoneKill(player, killer, packets);
 			}
+			Connection link;
+			if (hp == 0 && target != 1 && player.BattleFighters.ContainsKey(target) && TrainingZone(player) && Online.TryGetValue(player.Uid, out link))
+				RiseLater(link, player, target);
 			if (hp == 0 && target != 1)
 			{
 				player.BattlePotions++;
