@@ -263,15 +263,14 @@ public class CombineCharacter : MonoBehaviour
             if (particlrs[index] == null)
                 continue;
 
-            // Both branches test old_tag, so the second branch never runs; BASE_ particles are
-            // destroyed here rather than reactivated.
+            // BASE_ particles are reactivated and particles tagged equip_tag are destroyed.
             if (particlrs[index].CompareTag(old_tag))
             {
-                DestoryGameObject(particlrs[index].gameObject);
+                particlrs[index].gameObject.SetActive(true);
             }
-            else if (particlrs[index].CompareTag(old_tag))
+            else if (particlrs[index].CompareTag(equip_tag))
             {
-                particlrs[index].gameObject.SetActive(false);
+                DestoryGameObject(particlrs[index].gameObject);
             }
         }
     }
@@ -371,11 +370,12 @@ public class CombineCharacter : MonoBehaviour
             return null;
 
         // Inserts "High" as the third name segment. For example "A_B_C" becomes "A_B_High_C".
-        // Insert throws when the name has fewer than two underscore-separated segments, such as
-        // "A".
+        // A name with fewer than two underscore-separated segments, such as "A", gets no "High"
+        // segment.
         string[] strs = name.Split('_');
         List<string> lst_name = new List<string>(strs);
-        lst_name.Insert(2, "High");
+        if (lst_name.Count >= 2)
+            lst_name.Insert(2, "High");
         string load_name = string.Empty;
         foreach (var str in lst_name)
         {
