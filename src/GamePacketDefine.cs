@@ -258,6 +258,7 @@ public class fcPacket_StringGroupcastScalarReq : fcPacketBase
 		// As in the string request, group is the first field after the header.
 		this.Serialize(ref m, this.group);
 		this.Serialize(ref m, this.game_id);
+		this.Serialize(ref m, this.world_no);
 		this.Serialize(ref m, this.group_type);
 		this.Serialize(ref m, this.sender_account_no);
 		this.Serialize(ref m, this.cast_type);
