@@ -212,11 +212,6 @@ public class fcGM_Packet_ArtifactGradeUpAck : fcGameMessage
         if (_taget_item != null)
         {
             fcSingleton<fcUIManager>.Instance.p_smithing_ui.p_smithing_result.Callback_Combination_Artifact_Start(_taget_item.p_data._key);
-
-            if( _taget_item.p_list_type == fcItemManager.eListType.equip )
-            {
-                fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.Init();
-            }
         }
 
         if (_taget_item != null)
@@ -224,6 +219,11 @@ public class fcGM_Packet_ArtifactGradeUpAck : fcGameMessage
             // Every deck entry that held the old uid now points at the upgraded item, so equipped
             // decks do not lose it.
             fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.ChangeItemDeck_OneItem(_old_uid, _taget_item.p_uid);
+
+            if( _taget_item.p_list_type == fcItemManager.eListType.equip )
+            {
+                fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.Init();
+            }
         }
 
         fcSingleton<fcUIManager>.Instance.UpdateItemSlot();
@@ -596,7 +596,8 @@ public class fcGM_Packet_CostumeOptionExchangeAck : fcGameMessage
         string text = string.Empty;
         for ( int i = 0;  i < material.p_options.Length; ++i )
         {
-            text += material.p_options[i].p_data_itemoption.ToGameText_Option(material.p_options[i].p_value);
+            if (material.p_options[i] != null)
+                text += material.p_options[i].p_data_itemoption.ToGameText_Option(material.p_options[i].p_value);
             if( i+1 != material.p_options.Length)
             {
                 text += "\n";
@@ -830,8 +831,9 @@ public class fcGM_Packet_EquipOptionExchangeAck : fcGameMessage
             material.SetReOption(i, option);
         }    
 
-        // Only the target's equip state is checked before the hero rebuild.
-        if( taget.p_list_type == fcItemManager.eListType.equip )
+        // Either item being equipped triggers the hero rebuild.
+        if( taget.p_list_type == fcItemManager.eListType.equip ||
+            material.p_list_type == fcItemManager.eListType.equip )
         {
             fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.Init();
         }        
