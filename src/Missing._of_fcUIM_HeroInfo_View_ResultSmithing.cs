@@ -1034,12 +1034,13 @@ public class fcUIM_HeroInfo_View_ResultSmithing : MonoBehaviour
             Callback_Quit();
 			return;
         }
+        // The gain is the new item's reinforce value minus the one still in the slot. It has to be
+        // computed before the slot is replaced.
+        int gain = item.p_ability_reinforce - _item_slot.p_item_info.p_ability_reinforce;
         _item_slot.SetItem(item);
 
         _label_smithing_info.text   = item.p_item_name;
-        // The gain is the new item's reinforce value minus the one still in the slot. It has to be
-        // computed before the slot is replaced on the next line.
-        _label_smithing_info.text   += "\n\n[ffffff]" + GetReinforce_String(item.p_ability_reinforce - _item_slot.p_item_info.p_ability_reinforce);
+        _label_smithing_info.text   += "\n\n[ffffff]" + GetReinforce_String(gain);
         _label_smithing_info_effect.gameObject.SetActive(true);
         _label_smithing_info_effect.text    = _label_smithing_info.text;
         PlayTweener(_label_smithing_info_effect.gameObject);
