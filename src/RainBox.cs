@@ -50,9 +50,10 @@ public class RainBox : MonoBehaviour {
 	}
 
 	void Update () {
-		// Throws if Start skipped mesh creation because _rain_material was null, since both array
-		// slots stay null.
+		// Both array slots stay null if Start skipped mesh creation because _rain_material was
+		// null, so empty slots are skipped.
 		foreach (var mesh in lst_mesh_transform) {
+			if (mesh == null) continue;
 			mesh.position -= Vector3.up * Time.deltaTime * rain_falling_speed;
 
 			// Once a copy's top falls below the box origin it jumps up two heights, e.g. height 5:
