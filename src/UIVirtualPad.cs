@@ -161,7 +161,8 @@ public class UIVirtualPad : MonoBehaviour
         // The 2D drag becomes a Vector3 with z 0, matching the table built around the forward
         // axis.
         Vector3 dir = _inner_position - _press_pos;
-        Send(dir);
+        if (dir != Vector3.zero)
+            Send(dir);
     }
 
     // 컨트롤러 리셋.
