@@ -157,8 +157,7 @@ public class WebHandler_Auth : WebHandler
         AuthGetTime req_get_time = new AuthGetTime();
         req_get_time.Responded += delegate (bool success_get)
         {
-            // If the time request fails, nothing is shown and the auth login is never sent, so the
-            // login flow stops silently.
+            // If the time request fails, the error is shown and the auth login is not sent.
             if (success_get)
             {
                 // The server UTC offset is stored before the auth login is sent.
@@ -169,6 +168,7 @@ public class WebHandler_Auth : WebHandler
             else
             {
                 //실패했을때..
+                ErrorCode("AuthGetTime", req_get_time);
             }
 
         };
@@ -341,10 +341,8 @@ public class WebHandler_Auth : WebHandler
             {
                 fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_account_no = req.AccountNo;
                 fcSingleton<fcPlayerInfo>.Instance.p_auth_credentials = req.Credentials;
-                // The guest path asks for the last connected world here, and the block check below
-                // asks for it again when the account is not blocked, so two lookups can be sent.
-                fcSingleton<fcNetManager>.Instance.m_WebHandler_WorldManager.GetLastConnectWorld();
-
+                // The block check below asks for the last connected world when the account is not
+                // blocked.
                 fcSingleton<fcPlayerInfo>.Instance.p_login_type = eLOGIN_TYPE.GUEST;
 
                 CheckBlockAccount();
@@ -806,11 +804,14 @@ public class WebHandler_Auth : WebHandler
                     }
                 }
 
-                // A reconnect goes to the load balancer even when the account is blocked. A
-                // blocked account is held back only on a normal login.
+                // A reconnect goes to the load balancer unless the account is blocked. A
+                // blocked account is held back on both paths.
                 if (reconnect)
                 {
-                    fcSingleton<fcNetManager>.Instance.m_packetHandler_Loadbalance.ConnectLoadbalance(fcSingleton<fcPlayerInfo>.Instance.p_world_no);
+                    if (try_connect_contents)
+                    {
+                        fcSingleton<fcNetManager>.Instance.m_packetHandler_Loadbalance.ConnectLoadbalance(fcSingleton<fcPlayerInfo>.Instance.p_world_no);
+                    }
                 }
                 else
                 {
