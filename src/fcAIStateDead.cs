@@ -31,7 +31,10 @@ public class fcAIStateDead : fcAIState
 		if(null != _character.m_GameObject)
 			_ProcessDead();
 		else
+		{
 			_destroy_time = 0.1f;
+			_is_update = true;
+		}
     }
 
 	void _ProcessDead()
