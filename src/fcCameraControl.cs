@@ -132,7 +132,7 @@ public class fcCameraControl : MonoBehaviour
                                 // move.
                                 if( i==0 || i==1 )
                                 {
-                                    move_dir = _camera_forward * Vector3.Dot( _camera_forward, move_dir );
+                                    move_dir = Vector3.Project( move_dir, _camera_forward );
                                     object_plane_flag = true;
                                 }
                                 else if( i==2 || i==3 )
@@ -140,7 +140,7 @@ public class fcCameraControl : MonoBehaviour
                                     // Hitting bottom or top keeps only the sideways part. If a
                                     // side plane was also hit, both parts are blocked, so the rig
                                     // stops.
-                                    move_dir = _camera_cross * Vector3.Dot( _camera_cross, move_dir );
+                                    move_dir = Vector3.Project( move_dir, _camera_cross );
                                     
                                     if( object_plane_flag == true )
                                         move_dir = Vector3.zero;
