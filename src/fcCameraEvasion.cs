@@ -38,11 +38,11 @@ public class fcCameraEvasion : MonoBehaviour
             // bounce straight back.
             _delay_time		= 0.5f;
 
-            // If this small step already clears the view, it is undone. The camera then holds at
-            // the nearest blocked position instead of climbing further.
+            // If this small step already clears the view, it is kept. The camera then holds at
+            // the first clear position instead of climbing further.
             if( !Physics.Raycast( fcSingleton<fcPlayerInfo>.Instance.p_hero_position, -_base_transform.forward, float.PositiveInfinity, fcSingleton<fcLayer>.Instance.p_mask_evasion_object ) )
             {
-                _base_transform.localPosition = _cur_position;
+                _cur_position = _base_transform.localPosition;
                 _base_transform.localRotation	= Quaternion.LookRotation( Vector3.zero - _base_transform.localPosition, Vector3.up );
             }
         }
