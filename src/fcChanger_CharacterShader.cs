@@ -3,6 +3,7 @@ using System;
 
 public class fcChanger_CharacterShader : MonoBehaviour {
 	private Shader[] _lst_org_shader;
+	private SkinnedMeshRenderer[] _lst_org_mesh;
 
 	public static fcChanger_CharacterShader Change(GameObject go, String str_shader){
 		// find shader object first
@@ -28,6 +29,7 @@ public class fcChanger_CharacterShader : MonoBehaviour {
 		// if no original shader, store
 		if (ch_shader._lst_org_shader == null) {
 			ch_shader._lst_org_shader = new Shader[lst_mesh.Length];
+			ch_shader._lst_org_mesh = lst_mesh;
 
 			for(int i=0;i<lst_mesh.Length;i++)
 				ch_shader._lst_org_shader[i] = lst_mesh[i].material.shader;
@@ -60,7 +62,8 @@ public class fcChanger_CharacterShader : MonoBehaviour {
 			return;
 		
 		// roll-back
-		for(int i=0;i<lst_mesh.Length;i++)
-			lst_mesh[i].material.shader = ch_shader._lst_org_shader[i];
+		for(int i=0;i<ch_shader._lst_org_mesh.Length;i++)
+			if (ch_shader._lst_org_mesh[i] != null)
+				ch_shader._lst_org_mesh[i].material.shader = ch_shader._lst_org_shader[i];
 	}
 }
