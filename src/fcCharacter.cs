@@ -2395,7 +2395,7 @@ public class fcCharacter
         Vector2 position = Vector2.zero;
         
         _path_time += delta_time;
-        float ratio = _path_time / _path_length;
+        float ratio = (_path_length > 0f) ? _path_time / _path_length : 1.0f;
         // An overshoot carries into the next segment only when a point exists after the current
         // segment's end (_path_index + 2). Otherwise the character snaps to the last point and the
         // path is cleared.
@@ -2407,13 +2407,13 @@ public class fcCharacter
                 _path_index++;
                 // Carries the leftover distance into the next segment. In the example above, 0.25
                 // × 4 = 1 unit is kept rather than dropped.
-                _path_time = (ratio - 1.0f) * _path_length;
+                _path_time = _path_time - _path_length;
                 dir = _path_positions[_path_index + 1] - _path_positions[_path_index];
                 _path_length = dir.magnitude;
                 // Only one segment is advanced per call. If the leftover distance is longer than
                 // the new segment, ratio can stay above 1 for this frame and Lerp clamps it to the
                 // segment's end.
-                ratio = _path_time / _path_length;
+                ratio = (_path_length > 0f) ? _path_time / _path_length : 1.0f;
             }
             else
             {
