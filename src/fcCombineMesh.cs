@@ -153,6 +153,9 @@ public class fcCombineMesh : MonoBehaviour
 			MeshFilter my_filter = child_object.AddComponent<MeshFilter>();
 			my_filter.mesh = new Mesh();
 			my_filter.mesh.CombineMeshes(combine);
+
+			foreach(MeshFilter merged in lst_meshes)
+				merged.GetComponent<Renderer>().enabled = false;
 		}
 
 		//combine child's renderer disable
