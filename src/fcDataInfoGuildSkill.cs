@@ -34,14 +34,19 @@ public class fcDataInfoGuildSkill : fcDataInfoBase
 		if (false == dataSheet.GetData("PlusPoint", ref _plus_point)) return false;
 		if (false == dataSheet.GetData("LevelList", ref temp)) return false;
 		// Any entry that is not an integer, including blanks from an empty cell or a trailing
-		// comma, makes Convert.ToInt32 throw. A duplicate level stops parsing but does not fail
+		// comma, fails the row. A duplicate level stops parsing but does not fail
 		// the row.
 		string[] data = temp.Split(',');
 		if (data.Length > 0)
 		{
 			foreach (string str in data)
 			{
-				int t = System.Convert.ToInt32(str);
+				int t;
+				if (!int.TryParse(str, out t))
+				{
+					PrintError("[LevelList] Invalid level : " + str);
+					return false;
+				}
                 if (!_level_list.Contains(t))
 					_level_list.Add(t);
                 else
