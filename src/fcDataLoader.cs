@@ -405,9 +405,17 @@ public class fcDataLoader
             else // 데이터 읽기
             {
                 int currListIndex = 0;
-                // The key defaults to 0 until an int column named "Key" is read, so columns to its
-                // left are stored under the previous row's key of 0.
-                int iKey = 0;
+                // The key comes from the int column named "Key", found before any cell is stored;
+                // without one, the data row's position is used.
+                int iKey = keyIndex;
+                for (int c = 0; c < m_ColumList.Count && c < m_strColumNameList.Count; c++)
+                {
+                    if (m_ColumList[c].m_strName == "Key" && m_ColumList[c].m_DataType == fcE_DATA_TYPE.INT)
+                    {
+                        iKey = System.Convert.ToInt32(m_strColumNameList[c]);
+                        break;
+                    }
+                }
 
                 foreach (var columeData in m_strColumNameList)
                 {
