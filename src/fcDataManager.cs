@@ -136,7 +136,7 @@ public class fcDataManager : fcSingleton< fcDataManager >
     /// <summary>
     /// Loads the packaged data once. Progress runs 0-0.3 for the binary read, 0.3-0.9 for the
     /// sheets, then steps to 1. Any failure returns false and leaves the tables partly filled, with
-    /// _data_version already set.
+    /// _data_version still 0, so a later call loads again.
     /// </summary>
     public bool LoadData( ref float load_progress, bool load_text = true )
     {
@@ -148,8 +148,10 @@ public class fcDataManager : fcSingleton< fcDataManager >
 
         load_progress = 0f;
 
-        // Clears only _data_list; the PVP dictionaries are not cleared here.
+        // Clears _data_list and the PVP dictionaries so a repeated load starts from empty tables.
         _Clear();
+        _pvp_skill_data_list.Clear();
+        _pvp_abnormal_data_list.Clear();
 
         fcDataLoader dataLoader = new fcDataLoader();
         if ( !dataLoader.LoadBinary( fcDataName.GAMEDATA, ref load_progress, 0.3f ) )
@@ -158,8 +160,6 @@ public class fcDataManager : fcSingleton< fcDataManager >
         }
 
         load_progress = 0.3f;
-
-        _data_version = dataLoader.p_iDataVersion;
 
         // Sheets load in enum order. A Skill or Abnormal row can only pair with its PVP row if the
         // PVP table was already loaded, so PVPSkill and PVPAbnormal must come before Skill and
@@ -258,6 +258,8 @@ public class fcDataManager : fcSingleton< fcDataManager >
                 return false;
             }
         }
+
+        _data_version = dataLoader.p_iDataVersion;
 
         load_progress = 1f;
 
