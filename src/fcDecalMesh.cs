@@ -20,6 +20,7 @@ public class fcDecalMesh : MonoBehaviour {
 	
 	int		_color_name_id;
 	Color	_color;
+	Mesh	_decal_mesh;
 
 	/// <summary>
 	/// Starts inactive so Start and the mesh build run only once a spawner reactivates the object,
@@ -31,6 +32,12 @@ public class fcDecalMesh : MonoBehaviour {
 
 	void Start() {
 		CreateDecalMesh();
+	}
+
+	void OnDestroy() {
+		if(_decal_mesh != null) {
+			GameObject.Destroy(_decal_mesh);
+		}
 	}
 	
 	void Update() {
@@ -84,6 +91,7 @@ public class fcDecalMesh : MonoBehaviour {
 			}
 			
 			Mesh decal_mesh = new Mesh();
+			_decal_mesh = decal_mesh;
 			decal_mesh.vertices = decal_vertexes.ToArray();
 			decal_mesh.uv = decal_uv.ToArray();
 			decal_mesh.triangles = decal_triangles.ToArray();
