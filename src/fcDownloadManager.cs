@@ -78,9 +78,9 @@ sealed public class fcDownloadManager : MonoBehaviour
 
             if (downInfo._call_back_func != null)
             {
-                // A cached hit calls back at once with true as the second argument, while
-                // _UpdateDown passes its error flag there.
-                downInfo._call_back_func(csResultInfo, true);
+                // A cached hit calls back at once with false as the second argument, the same
+                // error flag _UpdateDown passes there.
+                downInfo._call_back_func(csResultInfo, false);
             }
         }
         // 아직 다운 받지 않은 경우
@@ -129,9 +129,9 @@ sealed public class fcDownloadManager : MonoBehaviour
         
         if(bError == false)
         {
-            // Add throws if the key already exists, e.g. when the same file was queued twice
-            // before the first finished.
-            _dicResultDown.Add(strUpper, downInfo);
+            // The key may already exist, e.g. when the same file was queued twice
+            // before the first finished; the later result replaces it.
+            _dicResultDown[strUpper] = downInfo;
             _AddResDownLanguage(strUpper, downInfo);
         }
         
