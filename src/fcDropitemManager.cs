@@ -171,9 +171,9 @@ public class fcDropitemManager : fcSingleton<fcDropitemManager>
             {
                 if (info.getter == null)
                 {
-                    // No getter halts this frame's loop here, so later drops and the delete pass
-                    // wait for the next frame.
-                    return;
+                    // No getter yet: this drop waits here while later drops and the delete pass
+                    // carry on.
+                    continue;
                 }
                 else
                 {
