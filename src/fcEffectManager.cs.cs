@@ -186,10 +186,12 @@ public class fcEffectManager : fcSingleton<fcEffectManager>
 
             foreach (Transform child in effect_object.gameObject.transform)
             {
-                // Only direct children are touched here. Each one must have a Renderer, or this
-                // throws. 3000 is the Transparent queue base, so render_queue orders the effect
+                // Only direct children are touched here. Children without a Renderer are
+                // skipped. 3000 is the Transparent queue base, so render_queue orders the effect
                 // among transparent UI.
-                child.gameObject.GetComponent<Renderer>().material.renderQueue = 3000 + render_queue;
+                Renderer child_renderer = child.gameObject.GetComponent<Renderer>();
+                if (child_renderer != null)
+                    child_renderer.material.renderQueue = 3000 + render_queue;
             }
 
             // The layer is changed so the UI camera renders the effect along with its parent.
