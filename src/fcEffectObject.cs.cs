@@ -130,6 +130,20 @@ public class fcEffectObject : MonoBehaviour
     public void SetParticleSystem(ParticleSystem[] arrayPS)
     {
         _arrayPS = arrayPS;
+        if (arrayPS == null)
+        {
+            return;
+        }
+
+        _limit_times = new float[arrayPS.Length];
+        for (int i = 0; i < arrayPS.Length; ++i)
+        {
+            ParticleSystem ps = arrayPS[i];
+            if (ps != null)
+            {
+                _limit_times[i] = ps.duration + ps.startDelay + ps.startLifetime;
+            }
+        }
     }
 
 
