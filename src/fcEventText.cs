@@ -131,6 +131,7 @@ public sealed class fcEventText : fcSingleton<fcEventText>
 	private void _SetPopupEventList()
 	{
 		List<string> _load_key_list = new List<string>();
+		List<string> _seen_key_list = new List<string>();
 
 		//この時点で　"eventpopup_0"　のキー　にだけ値が入っている
 		foreach( string key in _text.Keys )
@@ -176,14 +177,26 @@ public sealed class fcEventText : fcSingleton<fcEventText>
 				if( _popup_event_list.ContainsKey( key ) )
 				{
 					// An entry counts as unchanged only if it was already listed with the same
-					// version; each key is counted once. Listed entries are always replaced so new
-					// url, type and params take effect.
+					// version and its image was downloaded; each key is counted once. Listed entries
+					// are always replaced so new url, type and params take effect.
 					if( _popup_event_list[key].ver == info.ver 
+					   && _popup_event_image_list.ContainsKey( key )
 					   && _load_key_list.Contains(key) == false )
 						_load_key_list.Add( key );
 					_popup_event_list.Remove( key );
 				}
 				_popup_event_list.Add( key, info );
+				_seen_key_list.Add( key );
+			}
+		}
+
+		// 今回のリストにない情報は削除する
+		foreach( string key in new List<string>( _popup_event_list.Keys ) )
+		{
+			if( _seen_key_list.Contains( key ) == false )
+			{
+				_popup_event_list.Remove( key );
+				fcEventManager.Instance.p_eventpopup_indexs.Remove( key );
 			}
 		}
 
@@ -197,7 +210,13 @@ public sealed class fcEventText : fcSingleton<fcEventText>
 		}
 
 		// カウントをきめる
-		_down_count = _popup_event_list.Count - _load_key_list.Count;
+		_down_count = 0;
+		foreach( fcEventPopupInfo info in _popup_event_list.Values )
+		{
+			if( _load_key_list.Contains( info._key ) == false && info._url.Length > 0 )
+				_down_count++;
+		}
+		bool bNoDown = ( _down_count == 0 );
 
 		// ダウンロードを開始する
 		foreach( fcEventPopupInfo info in _popup_event_list.Values )
@@ -252,6 +271,10 @@ public sealed class fcEventText : fcSingleton<fcEventText>
 		{
 			fcEventManager.Instance.p_eventpopup_indexs.Add( key );
 		}
+
+		// ダウンロードするものがなければ、終了処理を呼ぶ
+		if( bNoDown && _call != null )
+			_call();
 	}
 
 	/// <summary>
