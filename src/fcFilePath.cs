@@ -55,12 +55,11 @@ public class fcFilePath
         foreach (string strFileName in files)
         {
             string upper_name = strFileName.ToUpper().Replace('\\', '/');
-            // A name splitting into exactly two parts on '.' is skipped; names with more dots go
-            // on to the type check.
-            if (upper_name.Contains(".META"))
+            // A name ending in ".META" is skipped, however many dots it has.
+            if (upper_name.EndsWith(".META"))
             {
                 string[] split = upper_name.Split('.');
-                if (split.Length == 2)
+                if (split.Length >= 2)
                 {
                     continue;
                 }
