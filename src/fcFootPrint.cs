@@ -19,6 +19,8 @@ public class fcFootPrint : MonoBehaviour {
 	public void SetMaterial(Material mat) {
 		// Pooled footprints get a fresh copy so the alpha starts from the source material again on
 		// reuse.
+		if(_material != null)
+			Destroy(_material);
 		_material = new Material(mat);
 		_color = _material.color;
 		GetComponent<Renderer>().material = _material;
