@@ -53,8 +53,9 @@ public class fcFootPrint_ObjectPool {
 			new_obj.name = go.name;
 			new_obj.transform.parent = _root.transform;
 			
-			// New instances keep the material from Instantiate; Start copies it.
+			// New instances take the prefab's material here, so the mirror can be set before Start runs.
 			footprint = new_obj.AddComponent<fcFootPrint>();
+			footprint.SetMaterial(go.GetComponent<Renderer>().sharedMaterial);
 			footprint.SetMirror(mirror_tex);
 		}
 		
