@@ -140,6 +140,19 @@ public class fcFrameData : MonoBehaviour
         // start.
         if (current_time < _fPrevTime)
         {
+            // On a loop wrap, events left between the previous time and the loop end run first.
+            if (roop_ani == true && event_index < frames.Count)
+            {
+                _is_visible = isVisible();
+                while (_frameAnim != null && event_index < frames.Count)
+                {
+                    if ((_animState.length - frames[event_index].p_fTime + current_time) < 0.2f)
+                    {
+                        frames[event_index].Execute(gameObject, current_time, _is_visible);
+                    }
+                    ++event_index;
+                }
+            }
             event_index = 0;
         }
 
@@ -209,6 +222,7 @@ public class fcFrameData : MonoBehaviour
         {
             _default_event = 0;
             _index_event = 0;
+            _fPrevTime = -1f;
         }
 
         _index = index;
