@@ -70,7 +70,7 @@ public class fcFrameDecal : fcFrameEdit, fcFrameBase
 
             // The offset is in the parent's local space, so parent scale and rotation move it.
             set_go.transform.localPosition = mat.MultiplyPoint(_local_position);
-            set_go.transform.localRotation = Quaternion.Euler(_local_angle) * parent.transform.rotation;
+            set_go.transform.localRotation = parent.transform.rotation * Quaternion.Euler(_local_angle);
 
             // Parent scale is copied so decals match enlarged or shrunk characters.
             set_go.transform.localScale = parent.transform.localScale;
