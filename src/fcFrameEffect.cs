@@ -58,9 +58,9 @@ public class fcFrameEffect : fcFrameEdit
             if (arrValue.Length == 3)
             {
                 _vLocalPosition = new Vector3(
-                    System.Convert.ToSingle(arrValue[0]),
-                    System.Convert.ToSingle(arrValue[1]),
-                    System.Convert.ToSingle(arrValue[2]));
+                    System.Convert.ToSingle(arrValue[0], System.Globalization.CultureInfo.InvariantCulture),
+                    System.Convert.ToSingle(arrValue[1], System.Globalization.CultureInfo.InvariantCulture),
+                    System.Convert.ToSingle(arrValue[2], System.Globalization.CultureInfo.InvariantCulture));
             }
         }
 
@@ -71,9 +71,9 @@ public class fcFrameEffect : fcFrameEdit
             if (arrValue.Length == 3)
             {
                 _qLocalRotation.eulerAngles = new Vector3(
-                    System.Convert.ToSingle(arrValue[0]),
-                    System.Convert.ToSingle(arrValue[1]),
-                    System.Convert.ToSingle(arrValue[2]));
+                    System.Convert.ToSingle(arrValue[0], System.Globalization.CultureInfo.InvariantCulture),
+                    System.Convert.ToSingle(arrValue[1], System.Globalization.CultureInfo.InvariantCulture),
+                    System.Convert.ToSingle(arrValue[2], System.Globalization.CultureInfo.InvariantCulture));
             }
         }
 
