@@ -187,6 +187,8 @@ public abstract class fcFrameRoot
             info.SetValue(root_clone, info.GetValue(this));
         }
 
+        root_clone._xml = _xml;
+        root_clone._xmlRoot = _xmlRoot;
         root_clone._list_child = new List<fcFrameEdit>();
 
         foreach (fcFrameEdit frame_edit in _list_child)
