@@ -113,7 +113,7 @@ public class fcFrameTrail : fcFrameEdit, fcFrameBase
 				// 자식 본을 찾는다.
 				GameObject bone = fcGameObject.FindChild(parent, _bone_name);
 				// 프리팹을 복제해서 가져온다.
-				GameObject obj = fcSingleton<fcResourceManager>.Instance.LoadPrefabAndInstantiate(_prefab_name);
+				GameObject obj = (bone != null) ? fcSingleton<fcResourceManager>.Instance.LoadPrefabAndInstantiate(_prefab_name) : null;
 
 				// If the bone or the prefab is missing nothing is emitted and _prefab stays null,
 				// so the lookup and load are tried again on the next execute.
