@@ -470,8 +470,10 @@ public class fcGM_Packet_PlayerHeroBattleInfoListAck : fcGameMessage {
 		character.SetRotation( character.p_server_rotation.x, character.p_server_rotation.y );
 		character.ShowCreateEffect();
 
-		// p_battle_ui is used here before the null check that follows.
-		fcSingleton<fcUIManager>.Instance.p_battle_ui.p_gageUIMgr.Add( character );
+		// The gauge is added only when the battle UI exists.
+		if( fcSingleton<fcUIManager>.Instance.p_battle_ui != null ) {
+			fcSingleton<fcUIManager>.Instance.p_battle_ui.p_gageUIMgr.Add( character );
+		}
 
 		if( fcSingleton<fcUIManager>.Instance.p_battle_ui != null ) {
 			// Any earlier entry with the same name is removed first, so Add does not throw on a
@@ -640,9 +642,8 @@ public class fcGM_Packet_AttackListAck : fcGameMessage {
 			fcCharacter attacker = fcSingleton<fcBattleManager>.Instance.GetCharacter( (int)info.attacker_uid );
 			fcCharacter target = fcSingleton<fcBattleManager>.Instance.GetCharacter( (int)info.target_uid );
 			if( target == null ) {
-				// A missing target ends processing of the whole batch, so later entries are
-				// dropped. Compare the abnormal handler below, which uses continue.
-				return false;
+				// A missing target skips only this entry, as in the abnormal handler below.
+				continue;
 			}
 
 			target.p_hp	= info.target_hp;
