@@ -29,7 +29,7 @@ public class fcGM_Net_Packet_RegisterToStringGroupAck : fcGameMessage
 				{
 				case fcE_COMMUNITY_GROUP_TYPE.STRING_GROUP_CHANNEL:
 					// 채팅창에 선택 채널 서버로 보냄
-					if ( fcSingleton<fcUIManager>.Instance.p_chat.p_chat_all.CheckChannelName(fcSingleton<fcPlayerInfo>.Instance.p_chat_channel) == false)
+					if ( fcSingleton<fcUIManager>.Instance.p_chat != null && fcSingleton<fcUIManager>.Instance.p_chat.p_chat_all.CheckChannelName(fcSingleton<fcPlayerInfo>.Instance.p_chat_channel) == false)
 					{
 						fcSingleton<fcPlayerInfo>.Instance.p_chat_prev_channel = fcSingleton<fcPlayerInfo>.Instance.p_chat_channel;
 					}
