@@ -58,15 +58,12 @@ public class fcGM_Packet_BattleRewardAck : fcGameMessage
 		if (_reward_gold != 0)
 		{
 			fcCharacter owner = fcSingleton<fcBattleManager>.Instance.GetCharacter(_battle_uid);
-			if (owner == null)
+			// Without the owner no drop spot exists, so only the gold drop and effect are skipped.
+			if (owner != null)
 			{
-				// Without the owner no drop spot exists, so the item and UI steps are skipped as
-				// well.
-				return false;
+				fcSingleton<fcDropitemManager>.Instance.DropGold(owner, _reward_gold);
+				fcSingleton<fcEffectManager>.Instance.CreateEffect(fcE_EFFECT_TYPE.GoldOnMobDead, owner.p_Position + Vector3.up * owner.p_fHeightSize);
 			}
-
-			fcSingleton<fcDropitemManager>.Instance.DropGold(owner, _reward_gold);
-			fcSingleton<fcEffectManager>.Instance.CreateEffect(fcE_EFFECT_TYPE.GoldOnMobDead, owner.p_Position + Vector3.up * owner.p_fHeightSize);
 		}
 
 		if (_reward_data.value > 0)
@@ -84,16 +81,16 @@ public class fcGM_Packet_BattleRewardAck : fcGameMessage
 			}
 
 			fcCharacter owner = fcSingleton<fcBattleManager>.Instance.GetCharacter(_battle_uid);
-			if (owner == null)
+			if (owner != null)
 			{
-				return false;
+				fcSingleton<fcDropitemManager>.Instance.DropItem(target_player, _reward_data, owner.p_Position);
 			}
-
-			fcSingleton<fcDropitemManager>.Instance.DropItem(target_player, _reward_data, owner.p_Position);
 		}
 
-		// This call does not check p_battle_ui for null, though the next block does.
-		fcSingleton<fcUIManager>.Instance.p_battle_ui.DropItemUpdateList();
+		if (fcSingleton<fcUIManager>.Instance.p_battle_ui != null)
+		{
+			fcSingleton<fcUIManager>.Instance.p_battle_ui.DropItemUpdateList();
+		}
 
 		if (fcSingleton<fcUIManager>.Instance.p_battle_ui != null && fcSingleton<fcBattleManager>.Instance._mission_data != null)
 		{
