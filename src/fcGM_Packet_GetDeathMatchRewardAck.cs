@@ -7,7 +7,7 @@ using UnityEngine;
 public class fcGM_Packet_GetDeathMatchRewardAck : fcGameMessage
 {
 	/// <summary>
-	/// _result is never set from the packet, so it keeps its default value of zero.
+	/// _result is copied from the packet's result code.
 	/// </summary>
 	private fcPacket_GetDeathMatchRewardAck.result_type _result;
 
@@ -19,6 +19,7 @@ public class fcGM_Packet_GetDeathMatchRewardAck : fcGameMessage
 	{
 		fcPacket_GetDeathMatchRewardAck fcPacketGetDeathMatchRewardAck = new fcPacket_GetDeathMatchRewardAck();
 		fcPacketGetDeathMatchRewardAck.ByteToPacket(pData);
+		this._result = (fcPacket_GetDeathMatchRewardAck.result_type)fcPacketGetDeathMatchRewardAck.result;
 	}
 
 	public override bool Update()
