@@ -51,7 +51,7 @@ public class fcGM_Packet_SetTrainingzoneHeroInfoAck : fcGameMessage
 		foreach(TrainingzoneHeroInfoData info in _hero_info_list)
 		{
 			fcCharacter npc = fcSingleton<fcBattleManager>.Instance.GetCharacter((int)info.battle_uid);
-			if(npc != null) 
+			if(npc != null && fcSingleton<fcUIManager>.Instance.p_battle_ui != null) 
 			{
 				//캐릭터 이름 슬라이더 리프레쉬
 				fcSingleton<fcUIManager>.Instance.p_battle_ui.p_gageUIMgr.Delete(npc);
@@ -67,7 +67,7 @@ public class fcGM_Packet_SetTrainingzoneHeroInfoAck : fcGameMessage
 		}
 		
 		//Show로 UI상태 변경한다.
-		fcSingleton<fcUIManager>.Instance.p_battle_ui.p_radar.ShowHeroIcon(!fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_is_observer);
+		if(fcSingleton<fcUIManager>.Instance.p_battle_ui != null) fcSingleton<fcUIManager>.Instance.p_battle_ui.p_radar.ShowHeroIcon(!fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_is_observer);
 		if(fcSingleton<fcUIManager>.Instance.p_battle_ui != null)
 		{
 			fcSingleton<fcUIManager>.Instance.p_battle_ui.SetUIType(fcSingleton<fcUserConfig>.Instance.p_skill_button_right_pos);
