@@ -653,7 +653,9 @@ public class fcGM_Packet_AttackListAck : fcGameMessage {
 				// and 7500 left shows 2500.
 				int damege = target.p_max_hp - target.p_hp;
 
-				fcSingleton<fcUIManager>.Instance.p_battle_ui.UpdateWorldbossUI(damege);
+				if( fcSingleton<fcUIManager>.Instance.p_battle_ui != null ) {
+					fcSingleton<fcUIManager>.Instance.p_battle_ui.UpdateWorldbossUI(damege);
+				}
 			}
 
 			// 서약전 서약탑 UI 업데이트

@@ -44,8 +44,8 @@ public class fcGM_Packet_UpdateHpAndManaAck : fcGameMessage
 			fcCharacter target = fcSingleton<fcBattleManager>.Instance.GetCharacter(info.target_uid);
 			if (target == null)
 			{
-				// One unknown uid ends the whole batch, so entries after it are not applied.
-				return false;
+				// An unknown uid is skipped, and the entries after it are still applied.
+				continue;
 			}
 
 			if ( info.is_hp )
@@ -82,8 +82,11 @@ public class fcGM_Packet_UpdateHpAndManaAck : fcGameMessage
 			{
 				// 체력이 가득찬 상태일수록, uniq_value가 0에 가깝다.
 				int uniq_value = target.p_max_hp - target.p_hp;
-				// Unlike the other UI calls, this one does not check p_battle_ui for null.
-				fcSingleton<fcUIManager>.Instance.p_battle_ui.UpdateWorldbossUI(uniq_value);
+				// Like the other UI calls, this one checks p_battle_ui for null.
+				if (fcSingleton<fcUIManager>.Instance.p_battle_ui != null)
+				{
+					fcSingleton<fcUIManager>.Instance.p_battle_ui.UpdateWorldbossUI(uniq_value);
+				}
 			}
 
 			// 공성전 목표물 체력 ui update
