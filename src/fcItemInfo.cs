@@ -720,14 +720,17 @@ public class fcItemInfo
 
 		if( option_count > 0 )
 		{
-			// Only as many slots as valid options are made, but the copy reads new_options from
-			// index 0. So a null or zero entry in front of the valid ones is copied as well, and
-			// later ones are left out.
+			// Only as many slots as valid options are made, and only the valid entries of
+			// new_options are copied into them in order.
 			_options = new fcItemOption[option_count] ;
-			for( int loop = 0 ; loop < option_count ; ++loop )
+			int index = 0 ;
+			for( int loop = 0 ; loop < new_options.Length ; ++loop )
 			{
-				_options[ loop ] = new fcItemOption() ;
-				_options[ loop ].Set( new_options[loop] , _data ) ;
+				if( new_options[loop] == null || new_options[loop].item_option_no == 0 )
+					continue ;
+				_options[ index ] = new fcItemOption() ;
+				_options[ index ].Set( new_options[loop] , _data ) ;
+				++index ;
 			}
 		}
 	}
@@ -741,7 +744,7 @@ public class fcItemInfo
 				&& item_info.p_item_equip_type != _data.p_item_equip_type )
 		   || ( item_info.p_item_type == fcE_ITEM_TYPE.Artifact 
 				&& item_info.p_item_artifact_type != _data.p_item_artifact_type ) 
-		   || ( item_info.p_item_type == fcE_ITEM_TYPE.Equip
+		   || ( item_info.p_item_type == fcE_ITEM_TYPE.Avatar
 				&& item_info.p_item_avatar_type != _data.p_item_avatar_type ) )
 		{
 			return ;
