@@ -288,8 +288,8 @@ public class fcItemManager
             return 1;
         }
 
-        // Equal uids give 1 both ways, so an item compared with itself is not reported as equal.
-        return (a.p_uid > b.p_uid ? -1 : 1);
+        // Equal uids give 0, so an item compared with itself is reported as equal.
+        return (a.p_uid > b.p_uid ? -1 : (a.p_uid < b.p_uid ? 1 : 0));
     }
 
     public static int GetCompareTypeValue(fcE_ITEM_TYPE type)
