@@ -100,7 +100,7 @@ sealed public class fcDownloadManager : MonoBehaviour
         // 로컬에 미리 저장된 파일이 있는지 체크
         if (fcSingleton<fcLocalFileManager>.Instance.CheckReadFile(downInfo))
         {
-            downInfo._web_url = "file://" + fcSingleton<fcLocalFileManager>.Instance.GetLocalPath() + fileName;
+            downInfo._web_url = "file://" + fcSingleton<fcLocalFileManager>.Instance.GetLocalPath() + downInfo._file_name;
         }
 
         WWW wwwDown = new WWW(downInfo._web_url);

@@ -38,7 +38,7 @@ public class fcLocalFileManager : fcSingleton<fcLocalFileManager>
 
 	public bool CheckReadFile(fcDownInfo down_info)
 	{
-        string file_name = Path.GetFileName(down_info._file_name);
+        string file_name = down_info._file_name;
 		// Reuse needs a save key, a stored version equal to the requested one, and the file
 		// present on disk.
 		if (down_info._save_key.Length > 0) 
