@@ -98,7 +98,7 @@ public class fcMainQuest
     {
 
         //스테이지 미션 맞는지 체크
-        if (fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data != null && _stage == fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._stage_level && _mission_index == fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._mission_index && fcSingleton<fcUIManager>.Instance.p_battle_ui != null && fcSingleton<fcUIManager>.Instance.p_battle_ui.p_normal_play_time < 10.0f)
+        if (p_state == fcE_MAIN_QUEST_STATE.Ready_Battle && fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data != null && _stage == fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._stage_level && _mission_index == fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._mission_index && fcSingleton<fcUIManager>.Instance.p_battle_ui != null && fcSingleton<fcUIManager>.Instance.p_battle_ui.p_normal_play_time < 10.0f)
         {
                 return true;
         }
