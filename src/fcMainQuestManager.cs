@@ -35,11 +35,13 @@ public class fcMainQuestManager : fcSingleton<fcMainQuestManager>
             fcDataInfoMission mission_data = fcSingleton<fcDataManager>.Instance.GetDataInfo<fcDataInfoMission>(data._mission_key, fcE_DATAINFO_TYPE.Mission);
             if (mission_data == null)
                 return;
-            // Mission types other than Normal and Raid leave quest null.
+            // Mission types other than Normal and Raid get no quest.
             if (mission_data._mission_type == fcE_MISSION_TYPE.Normal)
                 quest = new fcMainQuest();
             else if (mission_data._mission_type == fcE_MISSION_TYPE.Raid)
                 quest = new fcMainQuest_Raid();
+            else
+                return;
         }
         quest.SetData(data);
         _main_quest_list.Add(quest);
