@@ -49,9 +49,9 @@ public class fcMapInfoBase
         {
             if (_list_child[i] is T)
             {
-                // The is-check has already passed, so the ChangeType call here acts only as a
+                // The is-check has already passed, so the conversion here acts only as a
                 // cast.
-                list.Add((T)Convert.ChangeType(_list_child[i], typeof(T)));
+                list.Add((T)(object)_list_child[i]);
             }   
         }
         return list.ToArray();
