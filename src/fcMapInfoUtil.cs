@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 
@@ -130,9 +131,9 @@ public class fcMapInfoUtil
 
             if (elements.Length == 2)
             {
-                // Convert.ToSingle follows the current culture and throws on text that is not a
+                // Convert.ToSingle uses the invariant culture and throws on text that is not a
                 // number.
-                variable = new Vector2(Convert.ToSingle(elements[0]), Convert.ToSingle(elements[1]));
+                variable = new Vector2(Convert.ToSingle(elements[0], CultureInfo.InvariantCulture), Convert.ToSingle(elements[1], CultureInfo.InvariantCulture));
             }
 
             return variable;
@@ -151,7 +152,7 @@ public class fcMapInfoUtil
 
             if (elements.Length == 3)
             {
-                variable = new Vector3(Convert.ToSingle(elements[0]), Convert.ToSingle(elements[1]), Convert.ToSingle(elements[2]));
+                variable = new Vector3(Convert.ToSingle(elements[0], CultureInfo.InvariantCulture), Convert.ToSingle(elements[1], CultureInfo.InvariantCulture), Convert.ToSingle(elements[2], CultureInfo.InvariantCulture));
             }
 
             return variable;
@@ -170,7 +171,7 @@ public class fcMapInfoUtil
 
             if (elements.Length == 4)
             {
-                variable = new Vector4(Convert.ToSingle(elements[0]), Convert.ToSingle(elements[1]), Convert.ToSingle(elements[2]), Convert.ToSingle(elements[3]));
+                variable = new Vector4(Convert.ToSingle(elements[0], CultureInfo.InvariantCulture), Convert.ToSingle(elements[1], CultureInfo.InvariantCulture), Convert.ToSingle(elements[2], CultureInfo.InvariantCulture), Convert.ToSingle(elements[3], CultureInfo.InvariantCulture));
             }
 
             return variable;
@@ -190,7 +191,7 @@ public class fcMapInfoUtil
             // Colors need exactly four parts in r/g/b/a order; any other count gives white.
             if (elements.Length == 4)
             {
-                variable = new Color(Convert.ToSingle(elements[0]), Convert.ToSingle(elements[1]), Convert.ToSingle(elements[2]), Convert.ToSingle(elements[3]));
+                variable = new Color(Convert.ToSingle(elements[0], CultureInfo.InvariantCulture), Convert.ToSingle(elements[1], CultureInfo.InvariantCulture), Convert.ToSingle(elements[2], CultureInfo.InvariantCulture), Convert.ToSingle(elements[3], CultureInfo.InvariantCulture));
             }
 
             return variable;
