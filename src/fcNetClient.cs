@@ -113,6 +113,12 @@ public class fcNetClient
 			addressesSet.WaitOne();
 		}
 
+		if ( addresses == null || addresses.Length == 0 )
+		{
+			NetClose( 1 );
+			return false;
+		}
+
 		if( isIPv6Network() )
 		{
 			_ClientSocket = new TcpClient( AddressFamily.InterNetworkV6 );		
@@ -260,6 +266,8 @@ public class fcNetClient
 				NetClose( (int)fcE_TRACE_TYPE.CONNECTCALLBACK_NOT_CONNECTED, Ex.Message );
 				return;
 			}
+			NetClose( (int)fcE_TRACE_TYPE.CONNECTCALLBACK_NOT_CONNECTED, Ex.Message );
+			return;
 		}
 
 		_ClientSocket.ReceiveBufferSize = buffSize;
@@ -352,7 +360,14 @@ public class fcNetClient
 	//===========================================================================
 	private void GetHostAddressesCallback(IAsyncResult result)
 	{
-		addresses = Dns.EndGetHostAddresses( result);
+		try
+		{
+			addresses = Dns.EndGetHostAddresses( result);
+		}
+		catch ( Exception )
+		{
+			addresses = null;
+		}
 		((AutoResetEvent)addressesSet).Set();
 	}
 
