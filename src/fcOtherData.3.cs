@@ -555,11 +555,11 @@ public partial class fcOtherData {
             _ancient_artifact_add_value_percent = otherData._float_data1;
         }
         else if (otherData.p_name == "BattlePointPerSkillReinforce") {
-            // Only slots 1 to 3 are written. Slots 1 and 2 both take the int column, and slot 3
-            // takes the truncated float.
+            // Only slots 1 to 3 are written. They take the int column and the two float columns in
+            // order, and the float values are truncated.
             _battle_point_per_skill_reinforce[1] = otherData._int_data1;
-            _battle_point_per_skill_reinforce[2] = otherData._int_data1;
-            _battle_point_per_skill_reinforce[3] = (int)otherData._float_data1;
+            _battle_point_per_skill_reinforce[2] = (int)otherData._float_data1;
+            _battle_point_per_skill_reinforce[3] = (int)otherData._float_data2;
         }
         else if (otherData.p_name == "SkillAddValuePerReinforce") {
             // Slots 1 to 3 take the int column and the two float columns in order. The float
