@@ -442,7 +442,7 @@ public partial class fcOtherData
                 return GetMissionInitCost(fcE_SUB_MISSION_TYPE.None, 0, count);
             }
             // 서브미션 타입, 그룹 다 없는 경우
-            else
+            else if (sub_mission_type != fcE_SUB_MISSION_TYPE.None)
             {
                 return GetMissionInitCost(sub_mission_type, 0, count);
             }
