@@ -301,11 +301,11 @@ public class fcPacketHandler_Battle : fcPacketHandler
 		playerDir.Normalize();
 
 		// Values of -1 or less are sent untouched. Larger values get the camera yaw added so the
-		// direction is relative to the view. Vector3.Angle is unsigned and lies between 0 and 180,
-		// so a camera turned 90 degrees left or right adds the same 90; input 30 becomes 120
-		// either way.
+		// direction is relative to the view. The yaw is measured clockwise from world forward and
+		// lies between 0 and 360, so a camera turned 90 degrees right adds 90 and one turned 90
+		// degrees left adds 270.
 		if (move_direction > -1f) {
-			move_direction += Vector3.Angle( Vector3.forward, playerDir );
+			move_direction += Mathf.Repeat( Mathf.Atan2( playerDir.x, playerDir.z ) * Mathf.Rad2Deg, 360f );
 		}
 
 		fcPacket_MoveDirectionReq pPacket = new fcPacket_MoveDirectionReq();

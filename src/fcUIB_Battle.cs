@@ -1117,9 +1117,9 @@ public class fcUIB_Battle :fcUIScene {
                         // angle is made relative to the camera's horizontal heading.
                         if (fAngle > -1.0f)
                         {
-                            // Vector3.Angle is unsigned between 0 and 180, so camera headings to
-                            // the left and right of world forward give the same offset.
-                            fAngle += Vector3.Angle(Vector3.forward, cameraDir2);
+                            // The camera's yaw is measured clockwise from world forward and lies
+                            // between 0 and 360, so headings to the left and right differ.
+                            fAngle += Mathf.Repeat(Mathf.Atan2(cameraDir2.x, cameraDir2.z) * Mathf.Rad2Deg, 360f);
                         }
 
                         Quaternion rotation = Quaternion.AngleAxis(fAngle, Vector3.up);
