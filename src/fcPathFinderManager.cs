@@ -323,6 +323,7 @@ public class fcPathFinderManager : fcSingleton<fcPathFinderManager>
 
         // Native cleanup has to run while the library is still loaded, because the delegates
         // resolve through this handle.
+        DestroyPathRoomObject();
         fcNativePlugin.Invoke<_DestroyPathEngineLib>(_pathengine_native);
 
         fcNativePlugin.FreeLibrary(_pathengine_native);
@@ -412,6 +413,8 @@ public class fcPathFinderManager : fcSingleton<fcPathFinderManager>
         data = new float[length];
 
         Marshal.Copy(tmp, data, 0, length);
+
+        fcNativePlugin.Invoke<_FreeArray>(_pathengine_native, tmp);
 
         // 정점 데이터 1.0 0.0 &.0 <--이런식임
         for (int i = 1; i < data.Length; i += 3)
