@@ -1161,7 +1161,7 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
 		// 월드보스 남은시간 갱신
 		if (_worldboss_info._remain_time_second > 0)
 		{
-			_worldboss_info._remain_time_second -= (ulong)time;
+			_worldboss_info._remain_time_second = _worldboss_info._remain_time_second > (ulong)time ? _worldboss_info._remain_time_second - (ulong)time : 0;
 		}
 
 		// 전투지역 남은시간 갱신
@@ -1615,11 +1615,15 @@ public class fcPlayerInfo : fcSingleton<fcPlayerInfo>
 		{
 			// In normal and raid missions only, a death drops every pending reward at the hero's
 			// position. A finished mission assigns the rewards to the hero directly.
+			if (dead && _drop_item_list.Count > 0)
+			{
+				fcSingleton<fcDropitemManager>.Instance.Clear();
+			}
+
 			foreach (fcRewardData rewardData in _drop_item_list)
 			{
 				if (dead)
 				{
-					fcSingleton<fcDropitemManager>.Instance.Clear();
 					fcSingleton<fcDropitemManager>.Instance.DropItem(null, rewardData, m_PlayerHero.p_Position);
 				}
 				else
