@@ -535,7 +535,8 @@ public class fcQuestManager : fcSingleton<fcQuestManager>
 			List<fcDataInfoQuest> listx = new List<fcDataInfoQuest>();
 			// Only the last completed quest in the chain is kept. E.g. chain A->B->C leaves just
 			// C.
-			listx.Add(complete_item_list[complete_item_list.Count - 1]);
+			if(complete_item_list.Count > 0)
+				listx.Add(complete_item_list[complete_item_list.Count - 1]);
 			complete_item_list = listx;
 		}
 		
