@@ -125,10 +125,10 @@ public class fcResourceUtil
 			}
 		}
 		
-		// A buffer that ends in the middle of a sequence throws instead of returning false.
+		// A buffer that ends in the middle of a sequence returns false.
 		if (iBytesCount > 1)
 		{
-			throw new Exception("Error byte format");
+			return false;
 		}
 
 		return true;
