@@ -154,6 +154,7 @@ public class fcResourcesAssetBundles : MonoBehaviour, fcResource
 								_current_async_info._complete_call_list[i](_current_async_info._file_name, obj, _current_async_info._param_list[i]);
 							}
 						}
+						_current_async_info = null;
 					}
 				}
 				
@@ -615,6 +616,13 @@ public class fcResourcesAssetBundles : MonoBehaviour, fcResource
 		if (wwwCaching.error != null)
 		{
 			_is_load_cahing = false;
+			fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessageFromGameText("GT_Web_Down_Error_AssetList", fcE_MESSAGE_BOX_TYPE.OK, delegate(fcE_MESSAGE_BOX_CONFIRM_TYPE _type)
+			{
+				if(_type == fcE_MESSAGE_BOX_CONFIRM_TYPE.OK)
+				{
+					Application.Quit();
+				}
+			});
 			yield break;
 		}
 		
