@@ -28,8 +28,8 @@ public class fcShadow : MonoBehaviour
 	
 	void Update () 
 	{
-		// Invisible shadows skip all work.
-		if (!_renderer.isVisible || _parent == null) return;
+		// Invisible shadows still follow the unit but skip the colour update.
+		if (_parent == null) return;
 
 		transform.up = Vector3.up;
 
@@ -49,7 +49,7 @@ public class fcShadow : MonoBehaviour
 
 		// The shadow stays at the root's height under the unit.
 		_position.y = transform.parent.position.y;
-		_renderer.material.color = _color;
+		if (_renderer.isVisible) _renderer.material.color = _color;
 		transform.position = _position;
 		
 		transform.rotation = _shadow_angle;
