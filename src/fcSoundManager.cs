@@ -240,7 +240,7 @@ public class fcSoundManager : fcSingleton<fcSoundManager>
         // this one pass.
         foreach (fcDelayedPlaySoundInfo buf in _delayed_sound_info)
         {
-            if (buf.sourcer == null)
+            if ((object)buf.sourcer == null)
             {
                 PlaySound(buf.clip, buf.effect_sound, buf.time);
             }
@@ -378,7 +378,7 @@ public class fcSoundManager : fcSingleton<fcSoundManager>
             // 255 is the lowest priority, so music is the first voice dropped when voices run
             // short.
             source.priority = 255;
-            source.volume = volume;
+            source.volume = time > 0.0f ? 0.0f : volume;
             source.clip = clip;
             source.Play();
             source.loop = true;
