@@ -55,6 +55,10 @@ public class fcSpringBone : MonoBehaviour
     {
         //計算delta
         float dt = Time.deltaTime * Time.deltaTime;
+        if (dt <= 0.0f)
+        {
+            return;
+        }
 
         //用於暫存骨架旋轉
         _org_transform = _local_transform;
@@ -69,7 +73,7 @@ public class fcSpringBone : MonoBehaviour
 
         // Every term is divided by dt and later multiplied by dt, so wind and gravity act as a
         // per-frame displacement. For example, the default gravity adds -0.0001 to y each frame
-        // whatever the frame time is. A zero deltaTime gives division by zero.
+        // whatever the frame time is. A frame with zero deltaTime skips the update.
         force += ( _spring_force + fcSpringWind.GetWindForce() ) / dt; // 物理運動外部作用力（譬如風向）（重力）
 
         //更新最末端骨頭位置
