@@ -27,7 +27,7 @@ public abstract class  fcTimer : MonoBehaviour
 	
 	void Update () 
 	{
-		float factor = Mathf.Clamp01(_run_time * _per_time);
+		float factor = float.IsInfinity(_per_time) ? 1 : Mathf.Clamp01(_run_time * _per_time);
 		if (factor >= 1)
 		{
 			enabled = false;
