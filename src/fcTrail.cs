@@ -88,7 +88,7 @@ public class fcTrail : MonoBehaviour
 		// Stopping by name first keeps only one ActiveTrail running when EmitTrail is called
 		// repeatedly.
 		StopCoroutine ("ActiveTrail");
-		StartCoroutine (ActiveTrail ());
+		StartCoroutine ("ActiveTrail");
 	}
 	
 	IEnumerator ActiveTrail ()
