@@ -1095,7 +1095,7 @@ public class fcUIB_Battle :fcUIScene {
 
                     // The pad's last angle decides aim: below zero means no stick input, so the
                     // hero's facing is used.
-                    float fAngle = p_virtual_pad.p_last_angle;
+                    float fAngle = p_virtual_pad != null ? p_virtual_pad.p_last_angle : -1.0f;
 
                     Vector3 cameraDir = Vector3.zero;
 
