@@ -193,7 +193,10 @@ public class fcUIB_BattleUI : MonoBehaviour
     {
         _parent = parant;
 
-        UpdateRound();
+        if (fcSingleton<fcBattleManager>.Instance._mission_data != null)
+        {
+            UpdateRound();
+        }
 
         _battle_zone.Init(parant.gameObject);
 
