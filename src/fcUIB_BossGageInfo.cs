@@ -255,7 +255,7 @@ public class fcUIB_BossGageInfo : MonoBehaviour
 
         SetTarget(target);
 
-        if (_target.p_battle_uid != abn.target_uid)
+        if (_target != null && _target.p_battle_uid != abn.target_uid)
              return;
        
         fcUIB_BuffListItem buff = _bufflist.Find(item => item.p_info.p_abnormal_uid == abn.abnormal_uid);
