@@ -80,6 +80,7 @@ public class fcUIB_BuffInfo : MonoBehaviour
 	{
 		foreach( fcUIB_BuffListItem item in _bufflist ) {
 			if( item != null ) {
+				item.transform.parent		= null;
 				GameObject.Destroy( item.gameObject );
 			}
 		}
