@@ -86,6 +86,7 @@ public class fcUIB_BuffListItem : MonoBehaviour
 
         _time = info.p_time;
         _acctime = 0.0f;
+        this.enabled = true;
         
     }
 
