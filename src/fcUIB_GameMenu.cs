@@ -337,7 +337,7 @@ public class fcUIB_GameMenu : MonoBehaviour {
 		else if( name == _BTN_Right )
 		{
 			// Pressing the already selected layout does nothing. Any other layout applies the new
-			// UI type and re-shows the virtual pad.
+			// UI type and re-applies the virtual pad setting.
 			if( fcSingleton<fcUserConfig>.Instance.p_skill_button_right_pos == 0 )
 			{
 				return;
@@ -345,7 +345,7 @@ public class fcUIB_GameMenu : MonoBehaviour {
 			// SetUIType receives the same 0/1/2 codes that Show reads from
 			// p_skill_button_right_pos.
 			fcSingleton<fcUIManager>.Instance.p_battle_ui.SetUIType( 0 );
-			ResetVirtualPad( true );
+			ResetVirtualPad( fcSingleton<fcUserConfig>.Instance.p_enable_virtual_pad );
 		}
 		else if( name == _BTN_Left )
 		{
@@ -354,7 +354,7 @@ public class fcUIB_GameMenu : MonoBehaviour {
 				return;
 			}
 			fcSingleton<fcUIManager>.Instance.p_battle_ui.SetUIType( 1 );
-			ResetVirtualPad( true );
+			ResetVirtualPad( fcSingleton<fcUserConfig>.Instance.p_enable_virtual_pad );
 		}
 		else if( name == _BTN_Bottom )
 		{
@@ -364,8 +364,8 @@ public class fcUIB_GameMenu : MonoBehaviour {
 			}
 			fcSingleton<fcUIManager>.Instance.p_battle_ui.SetUIType( 2 );
 	
-			// 仮想ジョイパッドも出す
-			ResetVirtualPad( true );
+			// 仮想ジョイパッドの設定を反映
+			ResetVirtualPad( fcSingleton<fcUserConfig>.Instance.p_enable_virtual_pad );
 
 		}
 		// 仮想ジョイパッド有効
