@@ -51,10 +51,7 @@ public class fcUIB_GuildMatch_Progress : fcUIScrollView {
 
 		list.Sort(delegate(fcGuildTowerInfo x, fcGuildTowerInfo y)
 		{
-			if(x.p_no < y.p_no){
-				return -1;
-			}
-			return 0;
+			return x.p_no.CompareTo(y.p_no);
 		});
 		
 		foreach( fcGuildTowerInfo info in list )
