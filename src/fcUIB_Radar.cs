@@ -295,6 +295,8 @@ public class fcUIB_Radar : MonoBehaviour
 					
 						Vector2 pos_temp =  server_pos*radius_rate;
 						info.item.transform.localPosition = new Vector3( pos_temp.x*_rate.x, pos_temp.y*_rate.y, 0.0f );
+						
+						continue;
 					}else
 					{
 						info.item.SetActive( false );
