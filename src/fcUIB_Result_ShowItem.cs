@@ -50,8 +50,8 @@ public class fcUIB_Result_ShowItem : MonoBehaviour {
 			_eo_open = null;
 		}
 		
-		// A new enumerator is passed here, so this call does not halt a reveal already running.
-		StopCoroutine( c_Show() );
+		// The reveal is started by name, so stopping it by name halts a reveal already running.
+		StopCoroutine( "c_Show" );
 	}
 	
 	void ResetUILabel(){
@@ -65,7 +65,7 @@ public class fcUIB_Result_ShowItem : MonoBehaviour {
 		_is_end = false;
 		
 		if( show ){
-			StartCoroutine( c_Show() );
+			StartCoroutine( "c_Show" );
 		}
 	}
 	
