@@ -1255,8 +1255,8 @@ public class fcUIB_Result_UI : MonoBehaviour
         // 관전자 버튼
         for (int i = 0; i < (int)Result_Button_Type.count; ++i)
         {
-            // Only buttons already visible are changed, so hidden layouts stay hidden.
-            if (_go_observer_buttns[i] != null && _go_observer_buttns[i].activeInHierarchy)
+            // Only buttons whose parent layout is visible are changed, so hidden layouts stay hidden.
+            if (_go_observer_buttns[i] != null && _go_observer_buttns[i].transform.parent.gameObject.activeInHierarchy)
                 _go_observer_buttns[i].SetActive(find_party);
         }
     }
