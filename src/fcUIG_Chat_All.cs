@@ -111,9 +111,10 @@ public class fcUIG_Chat_All : fcUIG_Chat_types
 
             // The drop-down is reset to All and then set to the current chat type, so the
             // selection always matches the panel after a rebuild.
+            fcE_CHAT_TYPE cur_type = fcUIManager.Instance.p_chat.p_chat_type;
             _chat_type.value = _Make_String(fcE_CHAT_TYPE.All);
 
-			UpdateChatType(fcUIManager.Instance.p_chat.p_chat_type);
+			UpdateChatType(cur_type);
         }
     }
 
