@@ -223,6 +223,7 @@ public class fcUIG_Chat_PlayerSelect_Popup : MonoBehaviour
             _btn_whisper    = "Popup_Btn_2";
             _btn_req_friend = "Popup_Btn_3";
             _btn_block      = "Popup_Btn_4";
+            _btn_req_party  = String.Empty;
 
             fcUIEventButton.EventClick(gameObject, _btn_Info);
             fcUIEventButton.EventClick(gameObject, _btn_req_friend);
