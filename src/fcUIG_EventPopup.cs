@@ -119,7 +119,10 @@ public class fcUIG_EventPopup : fcUIGlobal
             _CloseWindow();
             fcSingleton<fcUIManager>.Instance.ChangeScene(fcE_UI_TYPE.M_Shop, 0);
             // This reads _data, which is only set when the announcement had a positive shop key.
-            fcSingleton<fcUIManager>.Instance.p_shop_ui.ChangeScene(_data._part);
+            if (_data != null)
+            {
+                fcSingleton<fcUIManager>.Instance.p_shop_ui.ChangeScene(_data._part);
+            }
         }
         else if (_btn_rink == strName)
         {
