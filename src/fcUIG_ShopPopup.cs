@@ -153,11 +153,12 @@ public class fcUIG_ShopPopup : fcUIGlobal
 	}
 
 	/// <summary>
-	/// Returns the shared fcGameText buffer; it is written only for box items, so other entries get
-	/// whatever the buffer already held.
+	/// Returns the shared fcGameText buffer; it is cleared first and written only for box items, so
+	/// other entries get an empty string.
 	/// </summary>
 	string _GetContentsLabel(fcDataInfoShop data)
 	{
+		fcGameText.Reset();
 		// The result of this call is not used here; any effect is only through what it writes.
 		if(data._random_group_key > 0)
 		{
