@@ -192,6 +192,10 @@ public class fcUIG_Shop_VIPBenefit : fcUIGlobal
             fcGameText.Replace("{Value}", fcSingleton<fcGameText>.Instance.GetNumberComma(need_carat));
             fcGameText.Replace("{VIP}", (_now_vip - 1).ToString()); // Before Level
         }
+        else
+        {
+            fcGameText._temp_text.Length = 0;
+        }
                 
         fcGameText.Append("\n");          // Enter
         
