@@ -109,7 +109,7 @@ public class fcUIG_Spare_Skill : fcUIGlobal
     {
         if (gameObject.activeSelf == true)
         {
-            Show(false, _ui_type);
+            UpdateDeckReq();
             return true;
         }
 
