@@ -150,7 +150,7 @@ public class fcUIG_TalkBox : fcUIGlobal
         int start_pos = msg.IndexOf('[') + 1;
         int end_pos = msg.IndexOf(']');
 
-        if (start_pos == 0 || end_pos == 0)
+        if (start_pos == 0 || end_pos < start_pos)
         {
             return msg;
         }
