@@ -37,10 +37,10 @@ public class fcUIG_TopMessageBox : fcUIG_BoxBase
         if (!_active_complete)
             return;
 
-        // The whole wall-clock time since the box was shown is added on every frame, and
-        // _update_time is never advanced here, so the sum grows faster than real time.
+        // The wall-clock time since the box was shown is taken as the elapsed total on every
+        // frame, so the sum follows real time.
         System.TimeSpan diff = System.DateTime.Now - _update_time;
-        _update_time_sum += diff.TotalSeconds;
+        _update_time_sum = diff.TotalSeconds;
         if (_update_time_sum >= _wait_time)
         {
             _ts.Reverse( () =>
