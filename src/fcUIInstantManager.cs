@@ -65,8 +65,9 @@ public class fcUIInstantManager {
 		foreach(fcUIInstant instant in _instant_list)
 		{
 			instant.gameObject.SetActive(false);
+			GameObject.Destroy(instant.gameObject);
 		}
-		// Items are hidden but not destroyed, and the list is emptied, so the next Add builds a
+		// Items are hidden and destroyed, and the list is emptied, so the next Add builds a
 		// new batch.
 		_instant_list.Clear();
 		_enable_index.Clear();
