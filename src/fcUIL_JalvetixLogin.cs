@@ -221,6 +221,7 @@ public class fcUIL_JalvetixLogin : fcUIScene
             fcJalvetixSDK.SetLoginCallback(
                 () =>
                 {
+                    fcSingleton<fcUIManager>.Instance.p_loading.Show(false, false, 10);
                     _view_login.SetActive(false);
                     _view_import.SetActive(false);
                     _view_jalvetix_login.SetActive(false);
@@ -228,6 +229,7 @@ public class fcUIL_JalvetixLogin : fcUIScene
                 },
                 () =>
                 {
+                    fcSingleton<fcUIManager>.Instance.p_loading.Show(false, false, 10);
                     fcSingleton<fcUIManager>.Instance.p_message_box.ShowMessage(fcSingleton<fcGameText>.Instance.GetText("GT_Failed_Reconnect_Ask"), fcE_MESSAGE_BOX_TYPE.OK, confirm =>
                     {
                         fcSingleton<fcGameManager>.Instance.Logout(eLOGIN_TYPE.NONE);
