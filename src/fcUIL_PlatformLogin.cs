@@ -93,6 +93,7 @@ public class fcUIL_PlatformLogin : fcUIScene
 
         // Terms OK starts disabled until both terms toggles are checked.
         fcSingleton<fcUIManager>.Instance.SetUIButton_EndbleColor(_og_terms_ok, false, true);
+        fcSingleton<fcUIManager>.Instance.SetUIButton_EndbleColor(_og_terms_ok_global, false, true);
 
         // Each toggle change re-checks both boxes, so unchecking either disables the OK button
         // again.
