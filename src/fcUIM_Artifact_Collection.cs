@@ -380,20 +380,18 @@ public class fcUIM_Artifact_Collection : MonoBehaviour
 			fcArtifact_Collection_Item save_data = new fcArtifact_Collection_Item();
 			for (int i = 0; i < l.Value.Count; i++)
 			{
-				// 도감에 등록되지 않은 아이템은 스킵
-				if (l.Value[i]._collection == 0)
-					continue;
-
 				// Position in the list decides the grade slot: item 7 of a type (i = 6) starts a
 				// new row in slot 0.
 				int remainder = i % 6;
 				if (remainder == 0)
 					save_data = new fcArtifact_Collection_Item();
 
-				save_data.SetInfoItem((fcE_ITEM_GRADE)remainder, l.Value[i]);
+				// 도감에 등록되지 않은 아이템은 스킵
+				if (l.Value[i]._collection != 0)
+					save_data.SetInfoItem((fcE_ITEM_GRADE)remainder, l.Value[i]);
 				// A row is saved when slot 5 is filled or the list ends. Skipped items still use
 				// up positions, so a row can end with empty slots.
-				if (remainder == 5 || i + 1 == l.Value.Count)
+				if ((remainder == 5 || i + 1 == l.Value.Count) && save_data.GetStartKey() != 0)
 				{
 					if (l.Value[i].p_item_artifact_type == fcE_ITEM_ARTIFACT_TYPE.Collections)
 						_data_collections.Add(save_data);
@@ -474,8 +472,8 @@ public class fcUIM_Artifact_Collection : MonoBehaviour
 			_scroll_view.SetPivot( UIWidget.Pivot.Top );
 		}
 
-		// The ability row is only written when the value is above zero; otherwise the previous
-		// item's values stay on screen.
+		// The ability row is only written when the value is above zero; otherwise it is cleared
+		// and hidden.
 		if (item_info.p_data._ability_value > 0)
 		{
 			_label_value_type.text	= fcSingleton<fcGameText>.Instance.GetText("GT_ITEM_HERO_STATUS_"+ item_info.p_data._ability_type.ToString());
@@ -483,6 +481,12 @@ public class fcUIM_Artifact_Collection : MonoBehaviour
 			_sprite_ability_type.spriteName = item_info.p_data._ability_type.ToString();
 
 			_sprite_ability_type.gameObject.SetActive(true);
+		}
+		else
+		{
+			_label_value_type.text	= "";
+			_label_value.text = "";
+			_sprite_ability_type.gameObject.SetActive(false);
 		}
 	}
 
