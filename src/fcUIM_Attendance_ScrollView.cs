@@ -23,6 +23,7 @@ public class fcUIM_Attendance_ScrollView : fcUIScrollView
 		if( _items.Count > 0 ) return;
 		
 		DeleteItemAll();
+		_items2.Clear();
 	
 		Dictionary<int, int>		_time = new Dictionary<int, int>();
 		if( false == fcSingleton<fcDataManager>.Instance._other_data.p_attendance_list.TryGetValue( key, out _time ) )
@@ -102,6 +103,10 @@ public class fcUIM_Attendance_ScrollView : fcUIScrollView
 		{
 			CreateItem( temp_list, fcE_ATTENDANCE_STATE_TYPE.New );
 			fcSingleton<fcUIManager>.Instance.p_reward_ui.part_attendance_new.UpdateSlot( temp_list );
+		}
+		else if( type == fcE_ATTENDANCE_STATE_TYPE.Event )
+		{
+			CreateItem( temp_list, fcE_ATTENDANCE_STATE_TYPE.Event );
 		}
 		else if( type == fcE_ATTENDANCE_STATE_TYPE.PlayTime )
 		{
