@@ -91,27 +91,23 @@ public class fcUIM_Friend_GameFriendScrollView : fcUIScrollView
 
         if (type == fcE_SORT_TYPE.Level)
         {
-            // Descending by level, then player_level; the comparer returns 0 for every other case,
-            // so the order among those rows depends on List.Sort.
+            // Descending by level, then player_level; rows equal in both keep whatever order
+            // List.Sort gives them.
             if (_down_level)
                 list_logouting.Sort((x, y) =>
                 {
-                    if (x.level == y.level && x.player_level > y.player_level)
-                        return (-1);
-                    else if (x.level > y.level)
-                        return (-1);
+                    if (x.level != y.level)
+                        return y.level.CompareTo(x.level);
                     else
-                        return (0);
+                        return y.player_level.CompareTo(x.player_level);
                 });
             else
                 list_logouting.Sort((x, y) =>
                 {
-                    if (x.level == y.level && x.player_level < y.player_level)
-                        return (-1);
-                    else if (x.level < y.level)
-                        return (-1);
+                    if (x.level != y.level)
+                        return x.level.CompareTo(y.level);
                     else
-                        return (0);
+                        return x.player_level.CompareTo(y.player_level);
                 });
 
             _CreateItem(list_logouting);
@@ -156,24 +152,20 @@ public class fcUIM_Friend_GameFriendScrollView : fcUIScrollView
 
             list_logouted_on.Sort((x, y) =>
             {
-                if (x.level == y.level && x.player_level > y.player_level)
-                    return (-1);
-                else if (x.level > y.level)
-                    return (-1);
+                if (x.level != y.level)
+                    return y.level.CompareTo(x.level);
                 else
-                    return (0);
+                    return y.player_level.CompareTo(x.player_level);
             });
 
             _CreateItem(list_logouted_on);
 
             list_logouted_off.Sort((x, y) =>
             {
-                if (x.level == y.level && x.player_level > y.player_level)
-                    return (-1);
-                else if (x.level > y.level)
-                    return (-1);
+                if (x.level != y.level)
+                    return y.level.CompareTo(x.level);
                 else
-                    return (0);
+                    return y.player_level.CompareTo(x.player_level);
             });
 
             _CreateItem(list_logouted_off);
@@ -222,6 +214,7 @@ public class fcUIM_Friend_GameFriendScrollView : fcUIScrollView
         fcSingleton<fcPlayerInfo>.Instance.p_game_friend_list.Remove(name);
 
         fcSingleton<fcUIManager>.Instance.p_friend_ui.p_part_gamefriend.UpdateUILabel();
+        _friend_list.Remove(friend_player_no);
         Destroy(list.gameObject);
         AfterDo();
     }
