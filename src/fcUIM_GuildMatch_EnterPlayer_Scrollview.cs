@@ -28,18 +28,21 @@ public class fcUIM_GuildMatch_EnterPlayer_Scrollview : fcUIScrollView
 				member_list.Add(player_info);
 		}
 
-		// Higher leader hero level comes first, and player level breaks ties. The comparer never
-		// returns 1, so List.Sort may not give a consistent order.
+		// Higher leader hero level comes first, and player level breaks ties.
 		member_list.Sort((x, y) => 
 		{
 			if(x.player_leader_hero_level == y.player_leader_hero_level)
 			{
 				if( x.player_level > y.player_level)
 					return -1;
+				if( x.player_level < y.player_level)
+					return 1;
 			}
 			
 			if( x.player_leader_hero_level > y.player_leader_hero_level)
 				return -1;
+			else if( x.player_leader_hero_level < y.player_leader_hero_level)
+				return 1;
 			else
 				return 0;
 		});
