@@ -16,8 +16,8 @@ public class fcUIM_Guild_GradeChange : MonoBehaviour
 
 	GuildMemberInfo _item_info;
 	/// <summary>
-	/// Defaults to the enum's zero value until a grade button is pressed; SetData only highlights
-	/// the member's current grade and does not set it.
+	/// Defaults to the enum's zero value; SetData sets it to the member's current grade and a grade
+	/// button press replaces it.
 	/// </summary>
 	fcE_GUILD_MEMBER_GRADE _check_grade;
 
@@ -74,6 +74,7 @@ public class fcUIM_Guild_GradeChange : MonoBehaviour
 		_item_info = Data;
 		_SetLabel();
 
+		_check_grade = (fcE_GUILD_MEMBER_GRADE)Data.grade;
 		switch((fcE_GUILD_MEMBER_GRADE)Data.grade)
 		{
 		case fcE_GUILD_MEMBER_GRADE.MASTER: _SelectButton(_btn_master); break;
