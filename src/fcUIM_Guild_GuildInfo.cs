@@ -385,11 +385,11 @@ public class fcUIM_Guild_GuildInfo : fcUIPart
             // _is_change_notice to true, and the introduction input sets it to false.
             if(_is_change_notice)
             {
-                fcNetManager.Instance.m_packetHandler_Guild.Packet_SetGuildNoticeReq(_notice.label.text);
+                fcNetManager.Instance.m_packetHandler_Guild.Packet_SetGuildNoticeReq(_notice.label.text == fcGameText.Instance.GetText("GT_Guild_NoNotice", true) ? string.Empty : _notice.label.text);
             }
             else
             {
-                fcNetManager.Instance.m_packetHandler_Guild.Packet_SetGuildIntroductionReq(_introduction.label.text);
+                fcNetManager.Instance.m_packetHandler_Guild.Packet_SetGuildIntroductionReq(_introduction.label.text == fcGameText.Instance.GetText("GT_Guild_NoIntroduction", true) ? string.Empty : _introduction.label.text);
             }
             _notice.isSelected = false;
             _introduction.isSelected = false;
