@@ -212,6 +212,7 @@ public class fcUIM_Guild_GuildList_CreateWindow : MonoBehaviour
 		_RanIcon();
 		
 		_SelectButton(_btn_auto);
+		_guild_info.join_type = (byte)fcE_GUILD_JOIN_TYPE.AUTO;
 	}
 	
 	void _RanIcon()
