@@ -120,6 +120,7 @@ public class fcUIM_Guild_MemberList_Item : MonoBehaviour
         else
 		{
 			last_access_time.text = string.Empty;
+            fcGameObject.FindChild(gameObject, "AccessIconOn").SetActive(false);
 
             // Logout time is shown only in one's own guild, and only to the master and staff;
             // everyone else sees an empty label.
