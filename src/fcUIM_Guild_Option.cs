@@ -67,8 +67,8 @@ public class fcUIM_Guild_Option : MonoBehaviour
         }
 
         fcGameObject.FindComponent<UIInput>(this.gameObject, "Input", ref _input, false);
-        // Digits are filtered and clamped only on submit; Save reads _input.value directly, so it
-        // relies on this filter having run first.
+        // Digits are filtered and clamped on submit, and again by Save before it reads
+        // _input.value.
         _input.onSubmit.Add(new EventDelegate(_InputData));
         // Four characters are enough for any level up to 9999; _InputData clamps the value to the
         // max hero level anyway.
@@ -149,6 +149,7 @@ public class fcUIM_Guild_Option : MonoBehaviour
         {
             // An empty box keeps the loaded level. Convert.ToInt16 throws on anything that is not
             // a short, so the value must already be digits only.
+            _InputData();
             if (_input.value != string.Empty)
             {
                 _option.acceptable_leader_hero_level = System.Convert.ToInt16( _input.value);
