@@ -70,21 +70,13 @@ public class fcUIM_Guild_ScrollView : fcUIScrollView
                 {
                     if (_down_level)
                     {
-                        // Orders by leader_hero_level first, then player_level, highest first. The
-                        // comparer never returns 1, and List.Sort is not stable, so the order
-                        // among equal members is not fixed.
+                        // Orders by leader_hero_level first, then player_level, highest first.
+                        // List.Sort is not stable, so the order among equal members is not fixed.
                         _item_list.Sort(delegate(GuildMemberInfo x, GuildMemberInfo y)
                         {
                             if (x.leader_hero_level == y.leader_hero_level)
-                            {
-                                if (x.player_level > y.player_level)
-                                    return -1;
-                            }
-                            else if (x.leader_hero_level > y.leader_hero_level)
-                            {
-                                return -1;
-                            }
-                            return 0;
+                                return y.player_level.CompareTo(x.player_level);
+                            return y.leader_hero_level.CompareTo(x.leader_hero_level);
                         });
                     }
                     else
@@ -92,15 +84,8 @@ public class fcUIM_Guild_ScrollView : fcUIScrollView
                         _item_list.Sort(delegate(GuildMemberInfo x, GuildMemberInfo y)
                         {
                             if (x.leader_hero_level == y.leader_hero_level)
-                            {
-                                if (x.player_level < y.player_level)
-                                    return -1;
-                            }
-                            else if (x.leader_hero_level < y.leader_hero_level)
-                            {
-                                return -1;
-                            }
-                            return 0;
+                                return x.player_level.CompareTo(y.player_level);
+                            return x.leader_hero_level.CompareTo(y.leader_hero_level);
                         });
                     }
                 }
@@ -120,15 +105,8 @@ public class fcUIM_Guild_ScrollView : fcUIScrollView
                         _online_list.Sort(delegate(GuildMemberInfo x, GuildMemberInfo y)
                         {
                             if (x.leader_hero_level == y.leader_hero_level)
-                            {
-                                if (x.player_level > y.player_level)
-                                    return -1;
-                            }
-                            else if (x.leader_hero_level > y.leader_hero_level)
-                            {
-                                return -1;
-                            }
-                            return 0;
+                                return y.player_level.CompareTo(x.player_level);
+                            return y.leader_hero_level.CompareTo(x.leader_hero_level);
                         });
                     }
                     else
@@ -136,15 +114,8 @@ public class fcUIM_Guild_ScrollView : fcUIScrollView
                         _online_list.Sort(delegate(GuildMemberInfo x, GuildMemberInfo y)
                         {
                             if (x.leader_hero_level == y.leader_hero_level)
-                            {
-                                if (x.player_level < y.player_level)
-                                    return -1;
-                            }
-                            else if (x.leader_hero_level < y.leader_hero_level)
-                            {
-                                return -1;
-                            }
-                            return 0;
+                                return x.player_level.CompareTo(y.player_level);
+                            return x.leader_hero_level.CompareTo(y.leader_hero_level);
                         });
                     }
                 }
@@ -157,22 +128,14 @@ public class fcUIM_Guild_ScrollView : fcUIScrollView
                         // branch puts the largest first.
                         _offline_list.Sort(delegate(GuildMemberInfo x, GuildMemberInfo y)
                         {
-                            if (x.logout_time_seconds < y.logout_time_seconds)
-                            {
-                                return -1;
-                            }
-                            return 0;
+                            return x.logout_time_seconds.CompareTo(y.logout_time_seconds);
                         });
                     }
                     else
                     {
                         _offline_list.Sort(delegate(GuildMemberInfo x, GuildMemberInfo y)
                         {
-                            if (x.logout_time_seconds > y.logout_time_seconds)
-                            {
-                                return -1;
-                            }
-                            return 0;
+                            return y.logout_time_seconds.CompareTo(x.logout_time_seconds);
                         });
                     }
                 }
@@ -187,9 +150,7 @@ public class fcUIM_Guild_ScrollView : fcUIScrollView
                 {
                     _online_list.Sort(delegate(GuildMemberInfo x, GuildMemberInfo y)
                         {
-                            if (x.leader_hero_level > y.leader_hero_level)
-                                return -1;
-                            return 0;
+                            return y.leader_hero_level.CompareTo(x.leader_hero_level);
                         });
                 }
 
@@ -197,9 +158,7 @@ public class fcUIM_Guild_ScrollView : fcUIScrollView
                 {
                     _offline_list.Sort(delegate(GuildMemberInfo x, GuildMemberInfo y)
                         {
-                            if (x.leader_hero_level > y.leader_hero_level)
-                                return -1;
-                            return 0;
+                            return y.leader_hero_level.CompareTo(x.leader_hero_level);
                         });
                 }
                 break;
@@ -246,6 +205,9 @@ public class fcUIM_Guild_ScrollView : fcUIScrollView
 
         Destroy(item.gameObject);
         _items.Remove(Player_no);
+        _item_list.RemoveAll(m => m.player_no == Player_no);
+        _online_list.RemoveAll(m => m.player_no == Player_no);
+        _offline_list.RemoveAll(m => m.player_no == Player_no);
         AfterDo();
 
         fcSingleton<fcUIManager>.Instance.p_guild_ui.p_guild_info.p_guild_info.public_info.member_count--;
@@ -299,6 +261,11 @@ public class fcUIM_Guild_ScrollView : fcUIScrollView
         if (_items.ContainsKey(Data.player_no))
             _items.Remove(Data.player_no);//이미 목록에 추가되어 있을 경우 새로 추가한다.
         _items.Add(Data.player_no, temp);
+        _item_list.Add(Data);
+        if (Data.logout_time_seconds <= 0)
+            _online_list.Add(Data);
+        else
+            _offline_list.Add(Data);
 
         // Counted as one more member even when this player_no already had a row.
         fcSingleton<fcUIManager>.Instance.p_guild_ui.p_guild_info.p_guild_info.public_info.member_count++;
