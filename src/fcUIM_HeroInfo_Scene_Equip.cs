@@ -60,7 +60,7 @@ public class fcUIM_HeroInfo_Scene_Equip : fcUIScene
         _popup_inven.SetPopupMode(fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero, fcUIM_Popup_ItemInfo.eItemPopupMode.Inven);
         _popup_equip.SetPopupMode(fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero, fcUIM_Popup_ItemInfo.eItemPopupMode.Equip);
         
-        // The label may be absent, so ResetUILabel checks it for null; UpdateFilter does not.
+        // The label may be absent, so ResetUILabel and UpdateFilter check it for null.
         fcGameObject.FindComponent<UILabel>(gameObject, "Label_Filter", ref _label_filter);
         _status_view = base.gameObject.GetComponentInChildren<fcUIM_HeroInfo_View_HeroStatus>();
         // Like the status view, the filter must already exist under this scene.
@@ -100,7 +100,8 @@ public class fcUIM_HeroInfo_Scene_Equip : fcUIScene
     /// </summary>
     public void UpdateFilter(int value, string text)
     {
-        _label_filter.text = text;
+        if (_label_filter != null)
+            _label_filter.text = text;
         _inven_view.SetItemFilter((fcUIM_HeroInfo_View_Inven.eFilterType)value);
         _inven_view.UpdateItemSlots(true);
     }
