@@ -272,11 +272,11 @@ public class fcUIM_HeroInfo_Scene_SkillStone : fcUIScene
 			{
 				fcSkill x_skill = fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_skill_controller.FindSkill(x._key);
 				fcSkill y_skill = fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_skill_controller.FindSkill(y._key);
-				if (x_skill.p_skill_grade == 0)
+				if (x_skill.p_skill_grade == 0 && y_skill.p_skill_grade != 0)
 				{
 					return -1;
 				}
-				if (y_skill.p_skill_grade == 0)
+				if (y_skill.p_skill_grade == 0 && x_skill.p_skill_grade != 0)
 				{
 					return 1;
 				}
