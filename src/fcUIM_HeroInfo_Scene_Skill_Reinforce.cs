@@ -91,8 +91,8 @@ public class fcUIM_HeroInfo_Scene_Skill_Reinforce : MonoBehaviour
 				return;
 			}
 
-			// The OK check reads the cost row for the current reinforcement level, while
-			// UpdateReinforceInfo displays the row for level + 1.
+			// The OK check reads the cost row for the current reinforcement level, the same row
+			// UpdateReinforceInfo displays.
 			fcOtherData.fcSkillReinforceNeedMaterialInfo need_material_info = fcSingleton<fcDataManager>.Instance._other_data.GetSkillReinforceNeedMaterialInfo(_skill.p_reinforce_level);
 			if( need_material_info == null ) return;
 
@@ -179,9 +179,9 @@ public class fcUIM_HeroInfo_Scene_Skill_Reinforce : MonoBehaviour
 
 	public void UpdateReinforceInfo()
 	{
-		// This shows the cost of the next level; with no table row at level + 1 every label keeps
-		// its previous text.
-		fcOtherData.fcSkillReinforceNeedMaterialInfo need_material_info = fcSingleton<fcDataManager>.Instance._other_data.GetSkillReinforceNeedMaterialInfo(_skill.p_reinforce_level + 1);
+		// This shows the cost of the next level, kept in the row of the current level; with no
+		// such row every label keeps its previous text.
+		fcOtherData.fcSkillReinforceNeedMaterialInfo need_material_info = fcSingleton<fcDataManager>.Instance._other_data.GetSkillReinforceNeedMaterialInfo(_skill.p_reinforce_level);
 		if( need_material_info == null ) return;
 
 		// 강화 재료 체크
