@@ -108,6 +108,8 @@ public class fcUIM_HeroInfo_StoneSlot_New : MonoBehaviour {
             return;
         }
 
+        gameObject.SetActive(true);
+
         if (is_line) {
             _go_info.SetActive(false);
             _disable_obj.SetActive(true);
