@@ -290,10 +290,10 @@ public class fcUIM_HeroInfo_View_Smithing_Alchemy : MonoBehaviour
             // (gold, cooldown, any short material), so all of them must pass for it to stay on.
             fcUIManager.Instance.SetUIButton_EndbleColor(_go_process, true, true);
 
-            // When the recipe has no result item _taget_data is still null here and this
-            // dereference throws; the quantity box is hidden for timed, equipment and artifact
+            // When the recipe has no result item _taget_data is still null here and its item
+            // checks are skipped; the quantity box is hidden for timed, equipment and artifact
             // recipes because those are always made one at a time.
-            if (_selest_combine_group.p_is_limit_time || _taget_data.p_is_equip_item || _taget_data.p_is_artifact)
+            if (_selest_combine_group.p_is_limit_time || (_taget_data != null && (_taget_data.p_is_equip_item || _taget_data.p_is_artifact)))
             {
                 _go_count.SetActive(false);
                 if (_selest_combine_group.p_is_limit_time)
