@@ -152,9 +152,8 @@ public class fcUIM_HeroInfo_View_Smithing_Artifact_Reinforce : MonoBehaviour
         if (_item_taget == send_item || _item_taget == null)
             return;
 
-        // A material of higher grade than the target is refused. This test dereferences send_item
-        // before its null test below, so a null material must not reach here.
-        if (_item_taget.p_data.p_item_grade < send_item.p_data.p_item_grade)
+        // A null material, or one of higher grade than the target, is refused.
+        if (send_item == null || _item_taget.p_data.p_item_grade < send_item.p_data.p_item_grade)
             return;
 
         if (send_item == null || !send_item.IsCanArtifactMaterial_Reinforce())
