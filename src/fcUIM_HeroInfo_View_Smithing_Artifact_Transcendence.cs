@@ -199,7 +199,7 @@ public class fcUIM_HeroInfo_View_Smithing_Artifact_Transcendence : MonoBehaviour
 
 			fcSingleton<fcUIManager>.Instance.SetUIButton_EndbleColor(_go_btn_process, true);
 		}
-		else
+
 		if (_item_taget.p_item_info != null)
 		{
 			// Cost is looked up for the next transcendence level (current + 1) by item grade.
@@ -224,7 +224,7 @@ public class fcUIM_HeroInfo_View_Smithing_Artifact_Transcendence : MonoBehaviour
 			
 			_sprite_unknow_grade.transform.localScale = new Vector3(1.8f, 1.8f, 1);
 			
-			fcSingleton<fcUIManager>.Instance.SetUIButton_EndbleColor(_go_btn_process, false);
+			fcSingleton<fcUIManager>.Instance.SetUIButton_EndbleColor(_go_btn_process, _item_material.p_item_info != null);
 		}
 		else
 		{
