@@ -213,8 +213,11 @@ public class fcUIM_HeroInfo_View_Smithing_Avatar_TransferOption : MonoBehaviour 
 		if(_item_taget.p_item_info != null && _item_material.p_item_info != null) 
 		{
 			fcSingleton<fcUIManager>.Instance.SetUIButton_EndbleColor(_go_btn_process, true, true);
+			int cost = fcSingleton<fcDataManager>.Instance._other_data.GetAvatarTransferOptionCost(_item_taget.p_item_info.p_data.p_item_grade);
+			string str_cost = fcSingleton<fcGameText>.Instance.GetNumberComma(cost);
+			_label_price.text = (fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold < cost) ? "[ff0000]" + str_cost : str_cost;
 			// With both slots filled, the description compares material against target and the
-			// price label keeps its last value.
+			// price label shows the target's cost.
 			_label_info.text = _item_material.p_item_info.p_data.GetString_AvataSubDesc(_item_material.p_item_info, _item_taget.p_item_info);
 		}
 		else if(_item_taget.p_item_info != null) 
