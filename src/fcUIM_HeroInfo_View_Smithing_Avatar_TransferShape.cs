@@ -204,6 +204,10 @@ public class fcUIM_HeroInfo_View_Smithing_Avatar_TransferShape : MonoBehaviour {
 		// Unlike the option screen, the description label is never rewritten here.
 		if(_item_taget.p_item_info != null && _item_material.p_item_info != null) 
 		{
+			int cost = fcSingleton<fcDataManager>.Instance._other_data.GetAvatarTransferShapeCost(_item_taget.p_item_info.p_data.p_item_grade);
+			string str_cost = fcSingleton<fcGameText>.Instance.GetNumberComma(cost);
+			_label_price.text = (fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_gold < cost) ? "[ff0000]" + str_cost : str_cost;
+
 			fcSingleton<fcUIManager>.Instance.SetUIButton_EndbleColor(_go_btn_process, true, true);
 		}
 		else if(_item_taget.p_item_info != null) 
