@@ -201,10 +201,12 @@ public class fcUIM_HeroInfo_View_Smithing_Combination : MonoBehaviour
             }
             // 표시
             int material_index = 0;
-            // The material keys fill the slots in dictionary order; more than five distinct
-            // materials would overrun the five slot arrays.
+            // The material keys fill the slots in dictionary order; materials beyond the five
+            // slots are not displayed.
             foreach( KeyValuePair<int, int> material in _material_list )
             {
+                if (material_index >= METERIAL_SLOT_COUNT)
+                    break;
                 _meterial_key[material_index] = material.Key;
                 // The warehouse is searched before the hero inventory; only the first stack found
                 // is compared, and counts from both places are never added together.
@@ -285,7 +287,7 @@ public class fcUIM_HeroInfo_View_Smithing_Combination : MonoBehaviour
         if (null != fcSingleton<fcUIManager>.Instance.p_inven_view)
             fcSingleton<fcUIManager>.Instance.p_inven_view.ClearItemMaker();
 
-        if (_item_taget.p_item_info != null)
+        if (_item_taget.p_item_info != null && null != fcSingleton<fcUIManager>.Instance.p_inven_view)
             fcSingleton<fcUIManager>.Instance.p_inven_view.SetItemMaker(_item_taget.p_item_info, Color.red);
     }
     #endregion
