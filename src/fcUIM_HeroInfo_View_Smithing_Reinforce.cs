@@ -471,9 +471,9 @@ public class fcUIM_HeroInfo_View_Smithing_Reinforce : MonoBehaviour
         fcSingleton<fcUIManager>.Instance.SetUIButton_EndbleColor(_go_btn_process, true);
         fcSingleton<fcUIManager>.Instance.SetUIButton_EndbleColor(_go_btn_auto_reinforce, true);
 
+        _SetEvent();
         fcSingleton<fcDataManager>.Instance._other_data.GetReinforceCost(_item_taget.p_data, ref _need_material_key, ref _need_material_cnt, ref _need_price);
-        // The discount uses whatever _reinforce_sale_value holds now. UpdateInfo calls _SetEvent
-        // only after this method returns.
+        // The discount uses _reinforce_sale_value as refreshed by the _SetEvent call just above.
         if(_reinforce_sale_value != 0)
         {
             // The event discount is a percentage taken off the base cost and truncated toward
