@@ -121,6 +121,7 @@ public class fcUIM_MailBox_Item : MonoBehaviour
 		}
 		else
 		{
+			_time.gameObject.SetActive(true);
 			fcGameText.SetText("GT_Remain_Time");
 			fcGameText.Replace("{Time}", fcSingleton<fcGameText>.Instance.GetTimeString(_parent_data.expire_time));
 			_time.text = fcGameText.p_temp_text;
