@@ -71,6 +71,7 @@ public class fcUIM_Mission_Item : MonoBehaviour
 			return;
 		}
 		_bg.color = Color.white;
+		_go_normal.SetActive(true);
 		fcSingleton<fcUIManager>.Instance.SetUILabel(_go_normal, "Label", string.Empty, false);
 		// Endless dungeon rows skip this reset, so their label, lock and grade objects keep
 		// whatever state an earlier SetData left on them.
