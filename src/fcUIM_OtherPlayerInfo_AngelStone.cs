@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Panel on another player's profile that lists the equipped skill stones in a grid and shows their
-/// total battle point. Items are built once and reused on later calls.
+/// total battle point. Items are rebuilt on each call.
 /// </summary>
 public class fcUIM_OtherPlayerInfo_AngelStone : MonoBehaviour
 {
@@ -86,9 +86,10 @@ public class fcUIM_OtherPlayerInfo_AngelStone : MonoBehaviour
 
 	private void _CreateItem()
 	{
-		// Items already exist from an earlier call, so only the scroll position is reset. The grid
-		// is never rebuilt for a different player here.
-		if( _items.Count > 0 ) { _scroll.ResetPosition(); return; }
+		// Items from an earlier call are detached and destroyed, so the grid is rebuilt for the
+		// current player.
+		foreach( var old in _items ) { if( old == null ) continue; old.transform.parent = null; Destroy( old.gameObject ); }
+		_items.Clear();
 		
 		//-----------------------------------------------------------
 
