@@ -81,11 +81,12 @@ public class fcUIM_OtherPlayerInfo_PlayerRank : MonoBehaviour
 	#region Set...
 
 	/// <summary>
-	/// A block is overwritten only when its value is above 0. Otherwise the text already in the
-	/// label stays, which may be the placeholder or an earlier player's values.
+	/// A block is overwritten only when its value is above 0. Otherwise the block shows the
+	/// placeholder written at the start of this call.
 	/// </summary>
 	public void UpdateLabel()
 	{
+		ResetUILabel();
 		fcPacket_GetPlayerRankingAck ranking = fcSingleton<fcUIManager>.Instance.p_titlebar.p_other_window.p_ranking_data;
 		fcPacket_GetPlayerEndlessScoreAck endless = fcSingleton<fcUIManager>.Instance.p_titlebar.p_other_window.p_endless_data;
 		fcPacket_GetPlayerRankingMatchAck	ranking_match	=	fcSingleton<fcUIManager>.Instance.p_titlebar.p_other_window.p_rankingmatch_data;
