@@ -259,12 +259,15 @@ public class fcUIM_Party_PlayerList : MonoBehaviour
         if (!_pos_member.TryGetValue(data.receiver_player_no, out index_no))
         {
             // The packet can arrive before the member has a slot. The slots are then rebuilt once
-            // and the packet is applied again. The count check stops this from repeating forever
-            // when the member still cannot be placed.
+            // and the packet is applied again only if the member now has a slot, so this never
+            // repeats when the member still cannot be placed.
             if (_pos_member.Count != fcSingleton<fcPartyManager>.Instance.p_party_info.p_member_info.Count)
             {
                 SetPartyMember();
-                SetCharacterData(data, items);
+                if (_pos_member.ContainsKey(data.receiver_player_no))
+                {
+                    SetCharacterData(data, items);
+                }
             }
             return;
         }
