@@ -359,6 +359,10 @@ public class fcUIM_Party_PlayerList_Item : MonoBehaviour
         }
 
         // Battle takes priority over Ready, and Ready over the plain info view.
+        if (_member_info == null)
+        {
+            return;
+        }
         if (_member_info.player_info.battle)
         {
             SetUI(fcE_Party_Player_State.Battle);
