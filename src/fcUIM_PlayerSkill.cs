@@ -42,6 +42,8 @@ public class fcUIM_PlayerSkill : fcUIScene
 
     private List<fcUIM_PlayerSkill_Item> _items = new List<fcUIM_PlayerSkill_Item>();
 
+    private Coroutine _update_item_routine;
+
     private List<GameObject> _select = new List<GameObject>();
 
     void Awake()
@@ -330,7 +332,11 @@ public class fcUIM_PlayerSkill : fcUIScene
         _SelectButton(title.ToString());
         // The coroutine waits one frame, so the item list is rebuilt only after _UpdateTab below
         // has run.
-        StartCoroutine(UpdateItem());
+        if (_update_item_routine != null)
+        {
+            StopCoroutine(_update_item_routine);
+        }
+        _update_item_routine = StartCoroutine(UpdateItem());
         _UpdateTab(title);
     }
 
