@@ -168,7 +168,6 @@ public class fcUIM_Raid : fcUIScene
             return true;
         }
 
-        SceneMoveBack();        
         _Close();
         
         return true;
@@ -480,6 +479,7 @@ public class fcUIM_Raid : fcUIScene
                 if (fcSingleton<fcPartyManager>.Instance.p_party_info.p_member_info.Count == fcSingleton<fcPartyManager>.Instance.p_party_info._mission._max_player_count)
                 {
                     fcSingleton<fcNetManager>.Instance.m_packetHandler_Party.Packet_StartRaidBattleReq(fcSingleton<fcPartyManager>.Instance.p_party_info._mission._key);
+                    return;
                 }              
 
                 //매칭만.
