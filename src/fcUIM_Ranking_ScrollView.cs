@@ -137,12 +137,13 @@ public class fcUIM_Ranking_ScrollView : fcUIScrollView
 
 		if (ack.end == true)
 		{
-			// This comparer never returns 1, so it does not give a consistent ordering and
-			// List.Sort may leave the ranks out of order.
+			// This comparer orders the entries by ascending rank.
 			_ranking_data.Sort(delegate(RankingInfo x, RankingInfo y)
 			{
 				if (x._rank < y._rank)
 					return -1;
+				else if (x._rank > y._rank)
+					return 1;
 				else
 					return 0;
 			});
@@ -191,6 +192,8 @@ public class fcUIM_Ranking_ScrollView : fcUIScrollView
 			{
 				if (x._guild_rank < y._guild_rank)
 					return -1;
+				else if (x._guild_rank > y._guild_rank)
+					return 1;
 				else
 					return 0;
 			});
@@ -243,6 +246,8 @@ public class fcUIM_Ranking_ScrollView : fcUIScrollView
 			{
 				if (x._rank < y._rank)
 					return -1;
+				else if (x._rank > y._rank)
+					return 1;
 				else
 					return 0;
 			});

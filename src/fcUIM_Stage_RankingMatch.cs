@@ -384,12 +384,13 @@ public class fcUIM_Stage_RankingMatch : fcUIPart
             _temp_list.Add(info);
         }
 
-        // Sorts by ascending rank. The comparer never returns 1, so it is not symmetric and the
-        // order of unequal pairs depends on the sort.
+        // Sorts by ascending rank.
         _temp_list.Sort(delegate(RankingMatchCandidateInfo x, RankingMatchCandidateInfo y)
             {
                 if (x.rank < y.rank)
                     return -1;
+                if (x.rank > y.rank)
+                    return 1;
                 return 0;
             });
 
