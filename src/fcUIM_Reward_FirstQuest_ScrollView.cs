@@ -31,10 +31,10 @@ public class fcUIM_Reward_FirstQuest_ScrollView : fcUIScrollView
 		foreach( fcDataInfoRandomGroup randomgroup in info_randomlist )
 		{
 			List<fcRewardData>		reward_list = new List<fcRewardData>();
-			// A group that yields no rewards stops the build, leaving earlier groups listed and
-			// the pivot unset.
+			// A group that yields no rewards is skipped, and the remaining groups are still
+			// listed.
 			if( false == randomgroup.GetRewardInfoList( fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_character_type, ref reward_list ) )
-				return;
+				continue;
 		
 			foreach( fcRewardData data in reward_list )
 			{
