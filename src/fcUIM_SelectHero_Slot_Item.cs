@@ -73,7 +73,7 @@ public class fcUIM_SelectHero_Slot_Item : MonoBehaviour
 				_icon.color = Color.white;
 			}
 			// Name
-			_name.text = data_character.p_name + "\nLv." + _data._level.ToString();
+			_name.text = ( data_character != null ? data_character.p_name : "" ) + "\nLv." + _data._level.ToString();
 			
 			// @ Delete Effect
 			if(_data._remain_time > 0)
