@@ -168,11 +168,11 @@ public class fcUIM_Shop : fcUIScene
 	public void ChangeScene(fcE_UI_PART part)
 	{
 		// When the check fails before any tab has ever been opened, the first shop type is opened
-		// in its place, so the screen is never left empty. If that first type also fails the
-		// check, this recursion never ends.
+		// in its place, so the screen is never left empty. If the rejected part is that first
+		// type itself, nothing more is opened.
 		if( !ChageSceneCheck(part))
 		{
-			if( _now_type == fcE_UI_PART.None )
+			if( _now_type == fcE_UI_PART.None && part != fcSingleton<fcDataManager>.Instance._other_data.GetFirstShopType() )
 			{
 				ChangeScene(fcSingleton<fcDataManager>.Instance._other_data.GetFirstShopType());
 			}
