@@ -34,12 +34,12 @@ public class fcUIM_Shop_PartScrollView : fcUIScrollView
             shop.Add(data);
         }
 
-        // This comparer never returns 1, so the order is not a full ordering by _sort and can
-        // vary.
+        // Orders the tabs by _sort, lowest first.
         shop.Sort(
             delegate(fcDataInfoShopPart x, fcDataInfoShopPart y)
             {
                 if (x._sort < y._sort) { return -1; }
+                if (x._sort > y._sort) { return 1; }
                 return 0;
             });
         
