@@ -90,6 +90,7 @@ public class fcUIM_Shop_ScrollView : fcUIScrollView
             delegate(fcDataInfoShop x, fcDataInfoShop y)
             {
                 if (x._sort < y._sort) { return -1; }
+                if (x._sort > y._sort) { return 1; }
                 return 0;
             });
 
@@ -263,8 +264,8 @@ public class fcUIM_Shop_ScrollView : fcUIScrollView
 		{
 			if (item == null)
 			{
-				// Stops at the first destroyed slot, so the slots after it get no timer update.
-				return;
+				// Skips destroyed slots; the slots after them still get their timer update.
+				continue;
 			}
 
 			item.SetTimer();
@@ -312,6 +313,7 @@ public class fcUIM_Shop_ScrollView : fcUIScrollView
            delegate(fcDataInfoShop x, fcDataInfoShop y)
            {
                if (x._sort < y._sort) { return -1; }
+               if (x._sort > y._sort) { return 1; }
                return 0;
            });
 
