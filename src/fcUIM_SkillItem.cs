@@ -163,9 +163,11 @@ public class fcUIM_SkillItem : MonoBehaviour
 
 	void SetTooltip()
 	{
+		if(_info == null)
+			return;
+
 		string angel_info;
-		// Assumes _info is set; a press on an item set up from a data skill alone would reach this
-		// with _info null.
+		// An item set up from a data skill alone has no _info and shows no tooltip.
 		string desc = _info.info.p_data_skill.ToGameText_Skill(fcSingleton<fcPlayerInfo>.Instance.
 		                                                       m_PlayerHero.p_level, _info.info, out angel_info, false);		
 		fcSingleton<fcUIManager>.Instance.p_tooltip.ShowToolTip(desc, angel_info);
