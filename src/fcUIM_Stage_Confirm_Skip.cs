@@ -342,8 +342,8 @@ public class fcUIM_Stage_Confirm_Skip : MonoBehaviour {
     }
 
     /// <summary>
-    /// Carat fallback. Only the balance is compared here; daily dungeons also go through
-    /// StartBattle in this path.
+    /// Carat fallback. Only the balance is compared here; daily dungeons use their own skip
+    /// request in this path.
     /// </summary>
     public void CheckMissionSkipByCarat() {
         if (p_show_result_ui) _result.gameObject.SetActive(false);
@@ -352,6 +352,9 @@ public class fcUIM_Stage_Confirm_Skip : MonoBehaviour {
             fcSingleton<fcUIManager>.Instance.p_titlebar.Show(false);
             if (fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.EndlessDungeon) {
                 StartBattleEndlessDungeon();
+            }
+            else if (fcSingleton<fcPlayerInfo>.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.DailyDungeon) {
+                StartBattleDailyDungeon();
             }
             else {
                 StartBattle();
