@@ -275,7 +275,7 @@ public class fcUIM_Stage_Normal : fcUIPart
 	void SetData( bool reflesh = false )
 	{
 		// 일반 스테이지일경우 최고 단계menu 찾음.
-		if( fcSingleton< fcPlayerInfo >.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.Normal && reflesh )
+		if( fcSingleton< fcPlayerInfo >.Instance.p_select_mission_data != null && fcSingleton< fcPlayerInfo >.Instance.p_select_mission_data._mission_type == fcE_MISSION_TYPE.Normal && reflesh )
 		{
 			fcDataInfoMission mi = fcSingleton< fcPlayerInfo >.Instance.p_select_mission_data;
 			
