@@ -28,6 +28,9 @@ public class fcUIM_Stage_RankingMatch_Slot : MonoBehaviour
     /* button event fucntions */
     void Event_Click(string strName)
     {
+        if (_data == null)
+            return;
+
         if (strName == _btn_battle)
         {
             fcSingleton<fcUIManager>.Instance.p_stage_ui.p_ranking_match.StartMission(_data.rank);
