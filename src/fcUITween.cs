@@ -86,6 +86,7 @@ public class fcUITween : MonoBehaviour {
 
 	    ResetBeginnig(true);
 
+		StopAllCoroutines();
 		_on_finish = OnFinished;
 		StartCoroutine(OnFinished_Start());
 	}
@@ -126,6 +127,7 @@ public class fcUITween : MonoBehaviour {
 			return;
 		}
 
+		StopAllCoroutines();
 		_on_finish = OnFinished;
 
         foreach (UITweener tw in _tw_list)
