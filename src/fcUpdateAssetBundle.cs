@@ -109,7 +109,7 @@ public class fcUpdateAssetBundle
 				UpdateLog.Add(_BundleName + " : "+_NewBundle[i].p_ObjectName +" / Create File");	
 				_UpDateList();
 			}
-			else if(!ListMD5Contains(_NewBundle[i].p_ObjMD5))
+			else if(!_ObjMD5Matches(_NewBundle[i].p_ObjectName, _NewBundle[i].p_ObjMD5))
 			{
 				UpdateLog.Add(_BundleName + " : "+_NewBundle[i].p_ObjectName +" / Change File");	
 				_UpDateList();
@@ -145,6 +145,16 @@ public class fcUpdateAssetBundle
 			}
 		}
 		return check;	
+	}
+	
+	private bool _ObjMD5Matches(string objName, string MD5)
+	{
+		for(int j = 0 ; j < _OldBundle.Count ; j++)
+		{
+			if(_OldBundle[j].p_ObjectName == objName && _OldBundle[j].p_ObjMD5 == MD5)
+				return true;
+		}
+		return false;
 	}
 	
 	private void _InfoDelete()
