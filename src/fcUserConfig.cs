@@ -299,14 +299,16 @@ public class fcUserConfig : fcSingleton<fcUserConfig>
 
 		for( int i=0; i<(int)fcE_SUB_MISSION_TYPE.MAX; ++i )
 		{
-			// _b_value is shared: when a key is missing, Get leaves the previous value in place,
-			// so an absent entry inherits the last one read rather than false.
+			// _b_value is shared, so it is reset before each Get; an absent entry reads as false.
+			_b_value = false;
 			fcGameConfig.Get("AutoSkill_"+((fcE_SUB_MISSION_TYPE)i).ToString(), ref _b_value );
 			_auto_skill_battle.Add( _b_value );
 
+			_b_value = false;
 			fcGameConfig.Get("AutoResurrection_"+((fcE_SUB_MISSION_TYPE)i).ToString(), ref _b_value );
 			_auto_resurrection_battle.Add( _b_value );
 
+			_b_value = false;
 			fcGameConfig.Get("Mission_Auto_Restart_"+((fcE_SUB_MISSION_TYPE)i).ToString(), ref _b_value );
 			_mission_auto_restart.Add( _b_value );
 		}
