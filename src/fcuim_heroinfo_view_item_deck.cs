@@ -122,7 +122,7 @@ public class fcUIM_HeroInfo_View_Item_Deck : MonoBehaviour
 		{
 			// In ranked-match setup nothing is sent to the server; the choice is only stored on
 			// the equip panel, and only while the skill selection panel is open.
-			if (type != fcSingleton<fcPlayerInfo>.Instance.m_PlayerHero.p_cur_deck_type)
+			if (type != fcSingleton<fcUIManager>.Instance.p_select_skill.p_equip_ui.p_select_item_deck)
 			{
 				if (fcSingleton<fcUIManager>.Instance.p_select_skill.gameObject.activeSelf)
 					fcSingleton<fcUIManager>.Instance.p_select_skill.p_equip_ui.p_select_item_deck = type;
