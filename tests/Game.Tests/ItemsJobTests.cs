@@ -271,9 +271,12 @@ public class ItemsJobTests
             RunUntil(() => Play.Screen(Skills + "ScrollView").Contains(fcGameText.Instance.GetText("GT_PSKILL_NAME_1004")), "its skill listed");
             Play.Click(Skills + "Contents");
             RunUntil(() => Play.Screen(Skills + "ScrollView").Contains(fcGameText.Instance.GetText("GT_PSKILL_NAME_1005")), "its skill listed");
+            // Two tabs touched with no wait between (Defense, then Attack): the grid lists Attack's two skills once.
+            Play.Click(Skills + "Defense");
             Play.Click(Skills + "Attack");
             RunUntil(() => Play.Screen(Skills + "ScrollView").Contains(fcGameText.Instance.GetText("GT_PSKILL_NAME_1001")), "Power listed");
             Play.Click(SkillItem + "Btn_Plus");
+            Assert.Equal(2, Array.FindAll(Play.Screen(Skills + "ScrollView/Items").Split('\n'), l => l.TrimEnd() == "  PlayerSkill_Skill_Item").Length);
             Assert.Contains("SkillPoint_Label \"0 / 1\"", Play.Screen(Skills.TrimEnd('/')));
             Play.Click(Skills + "Btn_Save");
             Message(fcGameText.Instance.GetText("GT_PlayerSkill_Save_Comment"));
