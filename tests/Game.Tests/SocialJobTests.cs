@@ -318,13 +318,22 @@ public class SocialJobTests
         return GameState.Instance.PlayerByName(name);
     }
 
-    // A new player's guild from the guild list's create window.
-    static GameServer.Guild CreateGuild(string me, string joinRule)
+    // A new player's guild from the guild list's create window (a rule picked before, if given,
+    // in a first opening that is closed; no rule given: the window's own).
+    static GameServer.Guild CreateGuild(string me, string joinRule, string pickedBefore = null)
     {
         Play.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
         Play.Until(GuildList + "/Guild_ScrollView/Grid/UIM_Guild_List_Item");
         Play.Click(GuildList + "/Btn_Create");
-        Play.Click(GuildList + "/CreateWindow/BG/" + joinRule);
+        if (pickedBefore != null)
+        {
+            Play.Click(GuildList + "/CreateWindow/BG/" + pickedBefore);
+            Play.Click(GuildList + "/CreateWindow/BG/Btn_Exit");
+            RunUntil(() => !Commands.Find(GuildList + "/CreateWindow").activeInHierarchy);
+            Play.Click(GuildList + "/Btn_Create");
+        }
+        if (joinRule != null)
+            Play.Click(GuildList + "/CreateWindow/BG/" + joinRule);
         Play.Type(GuildList + "/CreateWindow/BG/Input", "G" + me);
         Play.Click(GuildList + "/CreateWindow/BG/Btn_Create");
         Play.Until(Guild + "/Guild_ScrollView/Grid/UIM_Guild_PlayerList_Item");
@@ -605,7 +614,9 @@ public class SocialJobTests
         try
         {
             string me = Enter("Gx");
-            GameServer.Guild guild = CreateGuild(me, "Btn_Auto");
+            // Accept picked, the window closed and opened again: it shows Auto, and the guild is open.
+            GameServer.Guild guild = CreateGuild(me, null, "Btn_Accept");
+            Assert.Contains("Type_Label \"" + fcGameText.Instance.GetText("GT_Guild_AUTO") + "\"", Play.Screen(Guild));
             Play.Click(Guild + "/Guild_btn/Btn_Secede");
             Play.Until(Play.MessageBox + "Buttons/OKButton");
             Assert.Contains(fcGameText.Instance.GetText("GT_Guild_Message_9"), Play.Screen(Play.MessageBox.TrimEnd('/')));
