@@ -3,7 +3,7 @@ using GameServer;
 using UnityEngine;
 using Xunit;
 
-// Jobs of issue 14 (guild war entry and battle, raid help), from the main menu through the
+// Jobs of the guild war (entry and battle, raid help), from the main menu through the
 // game's own screens against the servers' stand-in.
 public class GuildWarJobTests
 {

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs of issue 12 (items, heroes, smithing, skill stones, player skills), run from the main menu
+// Jobs of the items, heroes, smithing, skill stones and player skills, run from the main menu
 // through the Player's commands; a new Knight starts with a Short Sword (1001), a Leather Cap (1002),
 // Leather Armour (1003), an Iron Helm (1004), a Knight Blade (1006), and five Reinforce Stones
 // (1005) in its inventory; a hero of another class with its own class's pieces of those kinds.

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs of issue 16: notices — a new present while signed in, the world's announcements, the chat's top notices.
+// Jobs of the notices — a new present while signed in, the world's announcements, the chat's top notices.
 public class NoticesJobTests
 {
     const string Main = "UI_Root/Camera/UIM_Main/";

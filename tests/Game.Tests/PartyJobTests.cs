@@ -3,7 +3,7 @@ using GameServer;
 using UnityEngine;
 using Xunit;
 
-// Jobs of issue 14 (raid, deathmatch, ranking match, world boss, guild match), from the main menu
+// Jobs of the party contents (raid, deathmatch, ranking match, world boss, guild match), from the main menu
 // through the game's own screens against the servers' stand-in.
 public class PartyJobTests
 {

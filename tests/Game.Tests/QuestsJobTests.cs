@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs of issue 17: options, account, quests, profile, events, tutorial, coupon, admin.
+// Jobs of the menus: options, account, quests, profile, events, tutorial, coupon, admin.
 public class QuestsJobTests
 {
     const string Option = "UI_Root/Camera/UIM_Option/";

@@ -3,7 +3,7 @@ using GameServer;
 using UnityEngine;
 using Xunit;
 
-// Jobs of issue 14, ranking match: the match's result, its history and the defence deck, from the
+// Jobs of the ranking match: the match's result, its history and the defence deck, from the
 // ranking match screen through the game's own screens against the servers' stand-in; and the
 // ranking boards' scores.
 public class RankingJobTests

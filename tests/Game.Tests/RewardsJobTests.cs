@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs of issue 17: the level-up and purchase reward parts of the reward screen (fcUIM_Reward).
+// Jobs of the rewards: the level-up and purchase reward parts of the reward screen (fcUIM_Reward).
 public class RewardsJobTests
 {
     const string Main = "UI_Root/Camera/UIM_Main/";
@@ -223,7 +223,7 @@ public class RewardsJobTests
         }
     }
 
-    // Issue 35, point 1: with the hero at MaxHeroLevel the result shows the player's level; a clear's
+    // With the hero at MaxHeroLevel the result shows the player's level; a clear's
     // experience (the mission's 100 and the event's share) passes level 1's 100 (PlayerLevel): the
     // player's level rises to 2.
     [Fact]

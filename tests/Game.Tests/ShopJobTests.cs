@@ -3,7 +3,7 @@ using GameServer;
 using UnityEngine;
 using Xunit;
 
-// Jobs of issue 15: the shop (gold and carat, several at once, gambles, packages, the random shop),
+// Jobs of the shop (gold and carat, several at once, gambles, packages, the random shop),
 // the cash purchase (also as a gift), the trade market (list, buy, sell, take back, history).
 public class ShopJobTests
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static ItemsJobTests;
 
-// Jobs of issue 12 at the smithy (equipment: dismantle, making, alchemy, option exchange;
+// Jobs at the smithy (equipment: dismantle, making, alchemy, option exchange;
 // artifacts: level-up, rank-up, combination, transcendence, dismantle; costumes: reinforce,
 // rank-up, look and option exchange) and the skill stones (learn, level-up, engrave, spare deck),
 // run from the main menu through the Player's commands. A new hero (a knight) starts with a Short

@@ -3,7 +3,7 @@ using GameServer;
 using UnityEngine;
 using Xunit;
 
-// Jobs of issue 16: mail, friends, chat, rankings, guild, another player's info.
+// Jobs of the social screens: mail, friends, chat, rankings, guild, another player's info.
 public class SocialJobTests
 {
     const string Mail = "UI_Root/Camera/UIM_MailBox";

@@ -2,7 +2,7 @@ using GameServer;
 using UnityEngine;
 using Xunit;
 
-// Jobs of issue 13 around the stages: stamina, skipping a cleared mission, the training zone.
+// Jobs around the stages: stamina, skipping a cleared mission, the training zone.
 public class StagesJobTests
 {
     const string Main = "UI_Root/Camera/UIM_Main/";

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs of issue 14's world boss: its battle from the world boss screen, and the rank reward list.
+// Jobs of the world boss: its battle from the world boss screen, and the rank reward list.
 public class WorldBossJobTests
 {
     const string Stage = "UI_Root/Camera/UIM_Stage/";
