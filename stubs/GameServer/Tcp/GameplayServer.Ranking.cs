@@ -114,7 +114,7 @@ namespace GameServer
 			info._after_rank = afterRank;
 			info._opponent_player_name = Text.Chars(opponent.Name, info._opponent_player_name.Length);
 			info._opponent_player_level = (short)opponent.Level;
-			info._opponent_nation_code = (uint)opponent.NationCode;
+			info._opponent_nation_code = opponent.NationCode;
 			info._opponent_guild_no = opponent.GuildNo;
 			info._opponent_frame = opponent.FrameNo;
 			Hero hero = opponent.Hero(opponent.HeroNo);

@@ -353,7 +353,7 @@ namespace GameServer
 
 			lock (GameState.Instance.Sync)
 			{
-				Dictionary<string, string> group = GameState.SheetRow("CombineGroup", (int)req.combination_key);
+				Dictionary<string, string> group = GameState.SheetRow("CombineGroup", req.combination_key);
 				if (group == null || group["IsAlchemy"].Trim().ToLowerInvariant() != "true" || req.combination_count <= 0)
 					return;
 				Dictionary<int, int> materials = CombineRows(group["MaterialGroupKey"].Trim());
@@ -553,7 +553,7 @@ namespace GameServer
 			lock (GameState.Instance.Sync)
 			{
 				SkillInfo skill;
-				Dictionary<string, string> data = GameState.SheetRow("Skill", (int)req.skill_key);
+				Dictionary<string, string> data = GameState.SheetRow("Skill", req.skill_key);
 				if (!player.SkillStones.TryGetValue(req.skill_key, out skill) || data == null)
 					return;
 				Dictionary<string, string> max = GameState.OtherDataListRow("SkillReinforceMaxLevel", skill.grade.ToString());

@@ -434,7 +434,7 @@ namespace GameServer
 			req.kill_count = reader.Get(req.kill_count);
 			req.is_start = reader.Get(req.is_start);
 			req.is_end = reader.Get(req.is_end);
-			TrainingzoneHeroInfoData[] list = new TrainingzoneHeroInfoData[Math.Min((int)req.info_count, req.info_list.Length)];
+			TrainingzoneHeroInfoData[] list = new TrainingzoneHeroInfoData[Math.Min(req.info_count, req.info_list.Length)];
 			Array.Copy(req.info_list, list, list.Length);
 			byte[] score;
 			lock (GameState.Instance.Sync)

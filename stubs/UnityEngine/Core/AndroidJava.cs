@@ -110,7 +110,7 @@ namespace UnityEngine
             for (int i = 0; i < args.Length; i++)
             {
                 AndroidJavaObject j = args[i] as AndroidJavaObject;
-                a[i] = j != null ? (j._instance ?? (object)j._type) : args[i];
+                a[i] = j != null ? (j._instance ?? j._type) : args[i];
             }
             return a;
         }

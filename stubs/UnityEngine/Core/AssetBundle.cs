@@ -40,8 +40,7 @@ namespace UnityEngine
 
         string Find(string name)
         {
-            string key = _source.FindByName(name, null);
-            return key;
+            return _source.FindByName(name, null);
         }
 
         public bool Contains(string name) { return Find(name) != null; }

@@ -20,7 +20,7 @@ namespace UnityEngine
         AssetBundle _bundle;
         Hash128? _cacheHash;
 
-        public WWW(string url) : this(url, (byte[])null, null) { }
+        public WWW(string url) : this(url, null, null) { }
 
         public WWW(string url, byte[] postData) : this(url, postData, null) { }
 
