@@ -16,10 +16,10 @@ public class BattleJobTests
     [Fact]
     public void AStageBattleIsFoughtToItsResultAndTheRewardReachesThePlayer()
     {
-        ItemsJobTests.Start("j13-battle");
+        ItemsJobTests.Start("battle");
         try
         {
-            Play.ToMainMenu("J13Hero");
+            Play.ToMainMenu("BattleHero");
             Play.Click("UI_Root/Camera/UIM_Main/StartButton");
             Play.Click(Stage + "SV_WorldMap/WorldMap/Stage1/Enter_Stage1");
             Play.Click(Stage + "UI_Mission/UI/SV_Mission/Grid/MissionItem");
@@ -64,7 +64,7 @@ public class BattleJobTests
     // A new account of its own to the main menu.
     static void Begin(string nickname)
     {
-        ItemsJobTests.Start("j13-" + Guid.NewGuid().ToString("N"));
+        ItemsJobTests.Start("battle-" + Guid.NewGuid().ToString("N"));
         Play.ToMainMenu(nickname);
     }
 
@@ -113,7 +113,7 @@ public class BattleJobTests
     {
         try
         {
-            Begin("J13Exp");
+            Begin("BattleExp");
             Assert.Equal(1, fcPlayerInfo.Instance.m_PlayerHero.p_level);
             string result = ClearFirstMission();
             RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_level == 2);
@@ -135,7 +135,7 @@ public class BattleJobTests
     {
         try
         {
-            Begin("J13Event");
+            Begin("BattleEvent");
             string result = ClearFirstMission();
             string bonus = fcGameText.Instance.GetText("GT_Gold_Bonus_Event").Replace("{n}", "250");
             RunUntil(() => Play.Screen(result + "Value_GoldBonus").Contains(bonus), 20f);
@@ -157,14 +157,14 @@ public class BattleJobTests
     {
         try
         {
-            ToBattleZone("J13Zone");
+            ToBattleZone("ZoneHero");
             Play.Until(Battle + "UIB_BattleUI_Right/BattleStateInfo");
             int enemies = fcBattleManager.Instance.p_character_list.Count - 1;
             Commands.Execute("press " + Battle + "UIB_BattleUI_Right/BattleStateInfo", Play.Output);
             string row = Battle + "BattleState/UIB_BattleState/Player1/";
             RunUntil(() => Play.Screen(row + "Kill").Contains("\"" + enemies + "\""), 30f);
             Assert.Contains("Kill \"" + enemies + "\"", Play.Screen(row + "Kill"));
-            Assert.Contains("J13Zone", Play.Screen(row + "Name"));
+            Assert.Contains("ZoneHero", Play.Screen(row + "Name"));
             Commands.Execute("release", Play.Output);
             Assert.DoesNotContain("Kill", Play.Screen(Battle + "BattleState"));
             Play.Until(Battle + "GameResult/UIB_RewardUI/UI/ClearButton/Type_1/BTN_Ok", 120f);
@@ -197,7 +197,7 @@ public class BattleJobTests
     {
         try
         {
-            Begin("J13Skill");
+            Begin("BattleSkill");
             ItemsJobTests.Admin("@angel 2001");
             RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.FindSkill(2001) != null);
             Assert.NotNull(fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.FindSkill(2001));
@@ -283,7 +283,7 @@ public class BattleJobTests
     {
         try
         {
-            ToBattle("J13Auto");
+            ToBattle("BattleAuto");
             // Tutorial 1 ended in auto battle, which the game keeps on: a touch turns it off.
             Assert.True(fcUserConfig.Instance.p_auto_target_battle);
             Play.Click(Battle + "UIB_BattleUI_Right/BTN_Auto");
@@ -325,7 +325,7 @@ public class BattleJobTests
     {
         try
         {
-            ToBattle("J13Rise");
+            ToBattle("BattleRise");
             fcCharacter hero = fcPlayerInfo.Instance.m_PlayerHero;
             ItemsJobTests.Admin("@die");
             RunUntil(() => fcBattleManager.Instance.p_battle_room_state == fcE_BATTLEROOM_STATE.GameOver);
@@ -381,7 +381,7 @@ public class BattleJobTests
     {
         try
         {
-            ToBattle("J13Potion");
+            ToBattle("BattlePotion");
             fcCharacter hero = fcPlayerInfo.Instance.m_PlayerHero;
             int full = hero.p_hp;
             for (int i = 0; i < 10 && Enemy(101).p_hp > 0; i++)
@@ -413,7 +413,7 @@ public class BattleJobTests
     {
         try
         {
-            ToBattle("J13Camera");
+            ToBattle("CameraHero");
             Assert.Contains("Main Camera", Play.Screen("BattleCamera"));
             Assert.Same(Commands.Find("BattleCamera/Main Camera").GetComponent<Camera>(), Camera.main);
         }
@@ -430,7 +430,7 @@ public class BattleJobTests
     {
         try
         {
-            ToBattle("J13Again");
+            ToBattle("BattleAgain");
             for (int i = 0; i < 20 && fcBattleManager.Instance.p_battle_room_state != fcE_BATTLEROOM_STATE.GameClear; i++)
             {
                 Play.Click(Battle + "UIB_BattleUI_Right/NormalAttack");
@@ -482,7 +482,7 @@ public class BattleJobTests
     {
         try
         {
-            Begin("J13Keep");
+            Begin("BattleKeep");
             ItemsJobTests.Admin("@angel 2001");
             RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.FindSkill(2001) != null);
             ToMission();
@@ -526,7 +526,7 @@ public class BattleJobTests
     {
         try
         {
-            ToBattleZone("J13Return");
+            ToBattleZone("BattleReturn");
             Play.Until(Battle + "UIB_BattleUI_Right/BTN_Return");
             RunUntil(() => fcBattleManager.Instance.p_battle_room_state == fcE_BATTLEROOM_STATE.Run);
             fcCharacter hero = fcPlayerInfo.Instance.m_PlayerHero;
@@ -562,7 +562,7 @@ public class BattleJobTests
     {
         try
         {
-            Begin("J13AutoSkill");
+            Begin("AutoSkill1");
             ItemsJobTests.Admin("@vip 2");
             ItemsJobTests.Admin("@angel 2001");
             RunUntil(() => fcPlayerInfo.Instance.m_PlayerHero.p_skill_controller.FindSkill(2001) != null && fcPlayerInfo.Instance.p_base_info._vip == 2);
@@ -604,8 +604,8 @@ public class BattleJobTests
     {
         try
         {
-            ItemsJobTests.Start("j13-" + Guid.NewGuid().ToString("N"));
-            Play.ToMainMenu("J13Touch", path =>
+            ItemsJobTests.Start("battle-" + Guid.NewGuid().ToString("N"));
+            Play.ToMainMenu("BattleTouch", path =>
             {
                 if (!path.EndsWith("/Btn_VirtualPad"))
                 {
@@ -618,7 +618,7 @@ public class BattleJobTests
                 Play.Until(Play.Tutorial + "Step2");
                 Assert.DoesNotContain("Knight @ (0.0, 0.0, -5.0)", Play.Screen("Knight"));
             });
-            Assert.Contains("PlayerName_Label \"J13Touch\"", Play.Screen("UI_Root/Camera/UIM_Main"));
+            Assert.Contains("PlayerName_Label \"BattleTouch\"", Play.Screen("UI_Root/Camera/UIM_Main"));
         }
         finally
         {
@@ -634,7 +634,7 @@ public class BattleJobTests
     {
         try
         {
-            ToBattle("J13Target");
+            ToBattle("BattleTarget");
             Play.Click(Battle + "UIB_BattleUI_Right/BTN_Auto");
             RunUntil(() => !fcUserConfig.Instance.p_auto_target_battle, 2f);
             fcCharacter goblin1 = Enemy(101), goblin2 = Enemy(102);

@@ -18,7 +18,7 @@ public class GuildWarJobTests
     // and quits (a played member, not signed in); the master (click and until on its device) accepts.
     static void Joins(string nickname, string guildName, Action<string> click, Action<string> until)
     {
-        using (OtherPlayer member = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
+        using (OtherPlayer member = new OtherPlayer("party-" + Guid.NewGuid().ToString("N")))
         {
             member.ToMainMenu(nickname);
             member.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
@@ -48,7 +48,7 @@ public class GuildWarJobTests
         {
             long guildNo = PartyJobTests.CreateGuild(me);
             Joins(mate, "G" + me, Play.Click, p => { Play.Until(p); Host.Run(0.5f); });
-            using (OtherPlayer other = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
+            using (OtherPlayer other = new OtherPlayer("party-" + Guid.NewGuid().ToString("N")))
             {
                 // The other guild's master (another device) makes it and asks for map 1; another
                 // player joins it. The player's request pairs the two guilds.
@@ -126,7 +126,7 @@ public class GuildWarJobTests
     static string GuildMatchAgainstASignedOutRival(string me, Action<OtherPlayer> rivalDoes)
     {
         long guildNo = PartyJobTests.CreateGuild(me);
-        using (OtherPlayer other = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
+        using (OtherPlayer other = new OtherPlayer("party-" + Guid.NewGuid().ToString("N")))
         {
             PartyJobTests.OtherGuildRequestsMap1(other, "R" + me);
             rivalDoes(other);
@@ -258,7 +258,7 @@ public class GuildWarJobTests
         OtherPlayer[] others = new OtherPlayer[names.Length];
         for (int i = 0; i < names.Length; i++)
         {
-            others[i] = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N"));
+            others[i] = new OtherPlayer("party-" + Guid.NewGuid().ToString("N"));
             others[i].ToMainMenu(names[i]);
             PartyJobTests.OpenTile(others[i], "Btn_PVE", "GT_Mission_3002_Name");
             others[i].Click(Stage + "UI_Confirm/PopupAni/OKButton");

@@ -13,7 +13,7 @@ public class NoticesJobTests
     static string Begin(string prefix)
     {
         string nickname = prefix + Guid.NewGuid().ToString("N").Substring(0, 4);
-        ItemsJobTests.Start("j16b-" + Guid.NewGuid().ToString("N"));
+        ItemsJobTests.Start("notices-" + Guid.NewGuid().ToString("N"));
         Play.ToMainMenu(nickname);
         return nickname;
     }

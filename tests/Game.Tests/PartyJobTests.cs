@@ -14,7 +14,7 @@ public class PartyJobTests
     // residents and the players earlier tests made.
     internal static void ToMainMenu(string nickname, Action<string> click = null)
     {
-        Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", "j14-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", "party-" + Guid.NewGuid().ToString("N"));
         // The device's activity outlives a launch in this process: its user signs out first.
         com.unity3d.player.UnityPlayer.currentActivity.Logout_JalvetixSDK();
         Play.Start();
@@ -213,7 +213,7 @@ public class PartyJobTests
         ToMainMenu(me);
         try
         {
-            using (OtherPlayer other = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
+            using (OtherPlayer other = new OtherPlayer("party-" + Guid.NewGuid().ToString("N")))
             {
                 other.ToMainMenu(Nick("Rg"));
                 Rename(friend, other.Click, other.Type, path => other.Until(path));
@@ -479,7 +479,7 @@ public class PartyJobTests
         ToMainMenu(me);
         try
         {
-            using (OtherPlayer other = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
+            using (OtherPlayer other = new OtherPlayer("party-" + Guid.NewGuid().ToString("N")))
             {
                 other.ToMainMenu(name);
                 string part = Stage + "UIM_Stage_DeathMatch/Ani/";
@@ -724,7 +724,7 @@ public class PartyJobTests
         {
             long guild = CreateGuild(me);
             // Another guild's master (another device) has asked for map 1 already.
-            using (OtherPlayer other = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
+            using (OtherPlayer other = new OtherPlayer("party-" + Guid.NewGuid().ToString("N")))
             {
                 OtherGuildRequestsMap1(other, "R" + me);
 
@@ -764,7 +764,7 @@ public class PartyJobTests
         ToMainMenu(me);
         try
         {
-            using (OtherPlayer other = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
+            using (OtherPlayer other = new OtherPlayer("party-" + Guid.NewGuid().ToString("N")))
             {
                 other.ToMainMenu(Nick("Tf"));
                 Rename(friend, other.Click, other.Type, path => other.Until(path));

@@ -18,7 +18,7 @@ public class QuestsJobTests
     // A run of this test's own account (STANDIN_ACCOUNT) from the start to the main menu.
     static void Begin(string nickname)
     {
-        ItemsJobTests.Start("j17-" + System.Guid.NewGuid().ToString("N"));
+        ItemsJobTests.Start("quests-" + System.Guid.NewGuid().ToString("N"));
         Play.ToMainMenu(nickname);
     }
 

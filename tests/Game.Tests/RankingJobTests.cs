@@ -56,7 +56,7 @@ public class RankingJobTests
         PartyJobTests.ToMainMenu(PartyJobTests.Nick("Rr"));
         try
         {
-            using (OtherPlayer other = new OtherPlayer("j14-" + Guid.NewGuid().ToString("N")))
+            using (OtherPlayer other = new OtherPlayer("party-" + Guid.NewGuid().ToString("N")))
             {
                 other.ToMainMenu(name);
                 SocialJobTests.ConnectChat(other);

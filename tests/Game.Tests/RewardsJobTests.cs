@@ -44,7 +44,7 @@ public class RewardsJobTests
     [Fact]
     public void LevelUpRewardsListTheLevelsTakeTheReachedOneAndRefuseTheOther()
     {
-        ItemsJobTests.Start("j17b-" + System.Guid.NewGuid().ToString("N"));
+        ItemsJobTests.Start("rewards-" + System.Guid.NewGuid().ToString("N"));
         try
         {
             Play.ToMainMenu("Rw6501");
@@ -83,7 +83,7 @@ public class RewardsJobTests
     [Fact]
     public void PurchaseRewardsSendToTheShopUntilAPurchaseThenGiveTheFirstAndTheTotalsReachedStep()
     {
-        ItemsJobTests.Start("j17b-" + System.Guid.NewGuid().ToString("N"));
+        ItemsJobTests.Start("rewards-" + System.Guid.NewGuid().ToString("N"));
         try
         {
             Play.ToMainMenu("Rw6502");
@@ -152,7 +152,7 @@ public class RewardsJobTests
     [Fact]
     public void TheLevelUpPackageIsBoughtGivesItsReachedLevelsCaratAndIsThenSoldOut()
     {
-        ItemsJobTests.Start("j17b-" + System.Guid.NewGuid().ToString("N"));
+        ItemsJobTests.Start("rewards-" + System.Guid.NewGuid().ToString("N"));
         com.unity3d.player.UnityPlayerActivity.PayAnswersPaid = true;
         try
         {
@@ -199,7 +199,7 @@ public class RewardsJobTests
     [Fact]
     public void AReachedLevelUpRewardIsRefusedBeforeTheEarlierOneIsTaken()
     {
-        ItemsJobTests.Start("j17b-" + System.Guid.NewGuid().ToString("N"));
+        ItemsJobTests.Start("rewards-" + System.Guid.NewGuid().ToString("N"));
         try
         {
             Play.ToMainMenu("Rw6504");
@@ -229,7 +229,7 @@ public class RewardsJobTests
     [Fact]
     public void AClearAtTheMaxHeroLevelRaisesThePlayersLevel()
     {
-        ItemsJobTests.Start("j35a-" + System.Guid.NewGuid().ToString("N"));
+        ItemsJobTests.Start("rewards-" + System.Guid.NewGuid().ToString("N"));
         try
         {
             Play.ToMainMenu("Rw3501");

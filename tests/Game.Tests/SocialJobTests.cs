@@ -12,7 +12,7 @@ public class SocialJobTests
     static string Enter(string prefix)
     {
         string nickname = prefix + Guid.NewGuid().ToString("N").Substring(0, 4);
-        Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", "j16-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", "social-" + Guid.NewGuid().ToString("N"));
         // The device's sign-in outlives a launch in this process: sign out so this one signs in anew.
         com.unity3d.player.UnityPlayer.currentActivity.Logout_JalvetixSDK();
         Play.Start();
@@ -178,7 +178,7 @@ public class SocialJobTests
         try
         {
             string nickname = "Tu" + Guid.NewGuid().ToString("N").Substring(0, 4);
-            Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", "j16-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("STANDIN_ACCOUNT", "social-" + Guid.NewGuid().ToString("N"));
             com.unity3d.player.UnityPlayer.currentActivity.Logout_JalvetixSDK();
             Play.Start();
             Play.Click("UI_Global/Camera/UIS_MessageBox/UI/Buttons/OKButton");
@@ -309,7 +309,7 @@ public class SocialJobTests
     static Player Other(string name)
     {
         DateTime left;
-        using (OtherPlayer other = new OtherPlayer("j16-" + Guid.NewGuid().ToString("N")))
+        using (OtherPlayer other = new OtherPlayer("social-" + Guid.NewGuid().ToString("N")))
         {
             other.ToMainMenu(name);
             left = DateTime.UtcNow;
@@ -363,7 +363,7 @@ public class SocialJobTests
             Assert.Equal(5, guild.AcceptableLevel);
             Assert.Contains(" 5 Lv\"", Play.Screen(Guild));
 
-            using (OtherPlayer other = new OtherPlayer("j16-" + Guid.NewGuid().ToString("N")))
+            using (OtherPlayer other = new OtherPlayer("social-" + Guid.NewGuid().ToString("N")))
             {
                 // Another player finds the guild (it takes members by approval) by name and asks:
                 // its level 1 hero is refused by the guild's rule.
@@ -488,7 +488,7 @@ public class SocialJobTests
         {
             string me = Enter("Gm");
             GameServer.Guild guild = CreateGuild(me, "Btn_Auto");
-            using (OtherPlayer other = new OtherPlayer("j16-" + Guid.NewGuid().ToString("N")))
+            using (OtherPlayer other = new OtherPlayer("social-" + Guid.NewGuid().ToString("N")))
             {
                 // Another player joins the open guild from the list at once.
                 other.ToMainMenu("S" + me);
@@ -784,7 +784,7 @@ public class SocialJobTests
             string me = Enter("Gb");
             CreateGuild(me, "Btn_Auto");
             // Another player, on another device, finds the open guild by its name and joins it.
-            using (OtherPlayer other = new OtherPlayer("j16-" + Guid.NewGuid().ToString("N")))
+            using (OtherPlayer other = new OtherPlayer("social-" + Guid.NewGuid().ToString("N")))
             {
                 other.ToMainMenu("M" + me);
                 other.Click("UI_Root/Camera/UIM_Main/Btn_Guild");
@@ -877,7 +877,7 @@ public class SocialJobTests
     // Another player, on another device, finds this one among the recommended players and asks friendship.
     static OtherPlayer AsksFriendship(string me, string name)
     {
-        OtherPlayer other = new OtherPlayer("j16-" + Guid.NewGuid().ToString("N"));
+        OtherPlayer other = new OtherPlayer("social-" + Guid.NewGuid().ToString("N"));
         other.ToMainMenu(name);
         other.Click("UI_Root/Camera/UIM_Main/Btn_FriendInfo");
         other.Until(Friend + "/Friend_GameFriend");
@@ -1099,7 +1099,7 @@ public class SocialJobTests
         {
             string me = Enter("Wh");
             ConnectChat();
-            using (OtherPlayer other = new OtherPlayer("j16-" + Guid.NewGuid().ToString("N")))
+            using (OtherPlayer other = new OtherPlayer("social-" + Guid.NewGuid().ToString("N")))
             {
                 // Another device signs in as another account; each whispers through its chat screen.
                 other.ToMainMenu("K" + me);
@@ -1294,7 +1294,7 @@ public class SocialJobTests
     // first stage's mission, whose OK keeps the deck (UpdateDeckInfoReq); then gone.
     static void KnightDeck(string name, params int[] skills)
     {
-        using (OtherPlayer other = new OtherPlayer("j16-" + Guid.NewGuid().ToString("N")))
+        using (OtherPlayer other = new OtherPlayer("social-" + Guid.NewGuid().ToString("N")))
         {
             other.ToMainMenu(name);
             ConnectChat(other);

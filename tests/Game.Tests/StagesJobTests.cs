@@ -19,7 +19,7 @@ public class StagesJobTests
     // A run of this test's own account (STANDIN_ACCOUNT) from the start to the main menu.
     static void Begin(string nickname)
     {
-        ItemsJobTests.Start("j13b-" + System.Guid.NewGuid().ToString("N"));
+        ItemsJobTests.Start("stages-" + System.Guid.NewGuid().ToString("N"));
         Play.ToMainMenu(nickname);
     }
 
