@@ -1,7 +1,7 @@
 using Xunit;
 
-// One test per mended rule of the first commit's code that a job rests on.
-public class MendTests
+// One test per rule of the game's code that a job rests on.
+public class RuleTests
 {
     [Fact]
     public void TheTextFileIsNamedAfterTheLanguageExceptKorean()
