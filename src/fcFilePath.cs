@@ -58,11 +58,7 @@ public class fcFilePath
             // A name ending in ".META" is skipped, however many dots it has.
             if (upper_name.EndsWith(".META"))
             {
-                string[] split = upper_name.Split('.');
-                if (split.Length >= 2)
-                {
-                    continue;
-                }
+                continue;
             }
             string strGroupName = _strRootFolderName;
             // The last "_BUNDLE" folder in the path without an extension becomes the group; files

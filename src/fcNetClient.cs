@@ -69,7 +69,7 @@ public class fcNetClient
 		}
 		catch ( Exception e )
 		{
-			NetClose( 1, e.Message );
+			NetClose( (int)fcE_TRACE_TYPE.CONNECT_NOT_CONNECT_TO_HOST, e.Message );
 
 			return false;
 		}
@@ -115,7 +115,7 @@ public class fcNetClient
 
 		if ( addresses == null || addresses.Length == 0 )
 		{
-			NetClose( 1 );
+			NetClose( (int)fcE_TRACE_TYPE.CONNECT_NOT_CONNECT_TO_HOST );
 			return false;
 		}
 
@@ -261,11 +261,6 @@ public class fcNetClient
 		catch ( Exception Ex )
 		{
 			Interlocked.Increment(ref failedConnectionCount);
-			if ( failedConnectionCount >= addresses.Length)
-			{
-				NetClose( (int)fcE_TRACE_TYPE.CONNECTCALLBACK_NOT_CONNECTED, Ex.Message );
-				return;
-			}
 			NetClose( (int)fcE_TRACE_TYPE.CONNECTCALLBACK_NOT_CONNECTED, Ex.Message );
 			return;
 		}
