@@ -50,12 +50,14 @@ public abstract class WebApiSignaturedPacket : WebApiPacket
 		
 		
 		
+        // The full base plus path is signed, not just the path. RequestPath resets the shared
+        // builder, so it is read before the key string is started.
+        string escapedRequestPath = WWW.EscapeURL(RequestPath);
+
         // make key string
 		string_Expension.Reset(_string_builder);
         _string_builder.Append(Method.ToString());
         _string_builder.Append('&');
-        // The full base plus path is signed, not just the path.
-        string escapedRequestPath = WWW.EscapeURL(RequestPath);
         _string_builder.Append(escapedRequestPath);
         _string_builder.Append('&');
         _string_builder.Append(escapedParametersString);

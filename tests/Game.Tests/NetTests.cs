@@ -218,4 +218,23 @@ public class NetTests
             fcSingleton<fcTutorialManager>.Instance.AllClear();
         }
     }
+
+    private sealed class SignedGet : WebApiSignaturedPacket
+    {
+        public SignedGet() : base(MethodType.GET, "http://localhost/", "api/world") { }
+    }
+
+    [Fact]
+    public void ASignedPacketSignsItsMethodWholeAddressAndSortedParametersAsTheSignatureCreatorDoes()
+    {
+        SignedGet packet = new SignedGet();
+        SignatureCreator expected = new SignatureCreator("GET", "http://localhost/api/world", "<SECRET_KEY>");
+        packet.Parameters.Add("world", 2);
+        packet.Parameters.Add("account", "a b");
+        expected.AddParameter("world", 2);
+        expected.AddParameter("account", "a b");
+
+        packet.Sign();
+        Assert.Equal(expected.Create(), packet.Parameters["signature"]);
+    }
 }
