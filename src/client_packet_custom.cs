@@ -327,10 +327,7 @@ public class fcPacket_ActiveObstacleListAck : fcPacketBase
 
 	public fcPacket_ActiveObstacleListAck()
 	{
-		// Shares type code 11039 with fcPacket_ActiveObstacleAck, so the type alone cannot tell
-		// the two apart when a message arrives; whatever dispatches on the code must pick between
-		// them by other means.
-		type = 11039;
+		type = 11040;
 	}
 
 	public void ByteToPacket(byte[] data)
