@@ -13,7 +13,7 @@ public class fcGM_Packet_GetPlayerAdditoryInfoAck : fcGameMessage
     int _reward_gold;
     int _purchase_gold;
     /// <summary>
-    /// Never assigned, so Update always writes 0 into m_month_carat.
+    /// The reply holds no monthly carat, so the stored value is kept.
     /// </summary>
     int _month_carat;
 
@@ -29,6 +29,7 @@ public class fcGM_Packet_GetPlayerAdditoryInfoAck : fcGameMessage
         _purchase_gold = 0;
         _reward_carat = player_info.m_reward_carat;
         _purchase_carat = player_info.m_purchase_carat;
+        _month_carat = player_info.m_month_carat;
 	}
 
 	public override void SetData(byte[] pData)
@@ -42,6 +43,7 @@ public class fcGM_Packet_GetPlayerAdditoryInfoAck : fcGameMessage
         _purchase_gold = resPacket.gold_purchase;
         _reward_carat = resPacket.carat_reward;
         _purchase_carat = resPacket.carat_purchase;
+        _month_carat = fcSingleton<fcPlayerInfo>.Instance.p_base_info.m_month_carat;
 	}
 
 	public override bool Update()
