@@ -95,6 +95,7 @@ public static class PacketType
 	public const int CMSG_NOTIFY_PARTY_MASTER_CHANGED_ACK         = (int)fcPacketType.Packet_NotifyPartyMasterChangedAck;
 	public const int CMSG_NOTIFY_PARTY_PLAYER_READY_ACK           = (int)fcPacketType.Packet_NotifyPartyPlayerReadyAck;
 	public const int CMSG_PARTY_PLAYER_BATTLE_ACK                 = (int)fcPacketType.Packet_PartyPlayerBattleAck;
+	public const int CMSG_NOTIFY_PARTY_PLAYER_BATTLE_ACK          = (int)fcPacketType.Packet_NotifyPartyPlayerBattleAck;
 	public const int CMSG_PARTY_PLAYER_CONNECTED_ACK              = (int)fcPacketType.Packet_PartyPlayerConnectedAck;
 	public const int CMSG_NOTIFY_PARTY_PLAYER_CONNECTED_ACK       = (int)fcPacketType.Packet_NotifyPartyPlayerConnectedAck;
 	public const int EnterGuildWarReq                             = (int)fcPacketType.Packet_EnterGuildWarReq;

@@ -8,7 +8,7 @@ public class fcPacket_NotifyPartyPlayerBattleAck : fcPacketBase
 {
     public fcPacket_NotifyPartyPlayerBattleAck()
     {
-        this.type = PacketType.CMSG_PARTY_PLAYER_BATTLE_ACK;
+        this.type = PacketType.CMSG_NOTIFY_PARTY_PLAYER_BATTLE_ACK;
     }
 
     public void ByteToPacket(byte[] data)
