@@ -38,10 +38,10 @@ public static class string_Expension
         return strBuf;
     }
 
-    public static void ConvertString(this string strString, char[] strParam)
+    public static string ConvertString(this string strString, char[] strParam)
     {
         string strParamString = new string(strParam);
-        strString = strParamString.Substring(0, strParamString.IndexOf('\0'));
+        return strParamString.Substring(0, strParamString.IndexOf('\0'));
     }
 
     public static List<int> GetSplitIntList(this string strString)
