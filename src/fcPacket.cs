@@ -266,10 +266,8 @@ public class fcPacket_CreateRaidPartyReq : fcPacketBase
 		Serialize(ref lhs);
 		Serialize(ref lhs, tmp1);
 		Serialize(ref lhs, tmp2);
-		// party_player_info goes on the wire before content_map_key, the reverse of the
-		// declaration order; the byte order is set by these calls, not by the field list.
-		party_player_info.Serialize(ref lhs);
 		Serialize(ref lhs, content_map_key);
+		party_player_info.Serialize(ref lhs);
 		return lhs.Data;
 	}
 }
