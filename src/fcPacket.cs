@@ -424,15 +424,11 @@ public class fcPacket_RemoveRaidPartyPlayerAck : fcPacketBase
 	public fcPacket_RemoveRaidPartyPlayerAck() {
 		type = 20107;  //PKID_G2C_REMOVE_RAID_PARTY_PLAYER_ACK
 	}
-	/// <summary>
-	/// The reads follow wire order, which puts party_no before tmp1, unlike the other Acks where
-	/// tmp1 comes first; changing this order changes which bytes land in each field.
-	/// </summary>
 	public void ByteToPacket(byte[] data) {
 		fcByteStream lhs = new fcByteStream(data);
 		Deserialize(ref lhs);
-		party_no = (UInt64)Deserialize(ref lhs, party_no);
 		tmp1 = (UInt64)Deserialize(ref lhs, tmp1);
+		party_no = (UInt64)Deserialize(ref lhs, party_no);
 		remove_player_no = (UInt64)Deserialize(ref lhs, remove_player_no);
 		reason = (byte)Deserialize(ref lhs, reason);
 	}
