@@ -905,9 +905,7 @@ public class fcPacket_UpdateRankingMatchDeckInfoAck : fcPacketBase
 	public int ranking_match_deck_no;
 	
 	public fcPacket_UpdateRankingMatchDeckInfoAck() {
-		// This id sits in the 19xxx range while the other ranking-match packets use 209xx;
-		// dispatch matches on this value, so it must equal what the server sends for this reply.
-		type = 19103;  //PKID_G2C_UPDATE_RANKING_MATCH_DECK_INFO_ACK
+		type = 20904;  //PKID_G2C_UPDATE_RANKING_MATCH_DECK_INFO_ACK
 	}
 	public void ByteToPacket(byte[] data) {
 		fcByteStream lhs = new fcByteStream(data);
