@@ -88,10 +88,8 @@ public class fcPacketHandler_Loadbalance : fcPacketHandler
 			fcSingleton<fcNetManager>.Instance.m_WebHandler_WorldManager.GetWorldMaintenance(world_no, 
 			
 				delegate(bool process, System.DateTime end_time) {
-					// While maintenance is active this calls ConnectLoadbalance again with the
-					// stored world number, not world_no, and then shows the end time.
+					// While maintenance is active only the end time is shown; no connect is tried.
 					if (process) {
-						fcSingleton<fcNetManager>.Instance.m_packetHandler_Loadbalance.ConnectLoadbalance(fcSingleton<fcPlayerInfo>.Instance.p_world_no);
 						fcSingleton<fcNetManager>.Instance.m_WebHandler_WorldManager.ShowMaintenanceMessage(end_time);
 					}
 					else {

@@ -172,6 +172,36 @@ public class StartTests
     }
 
     [Fact]
+    public void AWorldInMaintenanceShowsItsEndTimeOnceAndNoConnectIsTried()
+    {
+        GameServer.World world = GameServer.GameState.Instance.World(1);
+        ItemsJobTests.Start("maintenance-" + Guid.NewGuid().ToString("N"));
+        try
+        {
+            lock (GameServer.GameState.Instance.Sync) world.Maintenance = true;
+            Play.Click("UI_Global/Camera/UIS_MessageBox/UI/Buttons/OKButton");
+            Play.Click("UI_Root/Camera/UIL_JalvetixLogin/View_Login/Btn_ChanceLogin");
+            Play.Click("UI_Root/Camera/UIS_ServerSelect/Btn_Enter");
+            Play.Click("UI_Root/Camera/UIS_ServerSelect/ChangeWindow/Base/ScrollView/Items/UIS_ServerItem/SelectBG");
+            Play.Click("UI_Root/Camera/UIS_ServerSelect/ChangeWindow/Base/Btn_SelectEnter");
+
+            // The world manager reports maintenance: its end time, once; OK leaves the world list.
+            string message = fcGameText.Instance.GetText("GT_Maintenance", true);
+            Play.Until(Play.MessageBox + "Buttons/CenterButton");
+            Assert.Contains("Message \"" + message.Substring(0, message.IndexOf("{Hour}")), Play.Screen(Play.MessageBox.TrimEnd('/')));
+            Play.Click(Play.MessageBox + "Buttons/CenterButton");
+            Host.Run(5f);
+            Assert.DoesNotContain("UIG_MessageBox", Play.Screen("UI_Global/Camera"));
+            Assert.Contains("Btn_SelectEnter", Play.Screen("UI_Root/Camera/UIS_ServerSelect/ChangeWindow"));
+        }
+        finally
+        {
+            lock (GameServer.GameState.Instance.Sync) world.Maintenance = false;
+            ItemsJobTests.Stop();
+        }
+    }
+
+    [Fact]
     public void ASecondStartWithTheSameDataFindsTheBundlesCachedAndDoesNotAskToDownload()
     {
         const string login = "UI_Root/Camera/UIL_JalvetixLogin/View_Login/Btn_ChanceLogin";
