@@ -176,8 +176,7 @@ public class fcUIS_Loading : fcUIScene {
         }
         else if (this._load_state == S_Loading_State.Resouce) {
             // Effect, emoticon and sound lists must load before the data thread starts; if any
-            // fails, Update returns and the thread is never started, so loading stalls in
-            // DataLoad.
+            // fails, the error is shown (OK quits) and the thread is never started.
             if (fcSingleton<fcResourceManager>.Instance.IsBundleLoadComplete()) {
                 WebApiValrelioLogPacket.Log_ResDown_End();
                 this._SetProgress(0.0f);
@@ -186,14 +185,17 @@ public class fcUIS_Loading : fcUIScene {
                 this.PrintSystemMessage(fcSingleton<fcGameText>.Instance.GetText("GT_GameData_Loading"));
 
                 if (!fcSingleton<fcEffectManager>.Instance.LoadDataEffectList()) {
+                    this._ShowError("GT_Web_Down_Error_GameData");
                     return;
                 }
 
                 if (!fcSingleton<fcUIManager>.Instance.LoadDataEmoticonList()) {
+                    this._ShowError("GT_Web_Down_Error_GameData");
                     return;
                 }
 
                 if (!fcSingleton<fcSoundManager>.Instance.LoadDataSoundList()) {
+                    this._ShowError("GT_Web_Down_Error_GameData");
                     return;
                 }
 

@@ -230,6 +230,36 @@ public class StartTests
     }
 
     [Fact]
+    public void ASoundListThatFailsToLoadAfterTheBundlesIsShownAsAnError()
+    {
+        // The download server's lists with the sound list one sound short.
+        string assets = Path.Combine(Path.GetTempPath(), "t1-assets-" + Guid.NewGuid().ToString("N"));
+        foreach (string file in Directory.GetFiles(Path.Combine(GameRun.RepoRoot(), "Assets"), "*", SearchOption.AllDirectories))
+        {
+            string copy = Path.Combine(assets, Path.GetRelativePath(Path.Combine(GameRun.RepoRoot(), "Assets"), file));
+            Directory.CreateDirectory(Path.GetDirectoryName(copy));
+            File.Copy(file, copy);
+        }
+        string sounds = Path.Combine(assets, "Data", "Lists", "SoundList.txt");
+        string[] rows = File.ReadAllLines(sounds);
+        File.WriteAllLines(sounds, rows.Take(rows.Length - 1));
+
+        Play.Start();
+        try
+        {
+            GameServer.StandIn.Start(assets);
+            Play.Click("UI_Global/Camera/UIS_MessageBox/UI/Buttons/OKButton");
+            string error = fcGameText.Instance.GetText("GT_Web_Down_Error_GameData");
+            PartyJobTests.RunUntil(() => Play.Screen("UI_Global/Camera/UIS_MessageBox").Contains("Message \"" + error + "\""));
+        }
+        finally
+        {
+            GameRun.Stop();
+            Directory.Delete(assets, true);
+        }
+    }
+
+    [Fact]
     public void TheStartsDownloadStepsReachTheLogServersStandIn()
     {
         int before;
