@@ -98,11 +98,6 @@ public class fcDataInfoQuest : fcDataInfoBase
 		if( dataSheet.GetData<int>( "ConditionKey", ref condition_key ) == false )
 			return false;
 
-		// The quest is registered before the count check, so a row that then fails that check is
-		// still in the quest list.
-		if( fcSingleton<fcDataManager>.Instance._other_data.AddQuestList( this ) == false )
-			return false;
-
 		// Every value needs a group key at the same position. For example, "10,20" with a single
 		// group key fails here.
 		if( value_list.Count != groupkey_list.Count )
@@ -110,6 +105,10 @@ public class fcDataInfoQuest : fcDataInfoBase
 			PrintError( "ValueCount and GroupKeyCount are not equal. : " + type.ToString() );
 			return false;
 		}
+
+		// Only a row that passed every check is registered in the quest list.
+		if( fcSingleton<fcDataManager>.Instance._other_data.AddQuestList( this ) == false )
+			return false;
 
 		return true;
 	}

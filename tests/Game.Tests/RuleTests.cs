@@ -97,4 +97,30 @@ public class RuleTests
             LoadRow("MaxHeroLevel", before);
         }
     }
+
+    // A quest row whose values and group keys differ in count is refused and stays out of the
+    // quest list that the quest screens read.
+    [Fact]
+    public void AQuestRowWithMoreValuesThanGroupKeysIsNotListed()
+    {
+        fcDataLoader loader = new fcDataLoader();
+        loader.LoadText_String("Quest",
+            "Key\t,Type\t,Value\t,GroupKey\t,Active\t,Sort\t,Image\t,ChangeScene\t,ChangePart\t,ChangeMission\t,RestrictionLevel\t,ResetTime\t,SplitNode\t,Buffering\t,ConditionKey\n" +
+            "int\t,string\t,string\t,string\t,bool\t,int\t,string\t,string\t,string\t,int\t,int\t,string\t,bool\t,bool\t,int\n" +
+            "9901\t,GoblinClear\t,10,20\t,1\t,True\t,1\t,\t,\t,\t,0\t,0\t,None\t,False\t,False\t,0\n");
+        fcDataSheet sheet = loader.FindSheet("Quest");
+        sheet.Begin();
+        Assert.True(sheet.Next());
+        var quests = fcSingleton<fcDataManager>.Instance._other_data.p_quests;
+        try
+        {
+            Assert.False(new fcDataInfoQuest().Load(sheet));
+            Assert.False(quests.ContainsKey(fcE_SUB_QUEST_TYPE.Daily) && quests[fcE_SUB_QUEST_TYPE.Daily].ContainsKey(fcE_QUEST_TYPE.GoblinClear));
+        }
+        finally
+        {
+            if (quests.ContainsKey(fcE_SUB_QUEST_TYPE.Daily))
+                quests[fcE_SUB_QUEST_TYPE.Daily].Remove(fcE_QUEST_TYPE.GoblinClear);
+        }
+    }
 }
