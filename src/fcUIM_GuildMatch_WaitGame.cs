@@ -135,7 +135,8 @@ public class fcUIM_GuildMatch_WaitGame : MonoBehaviour
 
 	/// <summary>
 	/// Rebuilds the whole lobby. Labels and the progress bar are refreshed before the early
-	/// returns, so they still update when map, mission or enemy data is missing.
+	/// returns, so they still update when map or mission data is missing; without enemy data only
+	/// the enemy's part is skipped.
 	/// </summary>
 	public void SetGuildInfo()
 	{
@@ -161,34 +162,36 @@ public class fcUIM_GuildMatch_WaitGame : MonoBehaviour
 
 
 		GuildWarOpponent guild_info = fcSingleton<fcPlayerInfo>.Instance.p_guild_info._enemy_guild_info;
-		if (guild_info == null)
-			return;
-		// The enemy guild number is kept for the enemy info button; until it is set, the button
-		// does nothing because _GuildInfo ignores zero.
-		_enemy_guild_no = guild_info.guild_no;
+		int buff;
+		if (guild_info != null)
+		{
+			// The enemy guild number is kept for the enemy info button; until it is set, the button
+			// does nothing because _GuildInfo ignores zero.
+			_enemy_guild_no = guild_info.guild_no;
 
-		// ±æµå - »ó´ë±æµå
-		for (int i = 0; i < 4; i++)
-			fcGameObject.FindComponent<UITexture>(_go_enemy_guild, "Icon_0" + (i + 1), ref _enemy_icon[i]);
+			// ±æµå - »ó´ë±æµå
+			for (int i = 0; i < 4; i++)
+				fcGameObject.FindComponent<UITexture>(_go_enemy_guild, "Icon_0" + (i + 1), ref _enemy_icon[i]);
 
-		fcSingleton<fcUIManager>.Instance.SetUILabel(_go_enemy_guild, "GuildName_Label", fcNetManager.ConvertString(guild_info.guild_name));
-		fcSingleton<fcUIManager>.Instance.SetUILabel(_go_enemy_guild, "Win_Label", fcSingleton<fcGameText>.Instance.GetNumberComma(guild_info.guild_war_win_count));
-		fcSingleton<fcUIManager>.Instance.SetUILabel(_go_enemy_guild, "Lose_Label", fcSingleton<fcGameText>.Instance.GetNumberComma(guild_info.guild_war_lose_count));
-		fcGameObject.FindComponent<UITexture>(_go_enemy_guild, "Flag", ref _enemy_flag);
-		fcSingleton<fcUIManager>.Instance.SetFlagDataUI(_enemy_flag, (int)guild_info.guild_nation_code);
-		fcSingleton<fcUIManager>.Instance.SetGuildIcon(_enemy_icon, guild_info.guild_symbol.symbol);
+			fcSingleton<fcUIManager>.Instance.SetUILabel(_go_enemy_guild, "GuildName_Label", fcNetManager.ConvertString(guild_info.guild_name));
+			fcSingleton<fcUIManager>.Instance.SetUILabel(_go_enemy_guild, "Win_Label", fcSingleton<fcGameText>.Instance.GetNumberComma(guild_info.guild_war_win_count));
+			fcSingleton<fcUIManager>.Instance.SetUILabel(_go_enemy_guild, "Lose_Label", fcSingleton<fcGameText>.Instance.GetNumberComma(guild_info.guild_war_lose_count));
+			fcGameObject.FindComponent<UITexture>(_go_enemy_guild, "Flag", ref _enemy_flag);
+			fcSingleton<fcUIManager>.Instance.SetFlagDataUI(_enemy_flag, (int)guild_info.guild_nation_code);
+			fcSingleton<fcUIManager>.Instance.SetGuildIcon(_enemy_icon, guild_info.guild_symbol.symbol);
 
-		// A guild with no entry in the buff table shows buff point 0.
-		int buff = 0;
-		if (fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guildmatch_buff_info.ContainsKey(guild_info.guild_no) == true)
-			buff = fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guildmatch_buff_info[guild_info.guild_no].buff_point;
+			// A guild with no entry in the buff table shows buff point 0.
+			buff = 0;
+			if (fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guildmatch_buff_info.ContainsKey(guild_info.guild_no) == true)
+				buff = fcSingleton<fcPlayerInfo>.Instance.p_guild_info._guildmatch_buff_info[guild_info.guild_no].buff_point;
 
-		fcGameText.SetText("GT_GuildMatch_Use_Buff");
-		fcGameText.Append(" : " + fcSingleton<fcGameText>.Instance.GetText("GT_Shop_Step", true));
-		// The label shows the buff step derived from the points, followed by the raw points in
-		// parentheses, e.g. "... : {step} (12)".
-		fcGameText.Replace("{Value}", fcSingleton<fcDataManager>.Instance._other_data.GetGuildMatchBuffInfo(buff).ToString());
-		fcSingleton<fcUIManager>.Instance.SetUILabel(_go_enemy_guild, "Buff_Label", fcGameText.p_temp_text + "(" + buff + ")");
+			fcGameText.SetText("GT_GuildMatch_Use_Buff");
+			fcGameText.Append(" : " + fcSingleton<fcGameText>.Instance.GetText("GT_Shop_Step", true));
+			// The label shows the buff step derived from the points, followed by the raw points in
+			// parentheses, e.g. "... : {step} (12)".
+			fcGameText.Replace("{Value}", fcSingleton<fcDataManager>.Instance._other_data.GetGuildMatchBuffInfo(buff).ToString());
+			fcSingleton<fcUIManager>.Instance.SetUILabel(_go_enemy_guild, "Buff_Label", fcGameText.p_temp_text + "(" + buff + ")");
+		}
 
 
 		// ±æµå - ³»±æµå
