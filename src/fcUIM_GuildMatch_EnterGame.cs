@@ -208,18 +208,18 @@ public class fcUIM_GuildMatch_EnterGame : MonoBehaviour
 
 
 		GuildWarOpponent enemy_info = fcSingleton<fcPlayerInfo>.Instance.p_guild_info._enemy_guild_info;
-		if(enemy_info == null)
-			return;
-
-		for ( int icon_index = 0; icon_index < 4; icon_index++ )
+		if(enemy_info != null)
 		{
-			fcGameObject.FindComponent(gameObject, string.Format("Enemy_Icon_0{0}",(icon_index+1)), out _enemy_icon[icon_index]);  
-		}
+			for ( int icon_index = 0; icon_index < 4; icon_index++ )
+			{
+				fcGameObject.FindComponent(gameObject, string.Format("Enemy_Icon_0{0}",(icon_index+1)), out _enemy_icon[icon_index]);  
+			}
 
-		fcSingleton<fcUIManager>.Instance.SetUILabel(this.gameObject, "Enemy_GuildName_Label", fcNetManager.ConvertString(enemy_info.guild_name));
-		fcGameObject.FindComponent(gameObject, "Enemy_Flag", out _enemy_flag);  
-		fcSingleton<fcUIManager>.Instance.SetFlagDataUI(_enemy_flag, (int)enemy_info.guild_nation_code);
-		fcSingleton<fcUIManager>.Instance.SetGuildIcon(_enemy_icon, enemy_info.guild_symbol.symbol);
+			fcSingleton<fcUIManager>.Instance.SetUILabel(this.gameObject, "Enemy_GuildName_Label", fcNetManager.ConvertString(enemy_info.guild_name));
+			fcGameObject.FindComponent(gameObject, "Enemy_Flag", out _enemy_flag);  
+			fcSingleton<fcUIManager>.Instance.SetFlagDataUI(_enemy_flag, (int)enemy_info.guild_nation_code);
+			fcSingleton<fcUIManager>.Instance.SetGuildIcon(_enemy_icon, enemy_info.guild_symbol.symbol);
+		}
 
 		for ( int icon_index = 0; icon_index < 4; icon_index++ )
 		{
