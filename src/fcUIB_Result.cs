@@ -42,12 +42,12 @@ public class fcUIB_Result : MonoBehaviour
 		
 		_result_type = result_type;
 		
-		// run_count counts overlapping Show calls; each coroutine checks it after a wait and bows
-		// out while a newer call is pending, and the survivor resets it to 0.
-		++run_count;
-		
 		if( show == true )
 		{
+			// run_count counts overlapping Show(true) calls; each coroutine checks it after a wait
+			// and bows out while a newer call is pending, and the survivor resets it to 0.
+			++run_count;
+			
 			fcSingleton<fcUIManager>.Instance.p_battle_ui.OnGameResultShow();
 			
 			this.StartCoroutine( c_Show() );
