@@ -14,6 +14,8 @@ public class fcMoveGuide
     bool _is_active = true;
     public void Show(bool is_show = true)
     {
+        _is_active = is_show;
+
         if (is_show)
         {
             // Sector 0 has no spawn to guide toward.
@@ -23,8 +25,10 @@ public class fcMoveGuide
                 Next(pos);
             }
         }
-
-        _is_active = is_show;
+        else if (_guide != null)
+        {
+            _guide.SetActive(false);
+        }
     }
     public bool CheckShow()
     {

@@ -423,6 +423,23 @@ public class BattleJobTests
         }
     }
 
+    // Tutorial 1 turned the move guide off (its mission has none); in the next stage battle the
+    // guide (Guide_Circle) shows again once the hero has stood 3 seconds out of combat.
+    [Fact]
+    public void TheMoveGuideShowsAgainInTheStageBattleAfterTheTutorial()
+    {
+        try
+        {
+            ToBattle("GuideHero");
+            RunUntil(() => Play.Screen().Contains("Guide_Circle"), 4.5f);
+            Assert.Contains("Guide_Circle", Play.Screen());
+        }
+        finally
+        {
+            ItemsJobTests.Stop();
+        }
+    }
+
     // After a clear the result's Again button (StartBattleReq with is_restart) starts the same
     // mission anew: the goblins stand again with their full HP and can be brought down again.
     [Fact]
