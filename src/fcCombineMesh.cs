@@ -3,7 +3,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Merges non-static, readable child or tagged meshes into one mesh per lightmap index (0 to 2),
-/// then deactivates this object so only the merged copies render.
+/// then deactivates this object so the merged copies render in place of the merged meshes; the
+/// meshes left unmerged are moved out of it first and keep rendering.
 /// </summary>
 public class fcCombineMesh : MonoBehaviour
 {
@@ -156,6 +157,16 @@ public class fcCombineMesh : MonoBehaviour
 
 			foreach(MeshFilter merged in lst_meshes)
 				merged.GetComponent<Renderer>().enabled = false;
+		}
+
+		// Meshes left unmerged (static, non-readable, other lightmap index) still have their
+		// renderer on: those under this object are moved to its parent, so that deactivating it
+		// below does not hide them.
+		foreach(MeshFilter mf in child_meshFilters)
+		{
+			Renderer r = mf.GetComponent<Renderer>();
+			if(r != null && r.enabled && mf.transform.IsChildOf(transform))
+				mf.transform.parent = transform.parent;
 		}
 
 		//combine child's renderer disable
