@@ -117,6 +117,7 @@ namespace GameServer
 			ReqReader reader = new ReqReader(req, frame);
 			req.tmp1 = reader.Get(req.tmp1);
 			req.tmp2 = reader.Get(req.tmp2);
+			req.content_map_key = reader.Get(req.content_map_key);
 			RaidPartyPlayerInfo info = req.party_player_info;
 			info.account_no = reader.Get(info.account_no);
 			info.player_no = reader.Get(info.player_no);
@@ -127,7 +128,6 @@ namespace GameServer
 			info.connected = reader.Get(info.connected);
 			info.hero_key = reader.Get(info.hero_key);
 			info.hero_level = reader.Get(info.hero_level);
-			req.content_map_key = reader.Get(req.content_map_key);
 
 			fcPacket_CreateRaidPartyAck ack = new fcPacket_CreateRaidPartyAck();
 			lock (GameState.Instance.Sync)
@@ -974,7 +974,7 @@ namespace GameServer
 			ack.party_no = party.No;
 			ack.remove_player_no = (ulong)player.Uid;
 			byte[] bytes = new AckWriter(ack, fcPacketType.Packet_RemoveRaidPartyPlayerAck)
-				.Put(ack.party_no).Put(ack.tmp1).Put(ack.remove_player_no).Put(ack.reason).Bytes();
+				.Put(ack.tmp1).Put(ack.party_no).Put(ack.remove_player_no).Put(ack.reason).Bytes();
 			SendToParty(party, bytes);
 			LeaveParty(party, player);
 		}
