@@ -175,6 +175,9 @@ public class NetTests
             // The tutorial UI is done: the game tells the server.
             fcSingleton<fcTutorialManager>.Instance.EndTutorial(7);
             byte[] wire = server.ReadFrame();
+            // The keep-alive timer runs whenever a socket is connected, so one may go out first.
+            while ((wire[2] | wire[3] << 8) == (int)fcPacketType.Packet_KeepAliveReq)
+                wire = server.ReadFrame();
 
             fcPacket_TutorialCompleteReq expected = new fcPacket_TutorialCompleteReq();
             expected.key = 7;
