@@ -64,17 +64,24 @@ public class RuleTests
         }
     }
 
-    // A row of the OtherDataOne sheet, read by the game's own text sheet loader and data class.
-    static fcDataInfoOtherDataOne LoadRow(string name, int value)
+    // A sheet's first row, read by the game's own text sheet loader.
+    static fcDataSheet FirstRow(string sheet_name, string text)
     {
         fcDataLoader loader = new fcDataLoader();
-        loader.LoadText_String("OtherDataOne",
+        loader.LoadText_String(sheet_name, text);
+        fcDataSheet sheet = loader.FindSheet(sheet_name);
+        sheet.Begin();
+        Assert.True(sheet.Next());
+        return sheet;
+    }
+
+    // A row of the OtherDataOne sheet, read by the game's own data class.
+    static fcDataInfoOtherDataOne LoadRow(string name, int value)
+    {
+        fcDataSheet sheet = FirstRow("OtherDataOne",
             "Key\t,Name\t,Int1\t,String1\t,Float1\t,Float2\t,Bool1\n" +
             "int\t,string\t,int\t,string\t,float\t,float\t,bool\n" +
             "1\t," + name + "\t," + value + "\t,\t,0\t,0\t,False\n");
-        fcDataSheet sheet = loader.FindSheet("OtherDataOne");
-        sheet.Begin();
-        Assert.True(sheet.Next());
         fcDataInfoOtherDataOne row = new fcDataInfoOtherDataOne();
         Assert.True(row.Load(sheet));
         return row;
@@ -103,14 +110,10 @@ public class RuleTests
     [Fact]
     public void AQuestRowWithMoreValuesThanGroupKeysIsNotListed()
     {
-        fcDataLoader loader = new fcDataLoader();
-        loader.LoadText_String("Quest",
+        fcDataSheet sheet = FirstRow("Quest",
             "Key\t,Type\t,Value\t,GroupKey\t,Active\t,Sort\t,Image\t,ChangeScene\t,ChangePart\t,ChangeMission\t,RestrictionLevel\t,ResetTime\t,SplitNode\t,Buffering\t,ConditionKey\n" +
             "int\t,string\t,string\t,string\t,bool\t,int\t,string\t,string\t,string\t,int\t,int\t,string\t,bool\t,bool\t,int\n" +
             "9901\t,GoblinClear\t,10,20\t,1\t,True\t,1\t,\t,\t,\t,0\t,0\t,None\t,False\t,False\t,0\n");
-        fcDataSheet sheet = loader.FindSheet("Quest");
-        sheet.Begin();
-        Assert.True(sheet.Next());
         var quests = fcSingleton<fcDataManager>.Instance._other_data.p_quests;
         try
         {
